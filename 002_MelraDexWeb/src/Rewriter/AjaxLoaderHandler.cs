@@ -1,0 +1,10 @@
+namespace MelraDex.Web.Rewriter
+{
+    public class AjaxLoaderHandler : IHandler
+    {
+		public bool Handle()
+		{
+		    return false;
+		}    
+    }
+}

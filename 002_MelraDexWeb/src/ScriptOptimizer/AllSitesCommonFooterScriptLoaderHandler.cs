@@ -1,0 +1,25 @@
+using System;
+using System.Linq;
+using MelraDex.Core.Services;
+using MelraDex.Core.Exceptions;
+
+namespace MelraDex.Web.ScriptOptimizer
+{
+    /// <summary>
+    /// Returns the common footer javascript files of all sites.
+    /// </summary>
+    public class AllSitesCommonFooterScriptLoaderHandler : CommonScriptCombinerHandler
+    {
+        /// <summary>
+        /// Returns the collection of files to minimize
+        /// </summary>
+        protected override string[] GetJavascriptFiles()
+        {
+            // Names starting with a dot are dropped here. Names not ending in .js are skipped
+            // later in ProcessRequest.
+            return ServiceFactory.CreateService<MediaService>().
+                GetAllSitesCommonFooterJavaScriptFileNames().
+                Where(file => !file.StartsWith(".", System.StringComparison.Ordinal)).ToArray();
+        }
+    }
+}

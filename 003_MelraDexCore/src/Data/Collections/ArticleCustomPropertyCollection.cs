@@ -1,0 +1,15 @@
+using System;
+
+using MelraDex.Core.Data.Entities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Typed list of ArticleCustomProperty items, with AddRange and TotalCount from
+    /// EntityCollection.
+    /// </summary>
+    [Serializable]
+    public class ArticleCustomPropertyCollection : EntityCollection<ArticleCustomProperty>
+    {
+    }
+}

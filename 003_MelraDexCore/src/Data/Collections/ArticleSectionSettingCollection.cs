@@ -1,0 +1,16 @@
+using System;
+
+using MelraDex.Core.Data.Entities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Typed list of ArticleSectionSetting items, with AddRange and TotalCount from
+    /// EntityCollection.
+    /// </summary>
+    [Serializable]
+    public class ArticleSectionSettingCollection : EntityCollection<ArticleSectionSetting>
+    {
+  
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+using MelraDex.Core.Collections;
+using MelraDex.Core.Data.CompositeEntities;
+
+namespace MelraDex.Core.Data.Collections
+{
+	/// <summary>
+	/// Represents a collection of ContentArticleCount objects.
+	///</summary>
+	[Serializable]
+	public class ContentArticleCountCollection : Collection<ContentArticleCount>
+	{
+	}
+}

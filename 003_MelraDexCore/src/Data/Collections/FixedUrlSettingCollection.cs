@@ -1,0 +1,14 @@
+using System;
+
+using MelraDex.Core.Data.Entities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Typed list of FixedUrlSetting items, with AddRange and TotalCount from EntityCollection.
+    /// </summary>
+    [Serializable]
+    public class FixedUrlSettingCollection : EntityCollection<FixedUrlSetting>
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+using MelraDex.Core.Collections;
+
+using MelraDex.Core.Data.Entities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Typed list built on the MelraDex.Core.Collections Collection type, not EntityCollection.
+    /// </summary>
+    [Serializable]
+    public class ProductVendorPriceCollection : Collection<ProductVendorPrice>
+    {
+    }
+}

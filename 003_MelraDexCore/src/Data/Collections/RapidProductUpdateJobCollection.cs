@@ -1,0 +1,11 @@
+using MelraDex.Core.Data.Entities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Not marked Serializable; the base attribute does not carry over to subclasses.
+    /// </summary>
+    public class RapidProductUpdateJobCollection : EntityCollection<RapidProductUpdateJob>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using MelraDex.Core.Data.CompositeEntities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Composite list; not marked Serializable, and the attribute is not inherited.
+    /// </summary>
+    public class RapidTaskInformationCollection : EntityCollection<RapidTaskInformation>
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+using MelraDex.Core.Data.Entities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Typed list of Region items, with AddRange and TotalCount from EntityCollection.
+    /// </summary>
+    [Serializable]
+    public class RegionCollection : EntityCollection<Region>
+    {
+
+    }
+
+}

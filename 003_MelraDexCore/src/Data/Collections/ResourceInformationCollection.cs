@@ -1,0 +1,12 @@
+using System;
+using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Data.CompositeEntities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Serializable typed collection of ResourceInformation entities.
+    /// </summary>
+    [Serializable]
+    public class ResourceInformationCollection : EntityCollection<ResourceInformation> { }
+}

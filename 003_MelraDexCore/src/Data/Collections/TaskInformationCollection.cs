@@ -1,0 +1,14 @@
+using System;
+using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Data.CompositeEntities;
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Serializable typed collection of TaskInformation entities.
+    /// </summary>
+    [Serializable]
+    public class TaskInformationCollection : EntityCollection<TaskInformation>
+    {
+    }
+}

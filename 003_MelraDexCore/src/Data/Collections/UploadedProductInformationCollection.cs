@@ -1,0 +1,13 @@
+using System;
+using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Data.CompositeEntities;
+
+
+namespace MelraDex.Core.Data.Collections
+{
+    /// <summary>
+    /// Serializable typed collection of UploadedProductInformation entities.
+    /// </summary>
+    [Serializable]
+    public class UploadedProductInformationCollection : EntityCollection<UploadedProductInformation> { }
+}

@@ -1,0 +1,50 @@
+#region using
+
+using System;
+using System.Text;
+using MelraDex.Core.Logging;
+using MelraDex.Rapid.Application.Logging;
+
+#endregion
+
+namespace MelraDex.Core.Data.Entities
+{
+    /// <summary>
+    /// Summary description for BlContactAddress.
+    /// </summary>
+    [Serializable]
+    public class ContactAddress : EntityBase
+    {
+        /// <summary>
+        /// Gets or sets the contact id.
+        /// </summary>
+        /// <value>The contact id.</value>
+        public int ContactId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the address id.
+        /// </summary>
+        /// <value>The address id.</value>
+        public int AddressId { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is primary.
+        /// </summary>
+        /// <value>
+        /// 	<c>true</c> if this instance is primary; otherwise, <c>false</c>.
+        /// </value>
+        public bool IsPrimary { get; set; }
+
+        /// <summary>
+        /// Base line followed by the contact id, the address id and the primary flag.
+        /// </summary>
+        public override string ToString()
+        {
+            var value = new StringBuilder(base.ToString());
+            value.AppendFormat("\nContactId = {0}", ContactId);
+            value.AppendFormat("\nAddressId = {0}", AddressId);
+            value.AppendFormat("\nIsPrimary = {0}", IsPrimary);
+            return value.ToString();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace MelraDex.Core.Data.Entities
+{
+    using System;
+    using MelraDex.Rapid.Domain;
+
+    /// <summary>
+    /// Represents an File entity in VP.
+    /// </summary>
+    [Serializable]
+    public class File : EntityBase
+    {
+        #region Properties
+
+        /// <summary>
+        /// Gets and sets the Site Id.
+        /// </summary>
+        public int SiteId { get; set; }
+
+        /// <summary>
+        /// Gets and sets the FileName.
+        /// </summary>
+        public string FileName { get; set; }
+
+        /// <summary>
+        /// Gets and sets the MimeType.
+        /// </summary>
+        public string MimeType { get; set; }
+
+        #endregion
+    }
+}

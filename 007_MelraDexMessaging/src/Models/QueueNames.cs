@@ -1,0 +1,7 @@
+namespace MelraDex.Messaging.Models
+{
+    public static class QueueNames
+    {
+        public const string RealTimeLeadDeployQueueKey = "RealTimeLeadDeployQueueName";
+    }
+}

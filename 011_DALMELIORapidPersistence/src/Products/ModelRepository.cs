@@ -1,0 +1,19 @@
+using System.Linq.Expressions;
+using DALMELIO.Rapid.Domain.Common;
+using DALMELIO.Rapid.Domain.Products;
+using DALMELIO.Rapid.Domain.Products.Criteria;
+using DALMELIO.Rapid.Persistence.Common;
+using EntityState = System.Data.EntityState;
+
+namespace DALMELIO.Rapid.Persistence.Products
+{
+    /// <summary>
+    /// Adds no members of its own, so all model persistence goes through the generic repository.
+    /// </summary>
+    public class ModelRepository : Repository<Model>, IModelRepository
+    {
+        public ModelRepository(RapidContext context) : base(context)
+        {
+        }
+    }
+}

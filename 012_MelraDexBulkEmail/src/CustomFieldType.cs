@@ -1,0 +1,12 @@
+namespace MelraDex.BulkEmail
+{
+    /// <summary>
+    /// None is the zero value, so an unset field reads as None.
+    /// </summary>
+    public enum CustomFieldType
+    {
+        None,
+        Text,
+        Selection,
+    }
+}
