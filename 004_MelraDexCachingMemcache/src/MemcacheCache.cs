@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace MelraDex.Caching.Memcache
 {
-    using MelraDex.Caching.Utility;
 
     public class MemcacheCache : ICache
     {

@@ -58,9 +58,9 @@ namespace MelraDex.Messaging {
         Direct = 1,
 
         /// <summary>
-        /// Defines the FanOut.
+        /// Defines the Fanout.
         /// </summary>
-        FanOut = 2,
+        Fanout = 2,
 
         /// <summary>
         /// Defines the Topic.

@@ -39,7 +39,7 @@ namespace DALMELIO.Rapid.Persistence.Common
         /// </summary>
         public void Rollback()
         {
-            ChangeTracker.Entries().ToList().ForEach(entry => entry.State = System.Data.EntityState.Unchanged);
+            ChangeTracker.Entries().ToList().ForEach(entry => entry.State = System.Data.Entity.EntityState.Unchanged);
         }
 
         public override int SaveChanges()

@@ -1,9 +1,8 @@
 using System.Linq.Expressions;
 using DALMELIO.Rapid.Domain.Common;
 using DALMELIO.Rapid.Domain.Products;
-using DALMELIO.Rapid.Domain.Products.Criteria;
 using DALMELIO.Rapid.Persistence.Common;
-using EntityState = System.Data.EntityState;
+using EntityState = System.Data.Entity.EntityState;
 
 namespace DALMELIO.Rapid.Persistence.Products
 {

@@ -1,7 +1,7 @@
 using System.Linq.Expressions;
 using DALMELIO.Rapid.Domain.Common;
 using DALMELIO.Rapid.Domain.Products;
-using EntityState = System.Data.EntityState;
+using EntityState = System.Data.Entity.EntityState;
 using DALMELIO.Rapid.Persistence.Common;
 
 namespace DALMELIO.Rapid.Persistence.Products

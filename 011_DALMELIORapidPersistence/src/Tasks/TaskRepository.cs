@@ -1,10 +1,8 @@
 using System.Linq.Expressions;
 using DALMELIO.Rapid.Domain.Common;
 using DALMELIO.Rapid.Domain.Tasks;
-using DALMELIO.Rapid.Domain.Tasks.Criteria;
-using DALMELIO.Rapid.Domain.Tasks.Enum;
 using DALMELIO.Rapid.Persistence.Common;
-using EntityState = System.Data.EntityState;
+using EntityState = System.Data.Entity.EntityState;
 
 namespace DALMELIO.Rapid.Persistence.Tasks
 {

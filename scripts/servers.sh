@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Starts (or, with "stop", stops) the local servers that the tests and the sites use:
+# redis-server, memcached and rabbitmq-server on their default ports, on this machine only.
+set -u
+if [ "${1:-start}" = "stop" ]; then
+  redis-cli -p 6379 shutdown nosave >/dev/null 2>&1
+  pkill -x memcached >/dev/null 2>&1
+  rabbitmqctl stop >/dev/null 2>&1
+  exit 0
+fi
+redis-cli -p 6379 ping >/dev/null 2>&1 || redis-server --daemonize yes --bind 127.0.0.1 --port 6379 >/dev/null
+pgrep -x memcached >/dev/null || memcached -u root -d -l 127.0.0.1 -p 11211
+if ! rabbitmqctl -q status >/dev/null 2>&1; then
+  (rabbitmq-server >/tmp/rabbitmq-server.log 2>&1 &)
+  rabbitmqctl -q await_startup --timeout 120 >/dev/null 2>&1 || { sleep 10; rabbitmqctl -q await_startup --timeout 60; }
+fi
+for i in $(seq 1 30); do redis-cli ping >/dev/null 2>&1 && break; sleep 1; done
