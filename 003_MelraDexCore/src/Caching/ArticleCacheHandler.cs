@@ -42,7 +42,7 @@ namespace MelraDex.Core.Caching
                             // ArticleDao results may show the article.
                             var associations =
                                 ServiceFactory.CreateService<ContentService>().GetContentToContentByContentTypesAssociatedContentId(
-                                    ContentType.ArticleType, ContentType.ArticleType, article.TypeId);
+                                    ContentType.ArticleType, ContentType.ArticleType, article.TypeId, null);
                             if (associations.Count > 0)
                             {
                                 foreach (ContentToContent association in associations)

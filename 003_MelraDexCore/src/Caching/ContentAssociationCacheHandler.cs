@@ -85,7 +85,7 @@ namespace MelraDex.Core.Caching
                 // Finds article associations tied to the article's TypeId, the same lookup that
                 // ArticleCacheHandler uses.
                 ContentToContentCollection associations = contentService.GetContentToContentByContentTypesAssociatedContentId(ContentType.ArticleType,
-                    ContentType.ArticleType, article.TypeId);
+                    ContentType.ArticleType, article.TypeId, null);
                 if (associations.Count > 0)
                 {
                     foreach (ContentToContent association2 in associations)

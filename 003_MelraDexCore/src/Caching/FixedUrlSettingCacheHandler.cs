@@ -78,7 +78,7 @@ namespace MelraDex.Core.Caching
                 Article article = articleService.GetArticle(fixedUrl.ContentId);
                 ContentToContentCollection contentToContentCollection =
                     contentService.GetContentToContentByContentTypesAssociatedContentId(ContentType.ArticleType,
-                        ContentType.ArticleType, article.TypeId);
+                        ContentType.ArticleType, article.TypeId, null);
                 if (contentToContentCollection.Count > 0)
                 {
                     foreach (ContentToContent association in contentToContentCollection)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Integration;
 using MelraDex.Core.Services;
 using MelraDex.Core.Web.UI.Extensions;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Globalization;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Services;
-using MelraDex.Core.Types;
 
 namespace MelraDex.Core.Helpers
 {

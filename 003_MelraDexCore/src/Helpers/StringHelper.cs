@@ -6,7 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using MelraDex.Core.Services;
-using MelraDex.Extensibility;
+using MelraDex.Core.Templating;
 
 namespace MelraDex.Core.Helpers
 {
@@ -64,7 +64,7 @@ namespace MelraDex.Core.Helpers
         /// <summary>
         /// Converts the string to a url friendly string.
         /// </summary>
-        public static string FormatUrl(string url)
+        public static string FormatUrl(this string url)
         {
             string formattedUrl = Regex.Replace(url, "[^a-zA-Z0-9]+", "-");
             if (formattedUrl.StartsWith("-", StringComparison.Ordinal))
@@ -89,7 +89,7 @@ namespace MelraDex.Core.Helpers
         /// <summary>
         /// Gets the comma separated string.
         /// </summary>
-        public static string GetCommaSeparatedString<T>(IEnumerable<T> list, Func<T, object> selector)
+        public static string GetCommaSeparatedString<T>(this IEnumerable<T> list, Func<T, object> selector)
         {
             StringBuilder builder = new StringBuilder();
             foreach (T item in list)
@@ -112,7 +112,7 @@ namespace MelraDex.Core.Helpers
         /// <param name="selector">The selector.</param>
         /// <param name="separater">The separater.</param>
         /// <returns></returns>
-        public static string GetSeparatedString<T>(IEnumerable<T> list, Func<T, object> selector, string separater)
+        public static string GetSeparatedString<T>(this IEnumerable<T> list, Func<T, object> selector, string separater)
         {
             StringBuilder builder = new StringBuilder();
             foreach (T item in list)
@@ -135,7 +135,7 @@ namespace MelraDex.Core.Helpers
         /// <typeparam name="T"></typeparam>
         /// <param name="list">The list.</param>
         /// <returns></returns>
-        public static string GetCommaSeparatedString<T>(IEnumerable<T> list)
+        public static string GetCommaSeparatedString<T>(this IEnumerable<T> list)
         {
             StringBuilder builder = new StringBuilder();
             foreach (T item in list)
@@ -597,7 +597,7 @@ namespace MelraDex.Core.Helpers
         /// <param name="selector"></param>
         /// <param name="separater"></param>
         /// <returns></returns>
-        public static string GetSpacedSeparatedString<T>(IEnumerable<T> list, Func<T, object> selector, string separater)
+        public static string GetSpacedSeparatedString<T>(this IEnumerable<T> list, Func<T, object> selector, string separater)
         {
             StringBuilder builder = new StringBuilder();
             foreach (T item in list)

@@ -19,7 +19,7 @@ namespace MelraDex.Core.Helpers
         /// </summary>
         /// <param name="searchOptions"></param>
         /// <returns></returns>
-        public static string GenerateSelectedOptionsString(List<int> searchOptions)
+        public static string GenerateSelectedOptionsString(this List<int> searchOptions)
         {
             //sort ids
             searchOptions.Sort();
@@ -74,7 +74,7 @@ namespace MelraDex.Core.Helpers
         /// </summary>
         /// <param name="searchOptions"></param>
         /// <returns></returns>
-        public static string GenerateSelectedOptionNamesString(List<int> searchOptions)
+        public static string GenerateSelectedOptionNamesString(this List<int> searchOptions)
         {
             //sort ids
             searchOptions.Sort();
@@ -135,7 +135,7 @@ namespace MelraDex.Core.Helpers
         /// </summary>
         /// <param name="text"></param>        
         /// <returns></returns>
-        public static string RemoveSpecialCharacters(string text)
+        public static string RemoveSpecialCharacters(this string text)
         {
             // Entities are decoded first so that "&amp;" is stripped as a symbol rather than
             // leaving "amp". For example, "Nuts &amp; Bolts" gives "Nuts_Bolts".

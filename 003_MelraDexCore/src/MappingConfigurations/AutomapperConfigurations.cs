@@ -39,7 +39,7 @@ namespace MelraDex.Core.MappingConfigurations
 
                    conf.CreateMap<Data.CompositeEntities.AdminCategorySearchInformation, Elastic.Core.Data.CompositeEntities.AdminCategorySearchInformation>();
                    conf.CreateMap<Data.CompositeEntities.ProgressiveFilterInformation, Elastic.Core.Data.CompositeEntities.ProgressiveFilterInformation>();
-                   conf.CreateMap<Data.Dao.Implementations.ArticleListQueryParameter, Elastic.Core.Data.Dao.ArticleListQueryParameter>();
+                   conf.CreateMap<Web.UI.Articles.ArticleListQueryParameter, Elastic.Core.Data.Dao.ArticleListQueryParameter>();
                    conf.CreateMap<Web.UI.DisplayAttributes.EnumDisplayNameAttribute, Elastic.Core.Data.DisplayEntities.EnumDisplayNameAttribute>();
                    conf.CreateMap<Data.Collections.ArticleTypeCollection, Elastic.Core.Data.Collections.ArticleTypeCollection>();
                    conf.CreateMap<Data.Collections.CategorySearchAspectContentCollection, Elastic.Core.Data.Collections.CategorySearchAspectContentCollection>();

@@ -591,7 +591,7 @@ namespace MelraDex.Core.Services
         /// marked PersistableProperty, using the property name as the attribute name. Returns the
         /// id after Save, which is the new id for a resource that had none.
         /// </summary>
-        private int SaveResource(int sectionId, Resource resource, int? parentResourceId, int sortOrder)
+        private int SaveResource(int sectionId, Resource resource, int? parentResourceId, int sortOrder = 0)
         {
             PropertyInfo[] pis = resource.GetType().GetProperties();
 

@@ -7,7 +7,6 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
-using MelraDex.Rapid.Persistence;
 
 namespace MelraDex.Core.Services
 {
@@ -228,7 +227,7 @@ namespace MelraDex.Core.Services
                 ContentToContentCollection collection =
                     contentDao.
                         GetContentToContentByAssociatedContentTypeIdContentId (
-                        ContentType.Category, ContentType.Category, articleType.Id.ToString (CultureInfo.InvariantCulture));
+                        (int)ContentType.Category, (int)ContentType.Category, articleType.Id.ToString (CultureInfo.InvariantCulture));
 
                 // Only article types with no Category-to-Category association are kept. A null
                 // result and an empty result both count as unassociated.

@@ -6,23 +6,18 @@ using System.Reflection;
 using System.Text;
 using System.Web;
 using System.Web.UI;
-using MelraDex.Core.Config;
 using MelraDex.Core.Data.Dao;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Services.Interfaces;
 using MelraDex.Core.Web.Dto.Articles;
-using MelraDex.Core.Web.Dto.Sites;
-using MelraDex.Core.Web.Helpers;
 using MelraDex.Core.Data.Dao.Interfaces;
 using System.Transactions;
 using System.Linq;
-using MelraDex.Core.Helpers.Interfaces;
 using MelraDex.Core.Helpers;
 using System.IO;
-using MelraDex.Core.Services.Search;
-using MelraDex.Core.Web.Helpers.StoreHelpers;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Services
 {

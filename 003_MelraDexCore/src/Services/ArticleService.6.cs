@@ -6,29 +6,20 @@ using System.Globalization;
 using System.Linq;
 using System.Transactions;
 
-using MelraDex.Core.Caching.Interfaces;
-using MelraDex.Core.Common;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Indexing;
-using MelraDex.Core.Indexing.Search;
-using MelraDex.Core.ProductCatalogue.Services.Interfaces;
 using MelraDex.Core.Services.Interfaces;
-using MelraDex.Core.Web.Controls;
 using MelraDex.Core.Web.Dto.Articles;
-using MelraDex.Core.Web.Managers.Helpers;
-using MelraDex.Core.Web.Managers.Interfaces;
 using MelraDex.Core.Web.UI;
 using MelraDex.Core.Web.UI.Articles;
-using MelraDex.Elastic.Core.Resources;
-using MelraDex.Extensibility.OnDemandPipeline;
 using CustomProperty = MelraDex.Core.Data.Entities.CustomProperty;
 using FieldInfo = MelraDex.Core.Data.CompositeEntities.FieldInfo;
 using FieldInfoCollection = MelraDex.Core.Data.Collections.FieldInfoCollection;
-using Table = MelraDex.Core.Data.Entities.Table;
+using MainConfigurationArticle = MelraDex.Core.Web.Dto.Articles.Article;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Services
 {

@@ -5,37 +5,19 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Web.UI;
-using MelraDex.Core.Data.CacheKeys;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Data.Validation.Rules;
 using MelraDex.Core.Services.Interfaces;
 using MelraDex.Core.Web;
 using MelraDex.Core.Web.Dto;
-using MelraDex.Core.Web.Dto.Analytics;
-using MelraDex.Core.Web.Dto.Analytics.CommerceAnalytics;
-using MelraDex.Core.Web.Dto.Analytics.CommerceAnalytics.Cart;
-using MelraDex.Core.Web.Dto.Analytics.CommerceAnalytics.Order;
-using MelraDex.Core.Web.Dto.Analytics.CommerceAnalytics.Products;
-using MelraDex.Core.Web.Dto.Analytics.GoogleProducts;
 using MelraDex.Core.Web.Dto.Articles;
-using MelraDex.Core.Web.Dto.Subscription;
-using MelraDex.Core.Web.Dto.Supplier;
-using MelraDex.Core.Web.Dto.Queue;
-using MelraDex.Core.Web.SearchApiProvider;
-using MelraDex.Core.Messaging.Entity;
-using MelraDex.Rapid.Persistence.Session;
-using MelraDex.Rapid.Domain.Permission;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Web.UI.Articles;
 using MelraDex.Core.Data.Entities.Settings;
-using MelraDex.Core.Data.Entities.Elastic;
-using MelraDex.Elastic.Core.QueryApi;
-using MelraDex.Elastic.Core.Scripts;
-using MelraDex.Elastic.Core.ScriptApi;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 
 namespace MelraDex.Core.Services

@@ -2,50 +2,23 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using MelraDex.Core.Cache;
-using MelraDex.Core.Configuration;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Filtering;
-using MelraDex.Core.Security;
 using MelraDex.Core.Services.Interfaces;
 using MelraDex.Core.Templating;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Util;
-using MelraDex.Core.Data.Dto.Resources;
-using MelraDex.Core.Web.Dto.Sites;
-using MelraDex.Core.Web.Dto.Common;
-using MelraDex.Extensibility;
 
 using System.Net.Mail;
 using System.Xml.Serialization;
 
-using MelraDex.Messaging.Email.Interfaces;
-using MelraDex.Messaging.Email;
-using MelraDex.Core.Utilities;
-using PA = MelraDex.Rapid.Domain.StructureQueryElements.PredicateAttribute;
 
 using SYS = System;
 using SYSDA = System.Data;
 using SYSTRANS = System.Transactions;
-using MelraDex.Core.Data.DataObjects;
-using MelraDex.Extensibility.Lists;
 using DAOI = MelraDex.Core.Data.Dao.Interfaces;
-using ACTS = MelraDex.Common.Constants.ACTS;
-using ACTFINUTIL = MelraDex.Core.Utilities.ActionItemsUtil;
-using MelraDex.Local;
-using MelraDex.Core.Business;
-using MelraDex.Core.Data.UseCases;
-using MelraDex.Common.Types;
-using MelraDex.Elastic.Core.Request.Get;
-using MelraDex.Elastic.Core.QueryExecution;
-using MelraDex.Core.Search.ESWrapperSearch.SearchFilters;
-using MelraDex.Core.Data.Dto.ImportServices.SyncServicesDto;
 using MelraDex.Core.Data.Dto.Sync.ArticleSync;
-using MelraDex.Core.Data.Dto.Sync.ArticleSync.ArticleResolve;
-using MelraDex.Core.Web.Controllers;
 
 namespace MelraDex.Core.Services
 {

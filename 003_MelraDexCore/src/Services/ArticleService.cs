@@ -8,17 +8,14 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Services.Dto;
-using MelraDex.Core.Services.Extensions;
 using MelraDex.Core.Services.Interfaces;
-using MelraDex.Core.Util.Extensions;
-using MelraDex.Core.Util.Helper;
 using MelraDex.Core.Web.Dto.Articles;
 using ImageResource = MelraDex.Core.Web.Dto.Articles.ImageResource;
 using VideoResource = MelraDex.Core.Web.Dto.Articles.VideoResource;
 using Section = MelraDex.Core.Web.Dto.Articles.Section;
 using Resource = MelraDex.Core.Web.Dto.Articles.Resource;
 using MetadataResource = MelraDex.Core.Web.Dto.Articles.MetadataResource;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Services
 {

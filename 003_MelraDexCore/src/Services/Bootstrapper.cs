@@ -1,4 +1,6 @@
+using System.Web;
 using StructureMap;
+using StructureMap.Pipeline;
 
 using DALMELIO.Rapid.Application.Products;
 using DALMELIO.Rapid.Application.Tasks;
@@ -17,15 +19,20 @@ namespace MelraDex.Core.Services
     /// </summary>
     public static class Bootstrapper
     {
+        /// <summary>
+        /// The container built by <see cref="BootstrapStructureMap"/> (StructureMap 4 has no static ObjectFactory).
+        /// </summary>
+        public static IContainer ObjectFactory { get; private set; }
+
         public static void BootstrapStructureMap()
         {
-            ObjectFactory.Initialize(x =>
+            ObjectFactory = new Container(x =>
             {
                 x.For<IProductRepository>().Use<ProductRepository>();
-                x.For<IProductService>().Use<ProductService>();
+                x.For<DALMELIO.Rapid.Application.Products.IProductService>().Use<DALMELIO.Rapid.Application.Products.ProductService>();
 
                 x.For<ITaskRepository>().Use<TaskRepository>();
-                x.For<ITaskService>().Use<TaskService>();
+                x.For<DALMELIO.Rapid.Application.Tasks.ITaskService>().Use<DALMELIO.Rapid.Application.Tasks.TaskService>();
 
                 x.For<IModelRepository>().Use<ModelRepository>();
                 x.For<IModelService>().Use<ModelService>();
@@ -35,8 +42,38 @@ namespace MelraDex.Core.Services
 
                 // The data context is scoped per HTTP request, or per thread outside a web
                 // request, so repositories resolved within one request share a single context.
-                x.For<RapidContext>().HybridHttpOrThreadLocalScoped().Use<RapidContext>();
+                x.For<RapidContext>().LifecycleIs<HybridHttpOrThreadLocalLifecycle>().Use<RapidContext>();
             });
+        }
+
+        /// <summary>
+        /// One object cache per HTTP request (kept in HttpContext.Items), or per thread outside a web request.
+        /// </summary>
+        private class HybridHttpOrThreadLocalLifecycle : LifecycleBase
+        {
+            private static readonly object CacheKey = new object();
+
+            public override void EjectAll(ILifecycleContext context)
+            {
+                FindCache(context).DisposeAndClear();
+            }
+
+            public override IObjectCache FindCache(ILifecycleContext context)
+            {
+                HttpContext httpContext = HttpContext.Current;
+                if (httpContext == null)
+                {
+                    return Lifecycles.ThreadLocal.FindCache(context);
+                }
+
+                IObjectCache cache = httpContext.Items[CacheKey] as IObjectCache;
+                if (cache == null)
+                {
+                    cache = new LifecycleObjectCache();
+                    httpContext.Items[CacheKey] = cache;
+                }
+                return cache;
+            }
         }
     }
 }

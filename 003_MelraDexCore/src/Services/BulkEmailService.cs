@@ -22,7 +22,6 @@ using MelraDex.Core.Helpers;
 using MelraDex.Core.Services.Interfaces;
 using MelraDex.Core.Templating;
 using MelraDex.Elastic.Core;
-using MelraDex.Extensibility;
 
 using Syncfusion.XlsIO;
 

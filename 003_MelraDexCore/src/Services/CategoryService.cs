@@ -16,7 +16,6 @@ namespace MelraDex.Core.Services
     using MelraDex.Core.Data.Entities.Parameters;
     using MelraDex.Core.Helpers;
 
-    using MelraDex.Core.Sites.Entities;
 
     public class CategoryService : ServiceBase, ICategoryService
     {
@@ -1303,7 +1302,7 @@ namespace MelraDex.Core.Services
             var contentService = ServiceFactory.CreateService<ContentService>();
             tabInformation.Metadata = contentService.GetContentMetadata(1, categoryId);
             var pageService = ServiceFactory.CreateService<PageService>();
-            tabInformation.ContentMetadataPageCollection.AddRange(pageService.GetPageContentMetadataList(categoryId, (int)PageTypeEnum.CATEGORY));
+            tabInformation.ContentMetadataPageCollection.AddRange(pageService.GetPageContentMetadataList(categoryId, (int)ContentType.Category));
             tabInformation.Parameters.AddRange(GetCategoryParametersByCategoryId(categoryId));
             var searchCategoryService = ServiceFactory.CreateService<SearchCategoryService>();
             tabInformation.SearchGroups.AddRange(searchCategoryService.GetCategorySearchGroupInformation(categoryId));            

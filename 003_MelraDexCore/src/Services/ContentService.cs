@@ -9,11 +9,11 @@ namespace MelraDex.Core.Services
 
 	using MelraDex.Core.Data.Entities;
 	using MelraDex.Core.Data.Entities.Parameters;
-	using MelraDex.Core.Service.Interfaces;
 	using MelraDex.Core.Data.Dao.Interfaces;
     using MelraDex.Core.Data.Entities.Settings;
     using MelraDex.Core.Data.CompositeEntities;
     using MelraDex.Core.Data.Dao.Implementations;
+    using ArticleListQueryParameter = MelraDex.Core.Web.UI.Articles.ArticleListQueryParameter;
     using MelraDex.Core.Data.Collections;
 
 	public class ContentService : ServiceBase, IContentService
@@ -1626,5 +1626,79 @@ namespace MelraDex.Core.Services
 		}	
 
 		#endregion Methods used by windows service to put the data in content summary table.
+
+		#region Methods for Site Reset
+
+		/// <summary>
+		/// Deletes the site's content (custom) fields: the option and field mappings go before the
+		/// options, and the options before the fields.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void DeleteContentFormFields(int siteId)
+		{
+			DaoFactory.CreateDao<IFieldOptionToFieldOptionDao>().DeleteFieldOptionMappingsBySite(siteId);
+			DaoFactory.CreateDao<IFieldToFieldDao>().DeleteFieldMappingsBySite(siteId);
+			DaoFactory.CreateDao<IFieldOptionDao>().DeleteFieldOptionListBySiteId(siteId);
+			DaoFactory.CreateDao<IFieldDao>().DeleteFieldListBySiteId(siteId);
+		}
+
+		/// <summary>
+		/// Deletes the lead forms that the site's content shows.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void DeleteContentApplicationLeadForms(int siteId)
+		{
+			DaoFactory.CreateDao<ILeadFormDao>().DeleteLeadFormListBySiteId(siteId);
+		}
+
+		/// <summary>
+		/// Deletes the forms attached to the site's content.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void DeleteContentForms(int siteId)
+		{
+			DaoFactory.CreateDao<IFormDao>().DeleteForms(siteId);
+		}
+
+		/// <summary>
+		/// Deletes the site's syndicated links: the automatic content to content links, which may
+		/// point to content of other sites.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void DeleteSyndications(int siteId)
+		{
+			DaoFactory.CreateDao<IContentToContentAutoDao>().DeleteContentToContentAutoBySiteId(siteId);
+		}
+
+		/// <summary>
+		/// Deletes what the site holds on its content items: the ratings and the metadata.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void ResetContents(int siteId)
+		{
+			DeleteContentRatingsBySiteId(siteId);
+			DeleteContentMetadata(siteId);
+		}
+
+		/// <summary>
+		/// Deletes the page history of the site: the earlier (legacy) urls of its pages and content,
+		/// which redirect to the current ones.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void DeletePageHistory(int siteId)
+		{
+			DaoFactory.CreateDao<ILegacyFixedUrlDao>().DeleteLegacyFixedUrlListBySiteId(siteId);
+		}
+
+		/// <summary>
+		/// Deletes the site's own short (vanity) urls.
+		/// </summary>
+		/// <param name="siteId">Site id</param>
+		public void DeletePrivateUrls(int siteId)
+		{
+			DaoFactory.CreateDao<IVanityUrlDao>().DeleteVanityUrlBySiteId(siteId);
+		}
+
+		#endregion Methods for Site Reset
 	}
 }

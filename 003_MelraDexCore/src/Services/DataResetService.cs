@@ -190,7 +190,7 @@ namespace MelraDex.Core.Services
                 {
                     // Each setting value names a table, which is logged and then cleared for the
                     // site.
-                    Utility.LogDebug("Site Data Reset", "Deleting table data for \"" + dataResetsConfigSection.Settings[key].Value + "\".");
+                    Log.Debug("Site Data Reset: Deleting table data for \"" + dataResetsConfigSection.Settings[key].Value + "\".");
 
                     var siteDataResetDao = new SiteDataResetDao(dataResetsConfigSection.Settings[key].Value);
                     siteDataResetDao.DeleteBySiteId(siteId);

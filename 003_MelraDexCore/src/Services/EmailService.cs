@@ -406,7 +406,7 @@ namespace MelraDex.Core.Services
         /// <param name="isBodyHtml">Determine the body html content or not</param>
         /// <param name="isAsynchronously">specifies weater to send queue the email for asynchronously or not.</param>
         /// <param name="attachmentPaths">Attachment paths that need to be added in email</param>
-        public void SendMail(MailAddress fromAddress, MailAddressCollection toAddress, string subject, string body, bool isBodyHtml, bool isAsynchronously, StringCollection attachmentPaths)
+        public void SendMail(MailAddress fromAddress, MailAddressCollection toAddress, string subject, string body, bool isBodyHtml, bool isAsynchronously = false, StringCollection attachmentPaths = null)
         {
             string exc = string.Empty;
 

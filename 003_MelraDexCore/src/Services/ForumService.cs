@@ -6,12 +6,9 @@ using System.Threading;
 
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Data.Configuration;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Data.DomainFactories;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Entities.Search;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Web;
 using System.Globalization;

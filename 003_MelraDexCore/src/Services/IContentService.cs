@@ -5,6 +5,7 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities.Settings;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Implementations;
+using ArticleListQueryParameter = MelraDex.Core.Web.UI.Articles.ArticleListQueryParameter;
 
 namespace MelraDex.Core.Services
 {

@@ -4,9 +4,6 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Collections.SettingCollections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Settings;
-using MelraDex.Core.Data.Repositories;
-using MelraDex.Core.Interfaces.Services;
-using MelraDex.Rapid.Application.Services;
 
 namespace MelraDex.Core.Services
 {

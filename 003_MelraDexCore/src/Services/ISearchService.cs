@@ -1,8 +1,6 @@
 using System;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Core.Interfaces.Services;
-using MelraDex.Rapid.Domain.Services;
 using System.Collections.Generic;
 
 namespace MelraDex.Core.Services

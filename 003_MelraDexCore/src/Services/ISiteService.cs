@@ -3,10 +3,6 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Collections.ParameterCollections;
-using MelraDex.Core.Data.Repositories;
-using MelraDex.Core.Interfaces.Services;
-using MelraDex.Rapid.Application.Services;
-using MelraDex.Rapid.Domain.Factories;
 using System.Collections.Generic;
 
 namespace MelraDex.Core.Services

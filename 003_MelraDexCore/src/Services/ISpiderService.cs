@@ -2,10 +2,6 @@ using System.Transactions;
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Repositories;
-using MelraDex.Core.Interfaces;
-using MelraDex.Core.Interfaces.Services;
-using MelraDex.Rapid.Domain.Services;
 using System.Collections.Generic;
 
 namespace MelraDex.Core.Services

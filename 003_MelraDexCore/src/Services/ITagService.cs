@@ -1,10 +1,6 @@
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Repositories;
-using MelraDex.Core.Interfaces;
-using MelraDex.Core.Interfaces.Services;
-using MelraDex.Rapid.Domain.Services;
 
 namespace MelraDex.Core.Services
 {

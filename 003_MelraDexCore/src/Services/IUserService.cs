@@ -2,13 +2,7 @@ using System;
 using System.Data.Common;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Repositories;
-using MelraDex.Core.Interfaces;
-using MelraDex.Core.Interfaces.Services;
-using MelraDex.Rapid.Domain;
-using MelraDex.Rapid.Domain.Services;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Rapid.Domain.Factories;
 using System.Collections.Generic;
 
 namespace MelraDex.Core.Services

@@ -19,6 +19,7 @@ namespace MelraDex.Core.Services
     using MelraDex.Core.Web;
     using MelraDex.Core.Web.Providers;
     using MelraDex.Messaging.Models;
+    using PredefinedField = MelraDex.Core.Data.Entities.PredefinedFieldType;
 
     /// <summary>
     /// This class is used to handle services for LeadForm.
@@ -531,10 +532,10 @@ namespace MelraDex.Core.Services
                     case (int)PredefinedField.LastName:
                         _userProfile.LastName = controlValue;
                         break;
-                    case (int)PredefinedField.Street:
+                    case (int)PredefinedField.Address1:
                         _userProfile.AddressLine1 = controlValue;
                         break;
-                    case (int)PredefinedField.AddressLine2:
+                    case (int)PredefinedField.Address2:
                         _userProfile.AddressLine2 = controlValue;
                         break;
                     case (int)PredefinedField.City:
@@ -825,7 +826,7 @@ namespace MelraDex.Core.Services
                                 RefererUrl = refererUrl,
                                 VendorLeadApiUrl = vendorLeadApiUrl,
                                 VisitorKey = visitorKey,
-                                VendorApiType = VendorApiType.VendorLeadApi
+                                VendorApiType = VendorApiType.ClickDimensionApi
                             };
 
                             MessagingService service = ServiceFactory.CreateService<MessagingService>();
@@ -842,7 +843,7 @@ namespace MelraDex.Core.Services
                                 RefererUrl = refererUrl,
                                 VendorLeadApiUrl = string.Empty,
                                 VisitorKey = string.Empty,
-                                VendorApiType = VendorApiType.RealTimeVendorApi
+                                VendorApiType = VendorApiType.VendorApi
                             };
 
                             MessagingService service = ServiceFactory.CreateService<MessagingService>();
@@ -1574,7 +1575,7 @@ namespace MelraDex.Core.Services
         /// <param name="formField"></param>
         /// <param name="contrlValue"></param>
         /// <returns></returns>
-        private static bool ValidateRequiredField(LeadFormPopupFeild formField, string contrlValue)
+        private bool ValidateRequiredField(LeadFormPopupFeild formField, string contrlValue)
         {
             bool isValidated = true;
             if (formField.IsRequired && string.IsNullOrEmpty(contrlValue))
@@ -1591,7 +1592,7 @@ namespace MelraDex.Core.Services
         /// <param name="formField"></param>
         /// <param name="controlValue"></param>
         /// <returns></returns>
-        private static bool ValidateRegularExpressionField(LeadFormPopupFeild formField, string controlValue)
+        private bool ValidateRegularExpressionField(LeadFormPopupFeild formField, string controlValue)
         {
             bool isValidated = true;
             if (!string.IsNullOrEmpty(controlValue) && !string.IsNullOrEmpty(formField.RegularExpression))

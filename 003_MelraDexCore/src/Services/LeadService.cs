@@ -509,6 +509,16 @@ namespace MelraDex.Core.Services {
                 .DeleteLeadListBySiteId(siteId);
         }
 
+        /// <summary>
+        /// Deletes the leads (lead form responses) of the site: the chosen field options and the
+        /// field values of each lead go before the leads.
+        /// </summary>
+        public void DeleteLeadsForSite(int siteId) {
+            DeleteLeadFieldOptionListBySiteId(siteId);
+            DeleteLeadFieldListBySiteId(siteId);
+            DeleteLeadListBySiteId(siteId);
+        }
+
         public void DeleteLeadFieldListBySiteId(int siteId) {
             DaoFactory.CreateDao<ILeadFieldDao>()
                 .DeleteLeadFieldListBySiteId(siteId);

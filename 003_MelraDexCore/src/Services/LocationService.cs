@@ -6,7 +6,6 @@ using System.Transactions;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Validations;
 using MelraDex.Core.Services.Interfaces;
 
 namespace MelraDex.Core.Services

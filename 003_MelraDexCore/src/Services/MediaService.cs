@@ -10,7 +10,6 @@ using System.Web;
 using MelraDex.Caching;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
-using MelraDex.Rapid.Persistence;
 using System.Linq;
 
 namespace MelraDex.Core.Services

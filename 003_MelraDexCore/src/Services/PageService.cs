@@ -10,7 +10,6 @@ using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Helpers;
-using MelraDex.Rapid.Application.Data;
 
 namespace MelraDex.Core.Services;
 
@@ -399,7 +398,7 @@ public class PageService : ServiceBase, IPageService
             moduleInstanceCollection.OrderByDescending(x => x.Id).ToList())
         {
             // Get the settings for this module instance
-            ModuleInstanceSettingCollection moduleInstanceSettingCollection =
+            ModuleInstanceSettingsCollection moduleInstanceSettingCollection =
                 moduleInstanceSettingDao.GetModuleInstanceSettingsList(moduleInstance.Id);
 
             // Delete the settings for this module instance
@@ -448,7 +447,7 @@ public class PageService : ServiceBase, IPageService
                     pageId))
             {
                 // Get the settings for this module instance
-                ModuleInstanceSettingCollection moduleInstanceSettingCollection =
+                ModuleInstanceSettingsCollection moduleInstanceSettingCollection =
                     moduleInstanceSettingDao.GetModuleInstanceSettingsList(moduleInstance.Id);
 
                 // Delete the settings for this module instance
@@ -494,7 +493,7 @@ public class PageService : ServiceBase, IPageService
             for (int i = moduleInstanceIdsList.Count - 1; i >= 0; i--)
             {
                 // Get the settings for this module instance
-                ModuleInstanceSettingCollection moduleInstanceSettingCollection =
+                ModuleInstanceSettingsCollection moduleInstanceSettingCollection =
                     moduleInstanceSettingDao.GetModuleInstanceSettingsList(moduleInstanceIdsList[i]);
 
                 // Delete the settings for this module instance
@@ -709,7 +708,7 @@ public class PageService : ServiceBase, IPageService
                 fixedUrl.Url = this.GetPageFixedUrl(page);
             }
 
-            SiteService siteService = this.ServiceFactory.CreateService<SiteService>();
+            SiteService siteService = ServiceFactory.CreateService<SiteService>();
             siteService.SaveFixedUrl(fixedUrl);
 
             transactionScope.Complete();
@@ -1019,7 +1018,7 @@ public class PageService : ServiceBase, IPageService
     {
         IPageDao pageDao = this.DaoFactory.CreateDao<IPageDao>();
         IPageParameterDao pageParameterDao = this.DaoFactory.CreateDao<IPageParameterDao>();
-        MelraDex.Core.Services.IModuleService moduleService = this.ServiceFactory.CreateService<ModuleService>();
+        MelraDex.Core.Services.IModuleService moduleService = ServiceFactory.CreateService<ModuleService>();
         IFixedUrlDao fixedUrlDao = this.DaoFactory.CreateDao<IFixedUrlDao>();
         IPageCommonModuleInstanceDao pageCommonModuleInstanceDao =
             this.DaoFactory.CreateDao<IPageCommonModuleInstanceDao>();
@@ -1068,7 +1067,7 @@ public class PageService : ServiceBase, IPageService
         IPageDao pageDao = this.DaoFactory.CreateDao<IPageDao>();
         Page page = pageInformation.Page;
         FixedUrl fixedUrl = pageInformation.FixedUrl;
-        IModuleService moduleService = this.ServiceFactory.CreateService<ModuleService>();
+        IModuleService moduleService = ServiceFactory.CreateService<ModuleService>();
         IPageCommonModuleInstanceDao pageCommonModuleInstanceDao =
             this.DaoFactory.CreateDao<IPageCommonModuleInstanceDao>();
 
@@ -1105,7 +1104,7 @@ public class PageService : ServiceBase, IPageService
                 fixedUrl.Url = this.GetPageFixedUrl(page);
             }
 
-            SiteService siteService = this.ServiceFactory.CreateService<SiteService>();
+            SiteService siteService = ServiceFactory.CreateService<SiteService>();
             siteService.SaveFixedUrl(fixedUrl);
 
             // Ensure the page id is set as the page id for the module information entity is most likely not set when the user create the page object.
@@ -1165,15 +1164,15 @@ public class PageService : ServiceBase, IPageService
     {
         PageCollection pages = new PageCollection();
 
-        // Parent and Child query by their own value, and Leaf does the same. Any other category
-        // type leaves the list empty, so the result is false.
+        // Trunk (parent) and Branch (child) query by their own value, and Leaf does the same. Any
+        // other category type leaves the list empty, so the result is false.
         switch (categoryType)
         {
             case CategoryType.Leaf:
                 pages = this.GetPagesBySiteIdPageCategoryId(page.SiteId, (int)CategoryType.Leaf);
                 break;
-            case CategoryType.Parent:
-            case CategoryType.Child:
+            case CategoryType.Trunk:
+            case CategoryType.Branch:
                 pages = this.GetPagesBySiteIdPageCategoryId(page.SiteId, (int)categoryType);
                 break;
         }

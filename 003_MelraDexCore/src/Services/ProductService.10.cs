@@ -8,13 +8,9 @@ using Syncfusion.XlsIO;
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Data.CustomFields;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
-using MelraDex.Core.Utilities;
-using MelraDex.Core.Utilities.BulkDataImport;
-using MelraDex.Core.Validations;
 using MelraDex.Core.Web;
 
 namespace MelraDex.Core.Services

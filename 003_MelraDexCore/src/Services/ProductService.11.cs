@@ -13,21 +13,10 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Entities.Authorization;
-using MelraDex.Core.Data.Repository;
-using MelraDex.Core.Domain.Actions;
-using MelraDex.Core.Domain.Actions.Executors;
 using MelraDex.Core.Extensions;
-using MelraDex.Core.Extensions.Models.ActionExtensions;
 using MelraDex.Core.Helpers;
-using MelraDex.Core.Logging;
-using MelraDex.Core.Services.Indexing;
 using MelraDex.Core.Web.Dto;
-using MelraDex.Core.Web.Dto.Accounts;
-using MelraDex.Core.Web.Dto.Download;
-using MelraDex.Core.Web.Dto.Products;
 using MelraDex.Core.Web.Dto.TemplatesDownload;
-using MelraDex.Rapid.Persistence.NHibernate.Data;
 using Syncfusion.XlsIO;
 #endregion
 

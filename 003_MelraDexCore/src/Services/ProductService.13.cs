@@ -11,8 +11,6 @@ using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Extensions;
 using MelraDex.Core.Helpers;
 using NLog;
-using MelraDex.Core.Cache;
-using MelraDex.Core.Cache.Messages;
 
 namespace MelraDex.Core.Services
 {
@@ -51,7 +49,7 @@ namespace MelraDex.Core.Services
             vendorTabInformtion.ModifiedOfficeSetups.AddRange(GetVendorOfficeSetupsByVendorIdSiteId(vendorId, siteId));
 
             var contentService = ServiceFactory.CreateService<ContentService>();
-            vendorTabInformtion.Metadata = contentService.GetContentMetadata((int)SystemItem.Vendor, vendorId);
+            vendorTabInformtion.Metadata = contentService.GetContentMetadata((int)ContentType.Vendor, vendorId);
 
 			vendorTabInformtion.ModifiedVendorSettingsTemplateInformationList.AddRange(PopulateVendorSettingsTemplateInformations(vendorId, siteId));
 

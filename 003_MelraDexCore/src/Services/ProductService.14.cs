@@ -4,25 +4,10 @@ using System.Linq;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Settings;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Data.CompositeEntities.SearchEngineOptimization;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Collections.SettingCollections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Caching;
-using MelraDex.Core.Utility;
-using MelraDex.Core.DeviceDetection;
-using MelraDex.Core.ExtensionMethods;
-using MelraDex.Core.Services.Filters;
-using MelraDex.Core.Services.ProductComparison;
-using MelraDex.Core.Services.Templates;
-using MelraDex.Core.Services.Templates.VariableProcessors.Global;
-using MelraDex.Core.Services.Templates.VariableProcessors.Global.RedirectVariableProcessors;
-using MelraDex.Core.Services.Templates.VariableProcessors.Global.ResultCount;
-using MelraDex.Core.Services.Templates.VariableProcessors.Product;
-using MelraDex.Core.Services.Templates.VariableProcessors.Rail;
-using MelraDex.Core.Services.WildcardPatternGenerator;
-using MelraDex.Messaging.Core.Messages.Services;
-using MelraDex.Messaging.Core.Messages.UrlRedirect;
 
 namespace MelraDex.Core.Services
 {

@@ -5,17 +5,15 @@ using MelraDex.Core.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Data.Dao.Procedures;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Search.Elastic;
 using System.Globalization;
 
 namespace MelraDex.Core.Services
 {
     public partial class ProductService : ServiceBase, IProductService
     {
-        LeadService _leadService;
-        LocationService _locationService;
+        //LeadService _leadService;         // repeat of ProductService.18.cs
+        //LocationService _locationService; // repeat of ProductService.18.cs
         
         #region Product Specification
         public Data.Collections.SpecificationTypeCollection GetSpecificationTypes(string productIds, string specificationTypeIds)

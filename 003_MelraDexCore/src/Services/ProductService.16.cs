@@ -6,7 +6,6 @@ using System.Text;
 using MelraDex.Core.Data.Collections; 
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Rapid.Persistence.Data; 
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Data.CompositeEntities;

@@ -16,9 +16,7 @@ using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Extensions;
-using MelraDex.Core.Factories;
 using MelraDex.Core.Helpers;
-using SearchProvider.CommonModels;
 #endregion
 
 namespace MelraDex.Core.Services

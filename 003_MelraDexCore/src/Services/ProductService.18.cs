@@ -2,17 +2,11 @@ namespace MelraDex.Core.Services {
     using System.Collections.Generic;
     using System.Linq;
     using MelraDex.Core.Data.Collections;
-    using MelraDex.Core.Data.Dao.DataHandlers;
     using MelraDex.Core.Data.Dao.Interfaces;
     using MelraDex.Core.Data.Dto.Sync.ProductSync;
     using MelraDex.Core.Data.Dto.Sync.RapidMasterDataSync;
-    using MelraDex.Core.Data.Dto.Sync.VendorSync;
     using MelraDex.Core.Data.Entities;
-    using MelraDex.Core.Data.Entities.Converters;
     using MelraDex.Core.Data.Entities.Parameters;
-    using MelraDex.Core.Managers;
-    using MelraDex.Framework.Extensions;
-    using MelraDex.Messaging.Services;
 
     public partial class ProductService : ServiceBase, IProductService {
         /// <summary>

@@ -5,7 +5,6 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
-using MelraDex.Core.Data.Collections.FilterCollections;
 using System.Transactions;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities.Parameters;

@@ -14,7 +14,6 @@ namespace MelraDex.Core.Services
     using MelraDex.Core.Data.Entities;
     using MelraDex.Core.Data.Entities.Parameters;
     using MelraDex.Core.Helpers;
-    using MelraDex.Rapid.Domain.Instrumentation;
 
     /// <summary>
     /// Service class for product related operations
@@ -419,7 +418,7 @@ namespace MelraDex.Core.Services
             }
 
             // Runs after every association is saved so that all settings are keyed by real Ids.
-            this.SaveProductContentToContentSettings(settings);
+            SaveProductContentToContentSettings(settings);
         }
 
         /// <summary>

@@ -3,20 +3,14 @@ using System.Collections;
 using System.Linq;
 using System.Transactions;
 using System.Globalization;
-using MelraDex.Core.Globalization;
 using System.Collections.Generic;
 using MelraDex.Messaging;
-using MelraDex.Core.Util;
 using MelraDex.Core.Data;
-using MelraDex.Core.ElasticSearch;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Exceptions;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Core.Data.Dao.Extensions;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Collections.ParameterCollections;
-using MelraDex.Core.Data.Core;
 
 namespace MelraDex.Core.Services
 {
@@ -55,7 +49,7 @@ namespace MelraDex.Core.Services
 					else
 					{
 						uploadProduct = uploadProductInformation.UploadProduct;
-						if (uploadProduct.ProductType == ProductType.Models)
+						if ((ProductType)uploadProduct.ProductType == ProductType.Model)
 						{
 							// A model row with no explicit parent is attached to the last
 							// non-model product saved before it. The flag marks that this parent
@@ -225,7 +219,7 @@ namespace MelraDex.Core.Services
 			var productCategoryInformationCollection = new ProductCategoryInformationCollection();
 			foreach (UploadedProductCategory uploadedProductCategory in uploadedProductCategories)
 			{
-				if (uploadProduct.IsTempParentProductId && uploadProduct.ProductType != ProductType.Models)
+				if (uploadProduct.IsTempParentProductId && (ProductType)uploadProduct.ProductType != ProductType.Model)
 				{
 					ProductCategory productCategory = null;
 					// The dictionary indexer throws KeyNotFoundException when the id was never
@@ -266,14 +260,14 @@ namespace MelraDex.Core.Services
 		}
 
 		/// <summary>
-		/// Builds the manufacturer vendor link with its price. A Standard product that is not
+		/// Builds the manufacturer vendor link with its price. A Generic (standard) product that is not
 		/// flagged temporary gets no vendor, and the empty collection is returned.
 		/// </summary>
 		private ProductVendorInformationCollection GetProductVendorInformation(UploadProduct uploadProduct, Product product, int siteId, Dictionary<int, Vendor> vendors)
 		{
 			ProductVendorInformationCollection productVendorCollection = new ProductVendorInformationCollection();
 
-			if (!uploadProduct.IsTempParentProductId && uploadProduct.ProductType == ProductType.Standard)
+			if (!uploadProduct.IsTempParentProductId && (ProductType)uploadProduct.ProductType == ProductType.Generic)
 			{
 				return productVendorCollection;
 			}
@@ -348,7 +342,7 @@ namespace MelraDex.Core.Services
 			foreach (UploadProductSpecification uploadProSpecification in uploadedProductSpecificationCollection)
 			{
 				//------Save specification only if the product is a new product or is a temporary product otherwise ignore 
-				if (uploadProduct.IsTempParentProductId && uploadProduct.ProductType != ProductType.Models)
+				if (uploadProduct.IsTempParentProductId && (ProductType)uploadProduct.ProductType != ProductType.Model)
 				{
 					// Specification types are matched by name, ignoring case. A name that is not
 					// found creates a new site-level type, and that type is added to the shared
@@ -484,7 +478,7 @@ namespace MelraDex.Core.Services
 
 				foreach (UploadedProductCategory uploadedProductCategory in uploadedProductCategories)
 				{
-					if (uploadProduct.IsTempParentProductId && uploadProduct.ProductType != ProductType.Models)
+					if (uploadProduct.IsTempParentProductId && (ProductType)uploadProduct.ProductType != ProductType.Model)
 					{
 						if (!categories.ContainsKey(uploadedProductCategory.CategoryId))
 						{
@@ -508,9 +502,9 @@ namespace MelraDex.Core.Services
 
 					bool isProductSaved = false;
 
-					if (uploadProduct.ProductType == ProductType.Standard)
+					if ((ProductType)uploadProduct.ProductType == ProductType.Generic)
 					{
-						// A Standard row that has children needs ChildProductsManipulation to swap
+						// A Generic (standard) row that has children needs ChildProductsManipulation to swap
 						// the staged child ids for live product ids.
 						if (!String.IsNullOrEmpty(uploadProduct.ChildProductOnDB) || !String.IsNullOrEmpty(uploadProduct.ChildProductOnExcel))
 						{
@@ -518,14 +512,14 @@ namespace MelraDex.Core.Services
 						}
 					}
 
-					if (uploadProduct.ProductType != ProductType.Models)
+					if ((ProductType)uploadProduct.ProductType != ProductType.Model)
 					{
 						// ------------------ Product Information -------------
 						Product product;
 
-						if (this.IsProductSaved(productRefIdTable, uploadProduct.Id))
+						if (IsProductSaved(productRefIdTable, uploadProduct.Id))
 						{
-							int productId = this.GetGeneratedProductId(productRefIdTable, uploadProduct.Id);
+							int productId = GetGeneratedProductId(productRefIdTable, uploadProduct.Id);
 							product = this.GetProduct(productId);
 						}
 						else

@@ -12,10 +12,8 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Collections.ParameterCollections;
-using MelraDex.Core.Data.Criteria;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Parameters;
-using MelraDex.Core.Configuration;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Helpers;
 
@@ -31,7 +29,6 @@ using IProductUrlDao = MelraDex.Core.Data.Dao.Interfaces.IProductUrlDao;
 
 using MelraDex.Core.Helpers;
 
-using ASC;
 
 namespace MelraDex.Core.Services
 {
@@ -74,7 +71,7 @@ namespace MelraDex.Core.Services
 
                     product.SiteId = siteId;
                     product.Name = single.Key;
-                    product.Rank = (int)ProductRank.Normal;
+                    product.Rank = (int)Rank.Standard;
                     product.Enabled = true;
                     product.ProductType = ProductType.Product;
                     product.CatalogNumber = string.Empty;
@@ -173,18 +170,18 @@ namespace MelraDex.Core.Services
         {
             // Defaults for a newly combined product: the matrix price shown and the
             // request-information link hidden, both stored as invariant-culture integer strings of
-            // the HideShow values.
+            // the DisplayStatus values.
             ProductParameterCollection producParameters = new ProductParameterCollection();
             ProductParameter showPrice = new ProductParameter();
             showPrice.ProductId = productId;
             showPrice.ParameterType = ParameterType.MatrixShowPrice;
-            showPrice.ParameterValue = Convert.ToString((int)HideShow.Show, CultureInfo.InvariantCulture);
+            showPrice.ParameterValue = Convert.ToString((int)DisplayStatus.True, CultureInfo.InvariantCulture);
             producParameters.Add(showPrice);
 
             ProductParameter requestInformationLink = new ProductParameter();
             requestInformationLink.ProductId = productId;
             requestInformationLink.ParameterType = ParameterType.ShowRequestInformationLink;
-            requestInformationLink.ParameterValue = ((int)HideShow.Hide).ToString(CultureInfo.InvariantCulture);
+            requestInformationLink.ParameterValue = ((int)DisplayStatus.False).ToString(CultureInfo.InvariantCulture);
             // Only the request-information parameter sets Enabled explicitly; the price parameter
             // keeps whatever default ProductParameter has.
             requestInformationLink.Enabled = true;
@@ -354,7 +351,7 @@ namespace MelraDex.Core.Services
                             childProduct.CatalogNumber = childUploadedProduct.CatalogNumber;
                             childProduct.SiteId = siteId;
                             childProduct.Name = childUploadedProduct.ProductName;
-                            childProduct.Rank = (int)ProductRank.Normal;
+                            childProduct.Rank = (int)Rank.Standard;
                             childProduct.Enabled = true;
                             childProduct.ProductType = (ProductType)childUploadedProduct.ProductType;
 
@@ -446,7 +443,7 @@ namespace MelraDex.Core.Services
                 // the product row, so no child rows are left pointing at a deleted product.
                 foreach (UploadProduct uploadedPorduct in uploadedProducts)
                 {
-                    UploadProductSpecificationCollection uploadedProductSpecifications =
+                    UploadedProductSpecificationCollection uploadedProductSpecifications =
                         uploadedProductSpecificationDao.GetUploadedProductSpecificationCollection(uploadedPorduct.Id);
 
                     foreach (UploadProductSpecification uploadedProductSpecification in uploadedProductSpecifications)

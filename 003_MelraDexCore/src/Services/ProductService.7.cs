@@ -3,26 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 using NLog;
-using MelraDex.Core.Cms.Page;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Elastic.Core;
-using MelraDex.Rapid.Domain;
-using MelraDex.Rapid.Persistence;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Collections.ParameterCollections;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Utility;
 using System.Web;
 using System.Linq.Expressions;
 using System.Text;
 
 using MelraDex.Core.Web.Dto;
 using MelraDex.Core.Web.Dto.TemplatesDownload;
-using MelraDex.Core.Globalization;
-using MelraDex.Core.Services.Search;
 using Syncfusion.XlsIO;
 
 namespace MelraDex.Core.Services
@@ -270,17 +264,17 @@ namespace MelraDex.Core.Services
             , bool showInProductDetail, bool showInVendorDetail)
         {
             // The display options are a bit mask: each true flag ORs in its own
-            // SpecificationDisplayOptions bit, and all false gives zero. Enabling the vertical
+            // SpecificationDisplayOption bit, and all false gives zero. Enabling the vertical
             // matrix and the compare page yields the two bits combined.
             int displayOptions = 0;
 
-            if (showInVerticalMatrix) displayOptions = displayOptions | (int)SpecificationDisplayOptions.VerticalMatrix;
+            if (showInVerticalMatrix) displayOptions = displayOptions | (int)SpecificationDisplayOption.ShowInVerticalMatrix;
 
-            if (showInComparePage) displayOptions = displayOptions | (int)SpecificationDisplayOptions.ComparePage;
+            if (showInComparePage) displayOptions = displayOptions | (int)SpecificationDisplayOption.ShowInComparePage;
 
-            if (showInProductDetail) displayOptions = displayOptions | (int)SpecificationDisplayOptions.ProductDetail;
+            if (showInProductDetail) displayOptions = displayOptions | (int)SpecificationDisplayOption.ShowInProductDetailPage;
 
-            if (showInVendorDetail) displayOptions = displayOptions | (int)SpecificationDisplayOptions.VendorDetail;
+            if (showInVendorDetail) displayOptions = displayOptions | (int)SpecificationDisplayOption.ShowInVendorDetailPage;
 
 
             return displayOptions;
@@ -699,8 +693,8 @@ namespace MelraDex.Core.Services
                         specification.SpecificationValue = data;
                         specification.ContentType = ContentType.Product;
                         specification.Enabled = true;
-                        specification.DisplayOptions = (int)SpecificationDisplayOptions.VerticalMatrix |
-                            (int)SpecificationDisplayOptions.ComparePage | (int)SpecificationDisplayOptions.ProductDetail | (int)SpecificationDisplayOptions.VendorDetail;
+                        specification.DisplayOptions = (int)SpecificationDisplayOption.ShowInVerticalMatrix |
+                            (int)SpecificationDisplayOption.ShowInComparePage | (int)SpecificationDisplayOption.ShowInProductDetailPage | (int)SpecificationDisplayOption.ShowInVendorDetailPage;
 
                     }
                 }

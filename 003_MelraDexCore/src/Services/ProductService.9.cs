@@ -4,47 +4,36 @@ using System.Linq;
 using NLog;
 using StructureMap;
 using Syncfusion.XlsIO;
-using MelraDex.Core.Data.Caching;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Exceptions;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Services.Interfaces;
-using MelraDex.Core.Web.Dto.Common;
-using MelraDex.Core.Web.Dto.Common.Specification;
-using MelraDex.Core.Web.Dto.ProductManagement;
-using MelraDex.Core.Web.Dto.ProductManagement.Workspace;
 using MelraDex.Core.Web.Dto.TemplatesDownload;
-using MelraDex.Core.Web.Dto.TemplatesUpload;
-using MelraDex.Core.Web.Cache;
-using MelraDex.Rapid.Persistence;
-using MelraDex.Rapid.Persistence.Entities;
-using MelraDex.Rapid.Domain;
-using SortDirection = MelraDex.Core.Web.Dto.Search.Query.SortDirection;
 using Action = MelraDex.Core.Data.Entities.Action;
 
 namespace MelraDex.Core.Services
 {
-    public class ProductService : ServiceBase, IProductService
+    public partial class ProductService : ServiceBase, IProductService
     {
-        public const string CommonActionHeaderPrefix = "Parent:";
+        // Repeats of ProductService.cs (the fuller copies stay there):
+        //public const string CommonActionHeaderPrefix = "Parent:";
        
-        public const string SpecificationHeaderColumnPrefix = "Spec:";
-        public const string ActionHeaderPrefix = "Action-";
-        public const string SearchGroupsColumnHeaderPrefix = "SG:";
-        public const string PriceColumnHeaderPrefix = "Price:";
-        public const string ClickThoroughActionTypeHeaderPrefix = "Common:";
+        //public const string SpecificationHeaderColumnPrefix = "Spec:";
+        //public const string ActionHeaderPrefix = "Action-";
+        //public const string SearchGroupsColumnHeaderPrefix = "SG:";
+        //public const string PriceColumnHeaderPrefix = "Price:";
+        //public const string ClickThoroughActionTypeHeaderPrefix = "Common:";
 
-        private int _parentProductNameColumnIndex;
-        public string ProductActionHeaderPrefix { get; }
-        public string ActionSortOrderHeader { get; }
-        public string ClickThroughUrlHeader { get; }
-        public string NewWindowHeader { get; }
+        //private int _parentProductNameColumnIndex;
+        //public string ProductActionHeaderPrefix { get; }
+        //public string ActionSortOrderHeader { get; }
+        //public string ClickThroughUrlHeader { get; }
+        //public string NewWindowHeader { get; }
        
-        public string DefaultAction { get; }
-        private LeadService _leadService;
+        //public string DefaultAction { get; }
+        //private LeadService _leadService; // repeat of ProductService.18.cs
 
         private void PopulateCompleteProductExcel(IEnumerable<Product> products, IWorkbook workbook, ExcelDownloadInformation excelDownloadInformation, int batchSize)
         {

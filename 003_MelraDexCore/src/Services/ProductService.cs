@@ -3,36 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
 using System.Web;
-using MelraDex.Core.Cache.Managers;
-using MelraDex.Core.Cache.Managers.VendorProductManager;
-using MelraDex.Core.Data.CompositePersistence;
 using MelraDex.Core.Data.Dao;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Helpers;
-using MelraDex.Core.Search;
-using MelraDex.Core.Web.ProductSearch.Elastic;
-using MelraDex.Rapid.Application;
 using Newtonsoft.Json;
 using AutoMapper;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Core.Data.DataInterfaces;
 using MelraDex.Core.Data.Entities;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
-using MelraDex.Core.Constants;
-using MelraDex.Core.Contracts;
 using MelraDex.Core.Data;
-using MelraDex.Core.Data.EntityFacades;
-using MelraDex.Core.Excel;
-using MelraDex.Core.Settings;
-using MelraDex.Core.Web.Managers;
-using MelraDex.Core.Web.Search;
-using MelraDex.Core.Web.Services;
-using MelraDex.Core.Web.WebMiner;
 using MelraDex.Messaging;
-using MelraDex.Core.Data.Entities.VendorProducts;
 
 namespace MelraDex.Core.Services
 {

@@ -15,6 +15,7 @@ using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Services.Interfaces;
+using SearchOption = MelraDex.Core.Data.Entities.SearchOption;
 
 namespace MelraDex.Core.Services
 {

@@ -10,19 +10,9 @@ using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dto;
-using MelraDex.Core.Exceptions;
 using MelraDex.Core.Helpers;
 using System.Globalization;
-using MelraDex.Element.Abstractions;
-using MelraDex.Core.Data.Entities.DefaultEntities.Groups;
 using System.Dynamic;
-using MelraDex.Element.Core.Services;
-using MelraDex.Element.Services;
-using MelraDex.Core.Services.CoreService.Product;
-using MelraDex.Core.Services.CoreService.Category;
-using MelraDex.Core.Services.CoreService.Tag;
-using MelraDex.Core.Services.CoreService.Vendor;
-using MelraDex.Core.Services.CoreService.Article;
 
 namespace MelraDex.Core.Services
 {
@@ -48,7 +38,7 @@ namespace MelraDex.Core.Services
         {
             if (product.Enabled)
             {
-                IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+                IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
                 ContentText contentText = contentTextDao.GetContentTextByContentTypeIdAndContentId(product.SiteId,
                                                                                                    ContentType.
@@ -162,7 +152,7 @@ namespace MelraDex.Core.Services
         {
             if (category.Enabled)
             {
-                IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+                IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
                 ContentText contentText =
                     contentTextDao.GetContentTextByContentTypeIdAndContentId(category.SiteId, ContentType.Category, category.Id);
@@ -263,7 +253,7 @@ namespace MelraDex.Core.Services
             // would not match.
             searchFor = PrepareSearchContentText(searchFor);
 
-            IContentSearchDao contentSearchDao = Core.Data.Dao.DaoFactory.CreateDao<IContentSearchDao>();
+            IContentSearchDao contentSearchDao = DaoFactory.CreateDao<IContentSearchDao>();
 
             ContentSearchResultCollection contentSearchResults =
                 contentSearchDao.SearchContent(siteId, searchFor, numberOfResultsToRetrieve, targetContentType);
@@ -335,7 +325,7 @@ namespace MelraDex.Core.Services
         /// </summary>
         public ArticleCollection SearchArticleContent(string siteIds, string searchText, int databaseResults, GeoLocation location, string articleTypeIds)
         {
-            IArticleDao articleDao = Core.Data.Dao.DaoFactory.CreateDao<IArticleDao>();
+            IArticleDao articleDao = DaoFactory.CreateDao<IArticleDao>();
 
             searchText = PrepareSearchContentText(searchText);
 
@@ -736,21 +726,21 @@ namespace MelraDex.Core.Services
 
         public void DeleteContentTextForNonExistingCategoryList(int siteId)
         {
-            IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+            IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
             contentTextDao.DeleteContentTextForNonExistingCategoryList(siteId);
         }
 
         public void DeleteContentTextForNonExistingProductList(int siteId)
         {
-            IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+            IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
             contentTextDao.DeleteContentTextForNonExistingProductList(siteId);
         }
 
         public void DeleteContentTextList(int siteId)
         {
-            IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+            IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
             contentTextDao.DeleteContentTextList(siteId);
         }
@@ -850,7 +840,7 @@ namespace MelraDex.Core.Services
         /// </summary>
         private void SaveArticleContentText(Data.Entities.Article article)
         {
-            IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+            IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
             ContentText contentText = contentTextDao.GetContentTextByContentTypeIdAndContentId(article.SiteId,
                                                                                                ContentType.Article,
@@ -952,14 +942,14 @@ namespace MelraDex.Core.Services
 
         public void DeleteContentTextForNonExistingArticleList(int siteId)
         {
-            IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+            IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
             contentTextDao.DeleteContentTextForNonExistingArticleList(siteId);
         }
 
         public void DeleteContentTextForGenericProductList(int siteId)
         {
-            IContentTextDao contentTextDao = Core.Data.Dao.DaoFactory.CreateDao<IContentTextDao>();
+            IContentTextDao contentTextDao = DaoFactory.CreateDao<IContentTextDao>();
 
             contentTextDao.DeleteContentTextForGenericProductList(siteId);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MelraDex.Core.Services.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Rapid;
 using Syncfusion.XlsIO;
 using System.Web;
 using System.IO;

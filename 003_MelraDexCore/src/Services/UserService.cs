@@ -23,7 +23,7 @@ using MelraDex.Core.Templating;
 
 using Syncfusion.XlsIO;
 using System.Web.Security;
-using MelraDex.Extensibility;
+using File = System.IO.File;
 
 
 namespace MelraDex.Core.Services

@@ -13,6 +13,7 @@ using MelraDex.Core.Web.Dto.Articles;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Web.UI;
 using System.Linq;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Templating
 {

@@ -4,6 +4,7 @@ using System.Web;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Services;
 using MelraDex.Core.Web;
+using UrlType = MelraDex.Core.Web.UrlType;
 
 namespace MelraDex.Core.Templating
 {

@@ -3,12 +3,10 @@ using MelraDex.Core.Caching;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Dao.Implementations;
+using MelraDex.Core.Web.UI.Articles;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Utility;
 using NLog;
 using MelraDex.Elastic.Core;
-using MelraDex.Elastic.Core.Articles;
-using MelraDex.Elastic.Core.ContentModel;
 
 namespace MelraDex.Core.Data.DataManager
 {

@@ -2,8 +2,6 @@
 
 using System;
 using System.Text;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
 
 #endregion
 

@@ -1,8 +1,6 @@
 #region using
 
 using System;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
 
 #endregion
 

@@ -2,7 +2,6 @@
 
 using System;
 using System.Globalization;
-using MelraDex.Core.Logging;
 
 #endregion
 

@@ -29,6 +29,8 @@ namespace MelraDex.Core.Data.Entities
         Queued = 3,
         Sent = 4,
         Deleted = 5,
+        Presented = 6,
+        Deployed = 7,
     }
 
     public enum LinkType
@@ -124,7 +126,12 @@ namespace MelraDex.Core.Data.Entities
         SelectedProductList,
         ConfirmPassword,
         Update,
-        SubmitOtherVendorProductLeads
+        SubmitOtherVendorProductLeads,
+        NewsletterSubscription,
+        OptinSubscription,
+        DoubleOptinSubscription,
+        AgreeToTermsAndCondition,
+        EmailOptIn
     }
 
     public enum ProductSort
@@ -142,7 +149,8 @@ namespace MelraDex.Core.Data.Entities
     {
         Disabled = 0,
         Enabled = 1,
-        All = 2
+        All = 2,
+        NotAvailable = 3
     }
 
     public enum ProductType
@@ -151,7 +159,9 @@ namespace MelraDex.Core.Data.Entities
         Product,
         Service,
         Generic,
-        Model
+        Model,
+        Standard,
+        Models
     }
 
     /// <summary>

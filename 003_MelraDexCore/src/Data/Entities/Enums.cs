@@ -1,4 +1,3 @@
-using MelraDex.Core.Collections.Generic;
 using System;
 using System.Web.Security;
 using MelraDex.Core.Web.UI.DisplayAttributes;
@@ -126,7 +125,8 @@ namespace MelraDex.Core.Data.Entities
         Unknown = 0,
         UserAgent = 1,
         ThreatStatProvider = 2,
-        Threshold = 4
+        Threshold = 4,
+        IPAddress = 8
     }
 
     public enum BlockedStatus
@@ -184,7 +184,9 @@ namespace MelraDex.Core.Data.Entities
         Unsubscribed,
         Received,
         Sent,
-        HardBounced
+        HardBounced,
+        // Set on recipients when a segment's recipient list is built, before any send.
+        Ready
     }
 
     /// <summary>
@@ -454,9 +456,10 @@ namespace MelraDex.Core.Data.Entities
     {
         None,
         SearchOptionList,
+        MatrixTitleList = 2,
         /// <summary>
-        /// AlphabeticalIndex is fixed at 3, so 2 has no name here. GuidedBrowseStartingMethod uses
-        /// different numbers for the same names.
+        /// AlphabeticalIndex is fixed at 3. GuidedBrowseStartingMethod uses different numbers for
+        /// the same names.
         /// </summary>
         AlphabeticalIndex = 3
     }
@@ -806,7 +809,8 @@ namespace MelraDex.Core.Data.Entities
         Rejected,
         FurtherEditsNeeded,
         Payment,
-        Closed
+        Closed,
+        Draft
     }
 
     /// <summary>

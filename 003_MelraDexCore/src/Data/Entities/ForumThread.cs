@@ -1,7 +1,6 @@
 #region using
 
 using System;
-using MelraDex.Rapid.Application.Logging;
 
 #endregion
 

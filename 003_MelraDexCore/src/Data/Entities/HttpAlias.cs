@@ -2,9 +2,6 @@
 
 using System;
 using System.Text;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
-using Log = MelraDex.Core.Logging.Log;
 
 #endregion
 

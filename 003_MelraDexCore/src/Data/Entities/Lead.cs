@@ -1,11 +1,8 @@
 using System;
 using System.Text;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
 
 #region using
 
-using MelraDex.Core.Enumerations;
 
 #endregion
 

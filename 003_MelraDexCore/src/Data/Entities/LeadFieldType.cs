@@ -1,8 +1,5 @@
 using System;
 using System.Text;
-using MelraDex.Core.Enumerations;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
 
 namespace MelraDex.Core.Data.Entities
 {

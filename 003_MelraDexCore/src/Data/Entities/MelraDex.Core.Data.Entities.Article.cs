@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using MelraDex.Rapid.Domain;
 
 namespace MelraDex.Core.Data.Entities
 {

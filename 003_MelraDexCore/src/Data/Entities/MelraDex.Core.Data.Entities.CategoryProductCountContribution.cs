@@ -1,6 +1,5 @@
 namespace MelraDex.Core.Data.Entities
 {
-    using MelraDex.Rapid.Domain;
 
     /// <summary>
     /// Represents an CategoryProductCountContribution entity in VP.

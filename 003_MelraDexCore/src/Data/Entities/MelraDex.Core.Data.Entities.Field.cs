@@ -1,7 +1,6 @@
 namespace MelraDex.Core.Data.Entities
 {
     using System;
-    using MelraDex.Rapid.Domain;
 
     /// <summary>
     /// Represents an Field entity in VP.

@@ -2,7 +2,6 @@ namespace MelraDex.Core.Data.Entities
 {
     using System;
     using System.Text;
-    using MelraDex.Rapid.Domain;
 
     /// <summary>
     /// Represents an PredefinedField entity in VP.

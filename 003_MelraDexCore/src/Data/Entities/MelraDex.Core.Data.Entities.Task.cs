@@ -1,8 +1,6 @@
 namespace MelraDex.Core.Data.Entities
 {
     using System;
-    using MelraDex.Rapid.Domain;
-    using MelraDex.Core.Business;
 
     /// <summary>
     /// Represents an Task entity in VP.

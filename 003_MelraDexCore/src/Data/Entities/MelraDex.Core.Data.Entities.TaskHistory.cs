@@ -1,8 +1,6 @@
 namespace MelraDex.Core.Data.Entities
 {
     using System;
-    using MelraDex.Core.Business;
-    using MelraDex.Rapid.Domain;
 
     /// <summary>
     /// Represents a Task History entity in VP.

@@ -2,9 +2,6 @@ namespace MelraDex.Core.Data.Entities
 {
     using System;
     using System.Text;
-    using MelraDex.Core.Business;
-    using MelraDex.Rapid.Domain;
-    using MelraDex.Core.Business.Triggers;
 
     /// <summary>
     /// Represents a Trigger entity in VP.

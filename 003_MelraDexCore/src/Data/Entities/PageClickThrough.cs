@@ -1,6 +1,4 @@
 using System;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
 
 namespace MelraDex.Core.Data.Entities
 {

@@ -2,9 +2,6 @@
 
 using System;
 using System.Text;
-using MelraDex.Core.Configuration.ModuleHandlers;
-using MelraDex.Core.Logging;
-using MelraDex.Rapid.Application.Logging;
 
 #endregion
 

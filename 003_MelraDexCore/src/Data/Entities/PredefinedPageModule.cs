@@ -2,7 +2,6 @@
 
 using System;
 using System.Text;
-using MelraDex.Rapid.Application.Logging;
 
 #endregion
 

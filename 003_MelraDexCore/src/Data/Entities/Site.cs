@@ -1,7 +1,6 @@
 using System.Text;
 
 using MelraDex.Core.Data.Collections;
-using MelraDex.Utility;
 
 namespace MelraDex.Core.Data.Entities
 {

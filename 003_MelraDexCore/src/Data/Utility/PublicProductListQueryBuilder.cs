@@ -1,4 +1,5 @@
 using System.Text;
+using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Entities;
 
 namespace MelraDex.Core.Data.Utility

@@ -7,6 +7,7 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Web.Dto.Articles;
+using MelraDex.Core.Web.UI.Articles;
 using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Services.Interfaces

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Xml.Xsl;
 using System.Security.Principal;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using MelraDex.Core.Data.Filters;
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Collections;

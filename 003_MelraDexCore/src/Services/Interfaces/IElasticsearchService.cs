@@ -5,6 +5,10 @@ using MelraDex.Elastic.Core.Data.Entities;
 using MelraDex.Elastic.Core.Enums;
 using MelraDex.Elastic.Core.QueryBuilders.Document;
 using MelraDex.Elastic.Core.SearchModels;
+using SiteSearchInformation = MelraDex.Core.Data.CompositeEntities.SiteSearchInformation;
+using CategorySearchInformation = MelraDex.Core.Data.CompositeEntities.CategorySearchInformation;
+using CategorySearchFeaturedProductInformation = MelraDex.Core.Data.CompositeEntities.CategorySearchFeaturedProductInformation;
+using AdminCategorySearchInformation = MelraDex.Core.Data.CompositeEntities.AdminCategorySearchInformation;
 
 namespace MelraDex.Core.Services.Interfaces
 {

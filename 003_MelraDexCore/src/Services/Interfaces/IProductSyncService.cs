@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Xml.Xsl;
 using System.Security.Principal;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using MelraDex.Core.Data.Filters;
 using MelraDex.Core.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Web;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Exceptions;
 using MelraDex.Core.Extensions;
 using System.Text.RegularExpressions;
 

@@ -74,7 +74,7 @@ namespace MelraDex.Core.Web.UI
         /// search forms on a page) the containerId for the 
         /// script is supplied.
         /// </summary>
-        public void BeginTrackingScript(int? moduleInstanceId)
+        public void BeginTrackingScript(int? moduleInstanceId = null)
         {
             // Without an id the script assigns VP.LinkVars; with one it assigns VP.LinkVars_{id},
             // e.g. VP.LinkVars_12, so several forms on one page keep separate objects.
@@ -254,7 +254,7 @@ namespace MelraDex.Core.Web.UI
         /// just clicked on</param>
         /// <param name="vendor">Reference to the vendor
         /// off of which the product is</param>
-        public void AddTrackingObject(Category category, Product product, Vendor vendor, int matrixPosition, Model model, int vendorGroupIndex = 0, bool featuredProductOutsideCappedArea = false, int matrixVendorPosition = 0)
+        public void AddTrackingObject(Category category, Product product, Vendor vendor, int matrixPosition = 0, Model model = null, int vendorGroupIndex = 0, bool featuredProductOutsideCappedArea = false, int matrixVendorPosition = 0)
         {
             // A null product gives id "_p0", so only the first object with no product is written.
             int productId = 0;

@@ -4,10 +4,7 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Exceptions;
-using MelraDex.Core.Utility;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.NDC.Interfaces;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

@@ -9,7 +9,6 @@ namespace MelraDex.Core.Data.Dao.Implementations
     using MelraDex.Core.Caching;
     using MelraDex.Core.Data.Dao.Interfaces;
     using MelraDex.Core.Data.Entities;
-    using MelraDex.Core.Data.Entities.Interfaces;
     using MelraDex.Core.Interception;
 
     /// <summary>

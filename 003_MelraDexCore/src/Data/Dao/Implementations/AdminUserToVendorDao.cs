@@ -3,11 +3,9 @@ using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Core.Configuration;
 using MelraDex.Core.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Common.Enums;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using MelraDex.Core.Application;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;

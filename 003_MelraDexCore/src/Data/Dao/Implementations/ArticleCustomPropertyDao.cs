@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using MelraDex.Core.Application;
-using MelraDex.Core.Business;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Web.UI.Articles;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

@@ -9,11 +9,10 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.QueryBuilders;
+using MelraDex.Core.Web.UI.Articles;
 using MelraDex.Core.Interception;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Dto.Sync.ArticleSync;
-using MelraDex.Core.Data.Dto.SyncCode;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

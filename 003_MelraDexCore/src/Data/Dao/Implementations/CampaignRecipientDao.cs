@@ -7,9 +7,7 @@ using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data;
-using MelraDex.Core.Data.Database;
 using System.Data.SqlClient;
-using MelraDex.Core.Site;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

@@ -7,7 +7,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data;
 using System.Data.SqlClient;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Site;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

@@ -4,7 +4,6 @@ using MelraDex.Core.Caching;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Data.DbEventFiring;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Interception;
 using Microsoft.Practices.EnterpriseLibrary.Data;

@@ -3,7 +3,6 @@ using System.Data.Common;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.Data.DbEventFiring;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Interception;
 using Microsoft.Practices.EnterpriseLibrary.Data;

@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.Common;
 using MelraDex.Core.Caching;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Core.Data.DbEventFiring;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Interception;
 using Microsoft.Practices.EnterpriseLibrary.Data;

@@ -3,7 +3,6 @@ namespace MelraDex.Core.Data.Dao.Implementations
     using System;
     using MelraDex.Core.Caching;
     using MelraDex.Core.Data.Collections;
-    using MelraDex.Core.Data.Dao.Abstractions;
     using MelraDex.Core.Data.Dao.Interfaces;
     using MelraDex.Core.Data.Entities;
     using MelraDex.Core.Interception;

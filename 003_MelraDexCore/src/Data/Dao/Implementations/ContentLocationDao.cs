@@ -1,7 +1,6 @@
 using System;
 
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Dao.Abstractions;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 

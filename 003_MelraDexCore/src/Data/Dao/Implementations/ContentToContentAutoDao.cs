@@ -168,5 +168,19 @@ namespace MelraDex.Core.Data.Dao.Implementations
             database.ExecuteNonQuery(command);
         }
 
+        /// <summary>
+        /// Deletes the automatic links of every content item of the site.
+        /// </summary>
+        public void DeleteContentToContentAutoBySiteId(int siteId)
+        {
+            var database = DatabaseFactory.CreateDatabase();
+
+            var command =
+                database.GetStoredProcCommand("adminPlatform_DeleteContentToContentAutoBySiteId");
+            database.AddInParameter(command, "siteId", DbType.Int32, siteId);
+
+            database.ExecuteNonQuery(command);
+        }
+
     }
 }

@@ -8,6 +8,7 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Web.UI.Articles;
 using MelraDex.Core.Interception;
 
 namespace MelraDex.Core.Data.Dao.Implementations

@@ -7,11 +7,7 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Entities.Settings;
-using MelraDex.Core.Exceptions;
-using MelraDex.Core.General;
 using MelraDex.Core.Interception;
-using MelraDex.Core.NDC.Interfaces;
-using MelraDex.Core.Security;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

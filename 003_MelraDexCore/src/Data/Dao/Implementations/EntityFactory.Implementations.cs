@@ -8,7 +8,6 @@ using System.Transactions;
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
-using MelraDex.Core.Framework.Validation;
 using MelraDex.Core.Data.Dao.Implementations;
 
 namespace MelraDex.Core.Data.Dao.Implementations
@@ -57,7 +56,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
         /// <summary>
         /// Populate entity with the datat from the IDataReader.
         /// </summary>
-        protected override void PopulateEntityFromReader(MelraDex.Core.Framework.Data.NullableDataReader reader,
+        protected override void PopulateEntityFromReader(NullableDataReader reader,
             Entities.ContentPageView entity)
         {
             // The base populate runs first so shared fields are set before the entity-specific
@@ -117,7 +116,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
             // Disposing the reader at the end of the using block releases its data connection,
             // even if populating an entity throws.
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {
@@ -149,7 +148,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             Collections.ContentPageViewCollection collection =
                 new Collections.ContentPageViewCollection();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {
@@ -201,7 +200,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             Collections.ContentPageViewCountCollection collection =
                 new Collections.ContentPageViewCountCollection();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {
@@ -236,7 +235,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             Collections.ContentPageViewCountCollection collection =
                 new Collections.ContentPageViewCountCollection();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {
@@ -267,7 +266,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             Collections.ContentPageViewCountCollection collection =
                 new Collections.ContentPageViewCountCollection();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {
@@ -327,7 +326,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             int startIdOut = 0;
             int endIdOut = 0;
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 if (reader.Read())
                 {
@@ -360,7 +359,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
             Collections.ContentPageViewCountCollection collection = new Collections.ContentPageViewCountCollection();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {
@@ -424,7 +423,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
         /// <summary>
         /// Populate entity with the datat from the IDataReader.
         /// </summary>
-        protected override void PopulateEntityFromReader(MelraDex.Core.Framework.Data.NullableDataReader reader,
+        protected override void PopulateEntityFromReader(NullableDataReader reader,
             Entities.ContentPageViewSummary entity)
         {
             base.PopulateEntityFromReader(reader, entity);
@@ -505,7 +504,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             // Stays null when no summary row matches, so callers must check for null.
             Entities.ContentPageViewSummary entity = null;
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 if (reader.Read())
                 {
@@ -532,7 +531,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
             Collections.ContentPageViewSummaryCollection collection = new Collections.ContentPageViewSummaryCollection();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 // Only the first row returned is read, so the collection holds at most one
                 // summary.
@@ -667,7 +666,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             // Returns null when the site has no summary of this type.
             Entities.ContentPageViewSummary entity = null;
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 if (reader.Read())
                 {
@@ -702,7 +701,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             Dictionary<Int32, Entities.ContentPageViewSummary> dictionary = 
                 new Dictionary<Int32, Entities.ContentPageViewSummary>();
 
-            using (Framework.Data.NullableDataReader reader = new Framework.Data.NullableDataReader(database.ExecuteReader(command)))
+            using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
                 while (reader.Read())
                 {

@@ -182,7 +182,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
         /// <summary>
         /// Fetches lead-type fields attached to a specific piece of content; fieldContentTypeId is
-        /// fixed to LeadType so only those fields come back.
+        /// fixed to Lead so only those fields come back.
         /// </summary>
         public FieldCollection GetContentLeadTypeFields(int contentTypeId, int contentId, int actionId, FieldType fieldType)
         {
@@ -192,7 +192,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             db.AddInParameter(command, "contentId", DbType.Int32, contentId);
             db.AddInParameter(command, "actionId", DbType.Int32, actionId);
 
-            db.AddInParameter(command, "fieldContentTypeId", DbType.Int32, (int)ContentType.LeadType);
+            db.AddInParameter(command, "fieldContentTypeId", DbType.Int32, (int)ContentType.Lead);
 
             db.AddInParameter(command, "fieldTypeId", DbType.Int32, (int)fieldType);
 

@@ -4,7 +4,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Rapid.Persistence.Sql;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

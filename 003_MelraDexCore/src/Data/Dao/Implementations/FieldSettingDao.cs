@@ -3,7 +3,6 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Rapid.Persistence.Sql;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

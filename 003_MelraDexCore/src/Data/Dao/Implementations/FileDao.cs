@@ -4,7 +4,6 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Rapid.Persistence.Sql;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

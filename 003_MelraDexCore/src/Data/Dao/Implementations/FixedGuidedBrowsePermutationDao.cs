@@ -3,14 +3,10 @@ using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Caching;
-using MelraDex.Core.Diagnostics;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Exceptions;
 using MelraDex.Core.Interception;
-using MelraDex.Core.Utility;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.NDC.Interfaces;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

@@ -3,12 +3,8 @@ using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Diagnostics;
-using MelraDex.Core.Exceptions;
 using MelraDex.Core.Data.Dao.Interfaces;
-using MelraDex.Core.NDC.Interfaces;
 using MelraDex.Core.Data.Entities.Settings;
-using MelraDex.Core.General;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

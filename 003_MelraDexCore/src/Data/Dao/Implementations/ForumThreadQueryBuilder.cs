@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using MelraDex.Core.Data.Collections;
+using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
 
 namespace MelraDex.Core.Data.Dao.Implementations

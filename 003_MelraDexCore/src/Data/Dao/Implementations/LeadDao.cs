@@ -5,7 +5,6 @@ using System.Globalization;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Services;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Collections.Generic;
 using System.Linq;

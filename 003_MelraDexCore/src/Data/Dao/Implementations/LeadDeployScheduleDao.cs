@@ -3,7 +3,6 @@ using System.Data.Common;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Services;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace MelraDex.Core.Data.Dao.Implementations

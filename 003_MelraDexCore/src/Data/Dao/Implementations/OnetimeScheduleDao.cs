@@ -12,7 +12,6 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Interception;
 using MelraDex.Core.Caching;
-using MelraDex.Rapid.Domain;
 
 #endregion
 

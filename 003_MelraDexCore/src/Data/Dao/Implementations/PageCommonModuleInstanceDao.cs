@@ -9,8 +9,6 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Interception;
-using MelraDex.Rapid.Domain;
-using MelraDex.Rapid.Persistence;
 
 #endregion
 

@@ -10,6 +10,7 @@ using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Dto.Sync.ProductSync;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Data.Utility;
 using MelraDex.Core.Interception;
 
 namespace MelraDex.Core.Data.Dao.Implementations

@@ -123,7 +123,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 			{
 				string baseContentToContentQueryString = @" INNER JOIN content_to_content ctc 
 						ON a.article_id = ctc.content_id AND ctc.enabled = 1 AND ctc.content_type_id= {0}";
-				_queryBuilder.Append(string.Format(CultureInfo.InvariantCulture, baseContentToContentQueryString,(int)ContentType.Review));
+				_queryBuilder.Append(string.Format(CultureInfo.InvariantCulture, baseContentToContentQueryString,(int)ContentType.Article));
 				
 				if (isContentMappedToVendors)
 				{
@@ -172,7 +172,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 			{
 				_queryBuilder.Append(" INNER JOIN content_to_content ctc " +
 									 "	ON a.article_id = ctc.content_id AND ctc.enabled = 1 " +
-									 "	AND ctc.content_type_id= " + ((int)ContentType.Review).ToString() + " AND ");
+									 "	AND ctc.content_type_id= " + ((int)ContentType.Article).ToString() + " AND ");
 				_queryBuilder.Append("	ctc.associated_content_type_id = " + ((int)ContentType.Product).ToString() + " ");
 			}
 		}

@@ -7,7 +7,6 @@ using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Interception;
 using MelraDex.Core.Caching;
-using MelraDex.Core.Data.Tasks;
 
 namespace MelraDex.Core.Data.Dao.Implementations
 {

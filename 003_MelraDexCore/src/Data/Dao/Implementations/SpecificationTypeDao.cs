@@ -1,13 +1,12 @@
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
-using NullableDataReader = MelraDex.Core.Data.DataReaders.NullableDataReader;
+using NullableDataReader = MelraDex.Core.Data.NullableDataReader;
 using System;
 using System.Text;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.CompositeEntities;
-using MelraDex.Core.Data.DataReaders;
 using MelraDex.Core.Data.Entities;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Interception;
@@ -476,9 +475,9 @@ namespace MelraDex.Core.Data.Dao.Implementations
             DbCommand command = db.GetStoredProcCommand("adminProduct_GetSKUSpecificationTypeList");
             db.AddInParameter(command, "productIds", DbType.String, productIds);
             db.AddInParameter(command, "selectedSpecTypeIds", DbType.String, specificationTypeIds);
-            // The content type is fixed to SKU, so this lookup never covers other content types
+            // The content type is fixed to Product (the SKU), so this lookup never covers other content types
             // whatever ids are passed in.
-            db.AddInParameter(command, "contentTypeId", DbType.Int32, (int)ContentType.SKU);
+            db.AddInParameter(command, "contentTypeId", DbType.Int32, (int)ContentType.Product);
             var collection = new SpecificationTypeCollection();
             using (var reader = new NullableDataReader(db.ExecuteReader(command)))
             {

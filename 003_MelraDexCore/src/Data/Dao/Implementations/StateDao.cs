@@ -1,9 +1,8 @@
 using System.Data;
 using System.Data.Common;
-using NullableDataReader = MelraDex.Core.Data.DataReaders.NullableDataReader;
+using NullableDataReader = MelraDex.Core.Data.NullableDataReader;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Collections;
-using MelraDex.Core.Data.DataReaders;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Dao.Interfaces;
 

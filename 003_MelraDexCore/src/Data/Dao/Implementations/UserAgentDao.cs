@@ -5,7 +5,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Exceptions;
 using MelraDex.Core.Interception;
 
 namespace MelraDex.Core.Data.Dao.Implementations {

@@ -9,13 +9,11 @@ namespace MelraDex.Core.Data.Dao.Implementations
   using System.Text;
   using Microsoft.Practices.EnterpriseLibrary.Data;
   using MelraDex.Core.Caching;
-  using MelraDex.Core.Common;
   using MelraDex.Core.Data.Collections;
   using MelraDex.Core.Data.CompositeEntities;
   using MelraDex.Core.Data.Dao.Interfaces;
   using MelraDex.Core.Data.Entities;
   using MelraDex.Core.Interception;
-  using MelraDex.Rapid.Infrastructure.Common.ComponentModel;
 
   #endregion using statements
 
@@ -233,16 +231,16 @@ namespace MelraDex.Core.Data.Dao.Implementations
           // cases are ignored, and a rank with no row keeps the property's default value.
           switch (rank)
           {
-            case (int)ProductRankType.RankProduct:
+            case (int)Rank.Minimized:
               entity.MinimizedCount = reader.GetInt32("count");
               break;
-            case (int)ProductRankType.RankProductPlus:
+            case (int)Rank.Standard:
               entity.StandardCount = reader.GetInt32("count");
               break;
-            case (int)ProductRankType.RankProductPremium:
+            case (int)Rank.Featured:
               entity.FeaturedCount = reader.GetInt32("count");
               break;
-            case (int)ProductRankType.RankProductPremiumPlus:
+            case (int)Rank.FeaturedPlus:
               entity.FeaturedPlusCount = reader.GetInt32("count");
               break;
           }

@@ -3,7 +3,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Dao.Implementations;
-using MelraDex.Rapid.Persistence.DomainLogic;
 using MelraDex.Core.Data.Collections;
 using System.Data;
 using System.Data.Common;

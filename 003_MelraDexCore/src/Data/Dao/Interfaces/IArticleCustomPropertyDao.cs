@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Web.UI.Articles;
 
 namespace MelraDex.Core.Data.Dao.Interfaces
 {

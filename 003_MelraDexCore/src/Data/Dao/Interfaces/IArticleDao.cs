@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Web.UI.Articles;
 using MelraDex.Core.Data.Dto.Sync.ArticleSync;
 using MelraDex.Core.Caching;
 

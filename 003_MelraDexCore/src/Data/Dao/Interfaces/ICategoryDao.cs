@@ -2,7 +2,6 @@ namespace MelraDex.Core.Data.Dao.Interfaces
 {
     using MelraDex.Core.Caching;
     using MelraDex.Core.Data.Collections;
-    using MelraDex.Core.Data.CompositeEntities.SearchResult;
     using MelraDex.Core.Data.Entities;
 
     using System.Collections.Generic;

@@ -34,5 +34,7 @@ namespace MelraDex.Core.Data.Dao.Interfaces
         /// <param name="contentType">The identifier of the content type</param>
         /// <param name="associatedContentType">The identifier of the associate content type</param>
         void DeleteContentToContentAutoByContentId(int contentId, ContentType contentType, ContentType associatedContentType);
+
+        void DeleteContentToContentAutoBySiteId(int siteId);
     }
 }

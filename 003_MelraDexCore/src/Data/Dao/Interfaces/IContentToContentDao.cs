@@ -1,6 +1,7 @@
 using System;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Web.UI.Articles;
 using MelraDex.Core.Data.CompositeEntities;
 using MelraDex.Core.Caching;
 using MelraDex.Core.Data.Dao.Implementations;

@@ -4,7 +4,6 @@ using MelraDex.Core.Caching;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Implementations;
 using MelraDex.Core.Data.Dto.Sync.ProductSync;
-using MelraDex.Core.Data.Dto.ViewProduct;
 using MelraDex.Core.Data.Entities;
 using PublicProductListQueryParameter = MelraDex.Core.Data.Dao.Implementations.PublicProductListQueryParameter;
 

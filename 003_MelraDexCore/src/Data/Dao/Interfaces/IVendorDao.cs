@@ -1,4 +1,3 @@
-using MelraDex.Core.Search.Modules.Specifications;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Data.Dao.Implementations;

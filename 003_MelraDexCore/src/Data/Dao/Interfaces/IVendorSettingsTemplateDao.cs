@@ -2,7 +2,6 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Dao.Interfaces;
 using MelraDex.Core.Data.Dto.Sync.RapidMasterDataSync;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Rapid.Domain.Dto;
 using System.Collections.Generic;
 
 namespace MelraDex.Core.Data.Dao.Interfaces

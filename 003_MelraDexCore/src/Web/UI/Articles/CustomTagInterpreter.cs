@@ -17,6 +17,7 @@ namespace MelraDex.Core.Web.UI.Articles
     using MelraDex.Core.Services;
     using MelraDex.Core.Web.Dto.Articles;
     using MelraDex.Core.Web.UI.Extensions;
+    using Article = MelraDex.Core.Data.Entities.Article;
 
     /// <summary>
     /// Replaces bracketed tags such as "[ArticleTitle]" in article text. Tags are matched to

@@ -3,7 +3,6 @@ namespace MelraDex.Core.Web.UI.Articles
     using System;
     using System.Text;
     using System.Web.UI;
-    using MelraDex.Core.Browsers;
     using MelraDex.Core.Data.Entities;
     using MelraDex.Core.Helpers;
     using MelraDex.Core.Services;
@@ -13,8 +12,6 @@ namespace MelraDex.Core.Web.UI.Articles
     using System.Globalization;
     using MelraDex.Core.Data.Entities.Parameters;
     using Dto = MelraDex.Core.Web.Dto.Articles;
-    using MelraDex.Core.Services.Search;
-    using MelraDex.Core.Services.Cache.Configuration;
 
 
     /// <summary>

@@ -7,6 +7,7 @@ namespace MelraDex.Core.Web.UI.Articles
         /// </summary>
         None,
         Ascending,
-        Descending
+        Descending,
+        Random
     }
 }

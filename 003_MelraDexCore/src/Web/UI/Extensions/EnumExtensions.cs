@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Services;
 using MelraDex.Core.Web.UI.DisplayAttributes;
 

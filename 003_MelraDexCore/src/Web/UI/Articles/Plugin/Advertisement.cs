@@ -3,7 +3,6 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
     using System;
     using System.Text;
     using System.Web.UI;
-    using MelraDex.Core.Browsers;
     using MelraDex.Core.Data.Entities;
     using MelraDex.Core.Data.Entities.Parameters;
     using MelraDex.Core.Helpers;

@@ -7,6 +7,7 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Web.Dto.Articles;
 using MelraDex.Core.Services;
+using Article = MelraDex.Core.Data.Entities.Article;
 namespace MelraDex.Core.Web.UI.Articles.Plugin
 {
     /// <summary>

@@ -6,6 +6,7 @@ using System.Web.UI;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Services;
 using MelraDex.Core.Web.Dto.Articles;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Web.UI.Articles.Plugin
 {

@@ -11,6 +11,7 @@ using MelraDex.Core.Services;
 using MelraDex.Core.Web.Dto.Articles;
 using MelraDex.Core.Web.UI.Articles.Parameters;
 using Author = MelraDex.Core.Data.Entities.Author;
+using Article = MelraDex.Core.Data.Entities.Article;
 
 namespace MelraDex.Core.Web.UI.Articles.Plugin
 {

@@ -623,9 +623,9 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
             {
                 ContentService contentService = ServiceFactory.CreateService<ContentService>();
                 isOverrideTitle = contentService.GetContentToContentSetting<bool>(contentToContent.Id,
-                    ProductCustomEnum.IsOverrideProductDetails.ToString());
+                    ContentToContentSettingKey.IsOverrideProductDetails.ToString());
                 productTitle = contentService.GetContentToContentSetting<string>(contentToContent.Id,
-                    ProductCustomEnum.ProductTitle.ToString());
+                    ContentToContentSettingKey.ProductTitle.ToString());
             }
 
             int productTitleLength = 0;
@@ -683,9 +683,9 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
             {
                 ContentService contentService = ServiceFactory.CreateService<ContentService>();
                 isOverrideProductImage = contentService.GetContentToContentSetting<bool>(contentToContent.Id,
-                     ProductCustomEnum.IsOverrideProductDetails.ToString());
+                     ContentToContentSettingKey.IsOverrideProductDetails.ToString());
                 productImage = contentService.GetContentToContentSetting<string>(contentToContent.Id,
-                     ProductCustomEnum.ProductImage.ToString());
+                     ContentToContentSettingKey.ProductImage.ToString());
             }
             string productImagePath = string.Empty;
             if (product.HasImage)
@@ -751,9 +751,9 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
                 {
                     ContentService contentService = ServiceFactory.CreateService<ContentService>();
                     isOverrideDescription = contentService.GetContentToContentSetting<bool>(contentToContent.Id,
-                        ProductCustomEnum.IsOverrideProductDetails.ToString());
+                        ContentToContentSettingKey.IsOverrideProductDetails.ToString());
                     productDescription = contentService.GetContentToContentSetting<string>(contentToContent.Id,
-                        ProductCustomEnum.ProductDescription.ToString());
+                        ContentToContentSettingKey.ProductDescription.ToString());
                 }
 
                 string description = descriptionSpecification.SpecificationValue;

@@ -6,6 +6,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
 
     using MelraDex.Core.Data.Entities;
     using MelraDex.Core.Web.Dto.Articles;
+    using Page = System.Web.UI.Page;
 
     /// <summary>
     /// Plugin for display text sections
