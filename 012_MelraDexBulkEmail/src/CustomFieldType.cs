@@ -8,5 +8,7 @@ namespace MelraDex.BulkEmail
         None,
         Text,
         Selection,
+        MultiSelectOne,
+        MultiSelectMany,
     }
 }

@@ -6,6 +6,7 @@ namespace MelraDex.Web.Handlers
     using MelraDex.Core.Services;
     using System.IO;
     using MelraDex.Core.Data.Entities;
+    using File = System.IO.File;
 
     public class RobotsTxtHandler : IHttpHandler
     {

@@ -19,7 +19,7 @@ namespace MelraDex.Web.Rewriter
 				if(siteInformation.Site.Enabled)
 				{
 					var siteMaintenanceParameter = Core.Services.ServiceFactory.CreateService<Core.Services.SiteService>()
-						.GetSiteParameter(siteInformation.Site.Id, Core.Data.Constants.ParameterType.Site.Maintenance);
+						.GetSiteParameter(siteInformation.Site.Id, Core.Data.Entities.ParameterType.SiteParameterOffline);
 					bool doMaintenance = false;
 					if (siteMaintenanceParameter != null && !string.IsNullOrEmpty(siteMaintenanceParameter.ParameterValue) )
 					{

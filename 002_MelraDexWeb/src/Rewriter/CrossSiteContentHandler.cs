@@ -40,8 +40,8 @@ namespace MelraDex.Web.Rewriter
                     // The article type must be mapped to a template on the current site; with no
                     // mapping the request falls through to later handlers.
                     var articleTemplate = ServiceFactory.CreateService<ContentService>().GetContentToContentByContentTypesAssociatedContentId(
-                            ContentType.Template,
-                            ContentType.Template,
+                            ContentType.ArticleType,
+                            ContentType.ArticleType,
                             article.TypeId,
                             SiteContext.Current.Site.Id);
 

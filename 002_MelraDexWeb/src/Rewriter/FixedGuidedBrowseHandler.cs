@@ -6,9 +6,6 @@ using System.Globalization;
 using System.Linq;
 using MelraDex.Core.Services;
 using MelraDex.Core.Data.Entities;
-using MelraDex.Core.Data.Constants;
-using MelraDex.Core.Data.QueryParameters;
-using MelraDex.Core.Utility;
 
 namespace MelraDex.Web.Rewriter
 {

@@ -160,7 +160,7 @@ namespace MelraDex.Web.Rewriter
         private static void AddFixedCategoryBrowserDetailsToUrl(FixedUrl fixedUrl)
         {
             var searchCategoryService = ServiceFactory.CreateService<SearchCategoryService>();
-            var parameter = ServiceFactory.CreateService<CategoryService>().GetCategoryParameter(fixedUrl.ContentId, MelraDex.Core.Data.Entities.ParameterType.DefaultGuidedBrowse);
+            var parameter = ServiceFactory.CreateService<CategoryService>().GetCategoryParameter(fixedUrl.ContentId, MelraDex.Core.Data.Entities.ParameterType.FixedGuidedBrowseId);
 
             var searchOptionIdList = new List<int>();
             if (parameter != null && !string.IsNullOrEmpty(parameter.ParameterValue))

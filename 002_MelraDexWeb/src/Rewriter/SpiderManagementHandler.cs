@@ -102,7 +102,7 @@ namespace MelraDex.Web.Rewriter
                 {
                     if (userAgent.Blocked)
                     {
-                        _accessDeniedErrorCode = _spiderService.GetAccessDeniedErrorCode(BlockedCategory.Spider, ip, SiteContext.Current.Site.Id);
+                        _accessDeniedErrorCode = _spiderService.GetAccessDeniedErrorCode(BlockedCategory.UserAgent, ip, SiteContext.Current.Site.Id);
                         requestStatus = RequestStatus.Blocked;
                     }
                     else
@@ -124,7 +124,7 @@ namespace MelraDex.Web.Rewriter
                     var requestIP = _spiderService.GetRequestIPAddress(ip);
                     if (requestIP != null)
                     {
-                        if (requestIP.BlockedStatus == BlockedStatus.Blocked)
+                        if (requestIP.BlockedStatus == BlockedStatus.Dissallowed)
                         {
                             requestStatus = RequestStatus.Blocked;
 
@@ -167,7 +167,7 @@ namespace MelraDex.Web.Rewriter
             SiteContext.Current.RequestInfoAccessCode = _accessDeniedErrorCode;
             SiteContext.Current.LoadPage(forbiddenAccessPage.Id);
 
-            UrlRewriter.RewriteUrl(null);
+            UrlRewriter.RewriteUrl((System.Collections.Specialized.NameValueCollection)null);
         }
     }
 }

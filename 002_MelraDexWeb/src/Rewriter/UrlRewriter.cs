@@ -231,10 +231,10 @@ namespace MelraDex.Web.Rewriter
                 case ContentType.Product:
                     fixedUrlQueryString.Add("pid", fixedUrl.ContentId.ToString(CultureInfo.InvariantCulture));
                     break;
-                case ContentType.CustomContent:
+                case ContentType.Article:
                     fixedUrlQueryString.Add("aid", fixedUrl.ContentId.ToString(CultureInfo.InvariantCulture));
                     break;
-                case ContentType.Company:
+                case ContentType.Vendor:
                     fixedUrlQueryString.Add("vendor", fixedUrl.ContentId.ToString(CultureInfo.InvariantCulture));
                     break;
                 default:

@@ -5,6 +5,7 @@ namespace MelraDex.Web.Rewriter
     using MelraDex.Core.Data.Entities;
     using MelraDex.Core.Services;
     using System.Globalization;
+    using User = MelraDex.Web.User;
 
     /// <summary>
     /// Builds the current user and country for the request and stores them on SiteContext; it never

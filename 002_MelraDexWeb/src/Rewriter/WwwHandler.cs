@@ -17,7 +17,7 @@ namespace MelraDex.Web.Rewriter
             if (SiteContext.Current != null)
             {
                 // check whether the site enforces www urls
-                var enforceWwwParameter = siteService.GetSiteParameter(SiteContext.Current.Site.Id, ParameterType.EnforceWwwUrls);
+                var enforceWwwParameter = siteService.GetSiteParameter(SiteContext.Current.Site.Id, ParameterType.SiteUrlStartWithWww);
 
                 // The parameter must equal "True", the output of bool.ToString; a lowercase "true"
                 // does not enforce.

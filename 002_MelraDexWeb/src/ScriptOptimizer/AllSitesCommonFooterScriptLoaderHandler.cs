@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using MelraDex.Core.Services;
-using MelraDex.Core.Exceptions;
 
 namespace MelraDex.Web.ScriptOptimizer
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using MelraDex.Core.Services;
-using MelraDex.Core.Exceptions;
 
 namespace MelraDex.Web.ScriptOptimizer
 {

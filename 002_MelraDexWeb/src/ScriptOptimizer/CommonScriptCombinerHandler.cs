@@ -5,7 +5,6 @@ using System.Text;
 using System.Web;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Services;
-using MelraDex.Core.Exceptions;
 using MelraDex.Web.UI;
 
 namespace MelraDex.Web.ScriptOptimizer

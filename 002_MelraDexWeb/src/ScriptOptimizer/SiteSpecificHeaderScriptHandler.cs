@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using MelraDex.Core.Services;
 using MelraDex.Web.UI;
-using MelraDex.Core.Exceptions;
 
 namespace MelraDex.Web.ScriptOptimizer
 {

@@ -11,7 +11,6 @@ using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Services;
-using MelraDex.Logging;
 
 namespace MelraDex.Web.UI
 {

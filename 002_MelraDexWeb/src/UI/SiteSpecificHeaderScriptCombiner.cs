@@ -5,7 +5,6 @@ using System.Security.Permissions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using MelraDex.Core.Constants;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Services;
 using MelraDex.Web.ScriptOptimizer;

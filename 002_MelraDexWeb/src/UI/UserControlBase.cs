@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using MelraDex.Core.Exceptions;
 using MelraDex.Core.Services;
 
 namespace MelraDex.Web.UI

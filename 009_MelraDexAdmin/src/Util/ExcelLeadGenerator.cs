@@ -10,6 +10,7 @@ using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Services;
 using Syncfusion.XlsIO;
+using File = System.IO.File;
 
 namespace MelraDex.Admin.Util
 {

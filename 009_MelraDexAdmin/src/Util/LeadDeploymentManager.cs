@@ -10,6 +10,8 @@ using MelraDex.Core.Data.Entities.Parameters;
 using MelraDex.Core.Services;
 
 using MelraDex.Admin.Web;
+using Configuration = MelraDex.Admin.Web.Configuration;
+using File = System.IO.File;
 
 namespace MelraDex.Admin.Util
 {
@@ -29,7 +31,7 @@ namespace MelraDex.Admin.Util
 		{
 			_siteId = siteId;
 			SiteService siteService = ServiceFactory.CreateService<SiteService>();			
-			SiteParameter copyToEmailAddressParameter = siteService.GetSiteParameter(_siteId, ParameterType.SiteLeadCopyToEmailAddress);
+			SiteParameter copyToEmailAddressParameter = siteService.GetSiteParameter(_siteId, ParameterType.CopyLeadsToEmailAddress);
 
 			if (copyToEmailAddressParameter != null && !string.IsNullOrEmpty(copyToEmailAddressParameter.ParameterValue))
 			{
@@ -321,7 +323,7 @@ namespace MelraDex.Admin.Util
 			bool deployLeads = true;
 
 			SiteService siteService = ServiceFactory.CreateService<SiteService>();
-			SiteParameter parameter = siteService.GetSiteParameter(siteId, ParameterType.SiteEnableLeadDeployment);
+			SiteParameter parameter = siteService.GetSiteParameter(siteId, ParameterType.VPLeadDeploymentEnabled);
 
 			if (parameter != null && parameter.ParameterValue == "False")
 			{

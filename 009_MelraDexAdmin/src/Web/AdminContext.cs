@@ -98,7 +98,7 @@ namespace MelraDex.Admin.Web
         {
             bool isAuthorized = false;
 
-            if (IsSuperUser || operation == AdminOperation.Read)
+            if (IsSuperUser || operation == AdminOperation.View)
             {
                 isAuthorized = true;
             }

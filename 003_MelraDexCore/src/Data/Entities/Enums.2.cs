@@ -159,9 +159,7 @@ namespace MelraDex.Core.Data.Entities
         Product,
         Service,
         Generic,
-        Model,
-        Standard,
-        Models
+        Model
     }
 
     /// <summary>

@@ -46,7 +46,7 @@ namespace MelraDex.Admin.Web.UI.BulkEmail
                 segmentField.FieldId = this.FieldId;
                 segmentField.Enabled = true;
                 Core.Data.Entities.Field field = null;
-                if (segmentField.FieldType == SegmentFieldType.DefaultLead)
+                if (segmentField.FieldType == SegmentFieldType.Static)
                 {
                     if (this.FieldId.HasValue)
                     {

@@ -1,0 +1,20 @@
+namespace MelraDex.Web.ScriptOptimizer
+{
+    using NUglify;
+
+    /// <summary>
+    /// Minifies the JavaScript that the script combiners serve, with NUglify.
+    /// </summary>
+    public class JSMinifier
+    {
+        /// <summary>
+        /// The minified code; code that NUglify reports errors for is returned as it is, so a file
+        /// the minifier can't read still reaches the browser.
+        /// </summary>
+        public string GetMinifiedCode(string code)
+        {
+            var result = Uglify.Js(code);
+            return result.HasErrors ? code : result.Code;
+        }
+    }
+}
