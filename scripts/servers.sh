@@ -8,7 +8,7 @@ if [ "${1:-start}" = "stop" ]; then
   rabbitmqctl stop >/dev/null 2>&1
   exit 0
 fi
-redis-cli -p 6379 ping >/dev/null 2>&1 || redis-server --daemonize yes --bind 127.0.0.1 --port 6379 >/dev/null
+redis-cli -p 6379 ping >/dev/null 2>&1 || redis-server --daemonize yes --dir /tmp --bind 127.0.0.1 --port 6379 >/dev/null
 pgrep -x memcached >/dev/null || memcached -u root -d -l 127.0.0.1 -p 11211
 if ! rabbitmqctl -q status >/dev/null 2>&1; then
   (rabbitmq-server >/tmp/rabbitmq-server.log 2>&1 &)
