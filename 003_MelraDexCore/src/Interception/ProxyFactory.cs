@@ -196,7 +196,7 @@ namespace MelraDex.Core.Interception
             LocalBuilder returnValue = generator.DeclareLocal(typeof(object));
 
             //Method handles return values.
-            generator.Emit(OpCodes.Call, method);
+            generator.Emit(OpCodes.Callvirt, method);
 
             //Need to check to see if it was void or not.
             if (method.ReturnType == typeof(void))
