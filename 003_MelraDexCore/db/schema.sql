@@ -1,0 +1,957 @@
+-- MelraDex site database, MariaDB stand-in for SQL Server (PLAN.md "Servers at run time").
+-- Loaded by scripts/db.sh into database "melradex". Tables are created when missing; every procedure is
+-- dropped and created again, so loading this file twice is harmless.
+--
+-- Every table has id, created, modified and enabled, the columns BaseDao<T> reads from every row; the
+-- other columns carry the names that the DAO's PopulateEntityFromReader reads, so "SELECT t.*" returns
+-- what a DAO needs. Procedure parameters carry the names the DAO passes (MySqlConnector matches them by
+-- name, case-insensitively, with or without '@'); a procedure declares only parameters its DAO passes.
+-- Inside procedures every column is qualified with its table alias, because an unqualified name that
+-- equals a parameter name (id, name, value, ...) would mean the parameter.
+--
+-- Procedures written so far: procedure -> DAO method (service method) -> job
+--   (jobs: a site lookup/context/offline, b canonical 301s, c robots.txt/sitemap, d fixed URL rewrite and
+--    page rendering, e admin permissions and menu trimming, f lead deployment)
+--   publicPlatform_GetHttpAliasList            -> HttpAliasDao.GetHttpAliasCollection (SiteService.GetSiteByHttpAlias, GetHttpAliasCollection) -> a
+--   publicPlatform_GetHttpAliasListBySiteId    -> HttpAliasDao.GetHttpAliasCollectionBySiteId (UrlProvider.GetSiteUrl)          -> d
+--   publicPlatform_GetHttpAliasDetail          -> HttpAliasDao.GetById                                                          -> a
+--   adminPlatform_GetPrimaryHttpAlias          -> HttpAliasDao.GetPrimaryHttpAlias (RobotsTxtHandler, UrlProvider.GetSiteUrl)    -> c, d
+--   publicPlatform_GetSiteDetail               -> SiteDao.GetById (SiteService.GetSite, GetSiteByHttpAlias; admin PageBase)     -> a, e
+--   publicPlatform_GetSiteList                 -> SiteDao.SelectAll, GetSitesDictionary (SiteService.GetSiteList; CachingInterceptor clear-all) -> a, e
+--   publicPlatform_GetSiteListSorted           -> SiteDao.GetSitesSorted (SiteService.GetSitesSorted, admin site list)          -> e
+--   publicPlatform_GetSiteParameterBySiteIdParameterType -> SiteParameterDao.GetSiteParameter (ContextHandler offline, WwwHandler,
+--                                                 SubhomeHandler, LeadDeploymentManager)                                         -> a, b, d, f
+--   publicPlatform_GetSiteParameterBySiteIdList -> SiteParameterDao.GetSiteParametersBySiteId (SiteService.GetSiteParameterListBySiteId) -> a
+--   publicPlatform_GetFixedUrlDetail           -> FixedUrlDao.GetById (FixedUrlService.GetFixedUrl(int): LegacyUrlHandler)      -> d
+--   publicPlatform_GetFixedUrlByUrlDetail      -> FixedUrlDao.GetFixedUrl(url) (PasswordProtectedFixedUrlHandler, FixedUrlHandler,
+--                                                 FixedGuidedBrowseHandler)                                                      -> d
+--   publicPlatform_GetFixedUrlByContentTypeContentIdDetail -> FixedUrlDao.GetFixedUrl(contentType, contentId) (HomePageHandler,
+--                                                 UrlProvider.GenerateNavigateUrl for the site map)                             -> d
+--   publicPlatform_GetFixedUrlSettingsByFixedUrlIdList -> FixedUrlSettingDao.GetFixedUrlSettingsByFixedUrlId (FixedUrlHandler,
+--                                                 BehindLeadHandler)                                                             -> d
+--   publicPlatform_GetFixedUrlSettingByFixedUrlIdAndSettingKey -> FixedUrlSettingDao.GetFixedUrlSettingByFixedUrlIdAndSettingKey
+--                                                 (PasswordProtectedFixedUrlHandler)                                             -> d
+--   publicPlatform_GetLegacyFixedUrlByLegacyFixedUrl -> LegacyFixedUrlDao.GetLegacyFixedUrl (LegacyUrlHandler)                  -> d
+--   adminVanityUrl_GetVanityUrlBySiteIdAndShortUrl -> VanityUrlDao.GetVanityUrlBySiteIdAndShortUrl (VanityUrlHandler)          -> d
+--   publicPlatform_GetPageDetail               -> PageDao.GetById (PageService.GetPage: SiteContext.LoadPage)                   -> d
+--   publicPlatform_GetPageBySiteIdPageName     -> PageDao.GetBySiteIdPageName (SiteService.GetPage: DefaultHandler, UserAuthenticationHandler) -> d
+--   publicPlatform_GetPageIdBySiteIdPageName   -> PageDao.GetPageIdForSiteByName (PageService/SiteService.GetPageIdForSiteByName) -> d
+--   publicPlatform_GetPagebySiteIdList         -> PageDao.GetPagesBySiteId (SiteContext.Pages, VPSiteMapProvider)               -> d
+--   adminPlatform_GetPageParameterByPageIdList -> PageParameterDao.GetPageParameters (PageService.GetPageParameters, GetPageInformation) -> d
+--   publicPlatform_GetPageParameterByPageIdParameterTypeIdDetail -> PageParameterDao.GetParameter (PageService/SiteService.GetPageParameter) -> d
+--   publicModule_GetModuleInstanceByParentIdSiteIdPageIdList -> ModuleInstanceDao.GetModuleInstances(parent, site, page)
+--                                                 (ModuleService.GetModuleInformationHierarchy)                                  -> d
+--   adminPlatform_GetPageCommonModuleInstanceByPageIdList -> PageCommonModuleInstanceDao.GetPageCommonModuleInstanceList (same)  -> d
+--   publicPlatform_GetModuleDetail             -> ModuleDao.GetById (same)                                                      -> d
+--   publicPlatform_GetModuleInstanceSettingList -> ModuleInstanceSettingDao.GetModuleInstanceSettingsList (same)                -> d
+--   publicPlatform_GetModuleInstanceDetail     -> ModuleInstanceDao.GetById (ModuleService.GetModuleInstance)                   -> d
+--   adminPlatform_GetModuleSettingsByModuleNameAndValue -> ModuleInstanceDao.GetModuleInstancesBySettingNameAndValue
+--                                                 (ContainerBase.PopulateDependentModules)                                       -> d
+--   publicApplication_GetApplicationSettingBySettingNameDetail -> ApplicationSettingDao.GetApplicationSetting
+--                                                 (ApplicationService.GetCacheRandomKey: SiteContext.CacheRandomKey)            -> d
+--   adminCountry_GetCountryByIsoCodeDetail     -> CountryDao.GetCountryByIsoCode (UserDataHandler via LocationService)          -> d
+--   publicPlatform_GetCountryDetail            -> CountryDao.GetById (LocationService.GetCountry: UserDataHandler, ExcelLeadGenerator) -> d, f
+--   publicUser_GetUserDetail                   -> UserDao.GetById (UserService.GetUser(int))                                    -> e
+--   adminUser_GetUserByAspNetUserIdList        -> UserDao.GetUserByAspNetUserId (UserService.GetUser(Guid), GetUserByAspNetUserId) -> e
+--   adminUser_GetUserRoleByUserIdSiteIdList    -> UserRoleDao.GetUserRoles(userId, siteId) (UserService.GetUserRoles -> AdminContext.Create) -> e
+--   adminUser_GetUserRoleByUserIdList          -> UserRoleDao.GetUserRoles(userId) (UserService.GetUserByAspNetUserId)          -> e
+--   adminUser_GetRoleDetail                    -> RoleDao.GetById (UserService.GetRole, GetUserByAspNetUserId)                  -> e
+--   adminUser_GetRoleList                      -> RoleDao.GetRoles (UserService.GetRolesList)                                   -> e
+--   adminUser_GetSubsystemOperationByRoleIdList -> SubsystemOperationDao.GetSubsystemOperations (AdminContext.CreatePermissionTable) -> e
+--   publicUser_GetSubsystemList                -> SubsystemDao.GetSubsystems (UserService.GetSubsystems)                        -> e
+--   publicUser_GetOperationByRoleIdSubsystemIdList -> OperationDao.GetOperations(roleId, subsystemId) (UserService.GetOperations) -> e
+--   publicUser_GetOperationBySubSystemIdList   -> OperationDao.GetOperations(subsystemId) (UserService.GetOperations)           -> e
+--   adminLead_GetLeadDeployDataBySiteIdDetail  -> LeadDeployDataDao.GetLeadDeployData (LeadDeploymentManager.SiteLeadDeployData) -> f
+--   adminLead_GetVendorIdBySiteIdLeadStatusList -> LeadDao.GetLeadVendorIds(siteId, statuses) (LeadDeploymentManager.Deploy)    -> f
+--   adminLead_GetLeadByVendorIdLeadStatusList  -> LeadDao.GetLeads(vendorId, statuses) (LeadDeploymentManager.Deploy)           -> f
+--   publicLead_GetLeadDetail                   -> LeadDao.GetById (LeadService.GetLead: Deploy(leadIds, ...))                   -> f
+--   adminLead_UpdateLeadList                   -> LeadDao.UpdateLeadList (LeadService.UpdateLeadList: marks leads Deployed)     -> f
+--   adminLead_GetLeadFieldByLeadIdList         -> LeadFieldDao.GetLeadFieldCollection (ExcelLeadGenerator custom fields)        -> f
+--   publicLead_GetLeadFieldOptionList          -> LeadFieldOptionDao.GetLeadFieldOptions (FieldService.GetLeadFieldOptionInformationCollection) -> f
+--   publicField_GetFieldDetail                 -> FieldDao.GetById (FieldService.GetField)                                      -> f
+--   publicField_GetFieldOptionDetail           -> FieldOptionDao.GetById (FieldService.GetLeadFieldOptionInformationCollection) -> f
+--   publicProduct_GetProductDetail             -> ProductDao.GetById (ProductService.GetProduct)                                -> f
+--   publicProduct_GetVendorDetail              -> VendorDao.GetById (ProductService.GetVendor)                                  -> f
+--   publicUser_GetPublicUserDetail             -> PublicUserDao.GetById (UserService.GetPublicUser)                             -> f
+--   publicUser_GetPublicUserProfileByUserIdDetail -> PublicUserProfileDao.GetProfile (UserService.GetUserProfile)               -> f
+--   adminContact_GetContactByEntityTypeEntityIdList -> ContactDao.GetContacts(entityType, entityId) (ContactService.GetEmailCollection) -> f
+--   publicContact_GetEmailByContactIdList      -> EmailDao.GetEmailCollection(contactId) (ContactService.GetEmailCollection)    -> f
+
+-- ---------------------------------------------------------------------------------------------------
+-- Tables
+-- ---------------------------------------------------------------------------------------------------
+
+CREATE TABLE IF NOT EXISTS site (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_name VARCHAR(255) NOT NULL,
+    homepage_id INT NULL,
+    theme_name VARCHAR(255) NOT NULL DEFAULT '',
+    media_url VARCHAR(255) NOT NULL DEFAULT '',
+    header_image VARCHAR(255) NOT NULL DEFAULT '',
+    site_type_id INT NOT NULL DEFAULT 0,
+    code VARCHAR(50) NOT NULL,
+    is_https TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS http_alias (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    http_alias_name VARCHAR(255) NOT NULL,
+    is_primary TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_http_alias_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS site_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    site_parameter_value TEXT NULL,
+    KEY ix_site_parameter_site_type (site_id, parameter_type_id)
+);
+
+CREATE TABLE IF NOT EXISTS page (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    predefined_page_id INT NULL,
+    parent_page_id INT NULL,
+    page_name VARCHAR(255) NOT NULL,
+    page_title VARCHAR(255) NOT NULL DEFAULT '',
+    page_title_prefix VARCHAR(255) NOT NULL DEFAULT '',
+    page_title_suffix VARCHAR(255) NOT NULL DEFAULT '',
+    description_prefix VARCHAR(255) NOT NULL DEFAULT '',
+    description_suffix VARCHAR(255) NOT NULL DEFAULT '',
+    keywords VARCHAR(1000) NOT NULL DEFAULT '',
+    template_name VARCHAR(255) NOT NULL DEFAULT '',
+    sort_order INT NOT NULL DEFAULT 0,
+    navigable TINYINT(1) NOT NULL DEFAULT 1,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    log_in_to_view TINYINT(1) NOT NULL DEFAULT 0,
+    navigation_title VARCHAR(255) NOT NULL DEFAULT '',
+    default_title_prefix VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_page_site_name (site_id, page_name)
+);
+
+CREATE TABLE IF NOT EXISTS page_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    page_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    parameter_value TEXT NULL,
+    KEY ix_page_parameter_page (page_id)
+);
+
+CREATE TABLE IF NOT EXISTS fixed_url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    fixed_url VARCHAR(255) NOT NULL,
+    site_id INT NOT NULL,
+    page_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    query_string VARCHAR(1000) NOT NULL DEFAULT '',
+    include_in_sitemap TINYINT(1) NOT NULL DEFAULT 1,
+    KEY ix_fixed_url_url (fixed_url),
+    KEY ix_fixed_url_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS fixed_url_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    fixed_url_id INT NOT NULL,
+    fixed_url_setting_key VARCHAR(255) NOT NULL,
+    fixed_url_setting_value TEXT NULL,
+    site_id INT NOT NULL,
+    KEY ix_fixed_url_setting_fixed_url (fixed_url_id)
+);
+
+CREATE TABLE IF NOT EXISTS legacy_fixed_url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    fixed_url_id INT NOT NULL,
+    legacy_fixed_url VARCHAR(255) NOT NULL,
+    query_string VARCHAR(1000) NOT NULL DEFAULT '',
+    KEY ix_legacy_fixed_url_url (legacy_fixed_url)
+);
+
+CREATE TABLE IF NOT EXISTS vanity_url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    short_url VARCHAR(255) NOT NULL,
+    redirect_url VARCHAR(1000) NOT NULL,
+    KEY ix_vanity_url_site_short (site_id, short_url)
+);
+
+CREATE TABLE IF NOT EXISTS module (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    module_name VARCHAR(255) NOT NULL,
+    usercontrol_name VARCHAR(255) NOT NULL,
+    is_container TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS module_instance (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    page_id INT NULL,
+    module_id INT NOT NULL,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    title_link_url VARCHAR(1000) NOT NULL DEFAULT '',
+    pane VARCHAR(255) NOT NULL DEFAULT '',
+    sort_order SMALLINT NOT NULL DEFAULT 0,
+    custom_css_class VARCHAR(255) NOT NULL DEFAULT '',
+    parent_module_instance_id INT NULL,
+    KEY ix_module_instance_site_page (site_id, page_id)
+);
+
+CREATE TABLE IF NOT EXISTS module_instance_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    module_instance_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    value TEXT NULL,
+    KEY ix_module_instance_setting_instance (module_instance_id)
+);
+
+CREATE TABLE IF NOT EXISTS page_common_module_instance (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    page_id INT NOT NULL,
+    module_instance_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    deleted TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_page_common_module_instance_page (page_id)
+);
+
+CREATE TABLE IF NOT EXISTS application_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(255) NOT NULL,
+    value TEXT NULL,
+    KEY ix_application_setting_name (name)
+);
+
+CREATE TABLE IF NOT EXISTS country (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    country_name VARCHAR(255) NOT NULL,
+    iso_code CHAR(2) NOT NULL,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    culture_name VARCHAR(20) NOT NULL DEFAULT '',
+    KEY ix_country_iso_code (iso_code)
+);
+
+-- admin users (UserDao); "user" is avoided as a table name
+CREATE TABLE IF NOT EXISTS admin_user (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    aspnet_user_id CHAR(36) NULL,
+    first_name VARCHAR(255) NOT NULL DEFAULT '',
+    last_name VARCHAR(255) NOT NULL DEFAULT '',
+    salutation_id INT NULL,
+    email_html TINYINT(1) NOT NULL DEFAULT 1,
+    is_supper_user TINYINT(1) NOT NULL DEFAULT 0,
+    user_status_type_id INT NOT NULL DEFAULT 0,
+    country_id INT NOT NULL DEFAULT 0,
+    two_factor_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_admin_user_aspnet (aspnet_user_id)
+);
+
+CREATE TABLE IF NOT EXISTS role (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(255) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS user_role (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    user_id INT NOT NULL,
+    role_id INT NOT NULL,
+    site_id INT NULL,
+    KEY ix_user_role_user (user_id)
+);
+
+-- ids are the values of the AdminSubsystem and AdminOperation enums
+CREATE TABLE IF NOT EXISTS subsystem (
+    id INT NOT NULL PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(255) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS operation (
+    id INT NOT NULL PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(255) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS subsystem_operation (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    subsystem_id INT NOT NULL,
+    operation_id INT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS role_to_subsystem_operation (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    role_id INT NOT NULL,
+    subsystem_operation_id INT NOT NULL,
+    KEY ix_role_to_subsystem_operation_role (role_id)
+);
+
+CREATE TABLE IF NOT EXISTS vendor (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    vendor_name VARCHAR(255) NOT NULL,
+    `rank` INT NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    parent_vendor_id INT NULL,
+    vendor_keywords VARCHAR(1000) NOT NULL DEFAULT '',
+    internal_name VARCHAR(255) NOT NULL DEFAULT '',
+    description TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    product_Name VARCHAR(255) NOT NULL,
+    `rank` INT NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    catalog_number VARCHAR(255) NOT NULL DEFAULT '',
+    product_type INT NOT NULL DEFAULT 0,
+    status INT NOT NULL DEFAULT 0,
+    has_related TINYINT(1) NOT NULL DEFAULT 0,
+    has_model TINYINT(1) NOT NULL DEFAULT 0,
+    completeness INT NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    search_rank DOUBLE NOT NULL DEFAULT 0,
+    search_content_modified TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    business_value INT NOT NULL DEFAULT 0,
+    ignore_in_rapid TINYINT(1) NOT NULL DEFAULT 0,
+    show_in_matrix TINYINT(1) NOT NULL DEFAULT 1,
+    show_detail_page TINYINT(1) NOT NULL DEFAULT 1,
+    default_rank INT NOT NULL DEFAULT 0,
+    default_search_rank DOUBLE NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS contact (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_entity_type_id INT NOT NULL,
+    contact_entity_id INT NOT NULL,
+    contact_type_id INT NOT NULL DEFAULT 0,
+    country_flag1 BIGINT NOT NULL DEFAULT 0,
+    country_flag2 BIGINT NOT NULL DEFAULT 0,
+    country_flag3 BIGINT NOT NULL DEFAULT 0,
+    country_flag4 BIGINT NOT NULL DEFAULT 0,
+    KEY ix_contact_entity (contact_entity_type_id, contact_entity_id)
+);
+
+CREATE TABLE IF NOT EXISTS email (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_type_id INT NOT NULL DEFAULT 0,
+    email VARCHAR(255) NOT NULL
+);
+
+-- links a contact to its emails (ContactEmailDao: contact_email_id is the email's id)
+CREATE TABLE IF NOT EXISTS contact_email (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_id INT NOT NULL,
+    contact_email_id INT NOT NULL,
+    is_primary TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_contact_email_contact (contact_id)
+);
+
+CREATE TABLE IF NOT EXISTS public_user (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    email VARCHAR(255) NOT NULL,
+    email_optout TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS public_user_profile (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    public_user_id INT NOT NULL,
+    salutation INT NULL,
+    first_name VARCHAR(255) NOT NULL DEFAULT '',
+    last_name VARCHAR(255) NOT NULL DEFAULT '',
+    address_line1 VARCHAR(255) NOT NULL DEFAULT '',
+    address_line2 VARCHAR(255) NOT NULL DEFAULT '',
+    city VARCHAR(255) NOT NULL DEFAULT '',
+    state VARCHAR(255) NOT NULL DEFAULT '',
+    country_id INT NULL,
+    phone_number VARCHAR(50) NOT NULL DEFAULT '',
+    postal_code VARCHAR(50) NOT NULL DEFAULT '',
+    company VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_public_user_profile_user (public_user_id)
+);
+
+CREATE TABLE IF NOT EXISTS `lead` (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    public_user_id INT NULL,
+    action_id INT NOT NULL DEFAULT 0,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NOT NULL DEFAULT 0,
+    lead_status_id INT NOT NULL,
+    archived TINYINT(1) NOT NULL DEFAULT 0,
+    group_id INT NULL,
+    origin INT NULL,
+    lead_form_id INT NULL,
+    KEY ix_lead_vendor_status (vendor_id, lead_status_id),
+    KEY ix_lead_site_status (site_id, lead_status_id)
+);
+
+CREATE TABLE IF NOT EXISTS lead_deploy_data (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    from_name VARCHAR(255) NOT NULL DEFAULT '',
+    from_email VARCHAR(255) NOT NULL DEFAULT '',
+    subject VARCHAR(255) NOT NULL DEFAULT '',
+    body_text TEXT NULL,
+    smtp_server VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS field (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    content_type_id INT NULL,
+    content_id INT NULL,
+    action_id INT NULL,
+    field_content_type_id INT NULL,
+    field_type_id INT NOT NULL,
+    predefined_field_id INT NULL,
+    field_text VARCHAR(1000) NOT NULL DEFAULT '',
+    field_description VARCHAR(1000) NOT NULL DEFAULT '',
+    field_text_abbreviation VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS field_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    field_id INT NOT NULL,
+    predefined_option_id INT NULL,
+    option_value VARCHAR(1000) NOT NULL DEFAULT '',
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS lead_field (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    lead_id INT NOT NULL,
+    field_id INT NOT NULL,
+    field_value TEXT NULL,
+    is_field_option TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_lead_field_lead (lead_id)
+);
+
+CREATE TABLE IF NOT EXISTS lead_field_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    lead_field_id INT NOT NULL,
+    field_option_id INT NOT NULL,
+    KEY ix_lead_field_option_lead_field (lead_field_id)
+);
+
+-- ---------------------------------------------------------------------------------------------------
+-- Stored procedures
+-- ---------------------------------------------------------------------------------------------------
+
+DELIMITER //
+
+-- Sites and their aliases ---------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetHttpAliasList //
+CREATE PROCEDURE publicPlatform_GetHttpAliasList()
+BEGIN
+    -- every alias of every site, enabled or not: SiteService checks Enabled itself
+    SELECT h.* FROM http_alias h ORDER BY h.site_id, h.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetHttpAliasListBySiteId //
+CREATE PROCEDURE publicPlatform_GetHttpAliasListBySiteId(IN id INT)
+BEGIN
+    SELECT h.* FROM http_alias h WHERE h.site_id = id ORDER BY h.is_primary DESC, h.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetHttpAliasDetail //
+CREATE PROCEDURE publicPlatform_GetHttpAliasDetail(IN id INT)
+BEGIN
+    SELECT h.* FROM http_alias h WHERE h.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetPrimaryHttpAlias //
+CREATE PROCEDURE adminPlatform_GetPrimaryHttpAlias(IN siteId INT)
+BEGIN
+    SELECT h.* FROM http_alias h WHERE h.site_id = siteId AND h.is_primary = 1 ORDER BY h.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetSiteDetail //
+CREATE PROCEDURE publicPlatform_GetSiteDetail(IN id INT)
+BEGIN
+    -- disabled sites too: ContextHandler redirects them
+    SELECT s.* FROM site s WHERE s.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetSiteList //
+CREATE PROCEDURE publicPlatform_GetSiteList()
+BEGIN
+    SELECT s.* FROM site s ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetSiteListSorted //
+CREATE PROCEDURE publicPlatform_GetSiteListSorted()
+BEGIN
+    SELECT s.* FROM site s ORDER BY s.site_name, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetSiteParameterBySiteIdParameterType //
+CREATE PROCEDURE publicPlatform_GetSiteParameterBySiteIdParameterType(IN siteId INT, IN parameterTypeId INT)
+BEGIN
+    SELECT p.* FROM site_parameter p
+    WHERE p.site_id = siteId AND p.parameter_type_id = parameterTypeId
+    ORDER BY p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetSiteParameterBySiteIdList //
+CREATE PROCEDURE publicPlatform_GetSiteParameterBySiteIdList(IN siteId INT)
+BEGIN
+    SELECT p.* FROM site_parameter p WHERE p.site_id = siteId ORDER BY p.parameter_type_id, p.id;
+END //
+
+-- Fixed, legacy and vanity URLs ---------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetFixedUrlDetail //
+CREATE PROCEDURE publicPlatform_GetFixedUrlDetail(IN id INT)
+BEGIN
+    SELECT f.* FROM fixed_url f WHERE f.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetFixedUrlByUrlDetail //
+CREATE PROCEDURE publicPlatform_GetFixedUrlByUrlDetail(IN fixedUrl VARCHAR(255))
+BEGIN
+    -- fixed URLs are unique across sites (CrossSiteContentHandler serves another site's URL)
+    SELECT f.* FROM fixed_url f WHERE f.fixed_url = fixedUrl ORDER BY f.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetFixedUrlByContentTypeContentIdDetail //
+CREATE PROCEDURE publicPlatform_GetFixedUrlByContentTypeContentIdDetail(IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT f.* FROM fixed_url f
+    WHERE f.content_type_id = contentTypeId AND f.content_id = contentId
+    ORDER BY f.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetFixedUrlSettingsByFixedUrlIdList //
+CREATE PROCEDURE publicPlatform_GetFixedUrlSettingsByFixedUrlIdList(IN fixedUrlId INT)
+BEGIN
+    SELECT s.* FROM fixed_url_setting s WHERE s.fixed_url_id = fixedUrlId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetFixedUrlSettingByFixedUrlIdAndSettingKey //
+CREATE PROCEDURE publicPlatform_GetFixedUrlSettingByFixedUrlIdAndSettingKey(IN fixedUrlId INT, IN settingKey VARCHAR(255), IN siteId INT)
+BEGIN
+    SELECT s.* FROM fixed_url_setting s
+    WHERE s.fixed_url_id = fixedUrlId AND s.fixed_url_setting_key = settingKey AND s.site_id = siteId
+    ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetLegacyFixedUrlByLegacyFixedUrl //
+CREATE PROCEDURE publicPlatform_GetLegacyFixedUrlByLegacyFixedUrl(IN legacyFixedUrl VARCHAR(255))
+BEGIN
+    SELECT l.* FROM legacy_fixed_url l WHERE l.legacy_fixed_url = legacyFixedUrl ORDER BY l.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminVanityUrl_GetVanityUrlBySiteIdAndShortUrl //
+CREATE PROCEDURE adminVanityUrl_GetVanityUrlBySiteIdAndShortUrl(IN siteId INT, IN shortUrl VARCHAR(255))
+BEGIN
+    -- disabled ones too: VanityUrlHandler checks Enabled itself
+    SELECT v.* FROM vanity_url v WHERE v.site_id = siteId AND v.short_url = shortUrl ORDER BY v.id;
+END //
+
+-- Pages ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetPageDetail //
+CREATE PROCEDURE publicPlatform_GetPageDetail(IN id INT)
+BEGIN
+    SELECT p.* FROM page p WHERE p.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetPageBySiteIdPageName //
+CREATE PROCEDURE publicPlatform_GetPageBySiteIdPageName(IN siteId INT, IN pageName VARCHAR(255))
+BEGIN
+    SELECT p.* FROM page p WHERE p.site_id = siteId AND p.page_name = pageName ORDER BY p.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetPageIdBySiteIdPageName //
+CREATE PROCEDURE publicPlatform_GetPageIdBySiteIdPageName(IN siteId INT, IN pageName VARCHAR(255))
+BEGIN
+    SELECT p.id AS page_id FROM page p WHERE p.site_id = siteId AND p.page_name = pageName ORDER BY p.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetPagebySiteIdList //
+CREATE PROCEDURE publicPlatform_GetPagebySiteIdList(IN siteId INT)
+BEGIN
+    -- all pages, enabled or not: VPSiteMapProvider filters on Enabled
+    SELECT p.* FROM page p WHERE p.site_id = siteId ORDER BY p.parent_page_id, p.sort_order, p.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetPageParameterByPageIdList //
+CREATE PROCEDURE adminPlatform_GetPageParameterByPageIdList(IN pageId INT)
+BEGIN
+    SELECT p.* FROM page_parameter p WHERE p.page_id = pageId ORDER BY p.parameter_type_id, p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetPageParameterByPageIdParameterTypeIdDetail //
+CREATE PROCEDURE publicPlatform_GetPageParameterByPageIdParameterTypeIdDetail(IN pageId INT, IN parameterTypeId INT)
+BEGIN
+    SELECT p.* FROM page_parameter p
+    WHERE p.page_id = pageId AND p.parameter_type_id = parameterTypeId
+    ORDER BY p.id LIMIT 1;
+END //
+
+-- Modules -------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicModule_GetModuleInstanceByParentIdSiteIdPageIdList //
+CREATE PROCEDURE publicModule_GetModuleInstanceByParentIdSiteIdPageIdList(IN parentModuleInstanceId INT, IN siteId INT, IN pageId INT)
+BEGIN
+    -- the page's own instances plus the site's common ones (page_id NULL), under the given parent
+    -- (NULL: the top level); disabled ones too, the containers skip them
+    SELECT m.* FROM module_instance m
+    WHERE m.site_id = siteId
+      AND m.parent_module_instance_id <=> parentModuleInstanceId
+      AND (m.page_id IS NULL OR m.page_id = pageId)
+    ORDER BY m.pane, m.sort_order, m.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetPageCommonModuleInstanceByPageIdList //
+CREATE PROCEDURE adminPlatform_GetPageCommonModuleInstanceByPageIdList(IN pageId INT)
+BEGIN
+    SELECT c.* FROM page_common_module_instance c WHERE c.page_id = pageId ORDER BY c.sort_order, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetModuleDetail //
+CREATE PROCEDURE publicPlatform_GetModuleDetail(IN id INT)
+BEGIN
+    SELECT m.* FROM module m WHERE m.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetModuleInstanceDetail //
+CREATE PROCEDURE publicPlatform_GetModuleInstanceDetail(IN id INT)
+BEGIN
+    SELECT m.* FROM module_instance m WHERE m.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetModuleInstanceSettingList //
+CREATE PROCEDURE publicPlatform_GetModuleInstanceSettingList(IN id INT)
+BEGIN
+    SELECT s.* FROM module_instance_setting s WHERE s.module_instance_id = id ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetModuleSettingsByModuleNameAndValue //
+CREATE PROCEDURE adminPlatform_GetModuleSettingsByModuleNameAndValue(IN name VARCHAR(255), IN value TEXT)
+BEGIN
+    -- the module instances that have a setting with this name and value
+    SELECT m.* FROM module_instance m
+    WHERE EXISTS (SELECT 1 FROM module_instance_setting s
+                  WHERE s.module_instance_id = m.id AND s.name = name AND s.value = value)
+    ORDER BY m.id;
+END //
+
+-- Application settings and countries ----------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicApplication_GetApplicationSettingBySettingNameDetail //
+CREATE PROCEDURE publicApplication_GetApplicationSettingBySettingNameDetail(IN settingName VARCHAR(255))
+BEGIN
+    SELECT a.* FROM application_setting a WHERE a.name = settingName ORDER BY a.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminCountry_GetCountryByIsoCodeDetail //
+CREATE PROCEDURE adminCountry_GetCountryByIsoCodeDetail(IN isoCode VARCHAR(10))
+BEGIN
+    SELECT c.* FROM country c WHERE c.iso_code = isoCode ORDER BY c.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetCountryDetail //
+CREATE PROCEDURE publicPlatform_GetCountryDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM country c WHERE c.id = id;
+END //
+
+-- Admin users, roles and permissions ----------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicUser_GetUserDetail //
+CREATE PROCEDURE publicUser_GetUserDetail(IN id INT)
+BEGIN
+    SELECT u.* FROM admin_user u WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_GetUserByAspNetUserIdList //
+CREATE PROCEDURE adminUser_GetUserByAspNetUserIdList(IN id CHAR(36))
+BEGIN
+    SELECT u.* FROM admin_user u WHERE u.aspnet_user_id = id ORDER BY u.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_GetUserRoleByUserIdSiteIdList //
+CREATE PROCEDURE adminUser_GetUserRoleByUserIdSiteIdList(IN userId INT, IN siteId INT)
+BEGIN
+    -- no site: every role of the user; a site: its roles there and its roles for all sites
+    SELECT r.* FROM user_role r
+    WHERE r.user_id = userId
+      AND (siteId IS NULL OR r.site_id IS NULL OR r.site_id = siteId)
+    ORDER BY r.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_GetUserRoleByUserIdList //
+CREATE PROCEDURE adminUser_GetUserRoleByUserIdList(IN userId INT)
+BEGIN
+    SELECT r.* FROM user_role r WHERE r.user_id = userId ORDER BY r.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_GetRoleDetail //
+CREATE PROCEDURE adminUser_GetRoleDetail(IN id INT)
+BEGIN
+    SELECT r.* FROM role r WHERE r.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_GetRoleList //
+CREATE PROCEDURE adminUser_GetRoleList()
+BEGIN
+    SELECT r.* FROM role r ORDER BY r.name, r.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_GetSubsystemOperationByRoleIdList //
+CREATE PROCEDURE adminUser_GetSubsystemOperationByRoleIdList(IN roleId INT)
+BEGIN
+    SELECT so.* FROM subsystem_operation so
+    JOIN role_to_subsystem_operation rso ON rso.subsystem_operation_id = so.id
+    WHERE rso.role_id = roleId
+    ORDER BY so.subsystem_id, so.operation_id;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetSubsystemList //
+CREATE PROCEDURE publicUser_GetSubsystemList()
+BEGIN
+    SELECT s.* FROM subsystem s ORDER BY s.name;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetOperationByRoleIdSubsystemIdList //
+CREATE PROCEDURE publicUser_GetOperationByRoleIdSubsystemIdList(IN roleId INT, IN subsystemId INT)
+BEGIN
+    SELECT o.* FROM operation o
+    JOIN subsystem_operation so ON so.operation_id = o.id
+    JOIN role_to_subsystem_operation rso ON rso.subsystem_operation_id = so.id
+    WHERE rso.role_id = roleId AND so.subsystem_id = subsystemId
+    ORDER BY o.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetOperationBySubSystemIdList //
+CREATE PROCEDURE publicUser_GetOperationBySubSystemIdList(IN subsystemId INT)
+BEGIN
+    SELECT o.* FROM operation o
+    JOIN subsystem_operation so ON so.operation_id = o.id
+    WHERE so.subsystem_id = subsystemId
+    ORDER BY o.id;
+END //
+
+-- Leads and their deployment ------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminLead_GetLeadDeployDataBySiteIdDetail //
+CREATE PROCEDURE adminLead_GetLeadDeployDataBySiteIdDetail(IN siteId INT)
+BEGIN
+    SELECT d.* FROM lead_deploy_data d WHERE d.site_id = siteId ORDER BY d.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_GetVendorIdBySiteIdLeadStatusList //
+CREATE PROCEDURE adminLead_GetVendorIdBySiteIdLeadStatusList(IN siteId INT, IN leadStatus VARCHAR(1000))
+BEGIN
+    -- leadStatus: comma-separated LeadStatus values, e.g. "6" or "2,6"
+    SELECT DISTINCT l.vendor_id FROM `lead` l
+    WHERE l.site_id = siteId AND FIND_IN_SET(l.lead_status_id, leadStatus) > 0
+    ORDER BY l.vendor_id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_GetLeadByVendorIdLeadStatusList //
+CREATE PROCEDURE adminLead_GetLeadByVendorIdLeadStatusList(IN vendorId INT, IN leadStatus VARCHAR(1000))
+BEGIN
+    -- leadStatus: comma-separated LeadStatus values, the DAO leaves a trailing comma ("6,")
+    SELECT l.* FROM `lead` l
+    WHERE l.vendor_id = vendorId AND FIND_IN_SET(l.lead_status_id, leadStatus) > 0
+    ORDER BY l.created, l.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadDetail //
+CREATE PROCEDURE publicLead_GetLeadDetail(IN id INT)
+BEGIN
+    SELECT l.* FROM `lead` l WHERE l.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_UpdateLeadList //
+CREATE PROCEDURE adminLead_UpdateLeadList(IN leadIds TEXT, IN leadStatus INT)
+BEGIN
+    -- leadIds: comma-separated lead ids, e.g. "3,7,12"
+    UPDATE `lead` l SET l.lead_status_id = leadStatus, l.modified = NOW()
+    WHERE FIND_IN_SET(l.id, leadIds) > 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_GetLeadFieldByLeadIdList //
+CREATE PROCEDURE adminLead_GetLeadFieldByLeadIdList(IN leadId INT)
+BEGIN
+    SELECT f.* FROM lead_field f WHERE f.lead_id = leadId ORDER BY f.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadFieldOptionList //
+CREATE PROCEDURE publicLead_GetLeadFieldOptionList(IN leadFieldId INT)
+BEGIN
+    SELECT o.* FROM lead_field_option o WHERE o.lead_field_id = leadFieldId ORDER BY o.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicField_GetFieldDetail //
+CREATE PROCEDURE publicField_GetFieldDetail(IN id INT)
+BEGIN
+    SELECT f.* FROM field f WHERE f.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicField_GetFieldOptionDetail //
+CREATE PROCEDURE publicField_GetFieldOptionDetail(IN id INT)
+BEGIN
+    SELECT o.* FROM field_option o WHERE o.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductDetail //
+CREATE PROCEDURE publicProduct_GetProductDetail(IN id INT)
+BEGIN
+    SELECT p.* FROM product p WHERE p.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetVendorDetail //
+CREATE PROCEDURE publicProduct_GetVendorDetail(IN id INT)
+BEGIN
+    SELECT v.* FROM vendor v WHERE v.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetPublicUserDetail //
+CREATE PROCEDURE publicUser_GetPublicUserDetail(IN id INT)
+BEGIN
+    SELECT u.* FROM public_user u WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetPublicUserProfileByUserIdDetail //
+CREATE PROCEDURE publicUser_GetPublicUserProfileByUserIdDetail(IN userId INT)
+BEGIN
+    SELECT p.* FROM public_user_profile p WHERE p.public_user_id = userId ORDER BY p.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_GetContactByEntityTypeEntityIdList //
+CREATE PROCEDURE adminContact_GetContactByEntityTypeEntityIdList(IN contactEntityTypeId INT, IN contactEntityId INT)
+BEGIN
+    SELECT c.* FROM contact c
+    WHERE c.contact_entity_type_id = contactEntityTypeId AND c.contact_entity_id = contactEntityId
+    ORDER BY c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetEmailByContactIdList //
+CREATE PROCEDURE publicContact_GetEmailByContactIdList(IN contactId INT)
+BEGIN
+    SELECT e.* FROM email e
+    JOIN contact_email ce ON ce.contact_email_id = e.id
+    WHERE ce.contact_id = contactId
+    ORDER BY ce.is_primary DESC, e.id;
+END //
+
+DELIMITER ;
