@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests (xunit under Mono) against the local servers; the last line is
+# Builds everything and runs all tests (xunit under Mono) against the local servers and the MariaDB stand-in; the last line is
 # "N passed, N failed".
 set -u
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 scripts/servers.sh start
+scripts/db.sh start >/dev/null
 log=$(mktemp)
 dotnet test MelraDex.sln --logger "console;verbosity=normal" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
