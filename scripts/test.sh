@@ -7,8 +7,13 @@ export MONO_IOMAP=all
 scripts/servers.sh start
 scripts/db.sh start >/dev/null
 log=$(mktemp)
-dotnet test MelraDex.sln --logger "console;verbosity=normal" 2>&1 | tee "$log"
+# built in parallel, then one test project after another: several of them use the same database and sites
+dotnet build MelraDex.sln 2>&1 | tee "$log" | grep -E " error |Build succeeded" | sort -u
 rc=${PIPESTATUS[0]}
+if [ "$rc" -eq 0 ]; then
+  dotnet test MelraDex.sln --no-build -m:1 --logger "console;verbosity=normal" 2>&1 | tee "$log"
+  rc=${PIPESTATUS[0]}
+fi
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | awk '{s+=$1} END{print s+0}')
 failed=$(grep -oE 'Failed: +[0-9]+' "$log" | grep -oE '[0-9]+' | awk '{s+=$1} END{print s+0}')
 rm -f "$log"
