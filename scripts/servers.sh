@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts (or, with "stop", stops) the local servers that the tests and the sites use:
+# Installs when missing and starts (or, with "stop", stops) the local servers that the tests and the sites use:
 # redis-server, memcached and rabbitmq-server on their default ports, on this machine only.
 set -u
 if [ "${1:-start}" = "stop" ]; then
@@ -7,6 +7,15 @@ if [ "${1:-start}" = "stop" ]; then
   pkill -x memcached >/dev/null 2>&1
   rabbitmqctl stop >/dev/null 2>&1
   exit 0
+fi
+# installs what is missing from Debian's packages
+missing=""
+for pair in redis-server:redis-server memcached:memcached rabbitmq-server:rabbitmq-server mono:mono-complete curl:curl; do
+  command -v "${pair%%:*}" >/dev/null 2>&1 || missing="$missing ${pair#*:}"
+done
+if [ -n "$missing" ]; then
+  apt-get update -qq >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
 fi
 redis-cli -p 6379 ping >/dev/null 2>&1 || redis-server --daemonize yes --dir /tmp --bind 127.0.0.1 --port 6379 >/dev/null
 pgrep -x memcached >/dev/null || memcached -u root -d -l 127.0.0.1 -p 11211

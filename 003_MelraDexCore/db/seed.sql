@@ -2,6 +2,7 @@
 --
 -- Sites (the alias is matched against the request's host:port, lowercased):
 --   1 Demo          localhost:8080 (primary), 127.0.0.1:8080      the site to browse
+--                   intl.localhost:8080/en                        an alias with a path: /en/ is redirected to /en
 --   2 Disabled demo disabled.localhost:8080                       site disabled: redirected away
 --   3 Maintenance   maintenance.localhost:8080                    SiteParameterOffline = True: offline message
 --   4 Shop demo     shop.localhost:8080                           SiteUrlStartWithWww = True: 301 to www.shop.localhost:8080
@@ -23,7 +24,8 @@ INSERT INTO http_alias (id, site_id, http_alias_name, is_primary) VALUES
     (2, 1, '127.0.0.1:8080', 0),
     (3, 2, 'disabled.localhost:8080', 1),
     (4, 3, 'maintenance.localhost:8080', 1),
-    (5, 4, 'shop.localhost:8080', 1);
+    (5, 4, 'shop.localhost:8080', 1),
+    (6, 1, 'intl.localhost:8080/en', 0);
 
 INSERT INTO site_parameter (site_id, parameter_type_id, site_parameter_value) VALUES
     (1, 88, 'False'),
@@ -75,19 +77,19 @@ INSERT INTO module (id, module_name, usercontrol_name, is_container) VALUES
     (2, 'HtmlContent', '~/Modules/HtmlContent.ascx', 0);
 
 INSERT INTO module_instance (id, site_id, page_id, module_id, title, pane, sort_order, parent_module_instance_id) VALUES
-    (1, 1, NULL, 2, '', 'HeaderPane', 1, NULL),
-    (2, 1, 1, 1, 'Home', 'ContentPane', 1, NULL),
-    (3, 1, 1, 2, 'Welcome', 'ContentPane', 1, 2),
-    (4, 1, 2, 1, 'Page not found', 'ContentPane', 1, NULL),
-    (5, 1, 2, 2, 'Page not found', 'ContentPane', 1, 4),
-    (6, 1, 3, 1, 'Access denied', 'ContentPane', 1, NULL),
-    (7, 1, 3, 2, 'Access denied', 'ContentPane', 1, 6),
-    (8, 1, 4, 1, 'About us', 'ContentPane', 1, NULL),
-    (9, 1, 4, 2, 'About us', 'ContentPane', 1, 8),
-    (10, 4, 5, 1, 'Shop', 'ContentPane', 1, NULL),
-    (11, 4, 5, 2, 'Welcome to the shop', 'ContentPane', 1, 10),
-    (12, 4, 6, 1, 'Page not found', 'ContentPane', 1, NULL),
-    (13, 4, 6, 2, 'Page not found', 'ContentPane', 1, 12);
+    (1, 1, NULL, 2, '', 'pageHeader', 1, NULL),
+    (2, 1, 1, 1, 'Home', 'contentPane', 1, NULL),
+    (3, 1, 1, 2, 'Welcome', 'contentPane', 1, 2),
+    (4, 1, 2, 1, 'Page not found', 'contentPane', 1, NULL),
+    (5, 1, 2, 2, 'Page not found', 'contentPane', 1, 4),
+    (6, 1, 3, 1, 'Access denied', 'contentPane', 1, NULL),
+    (7, 1, 3, 2, 'Access denied', 'contentPane', 1, 6),
+    (8, 1, 4, 1, 'About us', 'contentPane', 1, NULL),
+    (9, 1, 4, 2, 'About us', 'contentPane', 1, 8),
+    (10, 4, 5, 1, 'Shop', 'contentPane', 1, NULL),
+    (11, 4, 5, 2, 'Welcome to the shop', 'contentPane', 1, 10),
+    (12, 4, 6, 1, 'Page not found', 'contentPane', 1, NULL),
+    (13, 4, 6, 2, 'Page not found', 'contentPane', 1, 12);
 
 INSERT INTO module_instance_setting (module_instance_id, name, value) VALUES
     (1, 'Html', '<p class="site-header">MelraDex demo site</p>'),
@@ -152,9 +154,11 @@ INSERT INTO user_role (user_id, role_id, site_id) VALUES
     (3, 3, NULL);
 
 -- Lead deployment: vendor 1 with a sales contact and its email, two presented leads (LeadStatus 6) to
--- deploy and one already deployed (7), from a public user with a profile and two custom form answers.
+-- deploy and one already deployed (7), from a public user with a profile and two custom form answers;
+-- vendor 2 with no contact and one presented lead.
 INSERT INTO vendor (id, site_id, vendor_name, internal_name, description) VALUES
-    (1, 1, 'Acme Lab Supplies', 'acme', 'Laboratory equipment');
+    (1, 1, 'Acme Lab Supplies', 'acme', 'Laboratory equipment'),
+    (2, 1, 'Beta Instruments', 'beta', 'Pipettes');
 
 INSERT INTO contact (id, contact_entity_type_id, contact_entity_id, contact_type_id) VALUES
     (1, 2, 1, 15);
@@ -164,7 +168,8 @@ INSERT INTO contact_email (contact_id, contact_email_id, is_primary) VALUES
     (1, 1, 1);
 
 INSERT INTO product (id, site_id, product_Name, catalog_number, product_type, status) VALUES
-    (1, 1, 'Centrifuge X100', 'CX-100', 1, 1);
+    (1, 1, 'Centrifuge X100', 'CX-100', 1, 1),
+    (2, 1, 'Pipette P20', 'P-20', 1, 1);
 
 INSERT INTO public_user (id, site_id, email) VALUES
     (1, 1, 'jane.buyer@example.com');
@@ -177,7 +182,8 @@ INSERT INTO lead_deploy_data (site_id, from_name, from_email, subject, body_text
 INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, ip, ip_numeric, lead_status_id) VALUES
     (1, 1, 1, 2, 1, 1, '127.0.0.1', 2130706433, 6),
     (2, 1, 1, 2, 1, 1, '127.0.0.1', 2130706433, 6),
-    (3, 1, 1, 2, 1, 1, '127.0.0.1', 2130706433, 7);
+    (3, 1, 1, 2, 1, 1, '127.0.0.1', 2130706433, 7),
+    (4, 1, 1, 2, 2, 2, '127.0.0.1', 2130706433, 6);
 
 INSERT INTO field (id, site_id, field_type_id, field_text) VALUES
     (1, 1, 2, 'Purchase timeframe'),

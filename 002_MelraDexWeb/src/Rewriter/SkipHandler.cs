@@ -16,7 +16,7 @@ namespace MelraDex.Web.Rewriter
 
             // The unescaped "." in ".asmx" and the other patterns matches any character, so the
             // match is looser than it looks.
-            if (!localPath.Contains("cacheservice.asmx") && !IsSkippedFile(localPath) && new Regex(@"^[^\.]*$|\.aspx$|\.ashx|\.pdf|.asmx|robots.txt|/sitemap([0-9_]+).xml").IsMatch(localPath))
+            if (!localPath.Contains("cacheservice.asmx") && !IsSkippedFile(localPath) && new Regex(@"^[^\.]*$|\.aspx$|\.ashx|\.pdf|.asmx|robots.txt|/sitemap([0-9_]*).xml").IsMatch(localPath))
             {
                 handled = false;
             }

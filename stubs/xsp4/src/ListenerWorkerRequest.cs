@@ -42,7 +42,8 @@ namespace Xsp
 
         public override string MapPath(string virtualPath)
         {
-            string relative = virtualPath.StartsWith("/", StringComparison.Ordinal) ? virtualPath.Substring(1) : virtualPath;
+            // ASP.NET may pass "//x" for "~/x" in an application at the root
+            string relative = virtualPath.TrimStart('/');
             return Path.Combine(HttpRuntime.AppDomainAppPath, relative.Replace('/', Path.DirectorySeparatorChar));
         }
 

@@ -23,10 +23,35 @@ namespace Xsp
                 if (args[i] == "--root") root = args[i + 1];
             }
             root = Path.GetFullPath(root);
-            var host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", root);
-            host.Listen(port);
-            Console.WriteLine("Listening on port " + port + ", root " + root);
-            Thread.Sleep(Timeout.Infinite);
+            // ASP.NET unloads the site's application domain when web.config or bin/ changes: a new one
+            // then takes over the port, as in xsp4. (Nothing here calls into the old domain while it unloads.)
+            while (true)
+            {
+                var unloaded = new Unloaded();
+                var host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", root);
+                host.Listen(port, unloaded);
+                Console.WriteLine("Listening on port " + port + ", root " + root);
+                unloaded.Event.WaitOne();
+                Thread.Sleep(1000);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Lives in the server's own domain; the site's domain sets it when it unloads.
+    /// </summary>
+    public class Unloaded : MarshalByRefObject
+    {
+        public ManualResetEvent Event { get; } = new ManualResetEvent(false);
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
+        public void Set()
+        {
+            Event.Set();
         }
     }
 
@@ -42,12 +67,18 @@ namespace Xsp
             return null;
         }
 
-        public void Listen(int port)
+        public void Listen(int port, Unloaded unloaded)
         {
             listener = new HttpListener();
             // any Host header: the sites tell their aliases apart by it
             listener.Prefixes.Add("http://*:" + port + "/");
             listener.Start();
+            // frees the port when ASP.NET unloads this domain
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
+            {
+                listener.Close();
+                unloaded.Set();
+            };
             new Thread(Accept) { IsBackground = true }.Start();
         }
 
@@ -55,7 +86,16 @@ namespace Xsp
         {
             while (listener.IsListening)
             {
-                HttpListenerContext context = listener.GetContext();
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    // the listener was closed
+                    break;
+                }
                 ThreadPool.QueueUserWorkItem(state => Process((HttpListenerContext)state), context);
             }
         }

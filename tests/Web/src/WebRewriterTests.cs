@@ -71,6 +71,7 @@ namespace MelraDex.Tests
         {
             Assert.False(Skips("/robots.txt"));
             Assert.False(Skips("/sitemap0.xml"));
+            Assert.False(Skips("/sitemap.xml"));
         }
 
         [Fact]

@@ -1,0 +1,2 @@
+var melraDex = melraDex || {};
+melraDex.siteLoaded = function () { return true; };
