@@ -80,7 +80,7 @@ namespace MelraDex.Tests
             return Path.Combine(RepositoryRoot(), "002_MelraDexWeb", "site", name);
         }
 
-        private static int Run(string command)
+        internal static int Run(string command)
         {
             var start = new ProcessStartInfo("bash", command)
             {
