@@ -43,35 +43,25 @@ namespace MelraDex.Tests
         }
 
         [Fact]
-        public void SkipHandlerPassesPagesOn()
+        public void SkipHandlerPassesPagesRobotsAndSitemapsOn()
         {
             Assert.False(Skips("/products/pumps"));
             Assert.False(Skips("/default.aspx"));
             Assert.False(Skips("/brochure.pdf"));
-        }
-
-        [Fact]
-        public void SkipHandlerStopsStaticFiles()
-        {
-            Assert.True(Skips("/media/site.css"));
-            Assert.True(Skips("/images/logo.png"));
-        }
-
-        [Fact]
-        public void SkipHandlerStopsTheCacheServiceAndSkippedPages()
-        {
-            Assert.True(Skips("/cacheservice.asmx"));
-            Assert.True(Skips("/migrate.aspx"));
-            Assert.True(Skips("/bc_gonl.aspx"));
             Assert.False(Skips("/search.asmx"));
-        }
-
-        [Fact]
-        public void SkipHandlerPassesRobotsAndSitemapsOn()
-        {
             Assert.False(Skips("/robots.txt"));
             Assert.False(Skips("/sitemap0.xml"));
             Assert.False(Skips("/sitemap.xml"));
+        }
+
+        [Fact]
+        public void SkipHandlerStopsStaticFilesTheCacheServiceAndSkippedPages()
+        {
+            Assert.True(Skips("/media/site.css"));
+            Assert.True(Skips("/images/logo.png"));
+            Assert.True(Skips("/cacheservice.asmx"));
+            Assert.True(Skips("/migrate.aspx"));
+            Assert.True(Skips("/bc_gonl.aspx"));
         }
 
         [Fact]

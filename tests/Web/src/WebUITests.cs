@@ -38,20 +38,15 @@ namespace MelraDex.Tests
         }
 
         [Fact]
-        public void ContentParameterNeedsFourParts()
+        public void ContentParameterHasFourPartsBothWays()
         {
             var parameter = ContentToContentParameterHelper.GetContentToContentParameter("5||3|");
             Assert.Equal(5, parameter.ContentId);
             Assert.Null(parameter.ContentType);
             Assert.Equal((ContentType)3, parameter.AssociatedContentType);
             Assert.Null(parameter.AssociatedContentId);
-
             Assert.Null(ContentToContentParameterHelper.GetContentToContentParameter("5|2|3").ContentId);
-        }
 
-        [Fact]
-        public void ContentParameterStringKeepsEmptyParts()
-        {
             Assert.Equal("5||3|", ContentToContentParameterHelper.GetContentToContentParameterString(5, null, (ContentType)3, null));
         }
     }
