@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using Xunit;
 
@@ -30,33 +29,7 @@ namespace MelraDex.Tests
 
         private Answer Request(string path, string form = null)
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:8081" + path);
-            request.CookieContainer = cookies;
-            request.AllowAutoRedirect = false;
-            request.Timeout = 120000;
-            if (form != null)
-            {
-                request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                using (var writer = new StreamWriter(request.GetRequestStream()))
-                {
-                    writer.Write(form);
-                }
-            }
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                response = (HttpWebResponse)e.Response;
-            }
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
-            {
-                return new Answer((int)response.StatusCode, response.Headers["Location"], response.ContentType, reader.ReadToEnd());
-            }
+            return PublicSite.Send("http://127.0.0.1:8081" + path, null, cookies, form);
         }
 
         [Fact]

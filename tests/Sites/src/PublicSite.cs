@@ -30,10 +30,31 @@ namespace MelraDex.Tests
         /// </summary>
         public static Answer Get(string host, string path)
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:8080" + path);
-            request.Host = host;
+            return Send("http://127.0.0.1:8080" + path, host, null, null);
+        }
+
+        /// <summary>
+        /// A request with an optional Host header, cookie jar and form (POSTed when given); redirects are not followed.
+        /// </summary>
+        public static Answer Send(string url, string host, CookieContainer cookies, string form)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            if (host != null)
+            {
+                request.Host = host;
+            }
+            request.CookieContainer = cookies;
             request.AllowAutoRedirect = false;
             request.Timeout = 120000;
+            if (form != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (var writer = new StreamWriter(request.GetRequestStream()))
+                {
+                    writer.Write(form);
+                }
+            }
             HttpWebResponse response;
             try
             {
