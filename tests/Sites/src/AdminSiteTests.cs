@@ -43,6 +43,9 @@ namespace MelraDex.Tests
             Assert.Contains("Deploy leads", home.Body);
             Assert.DoesNotContain("Edit pages", home.Body);
             Assert.DoesNotContain("Edit users", home.Body);
+            // no role on site 4: an empty menu
+            Assert.DoesNotContain("Deploy leads", Request("/Default.aspx?sid=4").Body);
+            Request("/Default.aspx?sid=1");
 
             Assert.Equal(200, Request("/Leads/DeployLeads.aspx").Status);
             Answer refused = Request("/Pages/EditPages.aspx");
