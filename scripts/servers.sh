@@ -1,11 +1,17 @@
 #!/usr/bin/env bash
 # Installs when missing and starts (or, with "stop", stops) the local servers that the tests and the sites use:
-# redis-server, memcached and rabbitmq-server on their default ports, on this machine only.
+# redis-server, memcached and rabbitmq-server on their default ports, and the Elasticsearch stand-in (stubs/elasticsearch)
+# on the port of the public site's app setting MelraDex.ElasticSearch.SearchProvider.ServerPort, on this machine only.
 set -u
+cd "$(dirname "$0")/.."
+es_port=$(sed -n 's/.*"MelraDex.ElasticSearch.SearchProvider.ServerPort" value="\([0-9]*\)".*/\1/p' 002_MelraDexWeb/site/web.config)
+es_exe=stubs/elasticsearch/bin/Debug/net48/elasticsearch.exe
 if [ "${1:-start}" = "stop" ]; then
   redis-cli -p 6379 shutdown nosave >/dev/null 2>&1
   pkill -x memcached >/dev/null 2>&1
   rabbitmqctl stop >/dev/null 2>&1
+  [ -f /tmp/melradex-elasticsearch.pid ] && kill "$(cat /tmp/melradex-elasticsearch.pid)" 2>/dev/null
+  rm -f /tmp/melradex-elasticsearch.pid
   exit 0
 fi
 # installs what is missing from Debian's packages
@@ -22,5 +28,11 @@ pgrep -x memcached >/dev/null || memcached -u root -d -l 127.0.0.1 -p 11211
 if ! rabbitmqctl -q status >/dev/null 2>&1; then
   (rabbitmq-server >/tmp/rabbitmq-server.log 2>&1 &)
   rabbitmqctl -q await_startup --timeout 120 >/dev/null 2>&1 || { sleep 10; rabbitmqctl -q await_startup --timeout 60; }
+fi
+if ! curl -s -o /dev/null "http://127.0.0.1:$es_port/"; then
+  [ -f "$es_exe" ] || dotnet build stubs/elasticsearch/elasticsearch.csproj -nologo -v q >/dev/null
+  (exec mono "$es_exe" --port "$es_port" </dev/null >/tmp/melradex-elasticsearch.log 2>&1 9>&-) &
+  echo $! >/tmp/melradex-elasticsearch.pid
+  for i in $(seq 1 50); do curl -s -o /dev/null "http://127.0.0.1:$es_port/" && break; sleep 0.2; done
 fi
 for i in $(seq 1 30); do redis-cli ping >/dev/null 2>&1 && break; sleep 1; done
