@@ -31,7 +31,9 @@ if ! rabbitmqctl -q status >/dev/null 2>&1; then
 fi
 if ! curl -s -o /dev/null "http://127.0.0.1:$es_port/"; then
   [ -f "$es_exe" ] || dotnet build stubs/elasticsearch/elasticsearch.csproj -nologo -v q >/dev/null
-  (exec mono "$es_exe" --port "$es_port" </dev/null >/tmp/melradex-elasticsearch.log 2>&1 9>&-) &
+  # runs from a copy, so that a build can replace the stand-in's files while it runs
+  mkdir -p /tmp/melradex-elasticsearch && cp -f "$(dirname "$es_exe")"/* /tmp/melradex-elasticsearch/
+  (exec mono /tmp/melradex-elasticsearch/elasticsearch.exe --port "$es_port" </dev/null >/tmp/melradex-elasticsearch.log 2>&1 9>&-) &
   echo $! >/tmp/melradex-elasticsearch.pid
   for i in $(seq 1 50); do curl -s -o /dev/null "http://127.0.0.1:$es_port/" && break; sleep 0.2; done
 fi
