@@ -28,8 +28,8 @@ namespace MelraDex.Core.Templating
                 "<p>Hello,</p>\n" +
                 "<p>Thank you for registering with <a href=\"<%= siteDetail.NavigationUrl %>\"><%= siteName %></a>.</p>\n" +
                 "<p>You can sign in with your email address <strong><%= util.HtmlEncode(userDetail.User.Email) %></strong>" +
-                "<% if userDetail.Password.to_s != \"\" %> and the password <strong><%= util.HtmlEncode(userDetail.Password) %></strong><% end %>.</p>\n" +
-                "<% if userDetail.ProfileUrl.to_s != \"\" -%>\n" +
+                "<% if userDetail.Password != nil && userDetail.Password != \"\" %> and the password <strong><%= util.HtmlEncode(userDetail.Password) %></strong><% end %>.</p>\n" +
+                "<% if userDetail.ProfileUrl != nil && userDetail.ProfileUrl != \"\" -%>\n" +
                 "<p>To view or change your profile, visit <a href=\"<%= userDetail.ProfileUrl %>\"><%= userDetail.ProfileUrl %></a>.</p>\n" +
                 "<% end -%>\n" +
                 "<p>Regards,<br />\n<strong><%= util.HtmlEncode(siteDetail.SiteSignature) %></strong></p>\n" +
@@ -46,12 +46,14 @@ namespace MelraDex.Core.Templating
             return Header +
                 ReviewHeader +
                 "<p>Thank you for your review" +
-                "<% products = context.ArticleDetail.GetRelatedProducts() %><% unless products.empty? %> of " +
-                "<strong><%= util.HtmlEncode(products.map { |product| product.Product.Name }.join(\", \")) %></strong><% end %>. " +
+                "<% products = context.ArticleDetail.GetRelatedProducts() %><% unless products.Count == 0 %> of <strong>" +
+                "<% separator = \"\" %><% products.each do |product| %><%= separator %><%= util.HtmlEncode(product.Product.Name) %><% separator = \", \" %><% end %>" +
+                "</strong><% end %>. " +
                 "We have received it and will let you know as soon as it is published.</p>\n" +
-                "<% if context.ArticleVerificationUrl.to_s != \"\" && context.ArticleVerificationUrl != \"#\" -%>\n" +
+                "<% verificationUrl = context.ArticleVerificationUrl -%>\n" +
+                "<% if verificationUrl != nil && verificationUrl != \"\" && verificationUrl != \"#\" -%>\n" +
                 "<p>Please confirm your email address by following this link:<br />\n" +
-                "<a href=\"<%= context.ArticleVerificationUrl %>\"><%= context.ArticleVerificationUrl %></a></p>\n" +
+                "<a href=\"<%= verificationUrl %>\"><%= verificationUrl %></a></p>\n" +
                 "<% end -%>\n" +
                 ReviewFooter +
                 Footer;
@@ -66,7 +68,7 @@ namespace MelraDex.Core.Templating
             return Header +
                 ReviewHeader +
                 "<p>Good news: your review <strong><%= util.HtmlEncode(context.ArticleDetail.Article.Title) %></strong> has been published" +
-                "<% if context.ArticleDetail.NavigationUrl.to_s != \"\" %> and can be read at " +
+                "<% if context.ArticleDetail.NavigationUrl != nil && context.ArticleDetail.NavigationUrl != \"\" %> and can be read at " +
                 "<a href=\"<%= context.ArticleDetail.NavigationUrl %>\"><%= context.ArticleDetail.NavigationUrl %></a><% end %>.</p>\n" +
                 "<% if context.GiftCardId != \"\" -%>\n" +
                 "<p>Your gift card code is <strong><%= util.HtmlEncode(context.GiftCardId) %></strong>.</p>\n" +

@@ -1,4 +1,4 @@
-using System.Web;
+using System.Net;
 
 namespace MelraDex.Core.Templating
 {
@@ -9,11 +9,13 @@ namespace MelraDex.Core.Templating
     public class ScriptingContentHelper
     {
         /// <summary>
-        /// The text with HTML special characters encoded; null gives an empty string.
+        /// The text with HTML special characters encoded; null gives an empty string. WebUtility, not
+        /// HttpUtility: outside a web application Mono's HttpUtility turns the process's configuration
+        /// over to System.Web, after which the application's connection strings are no longer found.
         /// </summary>
         public string HtmlEncode(string text)
         {
-            return HttpUtility.HtmlEncode(text ?? string.Empty);
+            return WebUtility.HtmlEncode(text ?? string.Empty);
         }
     }
 }
