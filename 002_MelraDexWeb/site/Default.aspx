@@ -60,6 +60,7 @@
     <title><%= Server.HtmlEncode(CurrentPage.Title) %></title>
 </head>
 <body>
+    <!-- rewritten to <%= Server.HtmlEncode(Request.Path + "?" + Request.QueryString) %> -->
     <vp:VPForm ID="form1" runat="server">
         <h1><%= Server.HtmlEncode(CurrentPage.Title) %></h1>
         <asp:PlaceHolder ID="templateHolder" runat="server" />

@@ -955,3 +955,523 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Public site: product, category, article, vendor and browse URLs (helper h1) ====
+-- Procedures: procedure -> DAO method (service method: handler) -> job
+--   (jobs of this section: 1 product fixed URL, disabled/archived product, 301 to the parent; 2 category,
+--    article and vendor fixed URLs; 3 fixed guided browse, guided browse, compare, parameterised fixed URL;
+--    4 cross-site article; 6 sub-home)
+-- Names longer than MariaDB's 64 characters are created under the name that the Enterprise Library stand-in
+-- calls (stubs/Microsoft.Practices.EnterpriseLibrary.Data/src/GenericDatabase.cs): the first 55 characters,
+-- "_" and the first 8 hex digits of the MD5 of the whole name; the whole name is in the comment above each.
+--   publicProduct_GetProductByChildProductIdList -> ProductDao.GetParentProducts (ProductService.GetParentProducts:
+--                                                 FixedUrlHandler.RedirectProductUrl)                             -> 1
+--   adminArchivedProduct_GetArchivedProductByProductId -> ArchivedProductDao.GetArchivedProductByProductId
+--                                                 (ArchivedProductService: DisabledContentHandler)                 -> 1
+--   publicProduct_GetCategoryParameterByCategoryIdParameterTypeDetail -> CategoryParameterDao.GetCategoryParameter
+--                                                 (CategoryService.GetCategoryParameter: FixedUrlHandler)          -> 2
+--   publicSearch_GetFixedGuidedBrowses         -> FixedGuidedBrowseDao.GetFixedGuidedBrowseCollection (FixedUrlHandler) -> 2
+--   publicSearch_GetFixedGuidedBrowse          -> FixedGuidedBrowseDao.GetById (SearchCategoryService.GetFixedGuidedBrowse:
+--                                                 FixedUrlHandler, FixedGuidedBrowseHandler)                       -> 2, 3
+--   publicPlatform_GetContentMetadataByContentTypeIdcontentId -> ContentMetadataDao.GetContentMetadata
+--                                                 (SearchCategoryService.GetFixedGuidedBrowseInformation)          -> 2
+--   publicProduct_GetCategoryDetail            -> CategoryDao.GetById (CategoryService.GetById: GetFixedGuidedBrowseInformation,
+--                                                 ParameterizedFixedUrlHandler)                                    -> 2, 3
+--   publicSearch_GetGuidedBrowseSearchGroupsByGuidedBrowseIdList -> GuidedBrowseSearchGroupDao.GetGuidedBrowseSearchGroupsByGuidedBrowseId
+--                                                 (GetFixedGuidedBrowseInformation)                                -> 2
+--   publicSearch_GetGuidedBrowseSearchGroupSearchOptionsByGuidedBrowseSearchGroupIdList ->
+--                                                 GuidedBrowseSearchGroupSearchOptionDao.GetGuidedBrowseSearchGroupSearchOptionsByGuidedBrowseSearchGroupId
+--                                                 (GetFixedGuidedBrowseInformation)                                -> 2
+--   publicContent_GetContentParameterDetailsByContentId -> ContentParameterDao.GetContentParametersByContentIdContentType
+--                                                 (ContentService.GetContentParameterByContentTypeContentId: same) -> 2
+--   publicSearchCategory_GetSearchOptionsByGroupIdList -> SearchOptionDao.GetSearchOptionsBySearchGroupId (FixedUrlHandler) -> 2
+--   publicPlatform_GetContentToContentByContentTypes -> ContentToContentDao.GetContentToContentByContentTypes
+--                                                 (ContentService: FixedUrlHandler.AddArticleDetailSearchOptionDetails) -> 2, 4
+--   publicSearchCategory_GetEnabledSearchOptions -> SearchOptionDao.GetEnabledSearchOptions (same)                 -> 2, 4
+--   publicSearch_GetGuidedBrowsesByCategoryIdList -> GuidedBrowseDao.GetGuidedBrowsesByCategoryId (GuidedBrowseHandler) -> 3
+--   publicSearchCategory_GetSearchOptions      -> SearchOptionDao.GetSearchOptions (ParameterizedFixedUrlHandler)  -> 3
+--   publicSearchCategory_GetSearchOptionRedirectBySource -> SearchOptionRedirectDao.GetSearchOptionRedirectBySource (same) -> 3
+--   publicSearchCategory_GetSearchOptionDetail -> SearchOptionDao.GetById (SearchCategoryService.GetSearchOption: same,
+--                                                 UrlHelper.GenerateSelectedOptionNamesString)                     -> 3
+--   publicSearchCategory_GetSearchAspectsByCategoryId -> CategorySearchAspectDao.GetSearchAspectsByCategoryId
+--                                                 (SearchCategoryService.GetSearchAspectInformation: same)         -> 3
+--   publicArticle_GetArticleDetail             -> ArticleDao.GetById (ArticleService.GetArticle: CrossSiteContentHandler) -> 4
+--   publicPlatform_GetContentToContentByContentTypesAssociatedContentId -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
+--                                                 (ContentService: CrossSiteContentHandler)                        -> 4
+--   publicArticle_GetArticleTypeDetail         -> ArticleTypeDao.GetById (ArticleService.GetArticleType: same)     -> 4
+--   adminArticle_GetArticleTypeTemplateByArticleTypeIdTemplateId -> ArticleTypeTemplateDao.GetArticleTypeTemplate
+--                                                 (ArticleService.GetArticleTypeTemplate: same)                    -> 4
+--   publicSubHome_GetEnabledSubHomeBySiteIdList -> SubHomeDao.GetEnabledSubHomesBySiteId (CategoryService: SubhomeHandler) -> 6
+
+CREATE TABLE IF NOT EXISTS product_to_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    parent_product_id INT NOT NULL,
+    product_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_product_to_product_product (product_id)
+);
+
+CREATE TABLE IF NOT EXISTS archived_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    site_id INT NOT NULL,
+    vendor_id INT NOT NULL DEFAULT 0,
+    product_name VARCHAR(255) NOT NULL DEFAULT '',
+    catalog_number VARCHAR(255) NOT NULL DEFAULT '',
+    is_restore TINYINT(1) NOT NULL DEFAULT 0,
+    is_restore_error TINYINT(1) NOT NULL DEFAULT 0,
+    restore_disabled TINYINT(1) NOT NULL DEFAULT 0,
+    quantity VARCHAR(255) NULL,
+    restore_hidden TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_archived_product_product (product_id)
+);
+
+CREATE TABLE IF NOT EXISTS category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_name VARCHAR(255) NOT NULL,
+    category_type_id INT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    short_name VARCHAR(255) NOT NULL DEFAULT '',
+    specification TEXT NULL,
+    is_search_category TINYINT(1) NOT NULL DEFAULT 0,
+    is_displayed TINYINT(1) NOT NULL DEFAULT 1,
+    matrix_type INT NOT NULL DEFAULT 0,
+    product_count INT NOT NULL DEFAULT 0,
+    auto_generated TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    url_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS category_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    category_parameter_value TEXT NULL,
+    KEY ix_category_parameter_category_type (category_id, parameter_type_id)
+);
+
+CREATE TABLE IF NOT EXISTS search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    search_group_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_search_option_group (search_group_id)
+);
+
+CREATE TABLE IF NOT EXISTS search_option_redirect (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    source_option_id INT NOT NULL,
+    destination_option_id INT NOT NULL,
+    KEY ix_search_option_redirect_source (source_option_id)
+);
+
+CREATE TABLE IF NOT EXISTS category_search_aspect (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    prefix_text VARCHAR(255) NOT NULL DEFAULT '',
+    suffix_text VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_category_search_aspect_category (category_id)
+);
+
+CREATE TABLE IF NOT EXISTS guided_browse (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    prefix_text VARCHAR(255) NOT NULL DEFAULT '',
+    suffix_text VARCHAR(255) NOT NULL DEFAULT '',
+    naming_rule VARCHAR(255) NOT NULL DEFAULT '',
+    page_size INT NOT NULL DEFAULT 0,
+    sort_order INT NOT NULL DEFAULT 0,
+    starting_method INT NOT NULL DEFAULT 0,
+    include_in_sitemap TINYINT(1) NOT NULL DEFAULT 0,
+    prebuilt TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_guided_browse_category (category_id)
+);
+
+CREATE TABLE IF NOT EXISTS fixed_guided_browse (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    segment_size INT NULL,
+    naming_rule VARCHAR(255) NOT NULL DEFAULT '',
+    prefix_text VARCHAR(255) NOT NULL DEFAULT '',
+    suffix_text VARCHAR(255) NOT NULL DEFAULT '',
+    build_option_list TINYINT(1) NOT NULL DEFAULT 0,
+    is_dynamic TINYINT(1) NOT NULL DEFAULT 0,
+    is_clean TINYINT(1) NOT NULL DEFAULT 0,
+    include_in_sitemap TINYINT(1) NOT NULL DEFAULT 0,
+    prebuilt TINYINT(1) NOT NULL DEFAULT 0,
+    secondary_naming_rule VARCHAR(255) NOT NULL DEFAULT '',
+    exclude_primary_options TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- a search group of a guided browse or fixed guided browse (guided_browse_type: GuidedBrowseType)
+CREATE TABLE IF NOT EXISTS guided_browse_search_group (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    guided_browse_id INT NOT NULL,
+    search_group_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL DEFAULT '',
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    prefix_text VARCHAR(255) NOT NULL DEFAULT '',
+    suffix_text VARCHAR(255) NOT NULL DEFAULT '',
+    sort_order INT NOT NULL DEFAULT 0,
+    include_all_options TINYINT(1) NOT NULL DEFAULT 0,
+    guided_browse_type INT NOT NULL,
+    navigation_level INT NOT NULL DEFAULT 0,
+    list_type INT NOT NULL DEFAULT 0,
+    KEY ix_guided_browse_search_group_browse (guided_browse_id, guided_browse_type)
+);
+
+CREATE TABLE IF NOT EXISTS guided_browse_search_group_search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    guided_browse_to_search_group_id INT NOT NULL,
+    search_option_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_gbsg_search_option_group (guided_browse_to_search_group_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_metadata (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    keywords VARCHAR(1000) NOT NULL DEFAULT '',
+    title_tag VARCHAR(255) NOT NULL DEFAULT '',
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    noindex VARCHAR(50) NOT NULL DEFAULT '',
+    referrer_policy_id INT NOT NULL DEFAULT 0,
+    KEY ix_content_metadata_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    content_parameter_type VARCHAR(255) NOT NULL,
+    content_parameter_value TEXT NULL,
+    KEY ix_content_parameter_content (content_type_id, content_id)
+);
+
+-- associations between two contents (an article's search options; another site's article type mapped to
+-- this site's: content_type_id and associated_content_type_id both ArticleType)
+CREATE TABLE IF NOT EXISTS content_to_content (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    associated_site_id INT NOT NULL,
+    associated_content_type_id INT NOT NULL,
+    associated_content_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_content_to_content_content (content_type_id, content_id),
+    KEY ix_content_to_content_associated (associated_content_type_id, associated_content_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_type (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    article_type VARCHAR(255) NOT NULL,
+    content_based TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS article (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    article_type_id INT NOT NULL,
+    article_title VARCHAR(1000) NOT NULL DEFAULT '',
+    article_sub_title VARCHAR(1000) NOT NULL DEFAULT '',
+    article_summary TEXT NULL,
+    article_short_title VARCHAR(255) NOT NULL DEFAULT '',
+    featured_identifier INT NOT NULL DEFAULT 0,
+    is_article_template TINYINT(1) NOT NULL DEFAULT 0,
+    is_external TINYINT(1) NOT NULL DEFAULT 0,
+    thumbnail_image_code VARCHAR(255) NOT NULL DEFAULT '',
+    date_published DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    start_date DATETIME NULL,
+    end_date DATETIME NULL,
+    published TINYINT(1) NOT NULL DEFAULT 0,
+    external_url_id INT NULL,
+    article_template_id INT NULL,
+    open_new_window TINYINT(1) NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    search_content_modified TINYINT(1) NOT NULL DEFAULT 0,
+    deleted TINYINT(1) NOT NULL DEFAULT 0,
+    exclude_from_search TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- an article template of an article type, with the page that shows its articles (page_id NULL: none)
+CREATE TABLE IF NOT EXISTS article_type_template (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    article_type_id INT NOT NULL,
+    template_id INT NOT NULL,
+    page_id INT NULL,
+    KEY ix_article_type_template_type (article_type_id, template_id)
+);
+
+CREATE TABLE IF NOT EXISTS sub_home (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_id INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL,
+    display_name VARCHAR(255) NOT NULL DEFAULT '',
+    subhome_order INT NOT NULL DEFAULT 0,
+    KEY ix_sub_home_site (site_id)
+);
+
+DELIMITER //
+
+-- Products ------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByChildProductIdList //
+CREATE PROCEDURE publicProduct_GetProductByChildProductIdList(IN productId INT)
+BEGIN
+    SELECT p.* FROM product_to_product pp
+    JOIN product p ON p.id = pp.parent_product_id
+    WHERE pp.product_id = productId AND pp.enabled = 1
+    ORDER BY pp.sort_order, pp.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArchivedProduct_GetArchivedProductByProductId //
+CREATE PROCEDURE adminArchivedProduct_GetArchivedProductByProductId(IN productId INT)
+BEGIN
+    SELECT a.* FROM archived_product a WHERE a.product_id = productId ORDER BY a.id;
+END //
+
+-- Categories, search options, guided browses -------------------------------------------------------
+
+-- publicProduct_GetCategoryParameterByCategoryIdParameterTypeDetail
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016 //
+CREATE PROCEDURE publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016(IN categoryId INT, IN parameterTypeId INT)
+BEGIN
+    SELECT c.* FROM category_parameter c
+    WHERE c.category_id = categoryId AND c.parameter_type_id = parameterTypeId
+    ORDER BY c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryDetail //
+CREATE PROCEDURE publicProduct_GetCategoryDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM category c WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearch_GetFixedGuidedBrowse //
+CREATE PROCEDURE publicSearch_GetFixedGuidedBrowse(IN id INT)
+BEGIN
+    SELECT f.* FROM fixed_guided_browse f WHERE f.id = id;
+END //
+
+-- ids: a comma-separated list
+DROP PROCEDURE IF EXISTS publicSearch_GetFixedGuidedBrowses //
+CREATE PROCEDURE publicSearch_GetFixedGuidedBrowses(IN ids TEXT)
+BEGIN
+    SELECT f.* FROM fixed_guided_browse f WHERE FIND_IN_SET(f.id, REPLACE(ids, ' ', '')) > 0 ORDER BY f.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentMetadataByContentTypeIdcontentId //
+CREATE PROCEDURE publicPlatform_GetContentMetadataByContentTypeIdcontentId(IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT m.* FROM content_metadata m
+    WHERE m.content_type_id = contentTypeId AND m.content_id = contentId
+    ORDER BY m.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearch_GetGuidedBrowseSearchGroupsByGuidedBrowseIdList //
+CREATE PROCEDURE publicSearch_GetGuidedBrowseSearchGroupsByGuidedBrowseIdList(IN guidedBrowseId INT, IN guidedBrowseType INT)
+BEGIN
+    SELECT g.* FROM guided_browse_search_group g
+    WHERE g.guided_browse_id = guidedBrowseId AND g.guided_browse_type = guidedBrowseType
+    ORDER BY g.sort_order, g.id;
+END //
+
+-- publicSearch_GetGuidedBrowseSearchGroupSearchOptionsByGuidedBrowseSearchGroupIdList
+DROP PROCEDURE IF EXISTS publicSearch_GetGuidedBrowseSearchGroupSearchOptionsByG_f1082d4f //
+CREATE PROCEDURE publicSearch_GetGuidedBrowseSearchGroupSearchOptionsByG_f1082d4f(IN guidedBrowseSearchGroupId INT)
+BEGIN
+    SELECT o.* FROM guided_browse_search_group_search_option o
+    WHERE o.guided_browse_to_search_group_id = guidedBrowseSearchGroupId
+    ORDER BY o.sort_order, o.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContent_GetContentParameterDetailsByContentId //
+CREATE PROCEDURE publicContent_GetContentParameterDetailsByContentId(IN contentType INT, IN contentId INT)
+BEGIN
+    SELECT p.* FROM content_parameter p
+    WHERE p.content_type_id = contentType AND p.content_id = contentId
+    ORDER BY p.id;
+END //
+
+-- the enabled options of a group
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionsByGroupIdList //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionsByGroupIdList(IN groupId INT, OUT totalCount INT)
+BEGIN
+    SELECT COUNT(*) INTO totalCount FROM search_option o WHERE o.search_group_id = groupId AND o.enabled = 1;
+    SELECT o.* FROM search_option o
+    WHERE o.search_group_id = groupId AND o.enabled = 1
+    ORDER BY o.sort_order, o.id;
+END //
+
+-- optionIds: a comma-separated list; enabled or not
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptions //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptions(IN optionIds TEXT)
+BEGIN
+    SELECT o.* FROM search_option o
+    WHERE FIND_IN_SET(o.id, REPLACE(optionIds, ' ', '')) > 0
+    ORDER BY FIND_IN_SET(o.id, REPLACE(optionIds, ' ', ''));
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetEnabledSearchOptions //
+CREATE PROCEDURE publicSearchCategory_GetEnabledSearchOptions(IN optionIds TEXT)
+BEGIN
+    SELECT o.* FROM search_option o
+    WHERE FIND_IN_SET(o.id, REPLACE(optionIds, ' ', '')) > 0 AND o.enabled = 1
+    ORDER BY FIND_IN_SET(o.id, REPLACE(optionIds, ' ', ''));
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionDetail //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionDetail(IN id INT)
+BEGIN
+    SELECT o.* FROM search_option o WHERE o.id = id;
+END //
+
+-- disabled redirects too: ParameterizedFixedUrlHandler checks Enabled itself
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionRedirectBySource //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionRedirectBySource(IN sourceOptionId INT)
+BEGIN
+    SELECT r.* FROM search_option_redirect r WHERE r.source_option_id = sourceOptionId ORDER BY r.enabled DESC, r.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchAspectsByCategoryId //
+CREATE PROCEDURE publicSearchCategory_GetSearchAspectsByCategoryId(IN categoryId INT, OUT totalCount INT)
+BEGIN
+    SELECT COUNT(*) INTO totalCount FROM category_search_aspect a WHERE a.category_id = categoryId;
+    SELECT a.* FROM category_search_aspect a WHERE a.category_id = categoryId ORDER BY a.id;
+END //
+
+-- disabled guided browses too: GuidedBrowseHandler keeps the enabled ones
+DROP PROCEDURE IF EXISTS publicSearch_GetGuidedBrowsesByCategoryIdList //
+CREATE PROCEDURE publicSearch_GetGuidedBrowsesByCategoryIdList(IN categoryId INT)
+BEGIN
+    SELECT g.* FROM guided_browse g WHERE g.category_id = categoryId ORDER BY g.sort_order, g.id;
+END //
+
+-- Content associations and articles ----------------------------------------------------------------
+
+-- associatedContentTypeId and contentId: NULL matches any
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypes //
+CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypes(IN siteId INT, IN contentTypeId INT,
+    IN associatedContentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT c.* FROM content_to_content c
+    WHERE c.site_id = siteId AND c.content_type_id = contentTypeId
+      AND (associatedContentTypeId IS NULL OR c.associated_content_type_id = associatedContentTypeId)
+      AND (contentId IS NULL OR c.content_id = contentId)
+      AND c.enabled = 1
+    ORDER BY c.sort_order, c.id;
+END //
+
+-- publicPlatform_GetContentToContentByContentTypesAssociatedContentId; contentTypeId, associatedContentId
+-- and siteId: NULL matches any
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 //
+CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypesAssocia_b0564420(IN contentTypeId INT,
+    IN associatedContentTypeId INT, IN associatedContentId INT, IN siteId INT)
+BEGIN
+    SELECT c.* FROM content_to_content c
+    WHERE c.associated_content_type_id = associatedContentTypeId
+      AND (contentTypeId IS NULL OR c.content_type_id = contentTypeId)
+      AND (associatedContentId IS NULL OR c.associated_content_id = associatedContentId)
+      AND (siteId IS NULL OR c.site_id = siteId)
+      AND c.enabled = 1
+    ORDER BY c.sort_order, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetArticleDetail //
+CREATE PROCEDURE publicArticle_GetArticleDetail(IN id INT)
+BEGIN
+    SELECT a.* FROM article a WHERE a.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetArticleTypeDetail //
+CREATE PROCEDURE publicArticle_GetArticleTypeDetail(IN id INT)
+BEGIN
+    SELECT t.* FROM article_type t WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleTypeTemplateByArticleTypeIdTemplateId //
+CREATE PROCEDURE adminArticle_GetArticleTypeTemplateByArticleTypeIdTemplateId(IN articleTypeId INT, IN templateId INT)
+BEGIN
+    SELECT t.* FROM article_type_template t
+    WHERE t.article_type_id = articleTypeId AND t.template_id = templateId
+    ORDER BY t.id;
+END //
+
+-- Sub-homes -----------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicSubHome_GetEnabledSubHomeBySiteIdList //
+CREATE PROCEDURE publicSubHome_GetEnabledSubHomeBySiteIdList(IN siteId INT)
+BEGIN
+    SELECT s.* FROM sub_home s WHERE s.site_id = siteId AND s.enabled = 1 ORDER BY s.subhome_order, s.id;
+END //
+
+DELIMITER ;

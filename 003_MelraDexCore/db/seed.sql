@@ -199,3 +199,123 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Public site: product, category, article, vendor and browse URLs (helper h1) ====
+-- Content of the demo site (1) that the rewriter's handlers turn into pages, each with a fixed URL:
+--   /products/centrifuge-x200/   product 1001 -> ProductDetail (pageid, pid)
+--   /products/rotor-r5/          product 1002, no detail page: 301 to its parent 1001's URL
+--   /products/centrifuge-x50/    product 1003, disabled -> ProductDisabled
+--   /products/centrifuge-x10/    product 1004, archived (no product row) -> ProductDisabled
+--   /centrifuges/                category 1001 -> CategoryMatrix (catid, asoids of its fixed guided browse)
+--   /articles/centrifuge-care/   article 1001 -> ArticleDetail (aid, asoids of its search options)
+--   /vendors/acme/               vendor 1 -> VendorDetail (vendor)
+--   /centrifuge-finder/<...>     fixed guided browse 1001 -> BrowseCategory (fgbid, catid, gbmis, ...)
+--   /<seg>/browse/1001/          301 to the category's first enabled guided browse (1002), then BrowseCategory
+--   /compare/                    HorizontalMatrix
+--   /pfu/1015/soids/<ids>/...    the category's fixed URL with search options; option 1003 is retired (301 to 1002)
+--   /shop/guides/...             the shop's (site 4) articles: its article type 1002 is mapped to the demo
+--                                site's 1001, so they render on the demo site through ArticleDetail, or
+--                                SupportArticle for the article whose template (1001) names that page
+--   /go-centrifuge               an enabled vanity URL (page view queued on RabbitMQ, 301)
+--   /sub/labs/<fixed url>        sub-home 1001 (SubHomePrefix 105 = sub): the page with shid
+--   /centrifuge-x200.pdf         Media/demo/Document/centrifuge-x200.pdf
+-- Content types: 1 Category, 2 Product, 4 Article, 6 Vendor, 7 Page, 16 ArticleType, 32 SearchOption,
+-- 36 FixedGuidedBrowse. Parameter types: 105 SubHomePrefix, 143 FixedGuidedBrowseId (a category's).
+
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (1001, 1, 'ProductDetail', 'Product detail', 'Default', 1001, 0, 1, ''),
+    (1002, 1, 'ProductDisabled', 'Product no longer available', 'Default', 1002, 0, 1, ''),
+    (1003, 1, 'CategoryMatrix', 'Category products', 'Default', 1003, 0, 1, ''),
+    (1004, 1, 'ArticleDetail', 'Article', 'Default', 1004, 0, 1, ''),
+    (1005, 1, 'VendorDetail', 'Vendor', 'Default', 1005, 0, 1, ''),
+    (1006, 1, 'BrowseCategory', 'Browse products', 'Default', 1006, 0, 1, ''),
+    (1007, 1, 'HorizontalMatrix', 'Compare products', 'Default', 1007, 0, 1, ''),
+    (1008, 1, 'SupportArticle', 'Support article', 'Default', 1008, 0, 1, ''),
+    (1009, 4, 'ArticleDetail', 'Shop article', 'Default', 1009, 0, 1, '');
+
+INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content_id) VALUES
+    (1001, '/product-detail/', 1, 1001, 7, 1001),
+    (1002, '/product-disabled/', 1, 1002, 7, 1002),
+    (1003, '/category-matrix/', 1, 1003, 7, 1003),
+    (1004, '/article-detail/', 1, 1004, 7, 1004),
+    (1005, '/vendor-detail/', 1, 1005, 7, 1005),
+    (1006, '/browse-category/', 1, 1006, 7, 1006),
+    (1007, '/compare-products/', 1, 1007, 7, 1007),
+    (1008, '/support-article/', 1, 1008, 7, 1008),
+    (1009, '/shop-article-detail/', 4, 1009, 7, 1009),
+    (1011, '/products/centrifuge-x200/', 1, 1001, 2, 1001),
+    (1012, '/products/rotor-r5/', 1, 1001, 2, 1002),
+    (1013, '/products/centrifuge-x50/', 1, 1001, 2, 1003),
+    (1014, '/products/centrifuge-x10/', 1, 1001, 2, 1004),
+    (1015, '/centrifuges/', 1, 1003, 1, 1001),
+    (1016, '/articles/centrifuge-care/', 1, 1004, 4, 1001),
+    (1017, '/vendors/acme/', 1, 1005, 6, 1),
+    (1018, '/centrifuge-finder/', 1, 1006, 36, 1001),
+    (1019, '/shop/guides/balancing-a-rotor/', 4, 1009, 4, 1002),
+    (1020, '/shop/guides/rotor-care/', 4, 1009, 4, 1003);
+
+INSERT INTO product (id, site_id, product_Name, catalog_number, product_type, status, show_detail_page, enabled) VALUES
+    (1001, 1, 'Centrifuge X200', 'CX-200', 1, 1, 1, 1),
+    (1002, 1, 'Rotor R5', 'R-5', 1, 1, 0, 1),
+    (1003, 1, 'Centrifuge X50', 'CX-50', 1, 1, 1, 0);
+INSERT INTO product_to_product (id, parent_product_id, product_id, sort_order) VALUES
+    (1001, 1001, 1002, 1);
+INSERT INTO archived_product (id, product_id, site_id, vendor_id, product_name, catalog_number) VALUES
+    (1001, 1004, 1, 1, 'Centrifuge X10', 'CX-10');
+
+INSERT INTO category (id, site_id, category_name, is_search_category) VALUES
+    (1001, 1, 'Centrifuges', 1);
+INSERT INTO category_parameter (id, category_id, parameter_type_id, category_parameter_value) VALUES
+    (1001, 1001, 143, '1001');
+
+-- search groups 1001 (rotor type: 1003 retired, redirected to 1002) and 1002 (capacity)
+INSERT INTO search_option (id, search_group_id, name, sort_order, enabled) VALUES
+    (1001, 1001, 'Fixed angle', 1, 1),
+    (1002, 1001, 'Swing out', 2, 1),
+    (1003, 1001, 'Swing bucket', 3, 0),
+    (1004, 1002, '50 ml', 1, 1),
+    (1005, 1002, '250 ml', 2, 1);
+INSERT INTO search_option_redirect (id, source_option_id, destination_option_id) VALUES
+    (1001, 1003, 1002);
+
+-- the category's fixed guided browse: all rotor types, the 50 ml capacity, and a matrix-title list (not
+-- added to asoids)
+INSERT INTO fixed_guided_browse (id, category_id, name) VALUES
+    (1001, 1001, 'Centrifuge finder');
+INSERT INTO guided_browse_search_group (id, guided_browse_id, search_group_id, name, sort_order, include_all_options, guided_browse_type, list_type) VALUES
+    (1001, 1001, 1001, 'Rotor type', 1, 1, 2, 1),
+    (1002, 1001, 1002, 'Capacity', 2, 0, 2, 1),
+    (1003, 1001, 1002, 'Capacity titles', 3, 0, 2, 2);
+INSERT INTO guided_browse_search_group_search_option (id, guided_browse_to_search_group_id, search_option_id, sort_order) VALUES
+    (1001, 1002, 1004, 1),
+    (1002, 1003, 1005, 1);
+
+-- the category's guided browses: the first is switched off
+INSERT INTO guided_browse (id, category_id, name, sort_order, enabled) VALUES
+    (1001, 1001, 'Centrifuges by rotor (old)', 1, 0),
+    (1002, 1001, 'Centrifuges by rotor', 2, 1);
+
+-- articles: 1001 on the demo site, tagged with search option 1001; 1002 and 1003 on the shop, whose type
+-- 1002 is mapped to the demo site's type 1001; 1003 uses template 1001, shown on the demo site's
+-- SupportArticle page
+INSERT INTO article_type (id, site_id, article_type) VALUES
+    (1001, 1, 'Guide'),
+    (1002, 4, 'Guide');
+INSERT INTO article (id, site_id, article_type_id, article_title, published, article_template_id) VALUES
+    (1001, 1, 1001, 'Caring for your centrifuge', 1, NULL),
+    (1002, 4, 1002, 'Balancing a rotor', 1, NULL),
+    (1003, 4, 1002, 'Rotor care', 1, 1001);
+INSERT INTO article_type_template (id, site_id, article_type_id, template_id, page_id) VALUES
+    (1001, 1, 1001, 1001, 1008);
+INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
+    (1001, 1, 4, 1001, 1, 32, 1001),
+    (1002, 1, 16, 1001, 4, 16, 1002);
+
+INSERT INTO vanity_url (id, site_id, short_url, redirect_url, enabled) VALUES
+    (1001, 1, '/go-centrifuge', '/products/centrifuge-x200/', 1);
+
+INSERT INTO site_parameter (id, site_id, parameter_type_id, site_parameter_value) VALUES
+    (1001, 1, 105, 'sub');
+INSERT INTO sub_home (id, site_id, category_id, name, display_name, subhome_order, enabled) VALUES
+    (1001, 1, 1001, 'labs', 'Labs', 1, 1),
+    (1002, 1, 1001, 'archive', 'Archive', 2, 0);

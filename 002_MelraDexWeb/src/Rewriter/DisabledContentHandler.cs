@@ -47,6 +47,8 @@ namespace MelraDex.Web.Rewriter
 							NameValueCollection queryParameters = new NameValueCollection(HttpContext.Current.Request.QueryString);
 							queryParameters.Add(SiteContext.Current.QueryStringParameters);
 							queryParameters.Add(UrlRewriter.GetFixedUrlQueryStringParameters(fixedUrl));
+							// the ProductDisabled page's fixed url brings its own pageid
+							queryParameters.Remove("pageid");
 
 							
 							SiteContext.Current.QueryString = System.Web.HttpContext.Current.Request.Url.Query;
