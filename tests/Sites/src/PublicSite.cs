@@ -9,11 +9,21 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
+    /// The test classes of the public site share one start of it and run one after another.
+    /// </summary>
+    [CollectionDefinition(PublicSite.Collection)]
+    public class PublicSiteCollection : ICollectionFixture<PublicSite>
+    {
+    }
+
+    /// <summary>
     /// The public site on port 8080, started with scripts/site.sh (build, MariaDB, servers, xsp4) and
     /// stopped at the end.
     /// </summary>
     public sealed class PublicSite : IDisposable
     {
+        public const string Collection = "Public site";
+
         public PublicSite()
         {
             int exitCode = Run("scripts/site.sh start public");
