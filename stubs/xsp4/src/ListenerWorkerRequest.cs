@@ -96,7 +96,8 @@ namespace Xsp
             if (string.Equals(name, "Content-Length", StringComparison.OrdinalIgnoreCase)) return;
             if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase)) { response.ContentType = value; return; }
             if (string.Equals(name, "Location", StringComparison.OrdinalIgnoreCase)) { response.RedirectLocation = value; return; }
-            response.AddHeader(name, value);
+            // AppendHeader keeps every value of a header sent more than once (each Set-Cookie); AddHeader keeps the last
+            response.AppendHeader(name, value);
         }
 
         public override void SendResponseFromMemory(byte[] data, int length)
