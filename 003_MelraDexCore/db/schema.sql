@@ -955,3 +955,128 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Public site access gates, sign-in link, visitor data and spider management (helper h2) ====
+-- Procedures: procedure -> DAO method (service method) -> job
+--   (jobs: 1 password-protected fixed URL, 2 behind lead, 3 behind login, 4 e-mailed sign-in link,
+--    5 visitor country, 6 spider management; 1, 4 and 5 use only procedures above)
+--   publicLead_GetLeadByPublicUserIdContentTypeIdContentIdList -> LeadDao.GetLeads(publicUserId, contentType, contentId)
+--                                                 (LeadService.IsLeadSubmitted: BehindLeadHandler)                -> 2
+--   publicPlatform_GetContentToContentByContentTypes -> ContentToContentDao.GetContentToContentByContentTypes(siteId,
+--                                                 contentType, associatedContentType, contentId)
+--                                                 (ContentService: FixedUrlHandler for an article fixed URL)      -> 3
+--   publicSearchCategory_GetEnabledSearchOptions -> SearchOptionDao.GetEnabledSearchOptions (SearchCategoryService: same) -> 3
+--   adminSpiderManagement_GetAllUserAgents     -> UserAgentDao.GetAllUserAgents (SpiderManagementService: SpiderManagementHandler) -> 6
+--   adminSpiderManagement_GetIPAddressByIPDetail -> RequestIPAddressDao.GetRequestIPAddress (same)                -> 6
+--   adminSpiderManagement_UpdateIpAddress      -> RequestIPAddressDao.Save of a stored address (SpiderManagementService.SaveIPAddress:
+--                                                 the access code of a blocked address)                          -> 6
+
+CREATE TABLE IF NOT EXISTS content_to_content (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    associated_site_id INT NOT NULL,
+    associated_content_type_id INT NOT NULL,
+    associated_content_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_content_to_content_content (site_id, content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    search_group_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS user_agent (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(1000) NOT NULL,
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    blocked TINYINT(1) NOT NULL DEFAULT 0,
+    full_name_match TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- blocked_status: BlockedStatus (1 Dissallowed, 2 Allowed)
+CREATE TABLE IF NOT EXISTS request_ip_address (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    ip_address VARCHAR(50) NOT NULL,
+    ip_numeric BIGINT NOT NULL DEFAULT 0,
+    ip_group_id INT NULL,
+    blocked_status INT NOT NULL DEFAULT 0,
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    country VARCHAR(255) NOT NULL DEFAULT '',
+    owner VARCHAR(255) NOT NULL DEFAULT '',
+    access_code VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_request_ip_address_ip (ip_address)
+);
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadByPublicUserIdContentTypeIdContentIdList //
+CREATE PROCEDURE publicLead_GetLeadByPublicUserIdContentTypeIdContentIdList(IN publicUserId INT, IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT l.* FROM `lead` l
+    WHERE l.public_user_id = publicUserId AND l.content_type_id = contentTypeId AND l.content_id = contentId
+    ORDER BY l.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypes //
+CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypes(IN siteId INT, IN contentTypeId INT, IN associatedContentTypeId INT, IN contentId INT)
+BEGIN
+    -- a NULL associated content type or content id filters nothing
+    SELECT c.* FROM content_to_content c
+    WHERE c.site_id = siteId AND c.content_type_id = contentTypeId
+      AND (associatedContentTypeId IS NULL OR c.associated_content_type_id = associatedContentTypeId)
+      AND (contentId IS NULL OR c.content_id = contentId)
+    ORDER BY c.sort_order, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetEnabledSearchOptions //
+CREATE PROCEDURE publicSearchCategory_GetEnabledSearchOptions(IN optionIds TEXT)
+BEGIN
+    -- optionIds: comma-separated search option ids, e.g. "3,7" (empty: none)
+    SELECT o.* FROM search_option o
+    WHERE o.enabled = 1 AND FIND_IN_SET(o.id, optionIds) > 0
+    ORDER BY o.sort_order, o.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSpiderManagement_GetAllUserAgents //
+CREATE PROCEDURE adminSpiderManagement_GetAllUserAgents()
+BEGIN
+    SELECT u.* FROM user_agent u ORDER BY u.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSpiderManagement_GetIPAddressByIPDetail //
+CREATE PROCEDURE adminSpiderManagement_GetIPAddressByIPDetail(IN ip VARCHAR(50))
+BEGIN
+    SELECT a.* FROM request_ip_address a WHERE a.ip_address = ip ORDER BY a.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminSpiderManagement_UpdateIpAddress //
+CREATE PROCEDURE adminSpiderManagement_UpdateIpAddress(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1),
+    IN ipAddress VARCHAR(50), IN ipNumeric BIGINT, IN requestIpGroupId INT, IN blocked INT, IN description VARCHAR(1000),
+    IN country VARCHAR(255), IN owner VARCHAR(255), IN accessCode VARCHAR(255))
+BEGIN
+    SET modified = NOW();
+    UPDATE request_ip_address a
+    SET a.enabled = enabled, a.ip_address = ipAddress, a.ip_numeric = ipNumeric, a.ip_group_id = requestIpGroupId,
+        a.blocked_status = blocked, a.description = description, a.country = country, a.owner = owner,
+        a.access_code = accessCode, a.modified = modified
+    WHERE a.id = id;
+END //
+
+DELIMITER ;

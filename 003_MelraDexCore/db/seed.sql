@@ -199,3 +199,233 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Public site access gates, sign-in link, visitor data and spider management (helper h2) ====
+-- On the demo site (1):
+--   /members-report/      a page behind the fixed URL password "open-sesame" (PasswordProtected page otherwise)
+--   /white-paper/         a page behind a lead form on product 2001 (ContentBehindLead page otherwise);
+--                         public user 2001 has a lead for that product
+--   /members-article/     an article (4 = ContentType.Article) behind login (a 301 to LoginRegister otherwise);
+--   /members-article-popup/ the same with LoginPopupLoadTimeout 5 (a 301 to ?slp=5 otherwise)
+--   public user 2001 (sam.signin@example.com, profile country France) signs in through the e-mailed link
+--   ?userid=2001&email=...&spkey=<HMAC-SHA1 of "2001|sam.signin@example.com" with SubscriptionPreferencesHMACSecretKey>
+--   the ForbiddenAccess page (3) shows the access code of a blocked visitor
+-- Spider management (app setting SpiderManagementEnabled): user agents with "BadBot" are blocked, "GoodBot/1.0"
+-- is let through; the addresses 198.51.100.66 (no access code yet) and 198.51.100.77 are blocked, 198.51.100.88 allowed.
+-- The countries that the browser languages of this machine's cultures name (US, GB and DE are above).
+
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (2001, 1, 'PasswordProtected', 'Password required', 'Default', 92, 0, 1, ''),
+    (2002, 1, 'ContentBehindLead', 'Tell us about you', 'Default', 93, 0, 1, ''),
+    (2003, 1, 'LoginRegister', 'Sign in or register', 'Default', 94, 0, 1, ''),
+    (2004, 1, 'MembersReport', 'Members report', 'Default', 95, 0, 1, ''),
+    (2005, 1, 'WhitePaper', 'White paper', 'Default', 96, 0, 1, ''),
+    (2006, 1, 'MembersArticle', 'Members article', 'Default', 97, 0, 1, '');
+
+INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content_id) VALUES
+    (2001, '/password-protected/', 1, 2001, 7, 2001),
+    (2002, '/content-behind-lead/', 1, 2002, 7, 2002),
+    (2003, '/login-register/', 1, 2003, 7, 2003),
+    (2004, '/members-report/', 1, 2004, 7, 2004),
+    (2005, '/white-paper/', 1, 2005, 7, 2005),
+    (2006, '/members-article/', 1, 2006, 4, 2001),
+    (2007, '/members-article-popup/', 1, 2006, 4, 2002);
+
+INSERT INTO fixed_url_setting (id, fixed_url_id, fixed_url_setting_key, fixed_url_setting_value, site_id) VALUES
+    (2001, 2004, 'Password', 'open-sesame', 1),
+    (2002, 2005, 'BehindLead', 'True', 1),
+    (2003, 2005, 'BehindLeadProductId', '2001', 1),
+    (2004, 2005, 'BehindLeadCategoryId', '2001', 1),
+    (2005, 2005, 'BehindLeadLeadTypeId', '3', 1),
+    (2006, 2005, 'RegisterNotRequiredToLeadSubmit', 'True', 1),
+    (2007, 2006, 'BehindLogin', 'True', 1),
+    (2008, 2007, 'BehindLogin', 'True', 1),
+    (2009, 2007, 'LoginPopupLoadTimeout', '5', 1);
+
+INSERT INTO module (id, module_name, usercontrol_name, is_container) VALUES
+    (2001, 'AccessCode', '~/Modules/AccessCode.ascx', 0),
+    (2002, 'HiddenParameters', '~/Modules/HiddenParameters.ascx', 0);
+
+INSERT INTO module_instance (id, site_id, page_id, module_id, title, pane, sort_order, parent_module_instance_id) VALUES
+    (2001, 1, 2001, 1, 'Password required', 'contentPane', 1, NULL),
+    (2002, 1, 2001, 2, 'Password required', 'contentPane', 1, 2001),
+    (2003, 1, 2002, 1, 'Tell us about you', 'contentPane', 1, NULL),
+    (2004, 1, 2002, 2, 'Tell us about you', 'contentPane', 1, 2003),
+    (2005, 1, 2003, 1, 'Sign in', 'contentPane', 1, NULL),
+    (2006, 1, 2003, 2, 'Sign in', 'contentPane', 1, 2005),
+    (2007, 1, 2004, 1, 'Members report', 'contentPane', 1, NULL),
+    (2008, 1, 2004, 2, 'Members report', 'contentPane', 1, 2007),
+    (2009, 1, 2005, 1, 'White paper', 'contentPane', 1, NULL),
+    (2010, 1, 2005, 2, 'White paper', 'contentPane', 1, 2009),
+    (2011, 1, 2006, 1, 'Members article', 'contentPane', 1, NULL),
+    (2012, 1, 2006, 2, 'Members article', 'contentPane', 1, 2011),
+    (2013, 1, 3, 2001, 'Access code', 'contentPane', 2, 6),
+    (2014, 1, 2001, 2002, '', 'contentPane', 2, 2001),
+    (2015, 1, 2002, 2002, '', 'contentPane', 2, 2003),
+    (2016, 1, 2003, 2002, '', 'contentPane', 2, 2005);
+
+INSERT INTO module_instance_setting (id, module_instance_id, name, value) VALUES
+    (2001, 2002, 'Html', '<p>This page needs a password.</p>'),
+    (2002, 2004, 'Html', '<p>Fill in the form to read on.</p>'),
+    (2003, 2006, 'Html', '<p>Sign in or register to read on.</p>'),
+    (2004, 2008, 'Html', '<p>The members report of this year.</p>'),
+    (2005, 2010, 'Html', '<p>The white paper itself.</p>'),
+    (2006, 2012, 'Html', '<p>An article for signed-in members.</p>'),
+    (2007, 2014, 'Names', 'fuid'),
+    (2008, 2015, 'Names', 'bl,rnr,cids,catid,ltid,mkt'),
+    (2009, 2016, 'Names', 'ru');
+
+INSERT INTO product (id, site_id, product_Name, catalog_number, product_type, status) VALUES
+    (2001, 1, 'Spectrometer S1', 'S-1', 1, 1);
+
+INSERT INTO public_user (id, site_id, email) VALUES
+    (2001, 1, 'sam.signin@example.com');
+INSERT INTO public_user_profile (id, public_user_id, first_name, last_name, country_id) VALUES
+    (2001, 2001, 'Sam', 'Signin', 2042);
+
+INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, ip, ip_numeric, lead_status_id) VALUES
+    (2001, 1, 2001, 2, 2001, 1, '198.51.100.5', 3325256709, 7);
+
+INSERT INTO user_agent (id, name, description, blocked, full_name_match) VALUES
+    (2001, 'BadBot', 'a scraper', 1, 0),
+    (2002, 'GoodBot/1.0', 'a search engine', 0, 1);
+
+INSERT INTO request_ip_address (id, ip_address, ip_numeric, blocked_status, description, access_code) VALUES
+    (2001, '198.51.100.66', 3325256770, 1, 'blocked, no code yet', ''),
+    (2002, '198.51.100.77', 3325256781, 1, 'blocked with its code', 'IP-2002'),
+    (2003, '198.51.100.88', 3325256792, 2, 'allowed', '');
+
+INSERT INTO country (id, country_name, iso_code, flag1, flag2, flag3, flag4, culture_name) VALUES
+    (2001, 'Afghanistan', 'AF', 8, 0, 0, 0, 'ps-AF'),
+    (2002, 'Albania', 'AL', 16, 0, 0, 0, 'sq-AL'),
+    (2003, 'Algeria', 'DZ', 32, 0, 0, 0, 'ar-DZ'),
+    (2004, 'Argentina', 'AR', 64, 0, 0, 0, 'es-AR'),
+    (2005, 'Armenia', 'AM', 128, 0, 0, 0, 'hy-AM'),
+    (2006, 'Australia', 'AU', 256, 0, 0, 0, 'en-AU'),
+    (2007, 'Austria', 'AT', 512, 0, 0, 0, 'de-AT'),
+    (2008, 'Azerbaijan', 'AZ', 1024, 0, 0, 0, 'az-Cyrl-AZ'),
+    (2009, 'Bahrain', 'BH', 2048, 0, 0, 0, 'ar-BH'),
+    (2010, 'Bangladesh', 'BD', 4096, 0, 0, 0, 'bn-BD'),
+    (2011, 'Belarus', 'BY', 8192, 0, 0, 0, 'be-BY'),
+    (2012, 'Belgium', 'BE', 16384, 0, 0, 0, 'fr-BE'),
+    (2013, 'Belize', 'BZ', 32768, 0, 0, 0, 'en-BZ'),
+    (2014, 'Bolivia', 'BO', 65536, 0, 0, 0, 'es-BO'),
+    (2015, 'Bosnia & Herzegovina', 'BA', 131072, 0, 0, 0, 'bs-Cyrl-BA'),
+    (2016, 'Botswana', 'BW', 262144, 0, 0, 0, 'tn-BW'),
+    (2017, 'Brazil', 'BR', 524288, 0, 0, 0, 'pt-BR'),
+    (2018, 'Brunei', 'BN', 1048576, 0, 0, 0, 'ms-BN'),
+    (2019, 'Bulgaria', 'BG', 2097152, 0, 0, 0, 'bg-BG'),
+    (2020, 'Cambodia', 'KH', 4194304, 0, 0, 0, 'km-KH'),
+    (2021, 'Cameroon', 'CM', 8388608, 0, 0, 0, 'fr-CM'),
+    (2022, 'Canada', 'CA', 16777216, 0, 0, 0, 'en-CA'),
+    (2023, 'Chile', 'CL', 33554432, 0, 0, 0, 'es-CL'),
+    (2024, 'China', 'CN', 67108864, 0, 0, 0, 'zh-CN'),
+    (2025, 'Colombia', 'CO', 134217728, 0, 0, 0, 'es-CO'),
+    (2026, 'Congo - Kinshasa', 'CD', 268435456, 0, 0, 0, 'fr-CD'),
+    (2027, 'Costa Rica', 'CR', 536870912, 0, 0, 0, 'es-CR'),
+    (2028, 'Côte d’Ivoire', 'CI', 1073741824, 0, 0, 0, 'fr-CI'),
+    (2029, 'Croatia', 'HR', 2147483648, 0, 0, 0, 'hr-HR'),
+    (2030, 'Cuba', 'CU', 4294967296, 0, 0, 0, 'es-CU'),
+    (2031, 'Czech Republic', 'CZ', 8589934592, 0, 0, 0, 'cs-CZ'),
+    (2032, 'Denmark', 'DK', 17179869184, 0, 0, 0, 'da-DK'),
+    (2033, 'Dominican Republic', 'DO', 34359738368, 0, 0, 0, 'es-DO'),
+    (2034, 'Ecuador', 'EC', 68719476736, 0, 0, 0, 'es-EC'),
+    (2035, 'Egypt', 'EG', 137438953472, 0, 0, 0, 'ar-EG'),
+    (2036, 'El Salvador', 'SV', 274877906944, 0, 0, 0, 'es-SV'),
+    (2037, 'Eritrea', 'ER', 549755813888, 0, 0, 0, 'ti-ER'),
+    (2038, 'Estonia', 'EE', 1099511627776, 0, 0, 0, 'et-EE'),
+    (2039, 'Ethiopia', 'ET', 2199023255552, 0, 0, 0, 'am-ET'),
+    (2040, 'Faroe Islands', 'FO', 4398046511104, 0, 0, 0, 'fo-FO'),
+    (2041, 'Finland', 'FI', 8796093022208, 0, 0, 0, 'fi-FI'),
+    (2042, 'France', 'FR', 17592186044416, 0, 0, 0, 'fr-FR'),
+    (2043, 'Georgia', 'GE', 35184372088832, 0, 0, 0, 'ka-GE'),
+    (2044, 'Greece', 'GR', 70368744177664, 0, 0, 0, 'el-GR'),
+    (2045, 'Greenland', 'GL', 140737488355328, 0, 0, 0, 'kl-GL'),
+    (2046, 'Guatemala', 'GT', 281474976710656, 0, 0, 0, 'es-GT'),
+    (2047, 'Haiti', 'HT', 562949953421312, 0, 0, 0, 'fr-HT'),
+    (2048, 'Honduras', 'HN', 1125899906842624, 0, 0, 0, 'es-HN'),
+    (2049, 'Hong Kong SAR China', 'HK', 2251799813685248, 0, 0, 0, 'en-HK'),
+    (2050, 'Hungary', 'HU', 4503599627370496, 0, 0, 0, 'hu-HU'),
+    (2051, 'Iceland', 'IS', 9007199254740992, 0, 0, 0, 'is-IS'),
+    (2052, 'India', 'IN', 18014398509481984, 0, 0, 0, 'en-IN'),
+    (2053, 'Indonesia', 'ID', 36028797018963968, 0, 0, 0, 'id-ID'),
+    (2054, 'Iran', 'IR', 72057594037927936, 0, 0, 0, 'fa-IR'),
+    (2055, 'Iraq', 'IQ', 144115188075855872, 0, 0, 0, 'ar-IQ'),
+    (2056, 'Ireland', 'IE', 288230376151711744, 0, 0, 0, 'en-IE'),
+    (2057, 'Israel', 'IL', 576460752303423488, 0, 0, 0, 'he-IL'),
+    (2058, 'Italy', 'IT', 1152921504606846976, 0, 0, 0, 'it-IT'),
+    (2059, 'Jamaica', 'JM', 2305843009213693952, 0, 0, 0, 'en-JM'),
+    (2060, 'Japan', 'JP', 4611686018427387904, 0, 0, 0, 'ja-JP'),
+    (2061, 'Jordan', 'JO', 0, 1, 0, 0, 'ar-JO'),
+    (2062, 'Kazakhstan', 'KZ', 0, 2, 0, 0, 'kk-KZ'),
+    (2063, 'Kenya', 'KE', 0, 4, 0, 0, 'sw-KE'),
+    (2064, 'Kuwait', 'KW', 0, 8, 0, 0, 'ar-KW'),
+    (2065, 'Kyrgyzstan', 'KG', 0, 16, 0, 0, 'ky-KG'),
+    (2066, 'Laos', 'LA', 0, 32, 0, 0, 'lo-LA'),
+    (2067, 'Latvia', 'LV', 0, 64, 0, 0, 'lv-LV'),
+    (2068, 'Lebanon', 'LB', 0, 128, 0, 0, 'ar-LB'),
+    (2069, 'Libya', 'LY', 0, 256, 0, 0, 'ar-LY'),
+    (2070, 'Liechtenstein', 'LI', 0, 512, 0, 0, 'de-LI'),
+    (2071, 'Lithuania', 'LT', 0, 1024, 0, 0, 'lt-LT'),
+    (2072, 'Luxembourg', 'LU', 0, 2048, 0, 0, 'de-LU'),
+    (2073, 'Macau SAR China', 'MO', 0, 4096, 0, 0, 'zh-MO'),
+    (2074, 'Macedonia', 'MK', 0, 8192, 0, 0, 'mk-MK'),
+    (2075, 'Malaysia', 'MY', 0, 16384, 0, 0, 'en-MY'),
+    (2076, 'Mali', 'ML', 0, 32768, 0, 0, 'fr-ML'),
+    (2077, 'Malta', 'MT', 0, 65536, 0, 0, 'mt-MT'),
+    (2078, 'Mexico', 'MX', 0, 131072, 0, 0, 'es-MX'),
+    (2079, 'Moldova', 'MD', 0, 262144, 0, 0, 'ro-MD'),
+    (2080, 'Monaco', 'MC', 0, 524288, 0, 0, 'fr-MC'),
+    (2081, 'Mongolia', 'MN', 0, 1048576, 0, 0, 'mn-MN'),
+    (2082, 'Montenegro', 'ME', 0, 2097152, 0, 0, 'sr-Cyrl-ME'),
+    (2083, 'Morocco', 'MA', 0, 4194304, 0, 0, 'ar-MA'),
+    (2084, 'Myanmar (Burma)', 'MM', 0, 8388608, 0, 0, 'my-MM'),
+    (2085, 'Nepal', 'NP', 0, 16777216, 0, 0, 'ne-NP'),
+    (2086, 'Netherlands', 'NL', 0, 33554432, 0, 0, 'nl-NL'),
+    (2087, 'New Zealand', 'NZ', 0, 67108864, 0, 0, 'en-NZ'),
+    (2088, 'Nicaragua', 'NI', 0, 134217728, 0, 0, 'es-NI'),
+    (2089, 'Nigeria', 'NG', 0, 268435456, 0, 0, 'ha-Latn-NG'),
+    (2090, 'Norway', 'NO', 0, 536870912, 0, 0, 'nb-NO'),
+    (2091, 'Oman', 'OM', 0, 1073741824, 0, 0, 'ar-OM'),
+    (2092, 'Pakistan', 'PK', 0, 2147483648, 0, 0, 'pa-Arab-PK'),
+    (2093, 'Panama', 'PA', 0, 4294967296, 0, 0, 'es-PA'),
+    (2094, 'Paraguay', 'PY', 0, 8589934592, 0, 0, 'es-PY'),
+    (2095, 'Peru', 'PE', 0, 17179869184, 0, 0, 'es-PE'),
+    (2096, 'Philippines', 'PH', 0, 34359738368, 0, 0, 'en-PH'),
+    (2097, 'Poland', 'PL', 0, 68719476736, 0, 0, 'pl-PL'),
+    (2098, 'Portugal', 'PT', 0, 137438953472, 0, 0, 'pt-PT'),
+    (2099, 'Puerto Rico', 'PR', 0, 274877906944, 0, 0, 'es-PR'),
+    (2100, 'Qatar', 'QA', 0, 549755813888, 0, 0, 'ar-QA'),
+    (2101, 'Réunion', 'RE', 0, 1099511627776, 0, 0, 'fr-RE'),
+    (2102, 'Romania', 'RO', 0, 2199023255552, 0, 0, 'ro-RO'),
+    (2103, 'Russia', 'RU', 0, 4398046511104, 0, 0, 'ru-RU'),
+    (2104, 'Rwanda', 'RW', 0, 8796093022208, 0, 0, 'rw-RW'),
+    (2105, 'Saudi Arabia', 'SA', 0, 17592186044416, 0, 0, 'ar-SA'),
+    (2106, 'Senegal', 'SN', 0, 35184372088832, 0, 0, 'fr-SN'),
+    (2107, 'Serbia', 'RS', 0, 70368744177664, 0, 0, 'sr-Cyrl-RS'),
+    (2108, 'Singapore', 'SG', 0, 140737488355328, 0, 0, 'en-SG'),
+    (2109, 'Slovakia', 'SK', 0, 281474976710656, 0, 0, 'sk-SK'),
+    (2110, 'Slovenia', 'SI', 0, 562949953421312, 0, 0, 'sl-SI'),
+    (2111, 'Somalia', 'SO', 0, 1125899906842624, 0, 0, 'so-SO'),
+    (2112, 'South Africa', 'ZA', 0, 2251799813685248, 0, 0, 'en-ZA'),
+    (2113, 'South Korea', 'KR', 0, 4503599627370496, 0, 0, 'ko-KR'),
+    (2114, 'Spain', 'ES', 0, 9007199254740992, 0, 0, 'es-ES'),
+    (2115, 'Sri Lanka', 'LK', 0, 18014398509481984, 0, 0, 'si-LK'),
+    (2116, 'Sweden', 'SE', 0, 36028797018963968, 0, 0, 'se-SE'),
+    (2117, 'Switzerland', 'CH', 0, 72057594037927936, 0, 0, 'de-CH'),
+    (2118, 'Syria', 'SY', 0, 144115188075855872, 0, 0, 'ar-SY'),
+    (2119, 'Taiwan', 'TW', 0, 288230376151711744, 0, 0, 'zh-TW'),
+    (2120, 'Tajikistan', 'TJ', 0, 576460752303423488, 0, 0, 'tg-Cyrl-TJ'),
+    (2121, 'Thailand', 'TH', 0, 1152921504606846976, 0, 0, 'th-TH'),
+    (2122, 'Trinidad & Tobago', 'TT', 0, 2305843009213693952, 0, 0, 'en-TT'),
+    (2123, 'Tunisia', 'TN', 0, 4611686018427387904, 0, 0, 'ar-TN'),
+    (2124, 'Turkey', 'TR', 0, 0, 1, 0, 'tr-TR'),
+    (2125, 'Turkmenistan', 'TM', 0, 0, 2, 0, 'tk-TM'),
+    (2126, 'Ukraine', 'UA', 0, 0, 4, 0, 'uk-UA'),
+    (2127, 'United Arab Emirates', 'AE', 0, 0, 8, 0, 'ar-AE'),
+    (2128, 'Uruguay', 'UY', 0, 0, 16, 0, 'es-UY'),
+    (2129, 'Uzbekistan', 'UZ', 0, 0, 32, 0, 'uz-Cyrl-UZ'),
+    (2130, 'Venezuela', 'VE', 0, 0, 64, 0, 'es-VE'),
+    (2131, 'Vietnam', 'VN', 0, 0, 128, 0, 'vi-VN'),
+    (2132, 'Yemen', 'YE', 0, 0, 256, 0, 'ar-YE'),
+    (2133, 'Zimbabwe', 'ZW', 0, 0, 512, 0, 'en-ZW');
