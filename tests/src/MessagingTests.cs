@@ -15,6 +15,9 @@ namespace MelraDex.Tests
             Broker broker = BrokerFactory.GetBroker();
             Assert.Equal("MelraDex.Messaging.Rabbit.RabbitMQBroker", broker.GetType().FullName);
             Assert.Equal("ProductTemplateDownload", broker.QueueName);
+            // the sites publish to the exchange "MelraDex" as a fanout exchange (MessagingService); declared here as the
+            // configured broker's direct exchange it would refuse one of the two on the same server
+            broker.ExchangeName = "MelraDex.Tests";
             broker.CreateMessageQueue(broker.QueueName);
             broker.Clear();
 

@@ -122,6 +122,14 @@ namespace MelraDex.Tests
         }
     }
 
+    /// <summary>
+    /// The test classes of the public site share one running site and run one after another.
+    /// </summary>
+    [CollectionDefinition("PublicSite")]
+    public class PublicSiteCollection : ICollectionFixture<PublicSite>
+    {
+    }
+
     public class Answer
     {
         public Answer(int status, string location, string contentType, string body)

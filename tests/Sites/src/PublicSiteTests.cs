@@ -6,7 +6,8 @@ namespace MelraDex.Tests
     /// <summary>
     /// The public site over HTTP, with the demo sites of 003_MelraDexCore/db/seed.sql.
     /// </summary>
-    public class PublicSiteTests : IClassFixture<PublicSite>
+    [Collection("PublicSite")]
+    public class PublicSiteTests
     {
         [Fact]
         public void AnAliasFindsItsSiteAndOtherHostsAreTurnedAwayOrShownOffline()
