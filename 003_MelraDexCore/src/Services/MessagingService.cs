@@ -513,8 +513,7 @@ namespace MelraDex.Core.Services
         public void QueueSearchOptionsReportDownloadInformation(ExcelDownloadInformation excelDownloadInfo)
         {
             // This queues the same ExcelDownloadInformation type as template downloads, but on its
-            // own queue and key. Consumers of one never see requests for the other, except through
-            // fanout bindings.
+            // own queue and key. Consumers of one never see requests for the other.
             var broker = BrokerFactory.GetBroker();
             var message = new Message { Timestamp = DateTime.Now, Payload = excelDownloadInfo };
             broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, SearchOptionsReportQueueName, SearchOptionsReportRoutingKey);
