@@ -58,11 +58,15 @@
 <html>
 <head runat="server">
     <title><%= Server.HtmlEncode(CurrentPage.Title) %></title>
+    <vp:AllSitesCommonScriptLoader runat="server" />
+    <vp:CommonScriptCombiner runat="server" />
+    <vp:SiteSpecificHeaderScriptCombiner runat="server" />
 </head>
 <body>
     <vp:VPForm ID="form1" runat="server">
         <h1><%= Server.HtmlEncode(CurrentPage.Title) %></h1>
         <asp:PlaceHolder ID="templateHolder" runat="server" />
     </vp:VPForm>
+    <vp:CommonFooterScriptCombiner runat="server" />
 </body>
 </html>

@@ -44,6 +44,8 @@ namespace MelraDex.Tests
                 request.Host = host;
             }
             request.CookieContainer = cookies;
+            // a browser's User-Agent: the site's App_Browsers files (the menu adapter) apply to browsers that send one
+            request.UserAgent = "Mozilla/5.0 (MelraDex tests)";
             request.AllowAutoRedirect = false;
             request.Timeout = 120000;
             if (form != null)

@@ -6,7 +6,7 @@ namespace MelraDex.Tests
     /// <summary>
     /// The public site over HTTP, with the demo sites of 003_MelraDexCore/db/seed.sql.
     /// </summary>
-    public class PublicSiteTests : IClassFixture<PublicSite>
+    public partial class PublicSiteTests : IClassFixture<PublicSite>
     {
         [Fact]
         public void AnAliasFindsItsSiteAndOtherHostsAreTurnedAwayOrShownOffline()

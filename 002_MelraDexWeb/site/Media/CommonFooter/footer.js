@@ -1,0 +1,2 @@
+// Footer script of every site (CommonFooterScriptCombiner).
+var melraDexFooter = { loaded: true };

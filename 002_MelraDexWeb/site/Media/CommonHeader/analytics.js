@@ -1,0 +1,2 @@
+// Header script of every site (AllSitesCommonScriptLoader).
+var melraDexAnalytics = { enabled: false };

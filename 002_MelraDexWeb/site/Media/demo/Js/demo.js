@@ -1,0 +1,2 @@
+// The demo site's own script (CommonScriptCombiner, after Media/Common/Js).
+melraDex.siteCode = "demo";

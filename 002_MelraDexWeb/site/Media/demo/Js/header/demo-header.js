@@ -1,0 +1,2 @@
+// The demo site's header script (SiteSpecificHeaderScriptCombiner).
+var melraDexHeader = { site: "demo" };
