@@ -955,3 +955,90 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== scheduled lead delivery and category leads (helper h3) ====
+-- procedure -> DAO method (service method) -> job
+--   publicLead_GetLeadDeployScheduleList      -> LeadDeployScheduleDao.GetLeadSchedules() (LeadService.GetLeadDeploySchedules:
+--                                                LeadScheduler, started by the admin site's Global.asax)           -> scheduled lead delivery
+--   adminLead_UpdateLeadDeploySchedule        -> LeadDeployScheduleDao.Save (BaseDao update) (LeadService.SaveLeadSchedule:
+--                                                LeadScheduler saves the schedule's last end time)                  -> scheduled lead delivery
+--   publicProduct_GetProductByCategoryIdList  -> ProductDao.GetProductsByCategoryId (ProductService.GetProductsByCategoryId:
+--                                                ExcelLeadGenerator, one row per product of a category lead)        -> category leads
+-- The schedule's columns are camelCase: LeadDeployScheduleDao reads siteId, weekday (System.DayOfWeek, 0 = Sunday),
+-- time ("HH:mm") and lastEndTime.
+
+CREATE TABLE IF NOT EXISTS lead_deploy_schedule (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    siteId INT NOT NULL,
+    weekday INT NOT NULL,
+    `time` VARCHAR(5) NOT NULL,
+    lastEndTime DATETIME NULL,
+    KEY ix_lead_deploy_schedule_site (siteId)
+);
+
+CREATE TABLE IF NOT EXISTS category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_name VARCHAR(255) NOT NULL,
+    category_type_id INT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    short_name VARCHAR(255) NOT NULL DEFAULT '',
+    specification TEXT NULL,
+    is_search_category TINYINT(1) NOT NULL DEFAULT 0,
+    is_displayed TINYINT(1) NOT NULL DEFAULT 1,
+    matrix_type INT NOT NULL DEFAULT 0,
+    product_count INT NOT NULL DEFAULT 0,
+    auto_generated TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    url_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS product_to_category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    category_id INT NOT NULL,
+    KEY ix_product_to_category_category (category_id),
+    KEY ix_product_to_category_product (product_id)
+);
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadDeployScheduleList //
+CREATE PROCEDURE publicLead_GetLeadDeployScheduleList()
+BEGIN
+    SELECT s.* FROM lead_deploy_schedule s ORDER BY s.siteId, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_UpdateLeadDeploySchedule //
+CREATE PROCEDURE adminLead_UpdateLeadDeploySchedule(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN weekday INT, IN `time` VARCHAR(5), IN lastEndTime DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE lead_deploy_schedule s
+    SET s.enabled = enabled, s.siteId = siteId, s.weekday = weekday, s.`time` = `time`, s.lastEndTime = lastEndTime,
+        s.modified = modified
+    WHERE s.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByCategoryIdList //
+CREATE PROCEDURE publicProduct_GetProductByCategoryIdList(IN id INT)
+BEGIN
+    -- id: the category's id; its products in rank order
+    SELECT p.* FROM product p
+    JOIN product_to_category pc ON pc.product_id = p.id
+    WHERE pc.category_id = id
+    ORDER BY p.`rank`, p.id;
+END //
+
+DELIMITER ;

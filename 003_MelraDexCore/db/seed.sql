@@ -199,3 +199,21 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== scheduled lead delivery and category leads (helper h3) ====
+-- Site 1 delivers its leads on Mondays (weekday 1, System.DayOfWeek) after 06:00: the admin site's timer runs the
+-- schedule about once a minute. To have it delivered now, make it due today:
+--   UPDATE lead_deploy_schedule SET weekday = DAYOFWEEK(NOW()) - 1, `time` = '00:00', lastEndTime = NULL WHERE id = 3000;
+-- A category lead (ContentType.Category = 1) of vendor 1 for the category "Lab equipment" with products 1 and 2:
+-- its lead file lists both products.
+INSERT INTO lead_deploy_schedule (id, siteId, weekday, `time`, lastEndTime) VALUES
+    (3000, 1, 1, '06:00', NULL);
+
+INSERT INTO category (id, site_id, category_name, short_name) VALUES
+    (3000, 1, 'Lab equipment', 'lab-equipment');
+INSERT INTO product_to_category (id, product_id, category_id) VALUES
+    (3000, 1, 3000),
+    (3001, 2, 3000);
+
+INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, ip, ip_numeric, lead_status_id) VALUES
+    (3000, 1, 1, 1, 3000, 1, '127.0.0.1', 2130706433, 6);

@@ -19,12 +19,13 @@ namespace MelraDex.Tests
     {
         private const string VendorAddress = "leads@acme.example";
         private const string CopyAddress = "lead-copies@demo.example";
-        private const string PresentLeads = "UPDATE `lead` SET lead_status_id = 6 WHERE id IN (1, 2, 4)";
+        internal const string PresentLeads = "UPDATE `lead` SET lead_status_id = 6 WHERE id IN (1, 2, 4, 3000)";
 
         [Fact]
         public void DeployMailsEachVendorItsLeadFileAndMarksTheLeadsDeployed()
         {
-            // leads 1 and 2 of vendor 1 (with a contact) and lead 4 of vendor 2 (no contact) wait as Presented (6)
+            // leads 1 and 2 and category lead 3000 of vendor 1 (with a contact) and lead 4 of vendor 2 (no contact) wait
+            // as Presented (6)
             MariaDb.Execute(PresentLeads);
             try
             {
@@ -67,7 +68,11 @@ namespace MelraDex.Tests
                     "1 Lab Road", "", "Springfield", "IL", "62701", "United States", "555-0100", "3 months", "Centrifuges ,Pipettes" },
                     Enumerable.Range(2, 14).Select(c => sheet.Cell(2, c).GetString()));
                 Assert.Equal("6 months", sheet.Cell(3, 14).GetString());
-                Assert.True(sheet.Cell(4, 2).IsEmpty());
+                // the category lead: a row for each product of the category
+                Assert.Equal(new[] { "Centrifuge X100", "CX-100", "Pipette P20", "P-20" },
+                    new[] { sheet.Cell(4, 2), sheet.Cell(4, 3), sheet.Cell(5, 2), sheet.Cell(5, 3) }.Select(c => c.GetString()));
+                Assert.Equal("Jane Buyer", sheet.Cell(5, 4).GetString());
+                Assert.True(sheet.Cell(6, 2).IsEmpty());
             }
 
             // vendor 2 has no contact: the vendor gets no mail, only the site's copy address gets its leads
@@ -77,7 +82,7 @@ namespace MelraDex.Tests
             Attachment(copyMail, out fileName);
             Assert.Contains("_2_", fileName);
 
-            Assert.Equal(3L, Convert.ToInt64(MariaDb.Scalar("SELECT COUNT(*) FROM `lead` WHERE id IN (1, 2, 4) AND lead_status_id = 7")));
+            Assert.Equal(4L, Convert.ToInt64(MariaDb.Scalar("SELECT COUNT(*) FROM `lead` WHERE id IN (1, 2, 4, 3000) AND lead_status_id = 7")));
         }
 
         private static IEnumerable<string> Receivers(string message)
