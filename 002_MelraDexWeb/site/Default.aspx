@@ -58,6 +58,9 @@
 <html>
 <head runat="server">
     <title><%= Server.HtmlEncode(CurrentPage.Title) %></title>
+    <vp:AllSitesCommonScriptLoader runat="server" />
+    <vp:CommonScriptCombiner runat="server" />
+    <vp:SiteSpecificHeaderScriptCombiner runat="server" />
 </head>
 <body>
     <!-- rewritten to <%= Server.HtmlEncode(Request.Path + "?" + Request.QueryString) %> -->
@@ -65,5 +68,6 @@
         <h1><%= Server.HtmlEncode(CurrentPage.Title) %></h1>
         <asp:PlaceHolder ID="templateHolder" runat="server" />
     </vp:VPForm>
+    <vp:CommonFooterScriptCombiner runat="server" />
 </body>
 </html>
