@@ -349,7 +349,8 @@ INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content
     (2004, '/members-report/', 1, 2004, 7, 2004),
     (2005, '/white-paper/', 1, 2005, 7, 2005),
     (2006, '/members-article/', 1, 2006, 4, 2001),
-    (2007, '/members-article-popup/', 1, 2006, 4, 2002);
+    (2007, '/members-article-popup/', 1, 2006, 4, 2002),
+    (2008, '/members-article-page/', 1, 2006, 7, 2006);
 
 INSERT INTO fixed_url_setting (id, fixed_url_id, fixed_url_setting_key, fixed_url_setting_value, site_id) VALUES
     (2001, 2004, 'Password', 'open-sesame', 1),
