@@ -955,3 +955,483 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Core: articles, article rendering, archive/restore, content, categories and tags (helper h6) ====
+-- Issue 16, purposes 1-5. Procedures: procedure -> DAO method (service method) -> job
+--   (jobs: 1 manage articles, 2 render an article's sections, 3 archive and restore content,
+--    4 content associations, metadata and ratings, 5 categories, sub-homes, tags and taxonomy)
+--   publicArticle_GetArticleDetail             -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
+--   adminArticle_AddArticle, adminArticle_UpdateArticle -> ArticleDao.Save (SaveArticleInformation, CloneArticle)          -> 1
+--   adminArticle_UpdateArticleArchiveStatus    -> ArticleDao.UpdateArticleArchiveStatus (ArticleService.SaveArticle)         -> 1
+--   adminArticle_AddArticleCustomProperty      -> ArticleCustomPropertyDao.Save (SaveArticleInformation, CloneArticle)        -> 1
+--   adminArticle_GetArticleCustomPropertyList  -> ArticleCustomPropertyDao.GetArticleCustomProperty (GetArticleCustomProperties) -> 1
+--   publicArticle_GetArticleSectionByArticleIdList -> ArticleSectionDao.GetArticleSections (ApplyArticleTemplate,
+--                                                 GetArticleConfigurationEntity)                                             -> 1, 2
+--   adminArticle_AddArticleSection             -> ArticleSectionDao.Save (ApplyArticleTemplate)                              -> 1
+--   adminArticle_GetResourceBySectionId        -> ArticleResourceDao.GetArticleResource (GetArticleResourceInformation)      -> 1, 2
+--   adminArticle_AddArticleResource            -> ArticleResourceDao.Save (ApplyArticleTemplate)                             -> 1
+--   adminArticle_GetResourceAttributeByResourceId -> ArticleResourceAttributeDao.GetResourceAttribute (same)                 -> 1, 2
+--   adminArticle_AddArticleResourceAttribute   -> ArticleResourceAttributeDao.Save (ApplyArticleTemplate)                    -> 1
+--   adminArticle_GetArticleSectionSettings     -> ArticleSectionSettingDao.GetArticleSectionSettings (ApplyArticleTemplate,
+--                                                 GetArticleConfigurationEntity)                                             -> 1, 2
+--   adminArticle_GetArticleSettings            -> ArticleSettingDao.GetArticleSettings (CloneArticle, GetArticleConfigurationEntity) -> 1, 2
+--   adminArticle_AddArticleSetting             -> ArticleSettingDao.Save (CloneArticle)                                      -> 1
+--   publicArticle_GetAuthorsByArticleId        -> AuthorDao.GetAuthorsByArticle (CloneArticle)                               -> 1
+--   adminArticle_GetAuthorsByArticleId         -> ArticleAuthorDao.GetArticleAuthors (ArticleService.SaveArticle, 12 arguments) -> 1
+--   adminArticle_AddArticleToAuthor            -> ArticleAuthorDao.Save (same)                                               -> 1
+--   publicArticle_GetArticleTypeDetail         -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
+--   adminRegion_GetDefaultRegionDetail         -> RegionDao.GetDefaultRegion (LocationService.GetDefaultRegion)              -> 1
+--   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTagInformation)      -> 1, 5
+
+--   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (publicPlatform_GetContentToContentByContentTypes-
+--                                                 AssociatedContentId, shortened as the EntLib stand-in calls names over 64 characters)
+--                                              -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
+--                                                 (ArticleCacheHandler on every ArticleDao.Save)                             -> 1, 3
+-- Tables -------------------------------------------------------------------------------------------
+
+CREATE TABLE IF NOT EXISTS article (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    article_type_id INT NOT NULL,
+    article_title VARCHAR(500) NOT NULL DEFAULT '',
+    article_sub_title VARCHAR(500) NULL,
+    article_summary TEXT NULL,
+    article_short_title VARCHAR(255) NULL,
+    featured_identifier INT NOT NULL DEFAULT 0,
+    is_article_template TINYINT(1) NOT NULL DEFAULT 0,
+    is_external TINYINT(1) NOT NULL DEFAULT 0,
+    thumbnail_image_code VARCHAR(255) NULL,
+    date_published DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    start_date DATETIME NULL,
+    end_date DATETIME NULL,
+    published TINYINT(1) NOT NULL DEFAULT 0,
+    external_url_id INT NULL,
+    article_template_id INT NULL,
+    open_new_window TINYINT(1) NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    search_content_modified TINYINT(1) NOT NULL DEFAULT 0,
+    deleted TINYINT(1) NOT NULL DEFAULT 0,
+    exclude_from_search TINYINT(1) NOT NULL DEFAULT 0,
+    -- set by adminArticle_UpdateArticleArchiveStatus: an article past its end date may be archived
+    archivable TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_article_site_type (site_id, article_type_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_type (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    article_type VARCHAR(255) NOT NULL,
+    content_based TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS article_section (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    section_title VARCHAR(500) NULL,
+    page_number INT NOT NULL DEFAULT 1,
+    sort_order INT NOT NULL DEFAULT 0,
+    is_popup TINYINT(1) NOT NULL DEFAULT 0,
+    preview_image_code VARCHAR(255) NULL,
+    preview_image_title VARCHAR(255) NULL,
+    css_class VARCHAR(255) NULL,
+    is_template_section TINYINT(1) NOT NULL DEFAULT 0,
+    template_section_id INT NULL,
+    toggle_section TINYINT(1) NOT NULL DEFAULT 0,
+    toggle_text VARCHAR(500) NULL,
+    section_name VARCHAR(255) NULL,
+    hide_when_empty TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_article_section_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_section_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    template_article_section_id INT NOT NULL,
+    article_section_setting VARCHAR(255) NOT NULL,
+    article_section_setting_value TEXT NULL,
+    KEY ix_article_section_setting_section (template_article_section_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_resource (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_section_id INT NOT NULL,
+    article_resource_code VARCHAR(255) NULL,
+    article_resource_type_id INT NOT NULL,
+    parent_article_resource_id INT NULL,
+    template_article_resource_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_article_resource_section (article_section_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_resource_attribute (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_resource_id INT NOT NULL,
+    article_resource_attribute_name VARCHAR(255) NOT NULL,
+    article_resource_attribute_value MEDIUMTEXT NULL,
+    KEY ix_article_resource_attribute_resource (article_resource_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    template_article_id INT NOT NULL,
+    article_setting VARCHAR(255) NOT NULL,
+    article_setting_value TEXT NULL,
+    KEY ix_article_setting_article (template_article_id)
+);
+
+CREATE TABLE IF NOT EXISTS custom_property (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    property_name VARCHAR(255) NOT NULL,
+    property_data_type VARCHAR(50) NOT NULL DEFAULT 'String',
+    is_nullable TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS article_custom_property (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    custom_property_id INT NOT NULL,
+    custom_property_value TEXT NULL,
+    KEY ix_article_custom_property_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS author (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    first_name VARCHAR(255) NOT NULL DEFAULT '',
+    last_name VARCHAR(255) NOT NULL DEFAULT '',
+    organization VARCHAR(255) NULL,
+    title VARCHAR(255) NULL,
+    position VARCHAR(255) NULL,
+    department VARCHAR(255) NULL,
+    profile_html TEXT NULL,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    email VARCHAR(255) NULL,
+    country_id INT NULL,
+    degree VARCHAR(255) NULL,
+    speaker_title VARCHAR(255) NULL,
+    author_type_id INT NOT NULL DEFAULT 0
+);
+
+-- ArticleAuthorDao (the procedures name it "article to author")
+CREATE TABLE IF NOT EXISTS article_author (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    author_id INT NOT NULL,
+    gift_card_id VARCHAR(255) NULL,
+    verified TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_article_author_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS region (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    name VARCHAR(255) NOT NULL,
+    type INT NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    is_default TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS content_tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    KEY ix_content_tag_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_tag_id INT NOT NULL,
+    tag VARCHAR(255) NOT NULL,
+    user_id INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_tag_content_tag (content_tag_id),
+    KEY ix_tag_tag (tag)
+);
+
+CREATE TABLE IF NOT EXISTS content_to_content (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    associated_site_id INT NOT NULL,
+    associated_content_type_id INT NOT NULL,
+    associated_content_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_content_to_content_content (content_type_id, content_id),
+    KEY ix_content_to_content_associated (associated_content_type_id, associated_content_id)
+);
+
+-- Procedures ---------------------------------------------------------------------------------------
+
+DELIMITER //
+
+-- 1. Articles
+
+DROP PROCEDURE IF EXISTS publicArticle_GetArticleDetail //
+CREATE PROCEDURE publicArticle_GetArticleDetail(IN id INT)
+BEGIN
+    SELECT a.* FROM article a WHERE a.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticle //
+CREATE PROCEDURE adminArticle_AddArticle(IN enabled TINYINT(1), IN articleTypeId INT, IN articleTitle VARCHAR(500),
+    IN articleSubTitle VARCHAR(500), IN articleSummary TEXT, IN siteId INT, IN featuredIdentifier VARCHAR(20),
+    IN isArticleTemplate TINYINT(1), IN isExternal TINYINT(1), IN articleShortTitle VARCHAR(255),
+    IN thumbnailImageCode VARCHAR(255), IN datePublished DATETIME, IN startDate DATETIME, IN endDate DATETIME,
+    IN published TINYINT(1), IN externalUrlId INT, IN articleTemplateId INT, IN openNewWindow INT,
+    IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT, IN searchContentModified TINYINT(1),
+    IN deleted TINYINT(1), IN excludeFromSearch TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article (created, modified, enabled, article_type_id, article_title, article_sub_title, article_summary,
+        site_id, featured_identifier, is_article_template, is_external, article_short_title, thumbnail_image_code,
+        date_published, start_date, end_date, published, external_url_id, article_template_id, open_new_window,
+        flag1, flag2, flag3, flag4, search_content_modified, deleted, exclude_from_search)
+    VALUES (created, created, enabled, articleTypeId, articleTitle, articleSubTitle, articleSummary,
+        siteId, featuredIdentifier, isArticleTemplate, isExternal, articleShortTitle, thumbnailImageCode,
+        datePublished, startDate, endDate, published, externalUrlId, articleTemplateId, openNewWindow,
+        flag1, flag2, flag3, flag4, searchContentModified, deleted, excludeFromSearch);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_UpdateArticle //
+CREATE PROCEDURE adminArticle_UpdateArticle(IN id INT, IN enabled TINYINT(1), IN articleTypeId INT,
+    IN articleTitle VARCHAR(500), IN articleSubTitle VARCHAR(500), IN articleSummary TEXT, IN siteId INT,
+    IN featuredIdentifier VARCHAR(20), IN isArticleTemplate TINYINT(1), IN isExternal TINYINT(1),
+    IN articleShortTitle VARCHAR(255), IN thumbnailImageCode VARCHAR(255), IN datePublished DATETIME,
+    IN startDate DATETIME, IN endDate DATETIME, IN published TINYINT(1), IN externalUrlId INT,
+    IN articleTemplateId INT, IN openNewWindow INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT,
+    IN flag4 BIGINT, IN searchContentModified TINYINT(1), IN deleted TINYINT(1), IN excludeFromSearch TINYINT(1),
+    OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE article a SET a.modified = modified, a.enabled = enabled, a.article_type_id = articleTypeId,
+        a.article_title = articleTitle, a.article_sub_title = articleSubTitle, a.article_summary = articleSummary,
+        a.site_id = siteId, a.featured_identifier = featuredIdentifier, a.is_article_template = isArticleTemplate,
+        a.is_external = isExternal, a.article_short_title = articleShortTitle,
+        a.thumbnail_image_code = thumbnailImageCode, a.date_published = datePublished, a.start_date = startDate,
+        a.end_date = endDate, a.published = published, a.external_url_id = externalUrlId,
+        a.article_template_id = articleTemplateId, a.open_new_window = openNewWindow, a.flag1 = flag1,
+        a.flag2 = flag2, a.flag3 = flag3, a.flag4 = flag4, a.search_content_modified = searchContentModified,
+        a.deleted = deleted, a.exclude_from_search = excludeFromSearch
+    WHERE a.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_UpdateArticleArchiveStatus //
+CREATE PROCEDURE adminArticle_UpdateArticleArchiveStatus(IN articleId INT)
+BEGIN
+    UPDATE article a SET a.archivable = (a.end_date IS NOT NULL AND a.end_date < NOW()) WHERE a.id = articleId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleCustomProperty //
+CREATE PROCEDURE adminArticle_AddArticleCustomProperty(IN enabled TINYINT(1), IN articleId INT, IN customPropertyId INT,
+    IN customPropertyValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_custom_property (created, modified, enabled, article_id, custom_property_id, custom_property_value)
+    VALUES (created, created, enabled, articleId, customPropertyId, customPropertyValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleCustomPropertyList //
+CREATE PROCEDURE adminArticle_GetArticleCustomPropertyList(IN articleId INT)
+BEGIN
+    SELECT acp.*, cp.property_name FROM article_custom_property acp
+    JOIN custom_property cp ON cp.id = acp.custom_property_id
+    WHERE acp.article_id = articleId
+    ORDER BY acp.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetArticleSectionByArticleIdList //
+CREATE PROCEDURE publicArticle_GetArticleSectionByArticleIdList(IN articleId INT)
+BEGIN
+    SELECT s.* FROM article_section s WHERE s.article_id = articleId ORDER BY s.page_number, s.sort_order, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleSection //
+CREATE PROCEDURE adminArticle_AddArticleSection(IN enabled TINYINT(1), IN articleId INT, IN sectionTitle VARCHAR(500),
+    IN pageNumber INT, IN sortOrder INT, IN isPopup TINYINT(1), IN previewImageCode VARCHAR(255),
+    IN previewImageTitle VARCHAR(255), IN cssClass VARCHAR(255), IN templateSectionId INT,
+    IN isTemplateSection TINYINT(1), IN toggleSection TINYINT(1), IN toggleText VARCHAR(500),
+    IN sectionName VARCHAR(255), IN hideWhenEmpty TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_section (created, modified, enabled, article_id, section_title, page_number, sort_order, is_popup,
+        preview_image_code, preview_image_title, css_class, template_section_id, is_template_section, toggle_section,
+        toggle_text, section_name, hide_when_empty)
+    VALUES (created, created, enabled, articleId, sectionTitle, pageNumber, sortOrder, isPopup,
+        previewImageCode, previewImageTitle, cssClass, templateSectionId, isTemplateSection, toggleSection,
+        toggleText, sectionName, hideWhenEmpty);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetResourceBySectionId //
+CREATE PROCEDURE adminArticle_GetResourceBySectionId(IN sectionId INT)
+BEGIN
+    SELECT r.* FROM article_resource r WHERE r.article_section_id = sectionId ORDER BY r.sort_order, r.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleResource //
+CREATE PROCEDURE adminArticle_AddArticleResource(IN enabled TINYINT(1), IN articleResourceCode VARCHAR(255),
+    IN articleResourceTypeId INT, IN articleSectionId INT, IN parentArticleResourceId INT,
+    IN templateArticleResourceId INT, IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_resource (created, modified, enabled, article_resource_code, article_resource_type_id,
+        article_section_id, parent_article_resource_id, template_article_resource_id, sort_order)
+    VALUES (created, created, enabled, articleResourceCode, articleResourceTypeId,
+        articleSectionId, parentArticleResourceId, templateArticleResourceId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetResourceAttributeByResourceId //
+CREATE PROCEDURE adminArticle_GetResourceAttributeByResourceId(IN resourceId INT)
+BEGIN
+    SELECT ra.* FROM article_resource_attribute ra WHERE ra.article_resource_id = resourceId ORDER BY ra.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleResourceAttribute //
+CREATE PROCEDURE adminArticle_AddArticleResourceAttribute(IN enabled TINYINT(1), IN articleResourceId INT,
+    IN articleResourceAttributeName VARCHAR(255), IN articleResourceAttributeValue MEDIUMTEXT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_resource_attribute (created, modified, enabled, article_resource_id,
+        article_resource_attribute_name, article_resource_attribute_value)
+    VALUES (created, created, enabled, articleResourceId, articleResourceAttributeName, articleResourceAttributeValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleSectionSettings //
+CREATE PROCEDURE adminArticle_GetArticleSectionSettings(IN templateSectionId INT)
+BEGIN
+    SELECT s.* FROM article_section_setting s WHERE s.template_article_section_id = templateSectionId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleSettings //
+CREATE PROCEDURE adminArticle_GetArticleSettings(IN templateArticleId INT)
+BEGIN
+    SELECT s.* FROM article_setting s WHERE s.template_article_id = templateArticleId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleSetting //
+CREATE PROCEDURE adminArticle_AddArticleSetting(IN enabled TINYINT(1), IN templateArticleId INT,
+    IN articleSetting VARCHAR(255), IN articleSettingValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_setting (created, modified, enabled, template_article_id, article_setting, article_setting_value)
+    VALUES (created, created, enabled, templateArticleId, articleSetting, articleSettingValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetAuthorsByArticleId //
+CREATE PROCEDURE publicArticle_GetAuthorsByArticleId(IN articleId INT)
+BEGIN
+    SELECT au.* FROM author au
+    JOIN article_author aa ON aa.author_id = au.id
+    WHERE aa.article_id = articleId
+    ORDER BY aa.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetAuthorsByArticleId //
+CREATE PROCEDURE adminArticle_GetAuthorsByArticleId(IN articleId INT)
+BEGIN
+    SELECT aa.* FROM article_author aa WHERE aa.article_id = articleId ORDER BY aa.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleToAuthor //
+CREATE PROCEDURE adminArticle_AddArticleToAuthor(IN enabled TINYINT(1), IN articleId VARCHAR(20), IN authorId VARCHAR(20),
+    IN giftCardId VARCHAR(255), IN verified TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_author (created, modified, enabled, article_id, author_id, gift_card_id, verified)
+    VALUES (created, created, enabled, articleId, authorId, giftCardId, verified);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetArticleTypeDetail //
+CREATE PROCEDURE publicArticle_GetArticleTypeDetail(IN id INT)
+BEGIN
+    SELECT t.* FROM article_type t WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_GetDefaultRegionDetail //
+CREATE PROCEDURE adminRegion_GetDefaultRegionDetail()
+BEGIN
+    SELECT r.* FROM region r WHERE r.is_default = 1 ORDER BY r.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_GetContentTagByContentTypeContentIdDetail //
+CREATE PROCEDURE publicTag_GetContentTagByContentTypeContentIdDetail(IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT ct.* FROM content_tag ct WHERE ct.content_type_id = contentTypeId AND ct.content_id = contentId
+    ORDER BY ct.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 //
+CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypesAssocia_b0564420(IN contentTypeId INT,
+    IN associatedContentTypeId INT, IN associatedContentId INT, IN siteId INT)
+BEGIN
+    -- a null content type or site matches any
+    SELECT c.* FROM content_to_content c
+    WHERE (contentTypeId IS NULL OR c.content_type_id = contentTypeId)
+      AND c.associated_content_type_id = associatedContentTypeId
+      AND c.associated_content_id = associatedContentId
+      AND (siteId IS NULL OR c.site_id = siteId)
+    ORDER BY c.sort_order, c.id;
+END //
+
+DELIMITER ;

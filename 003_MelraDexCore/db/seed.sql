@@ -199,3 +199,19 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Core: articles, article rendering, archive/restore, content, categories and tags (helper h6) ====
+-- Article type "Guides" (content based, so it keeps no fixed URL of its own), a custom property, and the template
+-- article 6000 whose one section holds a text resource (ApplyArticleTemplate copies it).
+INSERT INTO article_type (id, site_id, article_type, content_based) VALUES
+    (6000, 1, 'Guides', 1);
+INSERT INTO custom_property (id, site_id, property_name, property_data_type) VALUES
+    (6000, 1, 'Difficulty', 'String');
+INSERT INTO article (id, site_id, article_type_id, article_title, is_article_template, published, date_published) VALUES
+    (6000, 1, 6000, 'Guide template', 1, 0, '2026-01-01');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, is_template_section, section_name) VALUES
+    (6000, 6000, 'Overview', 1, 1, 1, 'overview');
+INSERT INTO article_resource (id, article_section_id, article_resource_type_id, sort_order) VALUES
+    (6000, 6000, 9, 1);
+INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
+    (6000, 6000, 'Text', 'Write the overview here.');
