@@ -987,6 +987,10 @@ DELIMITER ;
 --                                                 AssociatedContentId, shortened as the EntLib stand-in calls names over 64 characters)
 --                                              -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
 --                                                 (ArticleCacheHandler on every ArticleDao.Save)                             -> 1, 3
+--   adminArticle_GetArticleResourceSettings    -> ArticleResourceSettingDao.GetArticleResourceSettings (GetArticleConfigurationEntity:
+--                                                 text resources)                                                            -> 2
+--   adminArticle_GetArticleResourceByParentResourceId -> ArticleResourceDao.GetArticleResourceByParentResourceId (same: the
+--                                                 resources inside a text resource)                                          -> 2
 -- Tables -------------------------------------------------------------------------------------------
 
 CREATE TABLE IF NOT EXISTS article (
@@ -1214,6 +1218,17 @@ CREATE TABLE IF NOT EXISTS content_to_content (
     KEY ix_content_to_content_associated (associated_content_type_id, associated_content_id)
 );
 
+CREATE TABLE IF NOT EXISTS article_resource_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    template_article_resource_id INT NOT NULL,
+    article_resource_setting VARCHAR(255) NOT NULL,
+    article_resource_setting_value TEXT NULL,
+    KEY ix_article_resource_setting_resource (template_article_resource_id)
+);
+
 -- Procedures ---------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -1432,6 +1447,20 @@ BEGIN
       AND c.associated_content_id = associatedContentId
       AND (siteId IS NULL OR c.site_id = siteId)
     ORDER BY c.sort_order, c.id;
+END //
+
+-- 2. Rendering an article's sections
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleResourceSettings //
+CREATE PROCEDURE adminArticle_GetArticleResourceSettings(IN resourceId INT)
+BEGIN
+    SELECT s.* FROM article_resource_setting s WHERE s.template_article_resource_id = resourceId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleResourceByParentResourceId //
+CREATE PROCEDURE adminArticle_GetArticleResourceByParentResourceId(IN parentResourceId INT)
+BEGIN
+    SELECT r.* FROM article_resource r WHERE r.parent_article_resource_id = parentResourceId ORDER BY r.sort_order, r.id;
 END //
 
 DELIMITER ;

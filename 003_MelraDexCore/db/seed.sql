@@ -215,3 +215,30 @@ INSERT INTO article_resource (id, article_section_id, article_resource_type_id, 
     (6000, 6000, 9, 1);
 INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
     (6000, 6000, 'Text', 'Write the overview here.');
+-- Article 6001 for rendering: one section holding a text, an image, a link and an exhibition vendor special
+-- resource (the last has no plugin).
+INSERT INTO article (id, site_id, article_type_id, article_title, published, date_published) VALUES
+    (6001, 1, 6000, 'Centrifuge X100 in the lab', 1, '2026-02-01');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, css_class, section_name) VALUES
+    (6001, 6001, 'Specifications', 1, 1, 'specs', 'specifications');
+INSERT INTO article_resource (id, article_section_id, article_resource_type_id, sort_order) VALUES
+    (6001, 6001, 9, 1),
+    (6002, 6001, 2, 2),
+    (6003, 6001, 1, 3),
+    (6004, 6001, 12, 4);
+INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
+    (6001, 6001, 'Text', '<p>Spins up to 15,000 rpm.</p>'),
+    (6002, 6002, 'ImageName', 'x100-front.jpg'),
+    (6003, 6002, 'Width', '200'),
+    (6004, 6002, 'Height', '150'),
+    (6005, 6002, 'ImageAltTag', 'Centrifuge X100'),
+    (6006, 6002, 'ImageCustomCss', ''),
+    (6007, 6002, 'ImageFigure', 'False'),
+    (6008, 6002, 'ImageZoom', 'False'),
+    (6009, 6003, 'Url', 'http://vendor.example/x100'),
+    (6010, 6003, 'IsInternalLink', 'False'),
+    (6011, 6003, 'IsOpenInNewWindow', 'True'),
+    (6012, 6003, 'IsNoFollowLink', 'False'),
+    (6013, 6003, 'Text', 'Datasheet'),
+    (6014, 6003, 'Title', 'X100 datasheet'),
+    (6015, 6003, 'CustomCss', '');
