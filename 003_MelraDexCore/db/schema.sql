@@ -960,7 +960,9 @@ DELIMITER ;
 -- Issue 16, purposes 1-5. Procedures: procedure -> DAO method (service method) -> job
 --   (jobs: 1 manage articles, 2 render an article's sections, 3 archive and restore content,
 --    4 content associations, metadata and ratings, 5 categories, sub-homes, tags and taxonomy)
---   publicArticle_GetArticleDetail             -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
+--   (tables article, article_type, content_to_content and the procedures marked "also h1" are the same text as in h1's
+--    section, so that either section alone runs its flows)
+--   publicArticle_GetArticleDetail (also h1)   -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
 --   adminArticle_AddArticle, adminArticle_UpdateArticle -> ArticleDao.Save (SaveArticleInformation, CloneArticle)          -> 1
 --   adminArticle_UpdateArticleArchiveStatus    -> ArticleDao.UpdateArticleArchiveStatus (ArticleService.SaveArticle)         -> 1
 --   adminArticle_AddArticleCustomProperty      -> ArticleCustomPropertyDao.Save (SaveArticleInformation, CloneArticle)        -> 1
@@ -979,11 +981,11 @@ DELIMITER ;
 --   publicArticle_GetAuthorsByArticleId        -> AuthorDao.GetAuthorsByArticle (CloneArticle)                               -> 1
 --   adminArticle_GetAuthorsByArticleId         -> ArticleAuthorDao.GetArticleAuthors (ArticleService.SaveArticle, 12 arguments) -> 1
 --   adminArticle_AddArticleToAuthor            -> ArticleAuthorDao.Save (same)                                               -> 1
---   publicArticle_GetArticleTypeDetail         -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
+--   publicArticle_GetArticleTypeDetail (also h1) -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
 --   adminRegion_GetDefaultRegionDetail         -> RegionDao.GetDefaultRegion (LocationService.GetDefaultRegion)              -> 1
 --   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTagInformation)      -> 1, 5
 
---   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (publicPlatform_GetContentToContentByContentTypes-
+--   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (also h1; publicPlatform_GetContentToContentByContentTypes-
 --                                                 AssociatedContentId, shortened as the EntLib stand-in calls names over 64 characters)
 --                                              -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
 --                                                 (ArticleCacheHandler on every ArticleDao.Save)                             -> 1, 3
@@ -1000,14 +1002,14 @@ CREATE TABLE IF NOT EXISTS article (
     enabled TINYINT(1) NOT NULL DEFAULT 1,
     site_id INT NOT NULL,
     article_type_id INT NOT NULL,
-    article_title VARCHAR(500) NOT NULL DEFAULT '',
-    article_sub_title VARCHAR(500) NULL,
+    article_title VARCHAR(1000) NOT NULL DEFAULT '',
+    article_sub_title VARCHAR(1000) NOT NULL DEFAULT '',
     article_summary TEXT NULL,
-    article_short_title VARCHAR(255) NULL,
+    article_short_title VARCHAR(255) NOT NULL DEFAULT '',
     featured_identifier INT NOT NULL DEFAULT 0,
     is_article_template TINYINT(1) NOT NULL DEFAULT 0,
     is_external TINYINT(1) NOT NULL DEFAULT 0,
-    thumbnail_image_code VARCHAR(255) NULL,
+    thumbnail_image_code VARCHAR(255) NOT NULL DEFAULT '',
     date_published DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     start_date DATETIME NULL,
     end_date DATETIME NULL,
@@ -1021,11 +1023,10 @@ CREATE TABLE IF NOT EXISTS article (
     flag4 BIGINT NOT NULL DEFAULT 0,
     search_content_modified TINYINT(1) NOT NULL DEFAULT 0,
     deleted TINYINT(1) NOT NULL DEFAULT 0,
-    exclude_from_search TINYINT(1) NOT NULL DEFAULT 0,
-    -- set by adminArticle_UpdateArticleArchiveStatus: an article past its end date may be archived
-    archivable TINYINT(1) NOT NULL DEFAULT 0,
-    KEY ix_article_site_type (site_id, article_type_id)
+    exclude_from_search TINYINT(1) NOT NULL DEFAULT 0
 );
+-- set by adminArticle_UpdateArticleArchiveStatus: an article past its end date may be archived
+ALTER TABLE article ADD COLUMN IF NOT EXISTS archivable TINYINT(1) NOT NULL DEFAULT 0;
 
 CREATE TABLE IF NOT EXISTS article_type (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1255,8 +1256,8 @@ BEGIN
         site_id, featured_identifier, is_article_template, is_external, article_short_title, thumbnail_image_code,
         date_published, start_date, end_date, published, external_url_id, article_template_id, open_new_window,
         flag1, flag2, flag3, flag4, search_content_modified, deleted, exclude_from_search)
-    VALUES (created, created, enabled, articleTypeId, articleTitle, articleSubTitle, articleSummary,
-        siteId, featuredIdentifier, isArticleTemplate, isExternal, articleShortTitle, thumbnailImageCode,
+    VALUES (created, created, enabled, articleTypeId, articleTitle, COALESCE(articleSubTitle, ''), articleSummary,
+        siteId, featuredIdentifier, isArticleTemplate, isExternal, COALESCE(articleShortTitle, ''), COALESCE(thumbnailImageCode, ''),
         datePublished, startDate, endDate, published, externalUrlId, articleTemplateId, openNewWindow,
         flag1, flag2, flag3, flag4, searchContentModified, deleted, excludeFromSearch);
     SET id = LAST_INSERT_ID();
@@ -1274,10 +1275,10 @@ CREATE PROCEDURE adminArticle_UpdateArticle(IN id INT, IN enabled TINYINT(1), IN
 BEGIN
     SET modified = NOW();
     UPDATE article a SET a.modified = modified, a.enabled = enabled, a.article_type_id = articleTypeId,
-        a.article_title = articleTitle, a.article_sub_title = articleSubTitle, a.article_summary = articleSummary,
+        a.article_title = articleTitle, a.article_sub_title = COALESCE(articleSubTitle, ''), a.article_summary = articleSummary,
         a.site_id = siteId, a.featured_identifier = featuredIdentifier, a.is_article_template = isArticleTemplate,
-        a.is_external = isExternal, a.article_short_title = articleShortTitle,
-        a.thumbnail_image_code = thumbnailImageCode, a.date_published = datePublished, a.start_date = startDate,
+        a.is_external = isExternal, a.article_short_title = COALESCE(articleShortTitle, ''),
+        a.thumbnail_image_code = COALESCE(thumbnailImageCode, ''), a.date_published = datePublished, a.start_date = startDate,
         a.end_date = endDate, a.published = published, a.external_url_id = externalUrlId,
         a.article_template_id = articleTemplateId, a.open_new_window = openNewWindow, a.flag1 = flag1,
         a.flag2 = flag2, a.flag3 = flag3, a.flag4 = flag4, a.search_content_modified = searchContentModified,
@@ -1440,12 +1441,12 @@ DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypesAssocia
 CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypesAssocia_b0564420(IN contentTypeId INT,
     IN associatedContentTypeId INT, IN associatedContentId INT, IN siteId INT)
 BEGIN
-    -- a null content type or site matches any
     SELECT c.* FROM content_to_content c
-    WHERE (contentTypeId IS NULL OR c.content_type_id = contentTypeId)
-      AND c.associated_content_type_id = associatedContentTypeId
-      AND c.associated_content_id = associatedContentId
+    WHERE c.associated_content_type_id = associatedContentTypeId
+      AND (contentTypeId IS NULL OR c.content_type_id = contentTypeId)
+      AND (associatedContentId IS NULL OR c.associated_content_id = associatedContentId)
       AND (siteId IS NULL OR c.site_id = siteId)
+      AND c.enabled = 1
     ORDER BY c.sort_order, c.id;
 END //
 
