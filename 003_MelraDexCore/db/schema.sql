@@ -993,6 +993,16 @@ DELIMITER ;
 --                                                 text resources)                                                            -> 2
 --   adminArticle_GetArticleResourceByParentResourceId -> ArticleResourceDao.GetArticleResourceByParentResourceId (same: the
 --                                                 resources inside a text resource)                                          -> 2
+--   adminArticle_RemoveArchivedArticleAndRelations -> ArticleDao.RemoveArchivedArticleAndRelations
+--                                                 (ArticleService.RemoveArchivedArticleAndRelations)                        -> 3
+--   adminArticle_RestoreArchivedArticle        -> ArticleDao.RestoreArchivedArticle (ArticleRestoreService.RestoreArchivedArticle) -> 3
+--   adminArticle_AddArticleSectionWithIdentity -> ArticleSectionDao.SaveArticleSectionWithIdentity (same)                   -> 3
+--   adminPlatform_RestoreContentToContent      -> ContentToContentDao.RestoreContentToContent (same)                        -> 3
+--   adminArchivedArticle_RemoveRestoredArticle -> ArchivedArticleDao.RemoveRestoredArticle (ArchivedArticleService, same)    -> 3
+--   adminArchivedProduct_GetArchivedProductByProductId (also h1) -> ArchivedProductDao.GetArchivedProductByProductId
+--                                                 (ArchivedProductService.GetArchivedProductByProductId)                    -> 3
+--   publicPlatform_GetContentToContentByContentTypes (also h1) -> ContentToContentDao.GetContentToContentByContentTypes
+--                                                 (ContentService.GetContentToContentByContentTypes)                        -> 3, 4
 -- Tables -------------------------------------------------------------------------------------------
 
 CREATE TABLE IF NOT EXISTS article (
@@ -1230,6 +1240,39 @@ CREATE TABLE IF NOT EXISTS article_resource_setting (
     KEY ix_article_resource_setting_resource (template_article_resource_id)
 );
 
+CREATE TABLE IF NOT EXISTS archived_article (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    site_id INT NOT NULL,
+    title VARCHAR(1000) NOT NULL DEFAULT '',
+    authors VARCHAR(1000) NULL,
+    article_type_id INT NOT NULL,
+    is_restore TINYINT(1) NOT NULL DEFAULT 0,
+    is_restore_error TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_archived_article_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS archived_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    site_id INT NOT NULL,
+    vendor_id INT NOT NULL DEFAULT 0,
+    product_name VARCHAR(255) NOT NULL DEFAULT '',
+    catalog_number VARCHAR(255) NOT NULL DEFAULT '',
+    is_restore TINYINT(1) NOT NULL DEFAULT 0,
+    is_restore_error TINYINT(1) NOT NULL DEFAULT 0,
+    restore_disabled TINYINT(1) NOT NULL DEFAULT 0,
+    quantity VARCHAR(255) NULL,
+    restore_hidden TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_archived_product_product (product_id)
+);
+
 -- Procedures ---------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -1462,6 +1505,102 @@ DROP PROCEDURE IF EXISTS adminArticle_GetArticleResourceByParentResourceId //
 CREATE PROCEDURE adminArticle_GetArticleResourceByParentResourceId(IN parentResourceId INT)
 BEGIN
     SELECT r.* FROM article_resource r WHERE r.parent_article_resource_id = parentResourceId ORDER BY r.sort_order, r.id;
+END //
+
+-- 3. Archive and restore
+
+DROP PROCEDURE IF EXISTS adminArticle_RemoveArchivedArticleAndRelations //
+CREATE PROCEDURE adminArticle_RemoveArchivedArticleAndRelations(IN articleId INT)
+BEGIN
+    -- the live article and the rows that hang on it (content type 4: Article)
+    DELETE ra FROM article_resource_attribute ra
+    JOIN article_resource r ON r.id = ra.article_resource_id
+    JOIN article_section s ON s.id = r.article_section_id
+    WHERE s.article_id = articleId;
+    DELETE r FROM article_resource r JOIN article_section s ON s.id = r.article_section_id WHERE s.article_id = articleId;
+    DELETE s FROM article_section s WHERE s.article_id = articleId;
+    DELETE p FROM article_custom_property p WHERE p.article_id = articleId;
+    DELETE aa FROM article_author aa WHERE aa.article_id = articleId;
+    DELETE c FROM content_to_content c
+    WHERE (c.content_type_id = 4 AND c.content_id = articleId) OR (c.associated_content_type_id = 4 AND c.associated_content_id = articleId);
+    DELETE l FROM legacy_fixed_url l JOIN fixed_url f ON f.id = l.fixed_url_id WHERE f.content_type_id = 4 AND f.content_id = articleId;
+    DELETE fs FROM fixed_url_setting fs JOIN fixed_url f ON f.id = fs.fixed_url_id WHERE f.content_type_id = 4 AND f.content_id = articleId;
+    DELETE f FROM fixed_url f WHERE f.content_type_id = 4 AND f.content_id = articleId;
+    DELETE a FROM article a WHERE a.id = articleId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_RestoreArchivedArticle //
+CREATE PROCEDURE adminArticle_RestoreArchivedArticle(IN articleId INT, IN articleTypeId INT, IN articleTitle VARCHAR(1000),
+    IN articleSubTitle VARCHAR(1000), IN articleSummary TEXT, IN siteId INT, IN featuredIdentifier VARCHAR(20),
+    IN isArticleTemplate TINYINT(1), IN isExternal TINYINT(1), IN articleShortTitle VARCHAR(255),
+    IN thumbnailImageCode VARCHAR(255), IN datePublished DATETIME, IN startDate DATETIME, IN endDate DATETIME,
+    IN published TINYINT(1), IN externalUrlId INT, IN articleTemplateId INT, IN openNewWindow INT,
+    IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT, IN searchContentModified TINYINT(1),
+    IN deleted TINYINT(1), IN excludeFromSearch TINYINT(1), IN created DATETIME, IN enabled TINYINT(1))
+BEGIN
+    -- the article comes back under its own id and creation time
+    INSERT INTO article (id, created, modified, enabled, article_type_id, article_title, article_sub_title, article_summary,
+        site_id, featured_identifier, is_article_template, is_external, article_short_title, thumbnail_image_code,
+        date_published, start_date, end_date, published, external_url_id, article_template_id, open_new_window,
+        flag1, flag2, flag3, flag4, search_content_modified, deleted, exclude_from_search)
+    VALUES (articleId, created, NOW(), enabled, articleTypeId, articleTitle, COALESCE(articleSubTitle, ''), articleSummary,
+        siteId, featuredIdentifier, isArticleTemplate, isExternal, COALESCE(articleShortTitle, ''), COALESCE(thumbnailImageCode, ''),
+        datePublished, startDate, endDate, published, externalUrlId, articleTemplateId, openNewWindow,
+        flag1, flag2, flag3, flag4, searchContentModified, deleted, excludeFromSearch);
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleSectionWithIdentity //
+CREATE PROCEDURE adminArticle_AddArticleSectionWithIdentity(IN enabled TINYINT(1), IN articleId INT, IN sectionTitle VARCHAR(500),
+    IN pageNumber INT, IN sortOrder INT, IN isPopup TINYINT(1), IN previewImageCode VARCHAR(255),
+    IN previewImageTitle VARCHAR(255), IN cssClass VARCHAR(255), IN templateSectionId INT,
+    IN isTemplateSection TINYINT(1), IN toggleSection TINYINT(1), IN toggleText VARCHAR(500),
+    IN sectionName VARCHAR(255), IN hideWhenEmpty TINYINT(1), IN article_section_id INT, IN created DATETIME)
+BEGIN
+    INSERT INTO article_section (id, created, modified, enabled, article_id, section_title, page_number, sort_order, is_popup,
+        preview_image_code, preview_image_title, css_class, template_section_id, is_template_section, toggle_section,
+        toggle_text, section_name, hide_when_empty)
+    VALUES (article_section_id, created, NOW(), enabled, articleId, sectionTitle, pageNumber, sortOrder, isPopup,
+        previewImageCode, previewImageTitle, cssClass, templateSectionId, isTemplateSection, toggleSection,
+        toggleText, sectionName, hideWhenEmpty);
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_RestoreContentToContent //
+CREATE PROCEDURE adminPlatform_RestoreContentToContent(IN enabled TINYINT(1), IN associatedContentId INT,
+    IN associatedContentTypeId INT, IN contentId INT, IN contentTypeId INT, IN siteId INT, IN associatedSiteId INT,
+    IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_to_content (created, modified, enabled, site_id, content_type_id, content_id, associated_site_id,
+        associated_content_type_id, associated_content_id, sort_order)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, associatedSiteId,
+        associatedContentTypeId, associatedContentId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArchivedArticle_RemoveRestoredArticle //
+CREATE PROCEDURE adminArchivedArticle_RemoveRestoredArticle(IN articleId INT)
+BEGIN
+    DELETE a FROM archived_article a WHERE a.article_id = articleId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArchivedProduct_GetArchivedProductByProductId //
+CREATE PROCEDURE adminArchivedProduct_GetArchivedProductByProductId(IN productId INT)
+BEGIN
+    SELECT a.* FROM archived_product a WHERE a.product_id = productId ORDER BY a.id;
+END //
+
+-- 4. Content associations, metadata and ratings
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypes //
+CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypes(IN siteId INT, IN contentTypeId INT,
+    IN associatedContentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT c.* FROM content_to_content c
+    WHERE c.site_id = siteId AND c.content_type_id = contentTypeId
+      AND (associatedContentTypeId IS NULL OR c.associated_content_type_id = associatedContentTypeId)
+      AND (contentId IS NULL OR c.content_id = contentId)
+      AND c.enabled = 1
+    ORDER BY c.sort_order, c.id;
 END //
 
 DELIMITER ;

@@ -242,3 +242,21 @@ INSERT INTO article_resource_attribute (id, article_resource_id, article_resourc
     (6013, 6003, 'Text', 'Datasheet'),
     (6014, 6003, 'Title', 'X100 datasheet'),
     (6015, 6003, 'CustomCss', '');
+-- Article 6002, archived (its archive row 6000) and then restored by the archive and restore test; product 6000 lives
+-- in the archive only.
+INSERT INTO article (id, site_id, article_type_id, article_title, published, date_published) VALUES
+    (6002, 1, 6000, 'Pipette calibration, 2019 edition', 1, '2019-05-01');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, section_name) VALUES
+    (6002, 6002, 'Steps', 1, 1, 'steps');
+INSERT INTO article_resource (id, article_section_id, article_resource_type_id, sort_order) VALUES
+    (6005, 6002, 9, 1);
+INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
+    (6016, 6005, 'Text', '<p>Weigh ten draws of water.</p>');
+INSERT INTO article_custom_property (id, article_id, custom_property_id, custom_property_value) VALUES
+    (6000, 6002, 6000, 'Advanced');
+INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
+    (6000, 1, 4, 6002, 1, 2, 2);
+INSERT INTO archived_article (id, article_id, site_id, title, authors, article_type_id, is_restore) VALUES
+    (6000, 6002, 1, 'Pipette calibration, 2019 edition', '', 6000, 1);
+INSERT INTO archived_product (id, product_id, site_id, vendor_id, product_name, catalog_number) VALUES
+    (6000, 6000, 1, 2, 'Pipette P10 (discontinued)', 'P-10');
