@@ -1003,6 +1003,17 @@ DELIMITER ;
 --                                                 (ArchivedProductService.GetArchivedProductByProductId)                    -> 3
 --   publicPlatform_GetContentToContentByContentTypes (also h1) -> ContentToContentDao.GetContentToContentByContentTypes
 --                                                 (ContentService.GetContentToContentByContentTypes)                        -> 3, 4
+--   adminPlatform_AddContentToContent          -> ContentToContentDao.Save (ContentService.SaveContentToContent)            -> 4
+--   adminProduct_UpdateProductContentModifiedStatus -> ProductDao.UpdateProductContentModifiedStatus (same, a product end) -> 4
+--   adminPlatform_AddContentMetadata           -> ContentMetadataDao.Save (ContentService.SaveContentMetadata)              -> 4
+--   adminPlatform_GetContentMetadata           -> ContentMetadataDao.GetById (ContentService.GetContentMetadata)            -> 4
+--   adminContentRating_AddContentRating, adminContentRating_UpdateContentRating -> ContentRatingDao.Save
+--                                                 (ContentService.SaveContentRating)                                        -> 4
+--   publicPlatform_GetContentRatingByContentTypeIdContentIdSiteId -> ContentRatingDao.GetContentRating
+--                                                 (ContentService.GetContentRating)                                         -> 4
+--   adminPlatform_DeleteContentToContentSettingBySiteIdList -> ContentToContentSettingDao.DeleteContentToContentSettings
+--                                                 (AssociationService.DeleteAssociationsBySiteId)                           -> 4
+--   adminPlatform_DeleteContentToContentBySiteIdList -> ContentToContentDao.DeleteContentToContent(siteId) (same)           -> 4
 -- Tables -------------------------------------------------------------------------------------------
 
 CREATE TABLE IF NOT EXISTS article (
@@ -1271,6 +1282,46 @@ CREATE TABLE IF NOT EXISTS archived_product (
     quantity VARCHAR(255) NULL,
     restore_hidden TINYINT(1) NOT NULL DEFAULT 0,
     KEY ix_archived_product_product (product_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_to_content_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_to_content_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_content_to_content_setting_link (content_to_content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_metadata (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    keywords VARCHAR(1000) NOT NULL DEFAULT '',
+    title_tag VARCHAR(255) NOT NULL DEFAULT '',
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    noindex VARCHAR(50) NOT NULL DEFAULT '',
+    referrer_policy_id INT NOT NULL DEFAULT 0,
+    KEY ix_content_metadata_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_rating (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    rating DECIMAL(9,4) NOT NULL DEFAULT 0,
+    rating_count INT NOT NULL DEFAULT 0,
+    KEY ix_content_rating_content (content_type_id, content_id)
 );
 
 -- Procedures ---------------------------------------------------------------------------------------
@@ -1601,6 +1652,88 @@ BEGIN
       AND (contentId IS NULL OR c.content_id = contentId)
       AND c.enabled = 1
     ORDER BY c.sort_order, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddContentToContent //
+CREATE PROCEDURE adminPlatform_AddContentToContent(IN enabled TINYINT(1), IN associatedContentId INT,
+    IN associatedContentTypeId INT, IN contentId INT, IN contentTypeId INT, IN siteId INT, IN associatedSiteId INT,
+    IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_to_content (created, modified, enabled, site_id, content_type_id, content_id, associated_site_id,
+        associated_content_type_id, associated_content_id, sort_order)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, associatedSiteId,
+        associatedContentTypeId, associatedContentId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductContentModifiedStatus //
+CREATE PROCEDURE adminProduct_UpdateProductContentModifiedStatus(IN productList TEXT, IN contentModofied TINYINT(1))
+BEGIN
+    -- productList: comma-separated product ids
+    UPDATE product p SET p.search_content_modified = contentModofied, p.modified = NOW()
+    WHERE FIND_IN_SET(p.id, REPLACE(productList, ' ', '')) > 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddContentMetadata //
+CREATE PROCEDURE adminPlatform_AddContentMetadata(IN enabled TINYINT(1), IN siteId INT, IN contentTypeId INT, IN contentId INT,
+    IN keywords VARCHAR(1000), IN titleTag VARCHAR(255), IN description VARCHAR(1000), IN noindex VARCHAR(50),
+    IN referrerPolicyTypeId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_metadata (created, modified, enabled, site_id, content_type_id, content_id, keywords, title_tag,
+        description, noindex, referrer_policy_id)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, COALESCE(keywords, ''), COALESCE(titleTag, ''),
+        COALESCE(description, ''), COALESCE(noindex, ''), referrerPolicyTypeId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetContentMetadata //
+CREATE PROCEDURE adminPlatform_GetContentMetadata(IN id INT)
+BEGIN
+    SELECT m.* FROM content_metadata m WHERE m.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminContentRating_AddContentRating //
+CREATE PROCEDURE adminContentRating_AddContentRating(IN enabled TINYINT(1), IN contentTypeId INT, IN contentId INT,
+    IN rating DECIMAL(9,4), IN siteId INT, IN ratingCount INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_rating (created, modified, enabled, site_id, content_type_id, content_id, rating, rating_count)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, rating, ratingCount);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminContentRating_UpdateContentRating //
+CREATE PROCEDURE adminContentRating_UpdateContentRating(IN id INT, IN enabled TINYINT(1), IN contentTypeId INT,
+    IN contentId INT, IN rating DECIMAL(9,4), IN siteId INT, IN ratingCount INT, OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE content_rating r SET r.modified = modified, r.enabled = enabled, r.content_type_id = contentTypeId,
+        r.content_id = contentId, r.rating = rating, r.site_id = siteId, r.rating_count = ratingCount
+    WHERE r.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentRatingByContentTypeIdContentIdSiteId //
+CREATE PROCEDURE publicPlatform_GetContentRatingByContentTypeIdContentIdSiteId(IN siteId INT, IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT r.* FROM content_rating r
+    WHERE r.site_id = siteId AND r.content_type_id = contentTypeId AND r.content_id = contentId
+    ORDER BY r.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentSettingBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM content_to_content_setting s
+    JOIN content_to_content c ON c.id = s.content_to_content_id
+    WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM content_to_content c WHERE c.site_id = siteId;
 END //
 
 DELIMITER ;
