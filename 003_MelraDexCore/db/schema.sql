@@ -1014,6 +1014,20 @@ DELIMITER ;
 --   adminPlatform_DeleteContentToContentSettingBySiteIdList -> ContentToContentSettingDao.DeleteContentToContentSettings
 --                                                 (AssociationService.DeleteAssociationsBySiteId)                           -> 4
 --   adminPlatform_DeleteContentToContentBySiteIdList -> ContentToContentDao.DeleteContentToContent(siteId) (same)           -> 4
+--   adminProduct_AddCategory                   -> CategoryDao.Save (CategoryService.SaveCategoryInformation)                -> 5
+--   publicProduct_GetCategoryDetail (also h1)  -> CategoryDao.GetById (CategoryService.GetById, SaveCategoryInformation: the parent) -> 5
+--   adminProduct_AddCategoryBranch             -> CategoryBranchDao.Save (SaveCategoryInformation: the branch to the parent) -> 5
+--   adminProduct_AddCategoryParameter          -> CategoryParameterDao.Save (SaveCategoryInformation)                       -> 5
+--   publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016 (also h1; publicProduct_GetCategoryParameterByCategoryId-
+--                                                 ParameterTypeDetail) -> CategoryParameterDao.GetCategoryParameter
+--                                                 (CategoryService.GetCategoryParameter)                                    -> 5
+--   publicSubHome_GetEnabledSubHomeBySiteIdList (also h1) -> SubHomeDao.GetEnabledSubHomesBySiteId
+--                                                 (CategoryService.GetEnabledSubHomesBySiteId)                              -> 5
+--   publicTag_AddContentTag                    -> ContentTagDao.Save (TagService.AddTagInformation)                         -> 5
+--   publicTag_AddTag                           -> TagDao.Save (same)                                                        -> 5
+--   publicTag_GetTagByContentTagIdList         -> TagDao.GetTags(contentTagId) (TagService.GetTagInformation)               -> 5
+--   adminTag_DeleteContentTagBySiteId          -> ContentTagDao.DeleteContentTags (TaxonomyService.ResetTaxonomy)           -> 5
+--   adminTag_DeleteTagBySiteId                 -> TagDao.DeleteTags (same)                                                  -> 5
 -- Tables -------------------------------------------------------------------------------------------
 
 CREATE TABLE IF NOT EXISTS article (
@@ -1322,6 +1336,69 @@ CREATE TABLE IF NOT EXISTS content_rating (
     rating DECIMAL(9,4) NOT NULL DEFAULT 0,
     rating_count INT NOT NULL DEFAULT 0,
     KEY ix_content_rating_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_name VARCHAR(255) NOT NULL,
+    category_type_id INT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    short_name VARCHAR(255) NOT NULL DEFAULT '',
+    specification TEXT NULL,
+    is_search_category TINYINT(1) NOT NULL DEFAULT 0,
+    is_displayed TINYINT(1) NOT NULL DEFAULT 1,
+    matrix_type INT NOT NULL DEFAULT 0,
+    product_count INT NOT NULL DEFAULT 0,
+    auto_generated TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    url_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS category_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    category_parameter_value TEXT NULL,
+    KEY ix_category_parameter_category_type (category_id, parameter_type_id)
+);
+
+CREATE TABLE IF NOT EXISTS sub_home (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_id INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL,
+    display_name VARCHAR(255) NOT NULL DEFAULT '',
+    subhome_order INT NOT NULL DEFAULT 0,
+    KEY ix_sub_home_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS category_branch (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    sub_category_id INT NOT NULL,
+    category_branch_type_id INT NOT NULL DEFAULT 0,
+    display_name VARCHAR(255) NOT NULL DEFAULT '',
+    display_in_digest_view TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    sort_order INT NOT NULL DEFAULT 0,
+    jump_page_display_name VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_category_branch_category (category_id),
+    KEY ix_category_branch_sub_category (sub_category_id)
 );
 
 -- Procedures ---------------------------------------------------------------------------------------
@@ -1734,6 +1811,108 @@ DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentBySiteIdList //
 CREATE PROCEDURE adminPlatform_DeleteContentToContentBySiteIdList(IN siteId INT)
 BEGIN
     DELETE c FROM content_to_content c WHERE c.site_id = siteId;
+END //
+
+-- 5. Categories, sub-homes, tags and taxonomy
+
+DROP PROCEDURE IF EXISTS adminProduct_AddCategory //
+CREATE PROCEDURE adminProduct_AddCategory(IN enabled TINYINT(1), IN siteId INT, IN categoryName VARCHAR(255),
+    IN categoryTypeId INT, IN description TEXT, IN shortName VARCHAR(255), IN specification TEXT,
+    IN isSearchCategory TINYINT(1), IN isDisplayed TINYINT(1), IN matrixType INT, IN productCount INT,
+    IN autoGenerated TINYINT(1), IN hidden TINYINT(1), IN hasImage TINYINT(1), IN urlId INT, IN sort_order INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO category (created, modified, enabled, site_id, category_name, category_type_id, description, short_name,
+        specification, is_search_category, is_displayed, matrix_type, product_count, auto_generated, hidden, has_image,
+        url_id, sort_order)
+    VALUES (created, created, enabled, siteId, categoryName, categoryTypeId, description, COALESCE(shortName, ''),
+        specification, isSearchCategory, isDisplayed, matrixType, productCount, autoGenerated, hidden, hasImage,
+        urlId, sort_order);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryDetail //
+CREATE PROCEDURE publicProduct_GetCategoryDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM category c WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016 //
+CREATE PROCEDURE publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016(IN categoryId INT, IN parameterTypeId INT)
+BEGIN
+    SELECT c.* FROM category_parameter c
+    WHERE c.category_id = categoryId AND c.parameter_type_id = parameterTypeId
+    ORDER BY c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSubHome_GetEnabledSubHomeBySiteIdList //
+CREATE PROCEDURE publicSubHome_GetEnabledSubHomeBySiteIdList(IN siteId INT)
+BEGIN
+    SELECT s.* FROM sub_home s WHERE s.site_id = siteId AND s.enabled = 1 ORDER BY s.subhome_order, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddCategoryBranch //
+CREATE PROCEDURE adminProduct_AddCategoryBranch(IN enabled TINYINT(1), IN categoryId INT, IN subCategoryId INT,
+    IN categoryBranchTypeId INT, IN displayName VARCHAR(255), IN displayInDigestView TINYINT(1), IN sortOrder INT,
+    IN hidden TINYINT(1), IN jumpPageDisplayName VARCHAR(255), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO category_branch (created, modified, enabled, category_id, sub_category_id, category_branch_type_id,
+        display_name, display_in_digest_view, hidden, sort_order, jump_page_display_name)
+    VALUES (created, created, enabled, categoryId, subCategoryId, categoryBranchTypeId,
+        COALESCE(displayName, ''), displayInDigestView, hidden, sortOrder, COALESCE(jumpPageDisplayName, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddCategoryParameter //
+CREATE PROCEDURE adminProduct_AddCategoryParameter(IN enabled TINYINT(1), IN categoryId INT, IN parameterTypeId INT,
+    IN categoryParameterValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO category_parameter (created, modified, enabled, category_id, parameter_type_id, category_parameter_value)
+    VALUES (created, created, enabled, categoryId, parameterTypeId, categoryParameterValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_AddContentTag //
+CREATE PROCEDURE publicTag_AddContentTag(IN enabled TINYINT(1), IN contentTypeId INT, IN contentId INT, IN siteId INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_tag (created, modified, enabled, site_id, content_type_id, content_id)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_AddTag //
+CREATE PROCEDURE publicTag_AddTag(IN enabled TINYINT(1), IN ContentTagId INT, IN tagName VARCHAR(255), IN userId INT,
+    IN isPublicUser TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO tag (created, modified, enabled, content_tag_id, tag, user_id, is_public_user)
+    VALUES (created, created, enabled, ContentTagId, tagName, userId, isPublicUser);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_GetTagByContentTagIdList //
+CREATE PROCEDURE publicTag_GetTagByContentTagIdList(IN contentTagId INT)
+BEGIN
+    SELECT t.* FROM tag t WHERE t.content_tag_id = contentTagId ORDER BY t.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminTag_DeleteContentTagBySiteId //
+CREATE PROCEDURE adminTag_DeleteContentTagBySiteId(IN siteId INT)
+BEGIN
+    DELETE ct FROM content_tag ct WHERE ct.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminTag_DeleteTagBySiteId //
+CREATE PROCEDURE adminTag_DeleteTagBySiteId(IN siteId INT)
+BEGIN
+    -- ResetTaxonomy deletes the site's content tags first, so the site's tags are those left without one too
+    DELETE t FROM tag t LEFT JOIN content_tag ct ON ct.id = t.content_tag_id
+    WHERE ct.id IS NULL OR ct.site_id = siteId;
 END //
 
 DELIMITER ;

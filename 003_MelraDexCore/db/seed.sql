@@ -260,3 +260,10 @@ INSERT INTO archived_article (id, article_id, site_id, title, authors, article_t
     (6000, 6002, 1, 'Pipette calibration, 2019 edition', '', 6000, 1);
 INSERT INTO archived_product (id, product_id, site_id, vendor_id, product_name, catalog_number) VALUES
     (6000, 6000, 1, 2, 'Pipette P10 (discontinued)', 'P-10');
+-- Category 6000, the parent of the categories the category test saves; sub-homes of site id 6000 (no site row: only
+-- the sub-home lookup reads them), one of them disabled.
+INSERT INTO category (id, site_id, category_name, category_type_id, matrix_type) VALUES
+    (6000, 1, 'Lab equipment', 2, 1);
+INSERT INTO sub_home (id, site_id, category_id, name, display_name, subhome_order, enabled) VALUES
+    (6000, 6000, 6000, 'bench', 'Bench tools', 2, 1),
+    (6001, 6000, 6000, 'old', 'Old tools', 1, 0);
