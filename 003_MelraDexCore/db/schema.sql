@@ -960,8 +960,9 @@ DELIMITER ;
 -- Issue 16, purposes 1-5. Procedures: procedure -> DAO method (service method) -> job
 --   (jobs: 1 manage articles, 2 render an article's sections, 3 archive and restore content,
 --    4 content associations, metadata and ratings, 5 categories, sub-homes, tags and taxonomy)
---   (tables article, article_type, content_to_content and the procedures marked "also h1" are the same text as in h1's
---    section, so that either section alone runs its flows)
+--   (the tables article, article_type, content_to_content, archived_product, content_metadata, category,
+--    category_parameter and sub_home, and the procedures marked "also h1", are the same text as in h1's section, so
+--    that either section alone runs its flows; article gets one more column here, archivable)
 --   publicArticle_GetArticleDetail (also h1)   -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
 --   adminArticle_AddArticle, adminArticle_UpdateArticle -> ArticleDao.Save (SaveArticleInformation, CloneArticle)          -> 1
 --   adminArticle_UpdateArticleArchiveStatus    -> ArticleDao.UpdateArticleArchiveStatus (ArticleService.SaveArticle)         -> 1
@@ -984,7 +985,6 @@ DELIMITER ;
 --   publicArticle_GetArticleTypeDetail (also h1) -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
 --   adminRegion_GetDefaultRegionDetail         -> RegionDao.GetDefaultRegion (LocationService.GetDefaultRegion)              -> 1
 --   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTagInformation)      -> 1, 5
-
 --   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (also h1; publicPlatform_GetContentToContentByContentTypes-
 --                                                 AssociatedContentId, shortened as the EntLib stand-in calls names over 64 characters)
 --                                              -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
@@ -1028,6 +1028,7 @@ DELIMITER ;
 --   publicTag_GetTagByContentTagIdList         -> TagDao.GetTags(contentTagId) (TagService.GetTagInformation)               -> 5
 --   adminTag_DeleteContentTagBySiteId          -> ContentTagDao.DeleteContentTags (TaxonomyService.ResetTaxonomy)           -> 5
 --   adminTag_DeleteTagBySiteId                 -> TagDao.DeleteTags (same)                                                  -> 5
+
 -- Tables -------------------------------------------------------------------------------------------
 
 CREATE TABLE IF NOT EXISTS article (

@@ -48,7 +48,9 @@ namespace MelraDex.Tests
             Assert.Empty(articleService.GetArticleSections(6002));
             Assert.Empty(contentService.GetContentToContentByContentTypes(1, ContentType.Article, ContentType.Product, 6002));
 
-            ServiceFactory.CreateService<ArticleRestoreService>().RestoreArchivedArticle(archived);
+            var restoreService = ServiceFactory.CreateService<ArticleRestoreService>();
+            restoreService.RestoreArchivedArticle(null);   // nothing to restore: ignored
+            restoreService.RestoreArchivedArticle(archived);
             MelraDex.Caching.Cache.Instance.Clear();
             Article restored = articleService.GetArticle(6002);
             Assert.Equal("Pipette calibration, 2019 edition", restored.Title);
