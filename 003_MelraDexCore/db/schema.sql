@@ -1529,26 +1529,6 @@ BEGIN
     ORDER BY l.id;
 END //
 
-DROP PROCEDURE IF EXISTS publicPlatform_GetContentToContentByContentTypes //
-CREATE PROCEDURE publicPlatform_GetContentToContentByContentTypes(IN siteId INT, IN contentTypeId INT, IN associatedContentTypeId INT, IN contentId INT)
-BEGIN
-    -- a NULL associated content type or content id filters nothing
-    SELECT c.* FROM content_to_content c
-    WHERE c.site_id = siteId AND c.content_type_id = contentTypeId
-      AND (associatedContentTypeId IS NULL OR c.associated_content_type_id = associatedContentTypeId)
-      AND (contentId IS NULL OR c.content_id = contentId)
-    ORDER BY c.sort_order, c.id;
-END //
-
-DROP PROCEDURE IF EXISTS publicSearchCategory_GetEnabledSearchOptions //
-CREATE PROCEDURE publicSearchCategory_GetEnabledSearchOptions(IN optionIds TEXT)
-BEGIN
-    -- optionIds: comma-separated search option ids, e.g. "3,7" (empty: none)
-    SELECT o.* FROM search_option o
-    WHERE o.enabled = 1 AND FIND_IN_SET(o.id, optionIds) > 0
-    ORDER BY o.sort_order, o.id;
-END //
-
 DROP PROCEDURE IF EXISTS adminSpiderManagement_GetAllUserAgents //
 CREATE PROCEDURE adminSpiderManagement_GetAllUserAgents()
 BEGIN
@@ -1637,6 +1617,769 @@ BEGIN
     JOIN product_to_category pc ON pc.product_id = p.id
     WHERE pc.category_id = id
     ORDER BY p.`rank`, p.id;
+END //
+
+DELIMITER ;
+
+-- ==== Core: articles, article rendering, archive/restore, content, categories and tags (helper h6) ====
+-- Issue 16, purposes 1-5. Procedures: procedure -> DAO method (service method) -> job
+--   (jobs: 1 manage articles, 2 render an article's sections, 3 archive and restore content,
+--    4 content associations, metadata and ratings, 5 categories, sub-homes, tags and taxonomy)
+--   (the tables article, article_type, content_to_content, archived_product, content_metadata, category,
+--    category_parameter and sub_home, and the procedures marked "also h1", are the same text as in h1's section, so
+--    that either section alone runs its flows; article gets one more column here, archivable)
+--   publicArticle_GetArticleDetail (also h1)   -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
+--   adminArticle_AddArticle, adminArticle_UpdateArticle -> ArticleDao.Save (SaveArticleInformation, CloneArticle)          -> 1
+--   adminArticle_UpdateArticleArchiveStatus    -> ArticleDao.UpdateArticleArchiveStatus (ArticleService.SaveArticle)         -> 1
+--   adminArticle_AddArticleCustomProperty      -> ArticleCustomPropertyDao.Save (SaveArticleInformation, CloneArticle)        -> 1
+--   adminArticle_GetArticleCustomPropertyList  -> ArticleCustomPropertyDao.GetArticleCustomProperty (GetArticleCustomProperties) -> 1
+--   publicArticle_GetArticleSectionByArticleIdList -> ArticleSectionDao.GetArticleSections (ApplyArticleTemplate,
+--                                                 GetArticleConfigurationEntity)                                             -> 1, 2
+--   adminArticle_AddArticleSection             -> ArticleSectionDao.Save (ApplyArticleTemplate)                              -> 1
+--   adminArticle_GetResourceBySectionId        -> ArticleResourceDao.GetArticleResource (GetArticleResourceInformation)      -> 1, 2
+--   adminArticle_AddArticleResource            -> ArticleResourceDao.Save (ApplyArticleTemplate)                             -> 1
+--   adminArticle_GetResourceAttributeByResourceId -> ArticleResourceAttributeDao.GetResourceAttribute (same)                 -> 1, 2
+--   adminArticle_AddArticleResourceAttribute   -> ArticleResourceAttributeDao.Save (ApplyArticleTemplate)                    -> 1
+--   adminArticle_GetArticleSectionSettings     -> ArticleSectionSettingDao.GetArticleSectionSettings (ApplyArticleTemplate,
+--                                                 GetArticleConfigurationEntity)                                             -> 1, 2
+--   adminArticle_GetArticleSettings            -> ArticleSettingDao.GetArticleSettings (CloneArticle, GetArticleConfigurationEntity) -> 1, 2
+--   adminArticle_AddArticleSetting             -> ArticleSettingDao.Save (CloneArticle)                                      -> 1
+--   publicArticle_GetAuthorsByArticleId        -> AuthorDao.GetAuthorsByArticle (CloneArticle)                               -> 1
+--   adminArticle_GetAuthorsByArticleId         -> ArticleAuthorDao.GetArticleAuthors (ArticleService.SaveArticle, 12 arguments) -> 1
+--   adminArticle_AddArticleToAuthor            -> ArticleAuthorDao.Save (same)                                               -> 1
+--   publicArticle_GetArticleTypeDetail (also h1) -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
+--   adminRegion_GetDefaultRegionDetail         -> RegionDao.GetDefaultRegion (LocationService.GetDefaultRegion)              -> 1
+--   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTagInformation)      -> 1, 5
+--   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (also h1; publicPlatform_GetContentToContentByContentTypes-
+--                                                 AssociatedContentId, shortened as the EntLib stand-in calls names over 64 characters)
+--                                              -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
+--                                                 (ArticleCacheHandler on every ArticleDao.Save)                             -> 1, 3
+--   adminArticle_GetArticleResourceSettings    -> ArticleResourceSettingDao.GetArticleResourceSettings (GetArticleConfigurationEntity:
+--                                                 text resources)                                                            -> 2
+--   adminArticle_GetArticleResourceByParentResourceId -> ArticleResourceDao.GetArticleResourceByParentResourceId (same: the
+--                                                 resources inside a text resource)                                          -> 2
+--   adminArticle_RemoveArchivedArticleAndRelations -> ArticleDao.RemoveArchivedArticleAndRelations
+--                                                 (ArticleService.RemoveArchivedArticleAndRelations)                        -> 3
+--   adminArticle_RestoreArchivedArticle        -> ArticleDao.RestoreArchivedArticle (ArticleRestoreService.RestoreArchivedArticle) -> 3
+--   adminArticle_AddArticleSectionWithIdentity -> ArticleSectionDao.SaveArticleSectionWithIdentity (same)                   -> 3
+--   adminPlatform_RestoreContentToContent      -> ContentToContentDao.RestoreContentToContent (same)                        -> 3
+--   adminArchivedArticle_RemoveRestoredArticle -> ArchivedArticleDao.RemoveRestoredArticle (ArchivedArticleService, same)    -> 3
+--   adminArchivedProduct_GetArchivedProductByProductId (also h1) -> ArchivedProductDao.GetArchivedProductByProductId
+--                                                 (ArchivedProductService.GetArchivedProductByProductId)                    -> 3
+--   publicPlatform_GetContentToContentByContentTypes (also h1) -> ContentToContentDao.GetContentToContentByContentTypes
+--                                                 (ContentService.GetContentToContentByContentTypes)                        -> 3, 4
+--   adminPlatform_AddContentToContent          -> ContentToContentDao.Save (ContentService.SaveContentToContent)            -> 4
+--   adminProduct_UpdateProductContentModifiedStatus -> ProductDao.UpdateProductContentModifiedStatus (same, a product end) -> 4
+--   adminPlatform_AddContentMetadata           -> ContentMetadataDao.Save (ContentService.SaveContentMetadata)              -> 4
+--   adminPlatform_GetContentMetadata           -> ContentMetadataDao.GetById (ContentService.GetContentMetadata)            -> 4
+--   adminContentRating_AddContentRating, adminContentRating_UpdateContentRating -> ContentRatingDao.Save
+--                                                 (ContentService.SaveContentRating)                                        -> 4
+--   publicPlatform_GetContentRatingByContentTypeIdContentIdSiteId -> ContentRatingDao.GetContentRating
+--                                                 (ContentService.GetContentRating)                                         -> 4
+--   adminPlatform_DeleteContentToContentSettingBySiteIdList -> ContentToContentSettingDao.DeleteContentToContentSettings
+--                                                 (AssociationService.DeleteAssociationsBySiteId)                           -> 4
+--   adminPlatform_DeleteContentToContentBySiteIdList -> ContentToContentDao.DeleteContentToContent(siteId) (same)           -> 4
+--   adminProduct_AddCategory                   -> CategoryDao.Save (CategoryService.SaveCategoryInformation)                -> 5
+--   publicProduct_GetCategoryDetail (also h1)  -> CategoryDao.GetById (CategoryService.GetById, SaveCategoryInformation: the parent) -> 5
+--   adminProduct_AddCategoryBranch             -> CategoryBranchDao.Save (SaveCategoryInformation: the branch to the parent) -> 5
+--   adminProduct_AddCategoryParameter          -> CategoryParameterDao.Save (SaveCategoryInformation)                       -> 5
+--   publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016 (also h1; publicProduct_GetCategoryParameterByCategoryId-
+--                                                 ParameterTypeDetail) -> CategoryParameterDao.GetCategoryParameter
+--                                                 (CategoryService.GetCategoryParameter)                                    -> 5
+--   publicSubHome_GetEnabledSubHomeBySiteIdList (also h1) -> SubHomeDao.GetEnabledSubHomesBySiteId
+--                                                 (CategoryService.GetEnabledSubHomesBySiteId)                              -> 5
+--   publicTag_AddContentTag                    -> ContentTagDao.Save (TagService.AddTagInformation)                         -> 5
+--   publicTag_AddTag                           -> TagDao.Save (same)                                                        -> 5
+--   publicTag_GetTagByContentTagIdList         -> TagDao.GetTags(contentTagId) (TagService.GetTagInformation)               -> 5
+--   adminTag_DeleteContentTagBySiteId          -> ContentTagDao.DeleteContentTags (TaxonomyService.ResetTaxonomy)           -> 5
+--   adminTag_DeleteTagBySiteId                 -> TagDao.DeleteTags (same)                                                  -> 5
+
+-- Tables -------------------------------------------------------------------------------------------
+
+-- set by adminArticle_UpdateArticleArchiveStatus: an article past its end date may be archived
+ALTER TABLE article ADD COLUMN IF NOT EXISTS archivable TINYINT(1) NOT NULL DEFAULT 0;
+
+CREATE TABLE IF NOT EXISTS article_section (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    section_title VARCHAR(500) NULL,
+    page_number INT NOT NULL DEFAULT 1,
+    sort_order INT NOT NULL DEFAULT 0,
+    is_popup TINYINT(1) NOT NULL DEFAULT 0,
+    preview_image_code VARCHAR(255) NULL,
+    preview_image_title VARCHAR(255) NULL,
+    css_class VARCHAR(255) NULL,
+    is_template_section TINYINT(1) NOT NULL DEFAULT 0,
+    template_section_id INT NULL,
+    toggle_section TINYINT(1) NOT NULL DEFAULT 0,
+    toggle_text VARCHAR(500) NULL,
+    section_name VARCHAR(255) NULL,
+    hide_when_empty TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_article_section_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_section_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    template_article_section_id INT NOT NULL,
+    article_section_setting VARCHAR(255) NOT NULL,
+    article_section_setting_value TEXT NULL,
+    KEY ix_article_section_setting_section (template_article_section_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_resource (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_section_id INT NOT NULL,
+    article_resource_code VARCHAR(255) NULL,
+    article_resource_type_id INT NOT NULL,
+    parent_article_resource_id INT NULL,
+    template_article_resource_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_article_resource_section (article_section_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_resource_attribute (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_resource_id INT NOT NULL,
+    article_resource_attribute_name VARCHAR(255) NOT NULL,
+    article_resource_attribute_value MEDIUMTEXT NULL,
+    KEY ix_article_resource_attribute_resource (article_resource_id)
+);
+
+CREATE TABLE IF NOT EXISTS article_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    template_article_id INT NOT NULL,
+    article_setting VARCHAR(255) NOT NULL,
+    article_setting_value TEXT NULL,
+    KEY ix_article_setting_article (template_article_id)
+);
+
+CREATE TABLE IF NOT EXISTS custom_property (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    property_name VARCHAR(255) NOT NULL,
+    property_data_type VARCHAR(50) NOT NULL DEFAULT 'String',
+    is_nullable TINYINT(1) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS article_custom_property (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    custom_property_id INT NOT NULL,
+    custom_property_value TEXT NULL,
+    KEY ix_article_custom_property_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS author (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    first_name VARCHAR(255) NOT NULL DEFAULT '',
+    last_name VARCHAR(255) NOT NULL DEFAULT '',
+    organization VARCHAR(255) NULL,
+    title VARCHAR(255) NULL,
+    position VARCHAR(255) NULL,
+    department VARCHAR(255) NULL,
+    profile_html TEXT NULL,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    email VARCHAR(255) NULL,
+    country_id INT NULL,
+    degree VARCHAR(255) NULL,
+    speaker_title VARCHAR(255) NULL,
+    author_type_id INT NOT NULL DEFAULT 0
+);
+
+-- ArticleAuthorDao (the procedures name it "article to author")
+CREATE TABLE IF NOT EXISTS article_author (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    author_id INT NOT NULL,
+    gift_card_id VARCHAR(255) NULL,
+    verified TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_article_author_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS region (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    name VARCHAR(255) NOT NULL,
+    type INT NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    is_default TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS content_tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    KEY ix_content_tag_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_tag_id INT NOT NULL,
+    tag VARCHAR(255) NOT NULL,
+    user_id INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_tag_content_tag (content_tag_id),
+    KEY ix_tag_tag (tag)
+);
+
+CREATE TABLE IF NOT EXISTS article_resource_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    template_article_resource_id INT NOT NULL,
+    article_resource_setting VARCHAR(255) NOT NULL,
+    article_resource_setting_value TEXT NULL,
+    KEY ix_article_resource_setting_resource (template_article_resource_id)
+);
+
+CREATE TABLE IF NOT EXISTS archived_article (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    article_id INT NOT NULL,
+    site_id INT NOT NULL,
+    title VARCHAR(1000) NOT NULL DEFAULT '',
+    authors VARCHAR(1000) NULL,
+    article_type_id INT NOT NULL,
+    is_restore TINYINT(1) NOT NULL DEFAULT 0,
+    is_restore_error TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_archived_article_article (article_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_to_content_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_to_content_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_content_to_content_setting_link (content_to_content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_rating (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    rating DECIMAL(9,4) NOT NULL DEFAULT 0,
+    rating_count INT NOT NULL DEFAULT 0,
+    KEY ix_content_rating_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS category_branch (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    sub_category_id INT NOT NULL,
+    category_branch_type_id INT NOT NULL DEFAULT 0,
+    display_name VARCHAR(255) NOT NULL DEFAULT '',
+    display_in_digest_view TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    sort_order INT NOT NULL DEFAULT 0,
+    jump_page_display_name VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_category_branch_category (category_id),
+    KEY ix_category_branch_sub_category (sub_category_id)
+);
+
+-- Procedures ---------------------------------------------------------------------------------------
+
+DELIMITER //
+
+-- 1. Articles
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticle //
+CREATE PROCEDURE adminArticle_AddArticle(IN enabled TINYINT(1), IN articleTypeId INT, IN articleTitle VARCHAR(500),
+    IN articleSubTitle VARCHAR(500), IN articleSummary TEXT, IN siteId INT, IN featuredIdentifier VARCHAR(20),
+    IN isArticleTemplate TINYINT(1), IN isExternal TINYINT(1), IN articleShortTitle VARCHAR(255),
+    IN thumbnailImageCode VARCHAR(255), IN datePublished DATETIME, IN startDate DATETIME, IN endDate DATETIME,
+    IN published TINYINT(1), IN externalUrlId INT, IN articleTemplateId INT, IN openNewWindow INT,
+    IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT, IN searchContentModified TINYINT(1),
+    IN deleted TINYINT(1), IN excludeFromSearch TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article (created, modified, enabled, article_type_id, article_title, article_sub_title, article_summary,
+        site_id, featured_identifier, is_article_template, is_external, article_short_title, thumbnail_image_code,
+        date_published, start_date, end_date, published, external_url_id, article_template_id, open_new_window,
+        flag1, flag2, flag3, flag4, search_content_modified, deleted, exclude_from_search)
+    VALUES (created, created, enabled, articleTypeId, articleTitle, COALESCE(articleSubTitle, ''), articleSummary,
+        siteId, featuredIdentifier, isArticleTemplate, isExternal, COALESCE(articleShortTitle, ''), COALESCE(thumbnailImageCode, ''),
+        datePublished, startDate, endDate, published, externalUrlId, articleTemplateId, openNewWindow,
+        flag1, flag2, flag3, flag4, searchContentModified, deleted, excludeFromSearch);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_UpdateArticle //
+CREATE PROCEDURE adminArticle_UpdateArticle(IN id INT, IN enabled TINYINT(1), IN articleTypeId INT,
+    IN articleTitle VARCHAR(500), IN articleSubTitle VARCHAR(500), IN articleSummary TEXT, IN siteId INT,
+    IN featuredIdentifier VARCHAR(20), IN isArticleTemplate TINYINT(1), IN isExternal TINYINT(1),
+    IN articleShortTitle VARCHAR(255), IN thumbnailImageCode VARCHAR(255), IN datePublished DATETIME,
+    IN startDate DATETIME, IN endDate DATETIME, IN published TINYINT(1), IN externalUrlId INT,
+    IN articleTemplateId INT, IN openNewWindow INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT,
+    IN flag4 BIGINT, IN searchContentModified TINYINT(1), IN deleted TINYINT(1), IN excludeFromSearch TINYINT(1),
+    OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE article a SET a.modified = modified, a.enabled = enabled, a.article_type_id = articleTypeId,
+        a.article_title = articleTitle, a.article_sub_title = COALESCE(articleSubTitle, ''), a.article_summary = articleSummary,
+        a.site_id = siteId, a.featured_identifier = featuredIdentifier, a.is_article_template = isArticleTemplate,
+        a.is_external = isExternal, a.article_short_title = COALESCE(articleShortTitle, ''),
+        a.thumbnail_image_code = COALESCE(thumbnailImageCode, ''), a.date_published = datePublished, a.start_date = startDate,
+        a.end_date = endDate, a.published = published, a.external_url_id = externalUrlId,
+        a.article_template_id = articleTemplateId, a.open_new_window = openNewWindow, a.flag1 = flag1,
+        a.flag2 = flag2, a.flag3 = flag3, a.flag4 = flag4, a.search_content_modified = searchContentModified,
+        a.deleted = deleted, a.exclude_from_search = excludeFromSearch
+    WHERE a.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_UpdateArticleArchiveStatus //
+CREATE PROCEDURE adminArticle_UpdateArticleArchiveStatus(IN articleId INT)
+BEGIN
+    UPDATE article a SET a.archivable = (a.end_date IS NOT NULL AND a.end_date < NOW()) WHERE a.id = articleId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleCustomProperty //
+CREATE PROCEDURE adminArticle_AddArticleCustomProperty(IN enabled TINYINT(1), IN articleId INT, IN customPropertyId INT,
+    IN customPropertyValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_custom_property (created, modified, enabled, article_id, custom_property_id, custom_property_value)
+    VALUES (created, created, enabled, articleId, customPropertyId, customPropertyValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleCustomPropertyList //
+CREATE PROCEDURE adminArticle_GetArticleCustomPropertyList(IN articleId INT)
+BEGIN
+    SELECT acp.*, cp.property_name FROM article_custom_property acp
+    JOIN custom_property cp ON cp.id = acp.custom_property_id
+    WHERE acp.article_id = articleId
+    ORDER BY acp.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetArticleSectionByArticleIdList //
+CREATE PROCEDURE publicArticle_GetArticleSectionByArticleIdList(IN articleId INT)
+BEGIN
+    SELECT s.* FROM article_section s WHERE s.article_id = articleId ORDER BY s.page_number, s.sort_order, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleSection //
+CREATE PROCEDURE adminArticle_AddArticleSection(IN enabled TINYINT(1), IN articleId INT, IN sectionTitle VARCHAR(500),
+    IN pageNumber INT, IN sortOrder INT, IN isPopup TINYINT(1), IN previewImageCode VARCHAR(255),
+    IN previewImageTitle VARCHAR(255), IN cssClass VARCHAR(255), IN templateSectionId INT,
+    IN isTemplateSection TINYINT(1), IN toggleSection TINYINT(1), IN toggleText VARCHAR(500),
+    IN sectionName VARCHAR(255), IN hideWhenEmpty TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_section (created, modified, enabled, article_id, section_title, page_number, sort_order, is_popup,
+        preview_image_code, preview_image_title, css_class, template_section_id, is_template_section, toggle_section,
+        toggle_text, section_name, hide_when_empty)
+    VALUES (created, created, enabled, articleId, sectionTitle, pageNumber, sortOrder, isPopup,
+        previewImageCode, previewImageTitle, cssClass, templateSectionId, isTemplateSection, toggleSection,
+        toggleText, sectionName, hideWhenEmpty);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetResourceBySectionId //
+CREATE PROCEDURE adminArticle_GetResourceBySectionId(IN sectionId INT)
+BEGIN
+    SELECT r.* FROM article_resource r WHERE r.article_section_id = sectionId ORDER BY r.sort_order, r.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleResource //
+CREATE PROCEDURE adminArticle_AddArticleResource(IN enabled TINYINT(1), IN articleResourceCode VARCHAR(255),
+    IN articleResourceTypeId INT, IN articleSectionId INT, IN parentArticleResourceId INT,
+    IN templateArticleResourceId INT, IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_resource (created, modified, enabled, article_resource_code, article_resource_type_id,
+        article_section_id, parent_article_resource_id, template_article_resource_id, sort_order)
+    VALUES (created, created, enabled, articleResourceCode, articleResourceTypeId,
+        articleSectionId, parentArticleResourceId, templateArticleResourceId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetResourceAttributeByResourceId //
+CREATE PROCEDURE adminArticle_GetResourceAttributeByResourceId(IN resourceId INT)
+BEGIN
+    SELECT ra.* FROM article_resource_attribute ra WHERE ra.article_resource_id = resourceId ORDER BY ra.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleResourceAttribute //
+CREATE PROCEDURE adminArticle_AddArticleResourceAttribute(IN enabled TINYINT(1), IN articleResourceId INT,
+    IN articleResourceAttributeName VARCHAR(255), IN articleResourceAttributeValue MEDIUMTEXT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_resource_attribute (created, modified, enabled, article_resource_id,
+        article_resource_attribute_name, article_resource_attribute_value)
+    VALUES (created, created, enabled, articleResourceId, articleResourceAttributeName, articleResourceAttributeValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleSectionSettings //
+CREATE PROCEDURE adminArticle_GetArticleSectionSettings(IN templateSectionId INT)
+BEGIN
+    SELECT s.* FROM article_section_setting s WHERE s.template_article_section_id = templateSectionId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleSettings //
+CREATE PROCEDURE adminArticle_GetArticleSettings(IN templateArticleId INT)
+BEGIN
+    SELECT s.* FROM article_setting s WHERE s.template_article_id = templateArticleId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleSetting //
+CREATE PROCEDURE adminArticle_AddArticleSetting(IN enabled TINYINT(1), IN templateArticleId INT,
+    IN articleSetting VARCHAR(255), IN articleSettingValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_setting (created, modified, enabled, template_article_id, article_setting, article_setting_value)
+    VALUES (created, created, enabled, templateArticleId, articleSetting, articleSettingValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicArticle_GetAuthorsByArticleId //
+CREATE PROCEDURE publicArticle_GetAuthorsByArticleId(IN articleId INT)
+BEGIN
+    SELECT au.* FROM author au
+    JOIN article_author aa ON aa.author_id = au.id
+    WHERE aa.article_id = articleId
+    ORDER BY aa.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetAuthorsByArticleId //
+CREATE PROCEDURE adminArticle_GetAuthorsByArticleId(IN articleId INT)
+BEGIN
+    SELECT aa.* FROM article_author aa WHERE aa.article_id = articleId ORDER BY aa.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleToAuthor //
+CREATE PROCEDURE adminArticle_AddArticleToAuthor(IN enabled TINYINT(1), IN articleId VARCHAR(20), IN authorId VARCHAR(20),
+    IN giftCardId VARCHAR(255), IN verified TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO article_author (created, modified, enabled, article_id, author_id, gift_card_id, verified)
+    VALUES (created, created, enabled, articleId, authorId, giftCardId, verified);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_GetDefaultRegionDetail //
+CREATE PROCEDURE adminRegion_GetDefaultRegionDetail()
+BEGIN
+    SELECT r.* FROM region r WHERE r.is_default = 1 ORDER BY r.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_GetContentTagByContentTypeContentIdDetail //
+CREATE PROCEDURE publicTag_GetContentTagByContentTypeContentIdDetail(IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT ct.* FROM content_tag ct WHERE ct.content_type_id = contentTypeId AND ct.content_id = contentId
+    ORDER BY ct.id LIMIT 1;
+END //
+
+-- 2. Rendering an article's sections
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleResourceSettings //
+CREATE PROCEDURE adminArticle_GetArticleResourceSettings(IN resourceId INT)
+BEGIN
+    SELECT s.* FROM article_resource_setting s WHERE s.template_article_resource_id = resourceId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_GetArticleResourceByParentResourceId //
+CREATE PROCEDURE adminArticle_GetArticleResourceByParentResourceId(IN parentResourceId INT)
+BEGIN
+    SELECT r.* FROM article_resource r WHERE r.parent_article_resource_id = parentResourceId ORDER BY r.sort_order, r.id;
+END //
+
+-- 3. Archive and restore
+
+DROP PROCEDURE IF EXISTS adminArticle_RemoveArchivedArticleAndRelations //
+CREATE PROCEDURE adminArticle_RemoveArchivedArticleAndRelations(IN articleId INT)
+BEGIN
+    -- the live article and the rows that hang on it (content type 4: Article)
+    DELETE ra FROM article_resource_attribute ra
+    JOIN article_resource r ON r.id = ra.article_resource_id
+    JOIN article_section s ON s.id = r.article_section_id
+    WHERE s.article_id = articleId;
+    DELETE r FROM article_resource r JOIN article_section s ON s.id = r.article_section_id WHERE s.article_id = articleId;
+    DELETE s FROM article_section s WHERE s.article_id = articleId;
+    DELETE p FROM article_custom_property p WHERE p.article_id = articleId;
+    DELETE aa FROM article_author aa WHERE aa.article_id = articleId;
+    DELETE c FROM content_to_content c
+    WHERE (c.content_type_id = 4 AND c.content_id = articleId) OR (c.associated_content_type_id = 4 AND c.associated_content_id = articleId);
+    DELETE l FROM legacy_fixed_url l JOIN fixed_url f ON f.id = l.fixed_url_id WHERE f.content_type_id = 4 AND f.content_id = articleId;
+    DELETE fs FROM fixed_url_setting fs JOIN fixed_url f ON f.id = fs.fixed_url_id WHERE f.content_type_id = 4 AND f.content_id = articleId;
+    DELETE f FROM fixed_url f WHERE f.content_type_id = 4 AND f.content_id = articleId;
+    DELETE a FROM article a WHERE a.id = articleId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_RestoreArchivedArticle //
+CREATE PROCEDURE adminArticle_RestoreArchivedArticle(IN articleId INT, IN articleTypeId INT, IN articleTitle VARCHAR(1000),
+    IN articleSubTitle VARCHAR(1000), IN articleSummary TEXT, IN siteId INT, IN featuredIdentifier VARCHAR(20),
+    IN isArticleTemplate TINYINT(1), IN isExternal TINYINT(1), IN articleShortTitle VARCHAR(255),
+    IN thumbnailImageCode VARCHAR(255), IN datePublished DATETIME, IN startDate DATETIME, IN endDate DATETIME,
+    IN published TINYINT(1), IN externalUrlId INT, IN articleTemplateId INT, IN openNewWindow INT,
+    IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT, IN searchContentModified TINYINT(1),
+    IN deleted TINYINT(1), IN excludeFromSearch TINYINT(1), IN created DATETIME, IN enabled TINYINT(1))
+BEGIN
+    -- the article comes back under its own id and creation time
+    INSERT INTO article (id, created, modified, enabled, article_type_id, article_title, article_sub_title, article_summary,
+        site_id, featured_identifier, is_article_template, is_external, article_short_title, thumbnail_image_code,
+        date_published, start_date, end_date, published, external_url_id, article_template_id, open_new_window,
+        flag1, flag2, flag3, flag4, search_content_modified, deleted, exclude_from_search)
+    VALUES (articleId, created, NOW(), enabled, articleTypeId, articleTitle, COALESCE(articleSubTitle, ''), articleSummary,
+        siteId, featuredIdentifier, isArticleTemplate, isExternal, COALESCE(articleShortTitle, ''), COALESCE(thumbnailImageCode, ''),
+        datePublished, startDate, endDate, published, externalUrlId, articleTemplateId, openNewWindow,
+        flag1, flag2, flag3, flag4, searchContentModified, deleted, excludeFromSearch);
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_AddArticleSectionWithIdentity //
+CREATE PROCEDURE adminArticle_AddArticleSectionWithIdentity(IN enabled TINYINT(1), IN articleId INT, IN sectionTitle VARCHAR(500),
+    IN pageNumber INT, IN sortOrder INT, IN isPopup TINYINT(1), IN previewImageCode VARCHAR(255),
+    IN previewImageTitle VARCHAR(255), IN cssClass VARCHAR(255), IN templateSectionId INT,
+    IN isTemplateSection TINYINT(1), IN toggleSection TINYINT(1), IN toggleText VARCHAR(500),
+    IN sectionName VARCHAR(255), IN hideWhenEmpty TINYINT(1), IN article_section_id INT, IN created DATETIME)
+BEGIN
+    INSERT INTO article_section (id, created, modified, enabled, article_id, section_title, page_number, sort_order, is_popup,
+        preview_image_code, preview_image_title, css_class, template_section_id, is_template_section, toggle_section,
+        toggle_text, section_name, hide_when_empty)
+    VALUES (article_section_id, created, NOW(), enabled, articleId, sectionTitle, pageNumber, sortOrder, isPopup,
+        previewImageCode, previewImageTitle, cssClass, templateSectionId, isTemplateSection, toggleSection,
+        toggleText, sectionName, hideWhenEmpty);
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_RestoreContentToContent //
+CREATE PROCEDURE adminPlatform_RestoreContentToContent(IN enabled TINYINT(1), IN associatedContentId INT,
+    IN associatedContentTypeId INT, IN contentId INT, IN contentTypeId INT, IN siteId INT, IN associatedSiteId INT,
+    IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_to_content (created, modified, enabled, site_id, content_type_id, content_id, associated_site_id,
+        associated_content_type_id, associated_content_id, sort_order)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, associatedSiteId,
+        associatedContentTypeId, associatedContentId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminArchivedArticle_RemoveRestoredArticle //
+CREATE PROCEDURE adminArchivedArticle_RemoveRestoredArticle(IN articleId INT)
+BEGIN
+    DELETE a FROM archived_article a WHERE a.article_id = articleId;
+END //
+
+-- 4. Content associations, metadata and ratings
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddContentToContent //
+CREATE PROCEDURE adminPlatform_AddContentToContent(IN enabled TINYINT(1), IN associatedContentId INT,
+    IN associatedContentTypeId INT, IN contentId INT, IN contentTypeId INT, IN siteId INT, IN associatedSiteId INT,
+    IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_to_content (created, modified, enabled, site_id, content_type_id, content_id, associated_site_id,
+        associated_content_type_id, associated_content_id, sort_order)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, associatedSiteId,
+        associatedContentTypeId, associatedContentId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductContentModifiedStatus //
+CREATE PROCEDURE adminProduct_UpdateProductContentModifiedStatus(IN productList TEXT, IN contentModofied TINYINT(1))
+BEGIN
+    -- productList: comma-separated product ids
+    UPDATE product p SET p.search_content_modified = contentModofied, p.modified = NOW()
+    WHERE FIND_IN_SET(p.id, REPLACE(productList, ' ', '')) > 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddContentMetadata //
+CREATE PROCEDURE adminPlatform_AddContentMetadata(IN enabled TINYINT(1), IN siteId INT, IN contentTypeId INT, IN contentId INT,
+    IN keywords VARCHAR(1000), IN titleTag VARCHAR(255), IN description VARCHAR(1000), IN noindex VARCHAR(50),
+    IN referrerPolicyTypeId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_metadata (created, modified, enabled, site_id, content_type_id, content_id, keywords, title_tag,
+        description, noindex, referrer_policy_id)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, COALESCE(keywords, ''), COALESCE(titleTag, ''),
+        COALESCE(description, ''), COALESCE(noindex, ''), referrerPolicyTypeId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetContentMetadata //
+CREATE PROCEDURE adminPlatform_GetContentMetadata(IN id INT)
+BEGIN
+    SELECT m.* FROM content_metadata m WHERE m.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminContentRating_AddContentRating //
+CREATE PROCEDURE adminContentRating_AddContentRating(IN enabled TINYINT(1), IN contentTypeId INT, IN contentId INT,
+    IN rating DECIMAL(9,4), IN siteId INT, IN ratingCount INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_rating (created, modified, enabled, site_id, content_type_id, content_id, rating, rating_count)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId, rating, ratingCount);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminContentRating_UpdateContentRating //
+CREATE PROCEDURE adminContentRating_UpdateContentRating(IN id INT, IN enabled TINYINT(1), IN contentTypeId INT,
+    IN contentId INT, IN rating DECIMAL(9,4), IN siteId INT, IN ratingCount INT, OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE content_rating r SET r.modified = modified, r.enabled = enabled, r.content_type_id = contentTypeId,
+        r.content_id = contentId, r.rating = rating, r.site_id = siteId, r.rating_count = ratingCount
+    WHERE r.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetContentRatingByContentTypeIdContentIdSiteId //
+CREATE PROCEDURE publicPlatform_GetContentRatingByContentTypeIdContentIdSiteId(IN siteId INT, IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT r.* FROM content_rating r
+    WHERE r.site_id = siteId AND r.content_type_id = contentTypeId AND r.content_id = contentId
+    ORDER BY r.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentSettingBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM content_to_content_setting s
+    JOIN content_to_content c ON c.id = s.content_to_content_id
+    WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM content_to_content c WHERE c.site_id = siteId;
+END //
+
+-- 5. Categories, sub-homes, tags and taxonomy
+
+DROP PROCEDURE IF EXISTS adminProduct_AddCategory //
+CREATE PROCEDURE adminProduct_AddCategory(IN enabled TINYINT(1), IN siteId INT, IN categoryName VARCHAR(255),
+    IN categoryTypeId INT, IN description TEXT, IN shortName VARCHAR(255), IN specification TEXT,
+    IN isSearchCategory TINYINT(1), IN isDisplayed TINYINT(1), IN matrixType INT, IN productCount INT,
+    IN autoGenerated TINYINT(1), IN hidden TINYINT(1), IN hasImage TINYINT(1), IN urlId INT, IN sort_order INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO category (created, modified, enabled, site_id, category_name, category_type_id, description, short_name,
+        specification, is_search_category, is_displayed, matrix_type, product_count, auto_generated, hidden, has_image,
+        url_id, sort_order)
+    VALUES (created, created, enabled, siteId, categoryName, categoryTypeId, description, COALESCE(shortName, ''),
+        specification, isSearchCategory, isDisplayed, matrixType, productCount, autoGenerated, hidden, hasImage,
+        urlId, sort_order);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddCategoryBranch //
+CREATE PROCEDURE adminProduct_AddCategoryBranch(IN enabled TINYINT(1), IN categoryId INT, IN subCategoryId INT,
+    IN categoryBranchTypeId INT, IN displayName VARCHAR(255), IN displayInDigestView TINYINT(1), IN sortOrder INT,
+    IN hidden TINYINT(1), IN jumpPageDisplayName VARCHAR(255), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO category_branch (created, modified, enabled, category_id, sub_category_id, category_branch_type_id,
+        display_name, display_in_digest_view, hidden, sort_order, jump_page_display_name)
+    VALUES (created, created, enabled, categoryId, subCategoryId, categoryBranchTypeId,
+        COALESCE(displayName, ''), displayInDigestView, hidden, sortOrder, COALESCE(jumpPageDisplayName, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddCategoryParameter //
+CREATE PROCEDURE adminProduct_AddCategoryParameter(IN enabled TINYINT(1), IN categoryId INT, IN parameterTypeId INT,
+    IN categoryParameterValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO category_parameter (created, modified, enabled, category_id, parameter_type_id, category_parameter_value)
+    VALUES (created, created, enabled, categoryId, parameterTypeId, categoryParameterValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_AddContentTag //
+CREATE PROCEDURE publicTag_AddContentTag(IN enabled TINYINT(1), IN contentTypeId INT, IN contentId INT, IN siteId INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_tag (created, modified, enabled, site_id, content_type_id, content_id)
+    VALUES (created, created, enabled, siteId, contentTypeId, contentId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_AddTag //
+CREATE PROCEDURE publicTag_AddTag(IN enabled TINYINT(1), IN ContentTagId INT, IN tagName VARCHAR(255), IN userId INT,
+    IN isPublicUser TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO tag (created, modified, enabled, content_tag_id, tag, user_id, is_public_user)
+    VALUES (created, created, enabled, ContentTagId, tagName, userId, isPublicUser);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_GetTagByContentTagIdList //
+CREATE PROCEDURE publicTag_GetTagByContentTagIdList(IN contentTagId INT)
+BEGIN
+    SELECT t.* FROM tag t WHERE t.content_tag_id = contentTagId ORDER BY t.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminTag_DeleteContentTagBySiteId //
+CREATE PROCEDURE adminTag_DeleteContentTagBySiteId(IN siteId INT)
+BEGIN
+    DELETE ct FROM content_tag ct WHERE ct.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminTag_DeleteTagBySiteId //
+CREATE PROCEDURE adminTag_DeleteTagBySiteId(IN siteId INT)
+BEGIN
+    -- ResetTaxonomy deletes the site's content tags first, so the site's tags are those left without one too
+    DELETE t FROM tag t LEFT JOIN content_tag ct ON ct.id = t.content_tag_id
+    WHERE ct.id IS NULL OR ct.site_id = siteId;
 END //
 
 DELIMITER ;

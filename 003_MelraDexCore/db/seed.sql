@@ -568,3 +568,71 @@ INSERT INTO product_to_category (id, product_id, category_id) VALUES
 
 INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, ip, ip_numeric, lead_status_id) VALUES
     (3000, 1, 1, 1, 3000, 1, '127.0.0.1', 2130706433, 6);
+
+-- ==== Core: articles, article rendering, archive/restore, content, categories and tags (helper h6) ====
+-- Article type "Guides" (content based, so it keeps no fixed URL of its own), a custom property, and the template
+-- article 6000 whose one section holds a text resource (ApplyArticleTemplate copies it).
+INSERT INTO article_type (id, site_id, article_type, content_based) VALUES
+    (6000, 1, 'Guides', 1);
+INSERT INTO custom_property (id, site_id, property_name, property_data_type) VALUES
+    (6000, 1, 'Difficulty', 'String');
+INSERT INTO article (id, site_id, article_type_id, article_title, is_article_template, published, date_published) VALUES
+    (6000, 1, 6000, 'Guide template', 1, 0, '2026-01-01');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, is_template_section, section_name) VALUES
+    (6000, 6000, 'Overview', 1, 1, 1, 'overview');
+INSERT INTO article_resource (id, article_section_id, article_resource_type_id, sort_order) VALUES
+    (6000, 6000, 9, 1);
+INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
+    (6000, 6000, 'Text', 'Write the overview here.');
+-- Article 6001 for rendering: one section holding a text, an image, a link and an exhibition vendor special
+-- resource (the last has no plugin).
+INSERT INTO article (id, site_id, article_type_id, article_title, published, date_published) VALUES
+    (6001, 1, 6000, 'Centrifuge X100 in the lab', 1, '2026-02-01');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, css_class, section_name) VALUES
+    (6001, 6001, 'Specifications', 1, 1, 'specs', 'specifications');
+INSERT INTO article_resource (id, article_section_id, article_resource_type_id, sort_order) VALUES
+    (6001, 6001, 9, 1),
+    (6002, 6001, 2, 2),
+    (6003, 6001, 1, 3),
+    (6004, 6001, 12, 4);
+INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
+    (6001, 6001, 'Text', '<p>Spins up to 15,000 rpm.</p>'),
+    (6002, 6002, 'ImageName', 'x100-front.jpg'),
+    (6003, 6002, 'Width', '200'),
+    (6004, 6002, 'Height', '150'),
+    (6005, 6002, 'ImageAltTag', 'Centrifuge X100'),
+    (6006, 6002, 'ImageCustomCss', ''),
+    (6007, 6002, 'ImageFigure', 'False'),
+    (6008, 6002, 'ImageZoom', 'False'),
+    (6009, 6003, 'Url', 'http://vendor.example/x100'),
+    (6010, 6003, 'IsInternalLink', 'False'),
+    (6011, 6003, 'IsOpenInNewWindow', 'True'),
+    (6012, 6003, 'IsNoFollowLink', 'False'),
+    (6013, 6003, 'Text', 'Datasheet'),
+    (6014, 6003, 'Title', 'X100 datasheet'),
+    (6015, 6003, 'CustomCss', '');
+-- Article 6002, archived (its archive row 6000) and then restored by the archive and restore test; product 6000 lives
+-- in the archive only.
+INSERT INTO article (id, site_id, article_type_id, article_title, published, date_published) VALUES
+    (6002, 1, 6000, 'Pipette calibration, 2019 edition', 1, '2019-05-01');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, section_name) VALUES
+    (6002, 6002, 'Steps', 1, 1, 'steps');
+INSERT INTO article_resource (id, article_section_id, article_resource_type_id, sort_order) VALUES
+    (6005, 6002, 9, 1);
+INSERT INTO article_resource_attribute (id, article_resource_id, article_resource_attribute_name, article_resource_attribute_value) VALUES
+    (6016, 6005, 'Text', '<p>Weigh ten draws of water.</p>');
+INSERT INTO article_custom_property (id, article_id, custom_property_id, custom_property_value) VALUES
+    (6000, 6002, 6000, 'Advanced');
+INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
+    (6000, 1, 4, 6002, 1, 2, 2);
+INSERT INTO archived_article (id, article_id, site_id, title, authors, article_type_id, is_restore) VALUES
+    (6000, 6002, 1, 'Pipette calibration, 2019 edition', '', 6000, 1);
+INSERT INTO archived_product (id, product_id, site_id, vendor_id, product_name, catalog_number) VALUES
+    (6000, 6000, 1, 2, 'Pipette P10 (discontinued)', 'P-10');
+-- Category 6000, the parent of the categories the category test saves; sub-homes of site id 6000 (no site row: only
+-- the sub-home lookup reads them), one of them disabled.
+INSERT INTO category (id, site_id, category_name, category_type_id, matrix_type) VALUES
+    (6000, 1, 'Lab equipment', 2, 1);
+INSERT INTO sub_home (id, site_id, category_id, name, display_name, subhome_order, enabled) VALUES
+    (6000, 6000, 6000, 'bench', 'Bench tools', 2, 1),
+    (6001, 6000, 6000, 'old', 'Old tools', 1, 0);
