@@ -955,3 +955,419 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler (helper h9) ====
+-- Procedures: procedure -> DAO method (service method) -> job
+--   (jobs, issue 18: 1 users and roles, 2 application settings, 3 set up a site, 4 locations, 8 scheduler and tasks)
+--   adminUser_AddUser / adminUser_UpdateUser   -> UserDao.Save (UserService.SaveUser)                                -> 1
+--   adminUser_AddUserRole                      -> UserRoleDao.Save (UserService.SaveUser(user, userRoles))           -> 1
+--   publicUser_AddPublicUser                   -> PublicUserDao.Save (UserService.SavePublicUser; then
+--                                                 AuthenticatePublicUserWithHMACHash reads it back by id)            -> 1
+--   adminApplication_AddApplicationSetting / adminApplication_UpdateApplicationSetting
+--                                              -> ApplicationSettingDao.Save (ApplicationService.SaveApplicationSetting) -> 2
+--   adminPlatform_AddSite / adminPlatform_UpdateSite -> SiteDao.Save (SiteService.SaveSite; PageService.SavePageInformation
+--                                                 sets the home page)                                                -> 3
+--   adminPlatform_AddHttpAlias                 -> HttpAliasDao.Save (SiteService.SaveSite: SaveHttpAliasCollection)  -> 3
+--   adminPlatform_AddSiteParameter             -> SiteParameterDao.Save (SiteService.SaveSite: SaveSiteParameterCollection) -> 3
+--   adminPlatform_AddPage                      -> PageDao.Save (PageService.SavePageInformation)                     -> 3
+--   adminPlatform_AddPageParameter             -> PageParameterDao.Save (PageService.SavePageParameters)             -> 3
+--   adminPlatform_AddFixedUrl / adminPlatform_UpdateFixedUrl -> FixedUrlDao.Save (FixedUrlService.SaveFixedUrl,
+--                                                 SiteService.SaveFixedUrl from SavePageInformation)                 -> 3
+--   adminPlatform_AddModuleInstance            -> ModuleInstanceDao.Save (ModuleService.SaveModuleInstance)          -> 3
+--   adminPlatform_AddModuleInstanceSetting     -> ModuleInstanceSettingDao.Save (ModuleService.SaveModuleInstanceSettings) -> 3
+--   adminRegion_AddRegion / adminRegion_UpdateRegion -> RegionDao.Save (LocationService.SaveRegionInformation)       -> 4
+--   adminRegion_GetRegionDetail                -> RegionDao.GetById (LocationService.GetRegion)                      -> 4
+--   adminRegion_DeleteRegionLocationByRegionId -> RegionLocationDao.DeleteRegionLocationsForRegion (SaveRegionInformation) -> 4
+--   adminRegion_AddRegionLocation              -> RegionLocationDao.Save (SaveRegionInformation)                     -> 4
+--   AdminRegions_GetRegionLocationsByRegionId  -> RegionLocationDao.GetRegionLocationCollectionByRegionId
+--                                                 (LocationService.GetLocationsForRegionId)                          -> 4
+--   publicPlatform_GetCountryList              -> CountryDao.GetCountryCollection (LocationService.GetCountries)     -> 4
+--   adminScheduler_AddTask / adminScheduler_UpdateTask / adminScheduler_GetTaskDetail -> TaskDao.Save, GetById
+--                                                 (SchedulerService.SaveTaskInformation, UpdateTaskInformation)     -> 8
+--   adminScheduler_AddTaskSetting              -> TaskSettingDao.Save (SaveTaskInformation)                          -> 8
+--   adminScheduler_GetTaskSettingByTaskIdList  -> TaskSettingDao.GetTaskSettings (SchedulerService.GetTaskSettings) -> 8
+--   adminScheduler_AddTrigger                  -> TriggerDao.Save (SaveTaskInformation)                              -> 8
+--   adminScheduler_AddTriggerSetting           -> TriggerSettingDao.Save (SaveTaskInformation)                       -> 8
+--   adminScheduler_GetTriggerSettingByTriggerIdList -> TriggerSettingDao.GetTriggerSettings (GetTriggerSettingCollection) -> 8
+--   adminScheduler_GetTaskBySiteIdStartIndexEndIndexTaskTypeTaskNameList -> TaskDao.GetTasks (SchedulerService.GetTaskList) -> 8
+--   adminScheduler_GetTriggerByTaskIdList      -> TriggerDao.GetTriggers (SchedulerService.GetTriggersByTaskId)      -> 8
+--   adminScheduler_AddTaskHistory              -> TaskHistoryDao.Save (SchedulerService.UpdateTaskInformation)       -> 8
+--   adminScheduler_GetTaskHistoryByTaskIdLastSuccessfullStartTimeDetail -> TaskHistoryDao.GetLastSuccessfullyExecutedTaskHistory
+--                                                 (SchedulerService.GetLastSuccessfullyExecutedTaskHistory)          -> 8
+--   (MariaDB names are at most 64 characters: GenericDatabase calls the two longer names above by their first 64,
+--    adminScheduler_GetTaskBySiteIdStartIndexEndIndexTaskTypeTaskName and ..._GetTaskHistoryByTaskIdLastSuccessfullStartTimeDet)
+--   adminScheduler_DeleteTriggerSettingBySiteIdList, adminScheduler_DeleteTaskHistoryBySiteIdList,
+--   adminScheduler_DeleteTriggerBySiteIdList, adminScheduler_DeleteTaskSettingBySiteIdList,
+--   adminScheduler_DeleteTaskBySiteIdList      -> the DAOs' DeleteXBySiteId (TaskService.ResetTasks)                 -> 8
+
+CREATE TABLE IF NOT EXISTS region (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    name VARCHAR(255) NOT NULL,
+    type INT NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    description TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS region_location (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    region_id INT NOT NULL,
+    location_id INT NOT NULL,
+    KEY ix_region_location_region (region_id)
+);
+
+CREATE TABLE IF NOT EXISTS task (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_name VARCHAR(255) NOT NULL,
+    site_id INT NULL,
+    last_run_time DATETIME NULL,
+    status VARCHAR(1000) NOT NULL DEFAULT '',
+    task_type INT NOT NULL DEFAULT 0,
+    notification_emails VARCHAR(1000) NOT NULL DEFAULT '',
+    email_notification_setting INT NOT NULL DEFAULT 0,
+    KEY ix_task_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS task_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_task_setting_task (task_id)
+);
+
+CREATE TABLE IF NOT EXISTS `trigger` (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_id INT NOT NULL,
+    trigger_name VARCHAR(255) NOT NULL,
+    trigger_type INT NOT NULL DEFAULT 0,
+    KEY ix_trigger_task (task_id)
+);
+
+CREATE TABLE IF NOT EXISTS trigger_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    trigger_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_trigger_setting_trigger (trigger_id)
+);
+
+CREATE TABLE IF NOT EXISTS task_history (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_id INT NOT NULL,
+    trigger_id INT NOT NULL,
+    start_time DATETIME NOT NULL,
+    end_time DATETIME NOT NULL,
+    status VARCHAR(1000) NOT NULL DEFAULT '',
+    status_message TEXT NULL,
+    status_code INT NOT NULL DEFAULT 0,
+    KEY ix_task_history_task (task_id)
+);
+
+DELIMITER //
+
+-- 1 users and roles --------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminUser_AddUser //
+CREATE PROCEDURE adminUser_AddUser(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN aspNetUserId CHAR(36),
+    IN firstName VARCHAR(255), IN lastName VARCHAR(255), IN salutationId INT, IN emailHtml TINYINT(1),
+    IN isSupperUser TINYINT(1), IN userStatusTypeId INT, IN countryId INT, IN twoFactorEnabled TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO admin_user (created, modified, enabled, aspnet_user_id, first_name, last_name, salutation_id, email_html,
+        is_supper_user, user_status_type_id, country_id, two_factor_enabled)
+    VALUES (created, created, enabled, aspNetUserId, firstName, lastName, salutationId, emailHtml,
+        isSupperUser, userStatusTypeId, countryId, twoFactorEnabled);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_UpdateUser //
+CREATE PROCEDURE adminUser_UpdateUser(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN aspNetUserId CHAR(36),
+    IN firstName VARCHAR(255), IN lastName VARCHAR(255), IN salutationId INT, IN emailHtml TINYINT(1),
+    IN isSupperUser TINYINT(1), IN userStatusTypeId INT, IN countryId INT, IN twoFactorEnabled TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE admin_user u SET u.modified = modified, u.enabled = enabled, u.aspnet_user_id = aspNetUserId,
+        u.first_name = firstName, u.last_name = lastName, u.salutation_id = salutationId, u.email_html = emailHtml,
+        u.is_supper_user = isSupperUser, u.user_status_type_id = userStatusTypeId, u.country_id = countryId,
+        u.two_factor_enabled = twoFactorEnabled
+    WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_AddUserRole //
+CREATE PROCEDURE adminUser_AddUserRole(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN userId INT, IN roleId INT,
+    IN siteId INT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO user_role (created, modified, enabled, user_id, role_id, site_id)
+    VALUES (created, created, enabled, userId, roleId, siteId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_AddPublicUser //
+CREATE PROCEDURE publicUser_AddPublicUser(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN email VARCHAR(255), IN emailOptout TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO public_user (created, modified, enabled, site_id, email, email_optout)
+    VALUES (created, created, enabled, siteId, email, emailOptout);
+    SET id = LAST_INSERT_ID();
+END //
+
+-- 2 application settings ---------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminApplication_AddApplicationSetting //
+CREATE PROCEDURE adminApplication_AddApplicationSetting(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1),
+    IN name VARCHAR(255), IN value TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO application_setting (created, modified, enabled, name, value) VALUES (created, created, enabled, name, value);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminApplication_UpdateApplicationSetting //
+CREATE PROCEDURE adminApplication_UpdateApplicationSetting(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1),
+    IN name VARCHAR(255), IN value TEXT)
+BEGIN
+    SET modified = NOW();
+    UPDATE application_setting a SET a.modified = modified, a.enabled = enabled, a.name = name, a.value = value
+    WHERE a.id = id;
+END //
+
+-- 4 locations --------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminRegion_AddRegion //
+CREATE PROCEDURE adminRegion_AddRegion(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN name VARCHAR(255), IN type INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT,
+    IN description TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO region (created, modified, enabled, site_id, name, type, flag1, flag2, flag3, flag4, description)
+    VALUES (created, created, enabled, siteId, name, type, flag1, flag2, flag3, flag4, description);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_UpdateRegion //
+CREATE PROCEDURE adminRegion_UpdateRegion(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN name VARCHAR(255), IN type INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT,
+    IN description TEXT)
+BEGIN
+    SET modified = NOW();
+    UPDATE region r SET r.modified = modified, r.enabled = enabled, r.site_id = siteId, r.name = name, r.type = type,
+        r.flag1 = flag1, r.flag2 = flag2, r.flag3 = flag3, r.flag4 = flag4, r.description = description
+    WHERE r.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_GetRegionDetail //
+CREATE PROCEDURE adminRegion_GetRegionDetail(IN id INT)
+BEGIN
+    SELECT r.* FROM region r WHERE r.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_DeleteRegionLocationByRegionId //
+CREATE PROCEDURE adminRegion_DeleteRegionLocationByRegionId(IN regionId INT)
+BEGIN
+    DELETE rl FROM region_location rl WHERE rl.region_id = regionId;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_AddRegionLocation //
+CREATE PROCEDURE adminRegion_AddRegionLocation(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN regionId INT,
+    IN locationId INT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO region_location (created, modified, enabled, region_id, location_id)
+    VALUES (created, created, enabled, regionId, locationId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS AdminRegions_GetRegionLocationsByRegionId //
+CREATE PROCEDURE AdminRegions_GetRegionLocationsByRegionId(IN regionId INT)
+BEGIN
+    SELECT rl.* FROM region_location rl WHERE rl.region_id = regionId ORDER BY rl.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetCountryList //
+CREATE PROCEDURE publicPlatform_GetCountryList()
+BEGIN
+    SELECT c.* FROM country c ORDER BY c.country_name, c.id;
+END //
+
+-- 8 scheduler and tasks ----------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminScheduler_AddTask //
+CREATE PROCEDURE adminScheduler_AddTask(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN taskName VARCHAR(255),
+    IN siteId INT, IN lastRunTime DATETIME, IN status VARCHAR(1000), IN taskType INT, IN notificationEmails VARCHAR(1000),
+    IN emailNotificationSetting INT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO task (created, modified, enabled, task_name, site_id, last_run_time, status, task_type, notification_emails,
+        email_notification_setting)
+    VALUES (created, created, enabled, taskName, siteId, lastRunTime, IFNULL(status, ''), taskType,
+        IFNULL(notificationEmails, ''), emailNotificationSetting);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_UpdateTask //
+CREATE PROCEDURE adminScheduler_UpdateTask(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN taskName VARCHAR(255),
+    IN siteId INT, IN lastRunTime DATETIME, IN status VARCHAR(1000), IN taskType INT, IN notificationEmails VARCHAR(1000),
+    IN emailNotificationSetting INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE task t SET t.modified = modified, t.enabled = enabled, t.task_name = taskName, t.site_id = siteId,
+        t.last_run_time = lastRunTime, t.status = IFNULL(status, ''), t.task_type = taskType,
+        t.notification_emails = IFNULL(notificationEmails, ''), t.email_notification_setting = emailNotificationSetting
+    WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetTaskDetail //
+CREATE PROCEDURE adminScheduler_GetTaskDetail(IN id INT)
+BEGIN
+    SELECT t.* FROM task t WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_AddTaskSetting //
+CREATE PROCEDURE adminScheduler_AddTaskSetting(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN taskId INT,
+    IN settingName VARCHAR(255), IN settingValue TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO task_setting (created, modified, enabled, task_id, setting_name, setting_value)
+    VALUES (created, created, enabled, taskId, settingName, settingValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetTaskSettingByTaskIdList //
+CREATE PROCEDURE adminScheduler_GetTaskSettingByTaskIdList(IN taskId INT)
+BEGIN
+    SELECT s.* FROM task_setting s WHERE s.task_id = taskId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_AddTrigger //
+CREATE PROCEDURE adminScheduler_AddTrigger(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN taskId INT,
+    IN triggerName VARCHAR(255), IN triggerType INT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO `trigger` (created, modified, enabled, task_id, trigger_name, trigger_type)
+    VALUES (created, created, enabled, taskId, triggerName, triggerType);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_AddTriggerSetting //
+CREATE PROCEDURE adminScheduler_AddTriggerSetting(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN triggerId INT,
+    IN settingName VARCHAR(255), IN settingValue TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO trigger_setting (created, modified, enabled, trigger_id, setting_name, setting_value)
+    VALUES (created, created, enabled, triggerId, settingName, settingValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetTriggerSettingByTriggerIdList //
+CREATE PROCEDURE adminScheduler_GetTriggerSettingByTriggerIdList(IN triggerId INT)
+BEGIN
+    SELECT s.* FROM trigger_setting s WHERE s.trigger_id = triggerId ORDER BY s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetTaskBySiteIdStartIndexEndIndexTaskTypeTaskName //
+CREATE PROCEDURE adminScheduler_GetTaskBySiteIdStartIndexEndIndexTaskTypeTaskName(IN siteId INT, IN startIndex INT,
+    IN endIndex INT, IN taskTypeId INT, IN taskStatus INT, IN taskName VARCHAR(255), OUT totalCount INT)
+BEGIN
+    -- rows startIndex..endIndex (1-based, inclusive) of the matching tasks by name; a task's status is the
+    -- status code of its latest run; null filters match every task
+    DROP TEMPORARY TABLE IF EXISTS tmp_task_page;
+    CREATE TEMPORARY TABLE tmp_task_page AS
+        SELECT t.id, ROW_NUMBER() OVER (ORDER BY t.task_name, t.id) AS row_num
+        FROM task t
+        WHERE (siteId IS NULL OR t.site_id = siteId)
+          AND (taskTypeId IS NULL OR t.task_type = taskTypeId)
+          AND (taskName IS NULL OR taskName = '' OR t.task_name LIKE CONCAT('%', taskName, '%'))
+          AND (taskStatus IS NULL OR taskStatus = (SELECT h.status_code FROM task_history h WHERE h.task_id = t.id
+                                                   ORDER BY h.start_time DESC, h.id DESC LIMIT 1));
+    SELECT COUNT(*) INTO totalCount FROM tmp_task_page;
+    SELECT t.* FROM task t JOIN tmp_task_page p ON p.id = t.id
+    WHERE p.row_num BETWEEN startIndex AND endIndex
+    ORDER BY p.row_num;
+    DROP TEMPORARY TABLE tmp_task_page;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetTriggerByTaskIdList //
+CREATE PROCEDURE adminScheduler_GetTriggerByTaskIdList(IN taskId INT)
+BEGIN
+    SELECT g.* FROM `trigger` g WHERE g.task_id = taskId ORDER BY g.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_AddTaskHistory //
+CREATE PROCEDURE adminScheduler_AddTaskHistory(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN taskId INT,
+    IN triggerId INT, IN startTime DATETIME, IN endTime DATETIME, IN status VARCHAR(1000), IN statusMessage TEXT,
+    IN statusCode INT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO task_history (created, modified, enabled, task_id, trigger_id, start_time, end_time, status, status_message,
+        status_code)
+    VALUES (created, created, enabled, taskId, triggerId, startTime, endTime, IFNULL(status, ''), statusMessage, statusCode);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetTaskHistoryByTaskIdLastSuccessfullStartTimeDet //
+CREATE PROCEDURE adminScheduler_GetTaskHistoryByTaskIdLastSuccessfullStartTimeDet(IN taskId INT)
+BEGIN
+    -- the latest run with TaskStatusCode.Success (1)
+    SELECT h.* FROM task_history h WHERE h.task_id = taskId AND h.status_code = 1
+    ORDER BY h.start_time DESC, h.id DESC LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTriggerSettingBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTriggerSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM trigger_setting s JOIN `trigger` g ON g.id = s.trigger_id JOIN task t ON t.id = g.task_id
+    WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTaskHistoryBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTaskHistoryBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE h FROM task_history h JOIN task t ON t.id = h.task_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTriggerBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTriggerBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE g FROM `trigger` g JOIN task t ON t.id = g.task_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTaskSettingBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTaskSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM task_setting s JOIN task t ON t.id = s.task_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTaskBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTaskBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE t FROM task t WHERE t.site_id = siteId;
+END //
+
+DELIMITER ;

@@ -10,5 +10,17 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             : base(connectionString, dbProviderFactory)
         {
         }
+
+        /// <summary>
+        /// MariaDB names are at most 64 characters long, SQL Server's up to 128: a longer procedure name
+        /// is called by its first 64 characters, the name under which schema.sql creates it.
+        /// </summary>
+        public override DbCommand GetStoredProcCommand(string storedProcedureName)
+        {
+            DbCommand command = base.GetStoredProcCommand(storedProcedureName);
+            if (command.CommandText.Length > 64)
+                command.CommandText = command.CommandText.Substring(0, 64);
+            return command;
+        }
     }
 }
