@@ -975,6 +975,7 @@ DELIMITER ;
 --                                                 SiteService.SaveFixedUrl from SavePageInformation)                 -> 3
 --   adminPlatform_AddModuleInstance            -> ModuleInstanceDao.Save (ModuleService.SaveModuleInstance)          -> 3
 --   adminPlatform_AddModuleInstanceSetting     -> ModuleInstanceSettingDao.Save (ModuleService.SaveModuleInstanceSettings) -> 3
+--   adminPlatform_AddLegacyFixedUrl            -> LegacyFixedUrlDao.Save (FixedUrlService.SaveFixedUrl of a changed URL) -> 3
 --   adminRegion_AddRegion / adminRegion_UpdateRegion -> RegionDao.Save (LocationService.SaveRegionInformation)       -> 4
 --   adminRegion_GetRegionDetail                -> RegionDao.GetById (LocationService.GetRegion)                      -> 4
 --   adminRegion_DeleteRegionLocationByRegionId -> RegionLocationDao.DeleteRegionLocationsForRegion (SaveRegionInformation) -> 4
@@ -1156,6 +1157,140 @@ BEGIN
     SET modified = NOW();
     UPDATE application_setting a SET a.modified = modified, a.enabled = enabled, a.name = name, a.value = value
     WHERE a.id = id;
+END //
+
+-- 3 set up a site ---------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddSite //
+CREATE PROCEDURE adminPlatform_AddSite(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteName VARCHAR(255),
+    IN homepageId INT, IN themeName VARCHAR(255), IN mediaUrl VARCHAR(255), IN headerImage VARCHAR(255), IN siteTypeId INT,
+    IN code VARCHAR(50), IN isHttps TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO site (created, modified, enabled, site_name, homepage_id, theme_name, media_url, header_image, site_type_id,
+        code, is_https)
+    VALUES (created, created, enabled, siteName, homepageId, IFNULL(themeName, ''), IFNULL(mediaUrl, ''),
+        IFNULL(headerImage, ''), siteTypeId, code, isHttps);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_UpdateSite //
+CREATE PROCEDURE adminPlatform_UpdateSite(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteName VARCHAR(255),
+    IN homepageId INT, IN themeName VARCHAR(255), IN mediaUrl VARCHAR(255), IN headerImage VARCHAR(255), IN siteTypeId INT,
+    IN code VARCHAR(50), IN isHttps TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE site s SET s.modified = modified, s.enabled = enabled, s.site_name = siteName, s.homepage_id = homepageId,
+        s.theme_name = IFNULL(themeName, ''), s.media_url = IFNULL(mediaUrl, ''), s.header_image = IFNULL(headerImage, ''),
+        s.site_type_id = siteTypeId, s.code = code, s.is_https = isHttps
+    WHERE s.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddHttpAlias //
+CREATE PROCEDURE adminPlatform_AddHttpAlias(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN httpAliasName VARCHAR(255), IN isPrimary TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO http_alias (created, modified, enabled, site_id, http_alias_name, is_primary)
+    VALUES (created, created, enabled, siteId, httpAliasName, isPrimary);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddSiteParameter //
+CREATE PROCEDURE adminPlatform_AddSiteParameter(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN parameterTypeId INT, IN siteParameterValue TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO site_parameter (created, modified, enabled, site_id, parameter_type_id, site_parameter_value)
+    VALUES (created, created, enabled, siteId, parameterTypeId, siteParameterValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddPage //
+CREATE PROCEDURE adminPlatform_AddPage(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN predefinedPageId INT, IN parentPageId INT, IN pageName VARCHAR(255), IN pageTitle VARCHAR(255),
+    IN pageTitlePrefix VARCHAR(255), IN pageTitleSuffix VARCHAR(255), IN descriptionPrefix VARCHAR(255),
+    IN descriptionSuffix VARCHAR(255), IN keywords VARCHAR(1000), IN templateName VARCHAR(255), IN hidden TINYINT(1),
+    IN sortOrder INT, IN navigable TINYINT(1), IN logInToView TINYINT(1), IN navigationTitle VARCHAR(255),
+    IN defaultTitlePrefix VARCHAR(255))
+BEGIN
+    SET created = NOW();
+    INSERT INTO page (created, modified, enabled, site_id, predefined_page_id, parent_page_id, page_name, page_title,
+        page_title_prefix, page_title_suffix, description_prefix, description_suffix, keywords, template_name, hidden,
+        sort_order, navigable, log_in_to_view, navigation_title, default_title_prefix)
+    VALUES (created, created, enabled, siteId, predefinedPageId, parentPageId, pageName, IFNULL(pageTitle, ''),
+        IFNULL(pageTitlePrefix, ''), IFNULL(pageTitleSuffix, ''), IFNULL(descriptionPrefix, ''),
+        IFNULL(descriptionSuffix, ''), IFNULL(keywords, ''), IFNULL(templateName, ''), hidden, sortOrder, navigable,
+        logInToView, IFNULL(navigationTitle, ''), IFNULL(defaultTitlePrefix, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddPageParameter //
+CREATE PROCEDURE adminPlatform_AddPageParameter(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN pageId INT,
+    IN parameterTypeId INT, IN parameterValue TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO page_parameter (created, modified, enabled, page_id, parameter_type_id, parameter_value)
+    VALUES (created, created, enabled, pageId, parameterTypeId, parameterValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddFixedUrl //
+CREATE PROCEDURE adminPlatform_AddFixedUrl(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN fixedUrl VARCHAR(255),
+    IN siteId INT, IN pageId INT, IN contentTypeId INT, IN contentId INT, IN queryString VARCHAR(1000),
+    IN includeInSitemap TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO fixed_url (created, modified, enabled, fixed_url, site_id, page_id, content_type_id, content_id, query_string,
+        include_in_sitemap)
+    VALUES (created, created, enabled, fixedUrl, siteId, pageId, contentTypeId, contentId, IFNULL(queryString, ''),
+        includeInSitemap);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_UpdateFixedUrl //
+CREATE PROCEDURE adminPlatform_UpdateFixedUrl(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN fixedUrl VARCHAR(255),
+    IN siteId INT, IN pageId INT, IN contentTypeId INT, IN contentId INT, IN queryString VARCHAR(1000),
+    IN includeInSitemap TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE fixed_url f SET f.modified = modified, f.enabled = enabled, f.fixed_url = fixedUrl, f.site_id = siteId,
+        f.page_id = pageId, f.content_type_id = contentTypeId, f.content_id = contentId,
+        f.query_string = IFNULL(queryString, ''), f.include_in_sitemap = includeInSitemap
+    WHERE f.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddLegacyFixedUrl //
+CREATE PROCEDURE adminPlatform_AddLegacyFixedUrl(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN fixedUrlId INT,
+    IN legacyFixedUrl VARCHAR(255), IN queryString VARCHAR(1000))
+BEGIN
+    SET created = NOW();
+    INSERT INTO legacy_fixed_url (created, modified, enabled, fixed_url_id, legacy_fixed_url, query_string)
+    VALUES (created, created, enabled, fixedUrlId, legacyFixedUrl, IFNULL(queryString, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddModuleInstance //
+CREATE PROCEDURE adminPlatform_AddModuleInstance(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN pageId INT, IN moduleId INT, IN title VARCHAR(255), IN titleLinkUrl VARCHAR(1000), IN pane VARCHAR(255),
+    IN sortOrder INT, IN customCssClass VARCHAR(255), IN parentModuleInstanceId INT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO module_instance (created, modified, enabled, site_id, page_id, module_id, title, title_link_url, pane,
+        sort_order, custom_css_class, parent_module_instance_id)
+    VALUES (created, created, enabled, siteId, pageId, moduleId, IFNULL(title, ''), IFNULL(titleLinkUrl, ''),
+        IFNULL(pane, ''), sortOrder, IFNULL(customCssClass, ''), parentModuleInstanceId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddModuleInstanceSetting //
+CREATE PROCEDURE adminPlatform_AddModuleInstanceSetting(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1),
+    IN ModuleInstanceId INT, IN Name VARCHAR(255), IN Value TEXT)
+BEGIN
+    SET created = NOW();
+    INSERT INTO module_instance_setting (created, modified, enabled, module_instance_id, name, value)
+    VALUES (created, created, enabled, ModuleInstanceId, Name, Value);
+    SET id = LAST_INSERT_ID();
 END //
 
 -- 4 locations --------------------------------------------------------------------------------------

@@ -1,0 +1,107 @@
+using System;
+using MelraDex.Core.Data.Collections;
+using MelraDex.Core.Data.Collections.ParameterCollections;
+using MelraDex.Core.Data.Entities;
+using MelraDex.Core.Data.Entities.Parameters;
+using MelraDex.Core.Services;
+using Xunit;
+
+namespace MelraDex.Tests
+{
+    /// <summary>
+    /// A new site set up through SiteService, PageService, ModuleService and FixedUrlService, then asked for
+    /// on its alias on the running public site (PublicSite: scripts/site.sh).
+    /// </summary>
+    public class SiteSetupTests : IClassFixture<PublicSite>
+    {
+        [Fact]
+        public void ANewSiteAnswersOnItsAliasWithItsHomePage()
+        {
+            string code = "h9" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string alias = code + ".localhost:8080";
+            var siteService = ServiceFactory.CreateService<SiteService>();
+            var pageService = ServiceFactory.CreateService<PageService>();
+            var moduleService = ServiceFactory.CreateService<ModuleService>();
+            var fixedUrlService = ServiceFactory.CreateService<FixedUrlService>();
+
+            var site = new Site { Name = "Site " + code, Theme = "Default", SiteTypeId = 1, Code = code, Enabled = true };
+            siteService.SaveSite(site,
+                new SiteParameterCollection
+                {
+                    new SiteParameter { ParameterType = ParameterType.SiteParameterOffline, ParameterValue = "False" },
+                    new SiteParameter { ParameterType = ParameterType.SiteUrlStartWithWww, ParameterValue = "False" }
+                },
+                new HttpAliasCollection { new HttpAlias { HttpAliasName = alias, IsPrimary = true, Enabled = true } });
+
+            int homeId = SaveHomePage(site.Id, code);
+            FixedUrl homeUrl = fixedUrlService.GetFixedUrl(ContentType.Page, homeId);
+
+            var container = new ModuleInstance { SiteId = site.Id, PageId = homeId, ModuleId = 1, Title = "Home", Pane = "contentPane", SortOrder = 1, Enabled = true };
+            moduleService.SaveModuleInstance(container);
+            var html = new ModuleInstance { SiteId = site.Id, PageId = homeId, ModuleId = 2, Title = "Welcome", Pane = "contentPane",
+                                            SortOrder = 1, ParentId = container.Id, Enabled = true };
+            moduleService.SaveModuleInstance(html);
+            moduleService.SaveModuleInstanceSettings(new ModuleInstanceSettingsCollection
+            {
+                new ModuleInstanceSetting { ModuleInstanceId = html.Id, Name = "Html", Value = "<p>Home of " + code + ".</p>", Enabled = true }
+            });
+
+            // a new URL for the home page keeps the generated one as a legacy URL; a URL taken already is refused
+            string generatedUrl = homeUrl.Url;
+            homeUrl.Url = "/" + code + "-home/";
+            fixedUrlService.SaveFixedUrl(homeUrl);
+            Assert.Throws<ServiceException>(() => fixedUrlService.SaveFixedUrl(
+                new FixedUrl { SiteId = site.Id, PageId = homeId, ContentType = ContentType.Page, ContentId = homeId, Url = homeUrl.Url, Enabled = true }));
+            Assert.Throws<ServiceException>(() => pageService.SavePageInformation(
+                new Page { SiteId = site.Id, Name = "Home", Title = "Again", Enabled = true }, new FixedUrl(), site, new PageParameterCollection()));
+
+            Assert.Equal(homeId, siteService.GetSite(site.Id).HomepageId);
+            Assert.Equal(site.Id, siteService.GetSiteByHttpAlias(alias).Id);
+            Assert.Equal("False", siteService.GetSiteParameter(site.Id, ParameterType.SiteParameterOffline).ParameterValue);
+            Assert.Equal(code, Assert.Single(pageService.GetPageParameters(homeId)).ParameterValue);
+            Assert.Equal(homeId, fixedUrlService.GetFixedUrl(homeUrl.Url).ContentId);
+            Assert.Equal(homeUrl.Id, fixedUrlService.GetLegacyFixedUrl(generatedUrl).FixedUrlId);
+            Assert.Equal(container.Id, moduleService.GetModuleInstance(html.Id).ParentId);
+
+            Answer answer = PublicSite.Get(alias, "/");
+            Assert.Equal(200, answer.Status);
+            Assert.Contains("Home of " + code + ".", answer.Body);
+        }
+
+        /// <summary>
+        /// PageService.SavePageInformation ends with PageService.ClearSiteMap, a call to the public site's cache web
+        /// service; under Mono that call puts System.Web's configuration in the place of this process's App.config,
+        /// so the page is saved in an application domain of its own.
+        /// </summary>
+        private static int SaveHomePage(int siteId, string code)
+        {
+            AppDomain domain = AppDomain.CreateDomain("SavePageInformation", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("siteId", siteId);
+                domain.SetData("code", code);
+                domain.DoCallBack(SaveHomePageInThisDomain);
+                return (int)domain.GetData("pageId");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void SaveHomePageInThisDomain()
+        {
+            var siteId = (int)AppDomain.CurrentDomain.GetData("siteId");
+            var code = (string)AppDomain.CurrentDomain.GetData("code");
+            var home = new Page { SiteId = siteId, Name = "Home", Title = "Welcome to " + code, Template = "Default",
+                                  SortOrder = 1, Navigable = true, NavigationTitle = "Home", Enabled = true };
+            var homeUrl = new FixedUrl { SiteId = siteId, ContentType = ContentType.Page, IncludeInSitemap = true, Enabled = true };
+            ServiceFactory.CreateService<PageService>().SavePageInformation(home, homeUrl,
+                ServiceFactory.CreateService<SiteService>().GetSite(siteId), new PageParameterCollection
+                {
+                    new PageParameter { ParameterType = ParameterType.MetaDescriptionPrefix, ParameterValue = code, Enabled = true }
+                });
+            AppDomain.CurrentDomain.SetData("pageId", home.Id);
+        }
+    }
+}
