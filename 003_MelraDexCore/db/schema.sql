@@ -976,6 +976,14 @@ DELIMITER ;
 --   adminPlatform_AddModuleInstance            -> ModuleInstanceDao.Save (ModuleService.SaveModuleInstance)          -> 3
 --   adminPlatform_AddModuleInstanceSetting     -> ModuleInstanceSettingDao.Save (ModuleService.SaveModuleInstanceSettings) -> 3
 --   adminPlatform_AddLegacyFixedUrl            -> LegacyFixedUrlDao.Save (FixedUrlService.SaveFixedUrl of a changed URL) -> 3
+--   SiteService.CreateNewSite (a site from a template file) also reaches, besides the above:
+--   adminAction_AddAction                      -> ActionDao.Save (LeadService.SaveLeadTypesForNewSite)               -> 3
+--   adminPlatform_GetPredefinedPageByName      -> PredefinedPageDao.GetPredefinedPage (the template's pages)        -> 3
+--   adminModule_GetModuleByControlNameDetail   -> ModuleDao.GetModule(controlName) (the template's modules)         -> 3
+--   adminModule_GetModuleInstanceBySiteIdList  -> ModuleInstanceDao.GetSiteModuleInstances (common modules of pages) -> 3
+--   adminPlatform_AddPageCommonModuleInstance  -> PageCommonModuleInstanceDao.Save (the template's page common modules) -> 3
+--   adminProduct_AddSpecificationType          -> SpecificationTypeDao.Save (ProductService.SaveDescriptionSpecificationType,
+--                                                 SaveSeoDescriptionSpecificationType)                               -> 3
 --   adminRegion_AddRegion / adminRegion_UpdateRegion -> RegionDao.Save (LocationService.SaveRegionInformation)       -> 4
 --   adminRegion_GetRegionDetail                -> RegionDao.GetById (LocationService.GetRegion)                      -> 4
 --   adminRegion_DeleteRegionLocationByRegionId -> RegionLocationDao.DeleteRegionLocationsForRegion (SaveRegionInformation) -> 4
@@ -1000,6 +1008,45 @@ DELIMITER ;
 --   adminScheduler_DeleteTriggerSettingBySiteIdList, adminScheduler_DeleteTaskHistoryBySiteIdList,
 --   adminScheduler_DeleteTriggerBySiteIdList, adminScheduler_DeleteTaskSettingBySiteIdList,
 --   adminScheduler_DeleteTaskBySiteIdList      -> the DAOs' DeleteXBySiteId (TaskService.ResetTasks)                 -> 8
+
+CREATE TABLE IF NOT EXISTS predefined_page (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    page_name VARCHAR(255) NOT NULL
+);
+
+-- lead actions of a site (ActionDao); LeadService.SaveLeadTypesForNewSite writes a new site's four
+CREATE TABLE IF NOT EXISTS action (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    action_type INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    landing_page_id INT NULL,
+    alternate_link_text VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_action_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS specification_type (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    spec_type VARCHAR(255) NOT NULL,
+    validation_expression VARCHAR(1000) NOT NULL DEFAULT '',
+    site_id INT NOT NULL,
+    search_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    is_visible TINYINT(1) NOT NULL DEFAULT 0,
+    is_expanded_view TINYINT(1) NOT NULL DEFAULT 0,
+    display_empty TINYINT(1) NOT NULL DEFAULT 0,
+    auto_truncate_elastic_search TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_specification_type_site (site_id)
+);
 
 CREATE TABLE IF NOT EXISTS region (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1290,6 +1337,58 @@ BEGIN
     SET created = NOW();
     INSERT INTO module_instance_setting (created, modified, enabled, module_instance_id, name, value)
     VALUES (created, created, enabled, ModuleInstanceId, Name, Value);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetPredefinedPageByName //
+CREATE PROCEDURE adminPlatform_GetPredefinedPageByName(IN pageName VARCHAR(255))
+BEGIN
+    SELECT p.* FROM predefined_page p WHERE p.page_name = pageName ORDER BY p.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminModule_GetModuleByControlNameDetail //
+CREATE PROCEDURE adminModule_GetModuleByControlNameDetail(IN controlName VARCHAR(255))
+BEGIN
+    SELECT m.* FROM module m WHERE m.usercontrol_name = controlName ORDER BY m.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminModule_GetModuleInstanceBySiteIdList //
+CREATE PROCEDURE adminModule_GetModuleInstanceBySiteIdList(IN siteId INT)
+BEGIN
+    -- the site's common module instances: those on no page
+    SELECT m.* FROM module_instance m WHERE m.site_id = siteId AND m.page_id IS NULL ORDER BY m.sort_order, m.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddPageCommonModuleInstance //
+CREATE PROCEDURE adminPlatform_AddPageCommonModuleInstance(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1),
+    IN pageId INT, IN moduleInstanceId INT, IN sortOrder INT, IN deleted TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO page_common_module_instance (created, modified, enabled, page_id, module_instance_id, sort_order, deleted)
+    VALUES (created, created, enabled, pageId, moduleInstanceId, sortOrder, deleted);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminAction_AddAction //
+CREATE PROCEDURE adminAction_AddAction(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN actionType INT, IN name VARCHAR(255), IN title VARCHAR(255), IN landingPageId INT, IN alternateLinkText VARCHAR(255))
+BEGIN
+    SET created = NOW();
+    INSERT INTO action (created, modified, enabled, site_id, action_type, name, title, landing_page_id, alternate_link_text)
+    VALUES (created, created, enabled, siteId, actionType, name, IFNULL(title, ''), landingPageId, IFNULL(alternateLinkText, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddSpecificationType //
+CREATE PROCEDURE adminProduct_AddSpecificationType(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1),
+    IN specificationType VARCHAR(255), IN validationExpression VARCHAR(1000), IN siteId INT, IN searchEnabled TINYINT(1),
+    IN isVisible INT, IN isExpandedView TINYINT(1), IN displayEmpty TINYINT(1), IN autoTruncateElasticSearch TINYINT(1))
+BEGIN
+    SET created = NOW();
+    INSERT INTO specification_type (created, modified, enabled, spec_type, validation_expression, site_id, search_enabled,
+        is_visible, is_expanded_view, display_empty, auto_truncate_elastic_search)
+    VALUES (created, created, enabled, specificationType, IFNULL(validationExpression, ''), siteId, searchEnabled,
+        isVisible, isExpandedView, displayEmpty, autoTruncateElasticSearch);
     SET id = LAST_INSERT_ID();
 END //
 

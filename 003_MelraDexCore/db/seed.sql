@@ -199,3 +199,9 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler (helper h9) ====
+-- The predefined pages that SiteService.CreateNewSite creates from a site template.
+INSERT INTO predefined_page (id, page_name) VALUES
+    (9001, 'Home'),
+    (9002, 'PageNotFoundError');

@@ -14,6 +14,12 @@ namespace MelraDex.Tests
     /// </summary>
     public class SiteSetupTests : IClassFixture<PublicSite>
     {
+        public SiteSetupTests()
+        {
+            // new ids may repeat ids of a database before scripts/db.sh reset, whose reads the cache still holds
+            MelraDex.Caching.Cache.Instance.Clear();
+        }
+
         [Fact]
         public void ANewSiteAnswersOnItsAliasWithItsHomePage()
         {
@@ -66,6 +72,43 @@ namespace MelraDex.Tests
             Answer answer = PublicSite.Get(alias, "/");
             Assert.Equal(200, answer.Status);
             Assert.Contains("Home of " + code + ".", answer.Body);
+        }
+
+        [Fact]
+        public void ASiteCreatedFromATemplateAnswersWithItsPredefinedPagesAndCommonModules()
+        {
+            string code = "h9t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string template = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(template,
+                "<Site><CommonModules><ModuleInstance><ModuleUserControl>~/Modules/HtmlContent.ascx</ModuleUserControl><Pane>pageHeader</Pane>" +
+                "<ModuleInstanceSettings><ModuleInstanceSetting><Name>Html</Name><Value>Header of " + code + "</Value></ModuleInstanceSetting></ModuleInstanceSettings>" +
+                "</ModuleInstance></CommonModules><Pages>" +
+                "<Page><Name>Home</Name><Title>Home</Title><Template>Default</Template><SortOrder>1</SortOrder><Navigable>true</Navigable><SiteHomePage>true</SiteHomePage>" +
+                "<ModuleInstances><ModuleInstance><ModuleUserControl>~/Containers/PrimaryContainer.ascx</ModuleUserControl><Pane>contentPane</Pane>" +
+                "<ModuleInstances><ModuleInstance><ModuleUserControl>~/Modules/HtmlContent.ascx</ModuleUserControl><Pane>contentPane</Pane><ModuleInstanceSettings>" +
+                "<ModuleInstanceSetting><Name>Html</Name><Value>Home of " + code + "</Value></ModuleInstanceSetting></ModuleInstanceSettings></ModuleInstance></ModuleInstances>" +
+                "</ModuleInstance></ModuleInstances><PageParameters><PageParameter><ParameterType>MetaDescriptionPrefix</ParameterType><ParameterValue>" + code +
+                "</ParameterValue></PageParameter></PageParameters><PageCommonModuleInstances><PageCommonModuleInstance><ModuleUserControl>~/Modules/HtmlContent.ascx" +
+                "</ModuleUserControl><SortOrder>1</SortOrder></PageCommonModuleInstance></PageCommonModuleInstances></Page>" +
+                "<Page><Name>PageNotFoundError</Name><Title>Page not found</Title><Hidden>true</Hidden></Page>" +
+                "<Page><Name>NotPredefined</Name><Title>Skipped</Title></Page></Pages></Site>");
+            var siteService = ServiceFactory.CreateService<SiteService>();
+
+            var site = new Site { Name = "Site " + code, Theme = "Default", SiteTypeId = 1, Code = code, Enabled = true };
+            siteService.CreateNewSite(site,
+                new HttpAliasCollection { new HttpAlias { HttpAliasName = code + ".localhost:8080", IsPrimary = true, Enabled = true } },
+                new SiteParameterCollection { new SiteParameter { ParameterType = ParameterType.SiteParameterOffline, ParameterValue = "False" } },
+                template);
+            System.IO.File.Delete(template);
+
+            Assert.Equal(siteService.GetPage(site.Id, "Home").Id, siteService.GetSite(site.Id).HomepageId);
+            Assert.NotNull(siteService.GetPage(site.Id, "PageNotFoundError"));
+            Assert.Null(siteService.GetPage(site.Id, "NotPredefined"));
+
+            Answer answer = PublicSite.Get(code + ".localhost:8080", "/");
+            Assert.Equal(200, answer.Status);
+            Assert.Contains("Header of " + code, answer.Body);
+            Assert.Contains("Home of " + code, answer.Body);
         }
 
         /// <summary>
