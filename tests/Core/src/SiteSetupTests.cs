@@ -90,7 +90,7 @@ namespace MelraDex.Tests
                 "</ModuleInstance></ModuleInstances><PageParameters><PageParameter><ParameterType>MetaDescriptionPrefix</ParameterType><ParameterValue>" + code +
                 "</ParameterValue></PageParameter></PageParameters><PageCommonModuleInstances><PageCommonModuleInstance><ModuleUserControl>~/Modules/HtmlContent.ascx" +
                 "</ModuleUserControl><SortOrder>1</SortOrder></PageCommonModuleInstance></PageCommonModuleInstances></Page>" +
-                "<Page><Name>PageNotFoundError</Name><Title>Page not found</Title><Hidden>true</Hidden></Page>" +
+                "<Page><Name>PageNotFoundError</Name><Title>Page not found</Title><Template>Default</Template><Hidden>true</Hidden></Page>" +
                 "<Page><Name>NotPredefined</Name><Title>Skipped</Title></Page></Pages></Site>");
             var siteService = ServiceFactory.CreateService<SiteService>();
 
