@@ -636,3 +636,9 @@ INSERT INTO category (id, site_id, category_name, category_type_id, matrix_type)
 INSERT INTO sub_home (id, site_id, category_id, name, display_name, subhome_order, enabled) VALUES
     (6000, 6000, 6000, 'bench', 'Bench tools', 2, 1),
     (6001, 6000, 6000, 'old', 'Old tools', 1, 0);
+
+-- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler (helper h9) ====
+-- The predefined pages that SiteService.CreateNewSite creates from a site template.
+INSERT INTO predefined_page (id, page_name) VALUES
+    (9001, 'Home'),
+    (9002, 'PageNotFoundError');
