@@ -955,3 +955,176 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics (helper h7) ====
+-- Procedures: procedure -> DAO method (service method) -> job (issue 16 purposes: 6 guided browse and search
+-- options, 7 SQL site search, 8 forums, 9 exhibitions, 10 advertisements, 11 analytics)
+--   adminSearchCategory_AddSearchOption        -> SearchOptionDao.Save (SearchCategoryService.SaveSearchOption)             -> 6
+--   publicSearchCategory_GetSearchOptions      -> SearchOptionDao.GetSearchOptions (SearchCategoryService.GetSearchOptions) -> 6
+--   adminSearchCategory_AddSearchOptionRedirect -> SearchOptionRedirectDao.Save (SearchCategoryService.SaveSearchOptionRedirect) -> 6
+--   publicSearchCategory_GetSearchOptionRedirectBySource -> SearchOptionRedirectDao.GetSearchOptionRedirectBySource
+--                                                 (SearchCategoryService.GetSearchOptionRedirectBySource)                      -> 6
+--   adminSearch_AddFixedGuidedBrowse           -> FixedGuidedBrowseDao.Save (SearchCategoryService.SaveFixedGuidedBrowse)   -> 6
+--   publicSearch_GetFixedGuidedBrowse          -> FixedGuidedBrowseDao.GetById (SearchCategoryService.GetFixedGuidedBrowse) -> 6
+--   adminExhibition_AddExhibition              -> ExhibitionDao.Save (ExhibitionService.SaveExhibitionInformation)          -> 9
+--   adminPlatform_AddFixedUrl                  -> FixedUrlDao.Save (SiteService.SaveFixedUrl: SaveExhibitionInformation)    -> 9
+--   publicExhibition_GetExhibitionDetail       -> ExhibitionDao.GetById (ExhibitionService.GetExhibition)                   -> 9
+
+CREATE TABLE IF NOT EXISTS search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    search_group_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_search_option_group (search_group_id)
+);
+
+CREATE TABLE IF NOT EXISTS search_option_redirect (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    source_option_id INT NOT NULL,
+    destination_option_id INT NOT NULL,
+    KEY ix_search_option_redirect_source (source_option_id)
+);
+
+CREATE TABLE IF NOT EXISTS fixed_guided_browse (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    segment_size INT NULL,
+    naming_rule VARCHAR(1000) NOT NULL DEFAULT '',
+    prefix_text VARCHAR(255) NOT NULL DEFAULT '',
+    suffix_text VARCHAR(255) NOT NULL DEFAULT '',
+    build_option_list TINYINT(1) NOT NULL DEFAULT 0,
+    is_dynamic TINYINT(1) NOT NULL DEFAULT 0,
+    is_clean TINYINT(1) NOT NULL DEFAULT 0,
+    include_in_sitemap TINYINT(1) NOT NULL DEFAULT 1,
+    prebuilt TINYINT(1) NOT NULL DEFAULT 0,
+    secondary_naming_rule VARCHAR(1000) NOT NULL DEFAULT '',
+    exclude_primary_options TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_fixed_guided_browse_category (category_id)
+);
+
+DELIMITER //
+
+-- Search options and guided browse (6) ---------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_AddSearchOption //
+CREATE PROCEDURE adminSearchCategory_AddSearchOption(IN enabled TINYINT(1), IN searchGroupId INT, IN name VARCHAR(255),
+    IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO search_option (created, modified, enabled, search_group_id, name, sort_order)
+    VALUES (created, created, enabled, searchGroupId, name, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptions //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptions(IN optionIds TEXT)
+BEGIN
+    -- optionIds: comma-separated option ids, e.g. "3,7,12"; disabled options too (GetEnabledSearchOptions filters)
+    SELECT o.* FROM search_option o WHERE FIND_IN_SET(o.id, REPLACE(optionIds, ' ', '')) > 0 ORDER BY o.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_AddSearchOptionRedirect //
+CREATE PROCEDURE adminSearchCategory_AddSearchOptionRedirect(IN enabled TINYINT(1), IN sourceOptionId INT,
+    IN destinationOptionId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO search_option_redirect (created, modified, enabled, source_option_id, destination_option_id)
+    VALUES (created, created, enabled, sourceOptionId, destinationOptionId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionRedirectBySource //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionRedirectBySource(IN sourceOptionId INT)
+BEGIN
+    -- disabled ones too: ParameterizedFixedUrlHandler checks Enabled itself
+    SELECT r.* FROM search_option_redirect r WHERE r.source_option_id = sourceOptionId ORDER BY r.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_AddFixedGuidedBrowse //
+CREATE PROCEDURE adminSearch_AddFixedGuidedBrowse(IN enabled TINYINT(1), IN categoryId INT, IN name VARCHAR(255),
+    IN segmentSize INT, IN namingRule VARCHAR(1000), IN prefixText VARCHAR(255), IN suffixText VARCHAR(255),
+    IN buildOptionList TINYINT(1), IN isDynamic TINYINT(1), IN isClean TINYINT(1), IN includeInSitemap TINYINT(1),
+    IN prebuilt TINYINT(1), IN secondaryNamingRule VARCHAR(1000), IN excludePrimaryOptions TINYINT(1),
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO fixed_guided_browse (created, modified, enabled, category_id, name, segment_size, naming_rule,
+        prefix_text, suffix_text, build_option_list, is_dynamic, is_clean, include_in_sitemap, prebuilt,
+        secondary_naming_rule, exclude_primary_options)
+    VALUES (created, created, enabled, categoryId, name, segmentSize, IFNULL(namingRule, ''), IFNULL(prefixText, ''),
+        IFNULL(suffixText, ''), buildOptionList, isDynamic, isClean, includeInSitemap, prebuilt,
+        IFNULL(secondaryNamingRule, ''), excludePrimaryOptions);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicSearch_GetFixedGuidedBrowse //
+CREATE PROCEDURE publicSearch_GetFixedGuidedBrowse(IN id INT)
+BEGIN
+    SELECT g.* FROM fixed_guided_browse g WHERE g.id = id;
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS exhibition (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    description TEXT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NOT NULL,
+    logo_name VARCHAR(255) NOT NULL DEFAULT '',
+    article_id INT NOT NULL DEFAULT 0,
+    KEY ix_exhibition_site (site_id)
+);
+
+DELIMITER //
+
+-- Exhibitions (9) ------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminExhibition_AddExhibition //
+CREATE PROCEDURE adminExhibition_AddExhibition(IN enabled TINYINT(1), IN siteId INT, IN name VARCHAR(255),
+    IN title VARCHAR(255), IN description TEXT, IN startDate DATETIME, IN endDate DATETIME, IN logoName VARCHAR(255),
+    IN articleId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO exhibition (created, modified, enabled, site_id, name, title, description, start_date, end_date,
+        logo_name, article_id)
+    VALUES (created, created, enabled, siteId, name, IFNULL(title, ''), description, startDate, endDate,
+        IFNULL(logoName, ''), articleId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicExhibition_GetExhibitionDetail //
+CREATE PROCEDURE publicExhibition_GetExhibitionDetail(IN id INT)
+BEGIN
+    SELECT e.* FROM exhibition e WHERE e.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddFixedUrl //
+CREATE PROCEDURE adminPlatform_AddFixedUrl(IN enabled TINYINT(1), IN fixedUrl VARCHAR(255), IN siteId INT, IN pageId INT,
+    IN contentTypeId INT, IN contentId INT, IN queryString VARCHAR(1000), IN includeInSitemap TINYINT(1),
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO fixed_url (created, modified, enabled, fixed_url, site_id, page_id, content_type_id, content_id,
+        query_string, include_in_sitemap)
+    VALUES (created, created, enabled, fixedUrl, siteId, pageId, contentTypeId, contentId, IFNULL(queryString, ''),
+        includeInSitemap);
+    SET id = LAST_INSERT_ID();
+END //
+
+DELIMITER ;
