@@ -969,6 +969,11 @@ DELIMITER ;
 --   adminExhibition_AddExhibition              -> ExhibitionDao.Save (ExhibitionService.SaveExhibitionInformation)          -> 9
 --   adminPlatform_AddFixedUrl                  -> FixedUrlDao.Save (SiteService.SaveFixedUrl: SaveExhibitionInformation)    -> 9
 --   publicExhibition_GetExhibitionDetail       -> ExhibitionDao.GetById (ExhibitionService.GetExhibition)                   -> 9
+--   adminPlatform_AddUrl                       -> UrlDao.Save (UrlService.SaveUrl: the advertisement's link)                -> 10
+--   adminAdvertisement_AddAdvertisementSlot    -> AdvertisementSlotDao.Save (AdvertisementService.SaveAdvertisementSlot)    -> 10
+--   publicAdvertisement_GetAdvertisementSlotByType -> AdvertisementSlotDao.GetRandomAdvertisementSlot
+--                                                 (AdvertisementService.GetRandomAdvertisement)                                -> 10
+--   publicPlatform_GetUrlDetail                -> UrlDao.GetById (AdvertisementService.GetRandomAdvertisement)              -> 10
 
 CREATE TABLE IF NOT EXISTS search_option (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1125,6 +1130,77 @@ BEGIN
     VALUES (created, created, enabled, fixedUrl, siteId, pageId, contentTypeId, contentId, IFNULL(queryString, ''),
         includeInSitemap);
     SET id = LAST_INSERT_ID();
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    url_name VARCHAR(255) NOT NULL DEFAULT '',
+    url VARCHAR(1000) NOT NULL,
+    url_type_id INT NOT NULL DEFAULT 0,
+    new_window TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS advertisement_slot (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    advertisement_type_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    url_id INT NOT NULL,
+    description TEXT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NULL,
+    impression_target INT NULL,
+    KEY ix_advertisement_slot_type (advertisement_type_id)
+);
+
+DELIMITER //
+
+-- Advertisements (10) --------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddUrl //
+CREATE PROCEDURE adminPlatform_AddUrl(IN enabled TINYINT(1), IN urlName VARCHAR(255), IN urlText VARCHAR(1000),
+    IN urlTypeId INT, IN newWindow TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO url (created, modified, enabled, url_name, url, url_type_id, new_window)
+    VALUES (created, created, enabled, IFNULL(urlName, ''), urlText, urlTypeId, newWindow);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetUrlDetail //
+CREATE PROCEDURE publicPlatform_GetUrlDetail(IN id INT)
+BEGIN
+    SELECT u.* FROM url u WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminAdvertisement_AddAdvertisementSlot //
+CREATE PROCEDURE adminAdvertisement_AddAdvertisementSlot(IN enabled TINYINT(1), IN advertisementTypeId INT, IN vendorId INT,
+    IN urlId INT, IN description TEXT, IN startDate DATETIME, IN endDate DATETIME, IN impressionTarget INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO advertisement_slot (created, modified, enabled, advertisement_type_id, vendor_id, url_id, description,
+        start_date, end_date, impression_target)
+    VALUES (created, created, enabled, advertisementTypeId, vendorId, urlId, description, startDate, endDate,
+        impressionTarget);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicAdvertisement_GetAdvertisementSlotByType //
+CREATE PROCEDURE publicAdvertisement_GetAdvertisementSlotByType(IN advertisementTypeId INT)
+BEGIN
+    -- one enabled slot of the type, picked at random among those running now (no end date: open-ended)
+    SELECT a.* FROM advertisement_slot a
+    WHERE a.advertisement_type_id = advertisementTypeId AND a.enabled = 1
+      AND a.start_date <= NOW() AND (a.end_date IS NULL OR a.end_date >= NOW())
+    ORDER BY RAND() LIMIT 1;
 END //
 
 DELIMITER ;
