@@ -974,6 +974,14 @@ DELIMITER ;
 --   publicAdvertisement_GetAdvertisementSlotByType -> AdvertisementSlotDao.GetRandomAdvertisementSlot
 --                                                 (AdvertisementService.GetRandomAdvertisement)                                -> 10
 --   publicPlatform_GetUrlDetail                -> UrlDao.GetById (AdvertisementService.GetRandomAdvertisement)              -> 10
+--   publicAnalytics_AddContentPageView         -> ContentPageViewDao.Save (AnalyticsService.SaveContentPageView; the page view
+--                                                 queued by MessagingService.QueueContentPageViewDetails, once received)      -> 11
+--   publicAnalytics_GetContentPageViewListContentTypeConten_1a35b035 (publicAnalytics_GetContentPageViewListContentTypeContentIdDateRange,
+--                                                 shortened to 64 characters as GenericDatabase calls it) -> ContentPageViewDao (AnalyticsService
+--                                                 .GetContentPageViewListContentTypeContentIdDateRange: reads them back)      -> 11
+--   publicAnalytics_AddPageClickThroughs       -> PageClickThroughDao.Save (AnalyticsService.SavePageClickThrough)          -> 11
+--   publicAnalytics_GetPageClickThroughListByDateRangeByVendor -> PageClickThroughDao (AnalyticsService
+--                                                 .GetPageClickThroughListByVendorAndDateRange: reads them back)              -> 11
 
 CREATE TABLE IF NOT EXISTS search_option (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1201,6 +1209,90 @@ BEGIN
     WHERE a.advertisement_type_id = advertisementTypeId AND a.enabled = 1
       AND a.start_date <= NOW() AND (a.end_date IS NULL OR a.end_date >= NOW())
     ORDER BY RAND() LIMIT 1;
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS content_page_view (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    page_id INT NOT NULL DEFAULT 0,
+    vendor_id INT NULL,
+    time_stamp DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NULL,
+    KEY ix_content_page_view_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS page_click_through (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    url_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    time_stamp DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NOT NULL DEFAULT 0,
+    KEY ix_page_click_through_vendor (vendor_id)
+);
+
+DELIMITER //
+
+-- Analytics (11) -------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicAnalytics_AddContentPageView //
+CREATE PROCEDURE publicAnalytics_AddContentPageView(IN enabled TINYINT(1), IN site_id INT, IN page_id INT, IN vendor_id INT,
+    IN content_type_id INT, IN content_id INT, IN ip VARCHAR(50), IN ip_numeric BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    -- the view's time is the time it is saved
+    SET created = NOW();
+    INSERT INTO content_page_view (created, modified, enabled, site_id, page_id, vendor_id, time_stamp, content_type_id,
+        content_id, ip, ip_numeric)
+    VALUES (created, created, enabled, site_id, page_id, vendor_id, created, content_type_id, content_id,
+        IFNULL(ip, ''), ip_numeric);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicAnalytics_GetContentPageViewListContentTypeConten_1a35b035 //
+-- publicAnalytics_GetContentPageViewListContentTypeContentIdDateRange, under its 64-character name (GenericDatabase)
+CREATE PROCEDURE publicAnalytics_GetContentPageViewListContentTypeConten_1a35b035(IN contentTypeId INT, IN contentId INT,
+    IN fromDate DATETIME, IN todate DATETIME)
+BEGIN
+    -- whole days from fromDate to todate; a null bound leaves that end open
+    SELECT v.* FROM content_page_view v
+    WHERE v.content_type_id = contentTypeId AND v.content_id = contentId
+      AND (fromDate IS NULL OR v.time_stamp >= DATE(fromDate))
+      AND (todate IS NULL OR v.time_stamp < DATE(todate) + INTERVAL 1 DAY)
+    ORDER BY v.time_stamp, v.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicAnalytics_AddPageClickThroughs //
+CREATE PROCEDURE publicAnalytics_AddPageClickThroughs(IN enabled TINYINT(1), IN site_id INT, IN url_id INT, IN vendor_id INT,
+    IN ip VARCHAR(50), IN ip_numeric BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO page_click_through (created, modified, enabled, site_id, url_id, vendor_id, time_stamp, ip, ip_numeric)
+    VALUES (created, created, enabled, site_id, url_id, vendor_id, created, IFNULL(ip, ''), ip_numeric);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicAnalytics_GetPageClickThroughListByDateRangeByVendor //
+CREATE PROCEDURE publicAnalytics_GetPageClickThroughListByDateRangeByVendor(IN vendorId INT, IN fromDate VARCHAR(30),
+    IN todate VARCHAR(30))
+BEGIN
+    -- the DAO passes the dates as short date strings (m/d/yyyy, as SQL Server reads them) : whole days, both ends included
+    SELECT c.* FROM page_click_through c
+    WHERE c.vendor_id = vendorId
+      AND c.time_stamp >= COALESCE(STR_TO_DATE(fromDate, '%m/%d/%Y'), DATE(fromDate))
+      AND c.time_stamp < COALESCE(STR_TO_DATE(todate, '%m/%d/%Y'), DATE(todate)) + INTERVAL 1 DAY
+    ORDER BY c.time_stamp, c.id;
 END //
 
 DELIMITER ;
