@@ -966,6 +966,15 @@ DELIMITER ;
 --                                                 (SearchCategoryService.GetSearchOptionRedirectBySource)                      -> 6
 --   adminSearch_AddFixedGuidedBrowse           -> FixedGuidedBrowseDao.Save (SearchCategoryService.SaveFixedGuidedBrowse)   -> 6
 --   publicSearch_GetFixedGuidedBrowse          -> FixedGuidedBrowseDao.GetById (SearchCategoryService.GetFixedGuidedBrowse) -> 6
+--   publicForum_AddForumThreadPost             -> ForumThreadPostDao.Save (ForumService.SaveForumThreadPost, SaveForumThreadPostSendMail) -> 8
+--   publicForum_GetForumThreadPostDetail       -> ForumThreadPostDao.GetById (ForumService.GetForumThreadPost)              -> 8
+--   adminForum_UpdateForumThreadSearchContentModified -> ForumThreadDao.UpdateForumThreadSearchContentModified
+--                                                 (ForumService.SaveForumThreadPostSendMail)                                   -> 8
+--   publicForum_AddUserForumThread             -> UserForumThreadDao.Save (ForumService.SaveUserForumThread: a subscription) -> 8
+--   publicForum_GetUserForumThreadByThreadIdList -> UserForumThreadDao.GetRegisteredUsersForEmailAlert
+--                                                 (ForumService.SaveForumThreadPostSendMail: who gets the alert mail)         -> 8
+--   adminForum_GetForumThreadByForumTopicIdWithPagingList -> ForumThreadDao.GetForumThreadsWithPaging
+--                                                 (ForumService.GetForumThreadsWithPaging)                                     -> 8
 --   adminExhibition_AddExhibition              -> ExhibitionDao.Save (ExhibitionService.SaveExhibitionInformation)          -> 9
 --   adminPlatform_AddFixedUrl                  -> FixedUrlDao.Save (SiteService.SaveFixedUrl: SaveExhibitionInformation)    -> 9
 --   publicExhibition_GetExhibitionDetail       -> ExhibitionDao.GetById (ExhibitionService.GetExhibition)                   -> 9
@@ -1293,6 +1302,107 @@ BEGIN
       AND c.time_stamp >= COALESCE(STR_TO_DATE(fromDate, '%m/%d/%Y'), DATE(fromDate))
       AND c.time_stamp < COALESCE(STR_TO_DATE(todate, '%m/%d/%Y'), DATE(todate)) + INTERVAL 1 DAY
     ORDER BY c.time_stamp, c.id;
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS forum_thread (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    forum_topic_id INT NOT NULL,
+    user_id INT NULL,
+    title VARCHAR(255) NOT NULL,
+    status INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 1,
+    search_content_modified TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_forum_thread_topic (forum_topic_id)
+);
+
+CREATE TABLE IF NOT EXISTS forum_thread_post (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    forum_thread_id INT NOT NULL,
+    user_id INT NULL,
+    subject VARCHAR(255) NOT NULL DEFAULT '',
+    post TEXT NULL,
+    status INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 1,
+    admin_note TEXT NULL,
+    KEY ix_forum_thread_post_thread (forum_thread_id)
+);
+
+CREATE TABLE IF NOT EXISTS user_forum_thread (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    user_id INT NOT NULL,
+    forum_thread_id INT NOT NULL,
+    receive_email_alert TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_user_forum_thread_thread (forum_thread_id)
+);
+
+DELIMITER //
+
+-- Forums (8) -----------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicForum_AddForumThreadPost //
+CREATE PROCEDURE publicForum_AddForumThreadPost(IN enabled TINYINT(1), IN forumThreadId INT, IN userId INT,
+    IN subject VARCHAR(255), IN post TEXT, IN status INT, IN adminNote TEXT, IN isPublicUser TINYINT(1),
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO forum_thread_post (created, modified, enabled, forum_thread_id, user_id, subject, post, status,
+        admin_note, is_public_user)
+    VALUES (created, created, enabled, forumThreadId, userId, IFNULL(subject, ''), post, status, adminNote, isPublicUser);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicForum_GetForumThreadPostDetail //
+CREATE PROCEDURE publicForum_GetForumThreadPostDetail(IN id INT)
+BEGIN
+    SELECT p.* FROM forum_thread_post p WHERE p.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_UpdateForumThreadSearchContentModified //
+CREATE PROCEDURE adminForum_UpdateForumThreadSearchContentModified(IN forumThreadId INT, IN searchContentModified TINYINT(1))
+BEGIN
+    UPDATE forum_thread t SET t.search_content_modified = searchContentModified WHERE t.id = forumThreadId;
+END //
+
+DROP PROCEDURE IF EXISTS publicForum_AddUserForumThread //
+CREATE PROCEDURE publicForum_AddUserForumThread(IN enabled TINYINT(1), IN userId INT, IN forumThreadId INT,
+    IN receiveEmailAlert TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO user_forum_thread (created, modified, enabled, user_id, forum_thread_id, receive_email_alert)
+    VALUES (created, created, enabled, userId, forumThreadId, receiveEmailAlert);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicForum_GetUserForumThreadByThreadIdList //
+CREATE PROCEDURE publicForum_GetUserForumThreadByThreadIdList(IN forumThreadId INT)
+BEGIN
+    -- the thread's enabled subscriptions; ForumService checks ReceiveEmailAlert itself
+    SELECT u.* FROM user_forum_thread u WHERE u.forum_thread_id = forumThreadId AND u.enabled = 1 ORDER BY u.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_GetForumThreadByForumTopicIdWithPagingList //
+CREATE PROCEDURE adminForum_GetForumThreadByForumTopicIdWithPagingList(IN forumTopicId INT, IN startIndex INT,
+    IN endIndex INT, OUT rowCount INT)
+BEGIN
+    -- rows startIndex..endIndex (1-based, both included) of the topic's threads, newest first; rowCount: all of them
+    SELECT COUNT(*) INTO rowCount FROM forum_thread t WHERE t.forum_topic_id = forumTopicId;
+    SELECT n.* FROM (
+        SELECT t.*, ROW_NUMBER() OVER (ORDER BY t.created DESC, t.id DESC) AS row_index
+        FROM forum_thread t WHERE t.forum_topic_id = forumTopicId
+    ) n
+    WHERE n.row_index BETWEEN startIndex AND endIndex
+    ORDER BY n.row_index;
 END //
 
 DELIMITER ;

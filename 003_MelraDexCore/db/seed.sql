@@ -199,3 +199,18 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics (helper h7) ====
+-- Forums (purpose 8): two threads of topic 7000, a reader who subscribes to the alert mails, and the two pages that
+-- the alert mail links to (hidden, outside the site map).
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (7000, 1, 'ForumThreadPostList', 'Forum thread', 'Default', 92, 0, 1, ''),
+    (7001, 1, 'ForumThreadPostDetail', 'Forum post', 'Default', 93, 0, 1, '');
+INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content_id, include_in_sitemap) VALUES
+    (7000, '/forum/thread/', 1, 7000, 7, 7000, 0),
+    (7001, '/forum/post/', 1, 7001, 7, 7001, 0);
+INSERT INTO public_user (id, site_id, email) VALUES
+    (7000, 1, 'forum.reader@example.com');
+INSERT INTO forum_thread (id, created, modified, forum_topic_id, user_id, title, status, is_public_user) VALUES
+    (7000, '2026-01-05 10:00:00', '2026-01-05 10:00:00', 7000, 1, 'Centrifuge balancing', 1, 1),
+    (7001, '2026-02-07 09:30:00', '2026-02-07 09:30:00', 7000, 7000, 'Pipette calibration intervals', 1, 1);
