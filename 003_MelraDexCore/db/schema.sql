@@ -1021,17 +1021,16 @@ CREATE TABLE IF NOT EXISTS fixed_guided_browse (
     category_id INT NOT NULL,
     name VARCHAR(255) NOT NULL,
     segment_size INT NULL,
-    naming_rule VARCHAR(1000) NOT NULL DEFAULT '',
+    naming_rule VARCHAR(255) NOT NULL DEFAULT '',
     prefix_text VARCHAR(255) NOT NULL DEFAULT '',
     suffix_text VARCHAR(255) NOT NULL DEFAULT '',
     build_option_list TINYINT(1) NOT NULL DEFAULT 0,
     is_dynamic TINYINT(1) NOT NULL DEFAULT 0,
     is_clean TINYINT(1) NOT NULL DEFAULT 0,
-    include_in_sitemap TINYINT(1) NOT NULL DEFAULT 1,
+    include_in_sitemap TINYINT(1) NOT NULL DEFAULT 0,
     prebuilt TINYINT(1) NOT NULL DEFAULT 0,
-    secondary_naming_rule VARCHAR(1000) NOT NULL DEFAULT '',
-    exclude_primary_options TINYINT(1) NOT NULL DEFAULT 0,
-    KEY ix_fixed_guided_browse_category (category_id)
+    secondary_naming_rule VARCHAR(255) NOT NULL DEFAULT '',
+    exclude_primary_options TINYINT(1) NOT NULL DEFAULT 0
 );
 
 DELIMITER //
@@ -1051,8 +1050,10 @@ END //
 DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptions //
 CREATE PROCEDURE publicSearchCategory_GetSearchOptions(IN optionIds TEXT)
 BEGIN
-    -- optionIds: comma-separated option ids, e.g. "3,7,12"; disabled options too (GetEnabledSearchOptions filters)
-    SELECT o.* FROM search_option o WHERE FIND_IN_SET(o.id, REPLACE(optionIds, ' ', '')) > 0 ORDER BY o.id;
+    -- optionIds: comma-separated option ids, e.g. "3,7,12", in their order; disabled options too
+    SELECT o.* FROM search_option o
+    WHERE FIND_IN_SET(o.id, REPLACE(optionIds, ' ', '')) > 0
+    ORDER BY FIND_IN_SET(o.id, REPLACE(optionIds, ' ', ''));
 END //
 
 DROP PROCEDURE IF EXISTS adminSearchCategory_AddSearchOptionRedirect //
@@ -1069,14 +1070,14 @@ DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionRedirectBySource //
 CREATE PROCEDURE publicSearchCategory_GetSearchOptionRedirectBySource(IN sourceOptionId INT)
 BEGIN
     -- disabled ones too: ParameterizedFixedUrlHandler checks Enabled itself
-    SELECT r.* FROM search_option_redirect r WHERE r.source_option_id = sourceOptionId ORDER BY r.id LIMIT 1;
+    SELECT r.* FROM search_option_redirect r WHERE r.source_option_id = sourceOptionId ORDER BY r.enabled DESC, r.id;
 END //
 
 DROP PROCEDURE IF EXISTS adminSearch_AddFixedGuidedBrowse //
 CREATE PROCEDURE adminSearch_AddFixedGuidedBrowse(IN enabled TINYINT(1), IN categoryId INT, IN name VARCHAR(255),
-    IN segmentSize INT, IN namingRule VARCHAR(1000), IN prefixText VARCHAR(255), IN suffixText VARCHAR(255),
+    IN segmentSize INT, IN namingRule VARCHAR(255), IN prefixText VARCHAR(255), IN suffixText VARCHAR(255),
     IN buildOptionList TINYINT(1), IN isDynamic TINYINT(1), IN isClean TINYINT(1), IN includeInSitemap TINYINT(1),
-    IN prebuilt TINYINT(1), IN secondaryNamingRule VARCHAR(1000), IN excludePrimaryOptions TINYINT(1),
+    IN prebuilt TINYINT(1), IN secondaryNamingRule VARCHAR(255), IN excludePrimaryOptions TINYINT(1),
     OUT id INT, OUT created DATETIME)
 BEGIN
     SET created = NOW();
@@ -1092,7 +1093,7 @@ END //
 DROP PROCEDURE IF EXISTS publicSearch_GetFixedGuidedBrowse //
 CREATE PROCEDURE publicSearch_GetFixedGuidedBrowse(IN id INT)
 BEGIN
-    SELECT g.* FROM fixed_guided_browse g WHERE g.id = id;
+    SELECT f.* FROM fixed_guided_browse f WHERE f.id = id;
 END //
 
 DELIMITER ;

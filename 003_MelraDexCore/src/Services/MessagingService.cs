@@ -86,8 +86,8 @@ namespace MelraDex.Core.Services
         /// <param name="info">the information related to the searchable data modified content</param>
         public void QueueSearchableDataModifiedContent(ModifiedSearchContentDataInformation info)
         {
-            // Sends are fanout, and RabbitMQ ignores the routing key on a fanout exchange. Every
-            // queue bound to this exchange gets a copy, not only the one named here.
+            // Sends go to the direct exchange that BrokerFactory declares too: the routing key
+            // picks the one queue named here.
             Broker broker = BrokerFactory.GetBroker();
             Message message = new Message();
             message.Payload = info;
@@ -96,7 +96,7 @@ namespace MelraDex.Core.Services
             // change was not queued. Other exception types still propagate.
             try
             {
-                broker.Send(message, ExchangeType.Fanout, ExchangeName, SearchableDataModifiedCotnentQueueName, SearchableDataModifiedContentRouteKey);
+                broker.Send(message, ExchangeType.Direct, ExchangeName, SearchableDataModifiedCotnentQueueName, SearchableDataModifiedContentRouteKey);
             }
             catch (MessagingException error)
             {
@@ -143,7 +143,7 @@ namespace MelraDex.Core.Services
             // dropped from spider analysis.
             try
             {
-                broker.Send(message, ExchangeType.Fanout, ExchangeName, SpiderManagementQueueName, SpiderManagementRouteKey);
+                broker.Send(message, ExchangeType.Direct, ExchangeName, SpiderManagementQueueName, SpiderManagementRouteKey);
             }
             catch (MessagingException error)
             {
@@ -163,7 +163,7 @@ namespace MelraDex.Core.Services
             message.Timestamp = DateTime.Now;
             try
             {
-                broker.Send(message, ExchangeType.Fanout, ExchangeName, SegmentRecipientGenerateQueueName, SegmentRecipientGenerateRouteKey);
+                broker.Send(message, ExchangeType.Direct, ExchangeName, SegmentRecipientGenerateQueueName, SegmentRecipientGenerateRouteKey);
             }
             catch (MessagingException error)
             {
@@ -202,7 +202,7 @@ namespace MelraDex.Core.Services
             message.Timestamp = DateTime.Now;
             try
             {
-                broker.Send(message, ExchangeType.Fanout, ExchangeName, SearchPerformanceQueueName, SearchPerformanceRouteKey);
+                broker.Send(message, ExchangeType.Direct, ExchangeName, SearchPerformanceQueueName, SearchPerformanceRouteKey);
             }
             catch (MessagingException error)
             {
@@ -237,7 +237,7 @@ namespace MelraDex.Core.Services
             // reaches the caller. The download request is then known not to be queued.
             var broker = BrokerFactory.GetBroker();
             var message = new Message { Timestamp = DateTime.Now, Payload = excelDownloadInfo };
-            broker.Send(message, ExchangeType.Fanout, RabbitMQExchangeName, TemplateDownloadQueueName, TemplateDownloadRoutingKey);
+            broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, TemplateDownloadQueueName, TemplateDownloadRoutingKey);
         }
 
 
@@ -250,7 +250,7 @@ namespace MelraDex.Core.Services
             // Any broker failure propagates to the caller, with nothing logged here.
             var broker = BrokerFactory.GetBroker();
             var message = new Message { Timestamp = DateTime.Now, Payload = info };
-            broker.Send(message, ExchangeType.Fanout, RabbitMQExchangeName, UpdateAllProductsWithVendorSettingsTemplateQueueName, UpdateAllProductsWithVendorSettingsTemplateRoutingKey);
+            broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, UpdateAllProductsWithVendorSettingsTemplateQueueName, UpdateAllProductsWithVendorSettingsTemplateRoutingKey);
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace MelraDex.Core.Services
         {
             var broker = BrokerFactory.GetBroker();
             var message = new Message { Timestamp = DateTime.Now, Payload = contentToContent };
-            broker.Send(message, ExchangeType.Fanout, RabbitMQExchangeName, AssociateVendorAllProductsToArticleQueueName, AssociateVendorAllProductsToArticleRoutingKey);
+            broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, AssociateVendorAllProductsToArticleQueueName, AssociateVendorAllProductsToArticleRoutingKey);
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace MelraDex.Core.Services
             // example, the product upload readers unbox with (int) and would throw on a boxed
             // long.
             var message = new Message { Timestamp = DateTime.Now, Payload = payload };
-            broker.Send(message, ExchangeType.Fanout, RabbitMQExchangeName, queueName, routingKey);
+            broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, queueName, routingKey);
         }
 
         /// <summary>
@@ -399,7 +399,7 @@ namespace MelraDex.Core.Services
             // toggle is never applied for that vendor.
             try
             {
-                broker.Send(message, ExchangeType.Fanout, ExchangeName, ToggleVendorAssociatedProductEnabledStatusQueueName, ToggleVendorAssociatedProductEnabledStatusRoutingKey);
+                broker.Send(message, ExchangeType.Direct, ExchangeName, ToggleVendorAssociatedProductEnabledStatusQueueName, ToggleVendorAssociatedProductEnabledStatusRoutingKey);
             }
             catch (MessagingException error)
             {
@@ -440,7 +440,7 @@ namespace MelraDex.Core.Services
             // loses views without interrupting the request that recorded them.
             try
             {
-                broker.Send(message, ExchangeType.Fanout, ExchangeName, ContentPageViewQueueName, ContentPageViewRoutingKey);
+                broker.Send(message, ExchangeType.Direct, ExchangeName, ContentPageViewQueueName, ContentPageViewRoutingKey);
             }
             catch (MessagingException error)
             {
@@ -517,7 +517,7 @@ namespace MelraDex.Core.Services
             // fanout bindings.
             var broker = BrokerFactory.GetBroker();
             var message = new Message { Timestamp = DateTime.Now, Payload = excelDownloadInfo };
-            broker.Send(message, ExchangeType.Fanout, RabbitMQExchangeName, SearchOptionsReportQueueName, SearchOptionsReportRoutingKey);
+            broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, SearchOptionsReportQueueName, SearchOptionsReportRoutingKey);
         }
 
         /// <summary>
@@ -530,7 +530,7 @@ namespace MelraDex.Core.Services
             var message = new Message { Timestamp = DateTime.Now, Payload = queueMessage };
             // A broker failure here propagates to the caller, so a lead that failed to queue
             // surfaces as an exception, not a log entry.
-            broker.Send(message, ExchangeType.Fanout, RabbitMQExchangeName, "RealTimeLeadDeployQueueName", RealTimeLeadDeployRoutingKey);
+            broker.Send(message, ExchangeType.Direct, RabbitMQExchangeName, "RealTimeLeadDeployQueueName", RealTimeLeadDeployRoutingKey);
         }
 
     }

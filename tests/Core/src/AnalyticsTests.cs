@@ -3,7 +3,6 @@ using System.Linq;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Helpers;
 using MelraDex.Core.Services;
-using RabbitMQ.Client;
 using Xunit;
 
 namespace MelraDex.Tests
@@ -14,20 +13,6 @@ namespace MelraDex.Tests
     /// </summary>
     public class AnalyticsTests
     {
-        /// <summary>
-        /// MessagingService declares the "MelraDex" exchange as fanout, the broker tests of tests/ (BrokerFactory's
-        /// configured type) as direct; RabbitMQ refuses a second declaration of another type, so this test removes
-        /// the exchange before and after it.
-        /// </summary>
-        private static void DeleteMelraDexExchange()
-        {
-            using (IConnection connection = new ConnectionFactory { HostName = "localhost" }.CreateConnection())
-            using (IModel channel = connection.CreateModel())
-            {
-                channel.ExchangeDelete("MelraDex");
-            }
-        }
-
         [Fact]
         public void APageViewQueuedOnRabbitMqIsReceivedSavedAndReadBack()
         {
@@ -36,17 +21,8 @@ namespace MelraDex.Tests
             string ip = "10.7.0." + new Random().Next(1, 255);
             var pageView = new ContentPageView { SiteId = 1, ContentTypeId = ContentType.VanityUrl, ContentId = 7011, IP = ip, IPNumeric = IPAddressHelper.IPAddressToNumber(ip), Enabled = true };
 
-            DeleteMelraDexExchange();
-            ContentPageView received;
-            try
-            {
-                messaging.QueueContentPageViewDetails(pageView);
-                received = messaging.ReceiveContentPageViewMessage();
-            }
-            finally
-            {
-                DeleteMelraDexExchange();
-            }
+            messaging.QueueContentPageViewDetails(pageView);
+            ContentPageView received = messaging.ReceiveContentPageViewMessage();
             Assert.Equal(ip, received.IP);
             analytics.SaveContentPageView(received);
 
