@@ -966,6 +966,27 @@ DELIMITER ;
 --                                                 (SearchCategoryService.GetSearchOptionRedirectBySource)                      -> 6
 --   adminSearch_AddFixedGuidedBrowse           -> FixedGuidedBrowseDao.Save (SearchCategoryService.SaveFixedGuidedBrowse)   -> 6
 --   publicSearch_GetFixedGuidedBrowse          -> FixedGuidedBrowseDao.GetById (SearchCategoryService.GetFixedGuidedBrowse) -> 6
+--   adminProduct_GetProductBySiteIdBatchSizeModifiedList -> ProductDao.GetModifiedProducts (SearchService
+--                                                 .UpdateModifiedProductContentText: the products to index)                   -> 7
+--   publicProduct_GetProductVendorByProductIdList -> ProductVendorDao.GetProductVendorsByProductId (ProductService
+--                                                 .GetProductVendorInformationByProductId: indexing, and a hit's vendors)      -> 7
+--   publicProduct_GetProductVendorPriceByProductVendorIdList -> ProductVendorPriceDao.GetProductVendorPrices (same)         -> 7
+--   adminSearch_GetContentTextByContentTypeIdAndContentId -> ContentTextDao.GetContentTextByContentTypeIdAndContentId
+--                                                 (UpdateModifiedProductContentText)                                          -> 7
+--   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTags: the product's
+--                                                 tags go into its text)                                                      -> 7
+--   adminProduct_GetProductCategoryByProductIdList -> ProductCategoryDao.GetProductCategoriesForProduct
+--                                                 (SearchService.ShouldProductContentTextEnabled)                              -> 7
+--   publicProduct_GetCategoryDetail            -> CategoryDao.GetById (same)                                                -> 7
+--   adminSearch_AddContentText, adminSearch_UpdateContentText -> ContentTextDao.Save (UpdateModifiedProductContentText) -> 7
+--   adminArticle_SaveProductAfterIndexingSearchData -> ProductDao.SaveProductAfterIndexingSearchData (ProductService
+--                                                 .SaveProductAfterIndexingSearchData: the product is indexed)                -> 7
+--   publicSearch_SearchContent                 -> ContentSearchDao.SearchContent (SearchService.SearchContent)              -> 7
+--   adminProduct_GetCategoryByProductIdList    -> CategoryDao.GetCategoriesByProductId (CategoryService
+--                                                 .GetProductCategoryInformationByProductId: a product hit's categories)      -> 7
+--   publicProduct_GetProductCategoryByProductIdCategoryIdDetail -> ProductCategoryDao.GetByProductIdAndCategoryId (same)  -> 7
+--   adminProduct_GetCategoryBySubCategoryIdBranchEnabledList -> CategoryDao.GetParentCategories (SearchContent)         -> 7
+--   publicProduct_GetCategoryBranchByCategoryIdSubCategoryId -> CategoryBranchDao.GetCategoryBranch (SearchContent)     -> 7
 --   publicForum_AddForumThreadPost             -> ForumThreadPostDao.Save (ForumService.SaveForumThreadPost, SaveForumThreadPostSendMail) -> 8
 --   publicForum_GetForumThreadPostDetail       -> ForumThreadPostDao.GetById (ForumService.GetForumThreadPost)              -> 8
 --   adminForum_UpdateForumThreadSearchContentModified -> ForumThreadDao.UpdateForumThreadSearchContentModified
@@ -1157,8 +1178,8 @@ CREATE TABLE IF NOT EXISTS url (
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     enabled TINYINT(1) NOT NULL DEFAULT 1,
-    url_name VARCHAR(255) NOT NULL DEFAULT '',
-    url VARCHAR(1000) NOT NULL,
+    url_name VARCHAR(1000) NULL,
+    url VARCHAR(1000) NULL,
     url_type_id INT NOT NULL DEFAULT 0,
     new_window TINYINT(1) NOT NULL DEFAULT 0
 );
@@ -1183,12 +1204,11 @@ DELIMITER //
 -- Advertisements (10) --------------------------------------------------------------------------------
 
 DROP PROCEDURE IF EXISTS adminPlatform_AddUrl //
-CREATE PROCEDURE adminPlatform_AddUrl(IN enabled TINYINT(1), IN urlName VARCHAR(255), IN urlText VARCHAR(1000),
-    IN urlTypeId INT, IN newWindow TINYINT(1), OUT id INT, OUT created DATETIME)
+CREATE PROCEDURE adminPlatform_AddUrl(IN enabled TINYINT(1), IN urlName VARCHAR(1000), IN urlText VARCHAR(1000), IN urlTypeId INT, IN newWindow TINYINT(1), OUT id INT, OUT created DATETIME)
 BEGIN
     SET created = NOW();
     INSERT INTO url (created, modified, enabled, url_name, url, url_type_id, new_window)
-    VALUES (created, created, enabled, IFNULL(urlName, ''), urlText, urlTypeId, newWindow);
+    VALUES (created, created, enabled, urlName, urlText, urlTypeId, newWindow);
     SET id = LAST_INSERT_ID();
 END //
 
@@ -1404,6 +1424,239 @@ BEGIN
     ) n
     WHERE n.row_index BETWEEN startIndex AND endIndex
     ORDER BY n.row_index;
+END //
+
+DELIMITER ;
+
+-- category: as h1 writes it
+CREATE TABLE IF NOT EXISTS category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_name VARCHAR(255) NOT NULL,
+    category_type_id INT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    short_name VARCHAR(255) NOT NULL DEFAULT '',
+    specification TEXT NULL,
+    is_search_category TINYINT(1) NOT NULL DEFAULT 0,
+    is_displayed TINYINT(1) NOT NULL DEFAULT 1,
+    matrix_type INT NOT NULL DEFAULT 0,
+    product_count INT NOT NULL DEFAULT 0,
+    auto_generated TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    url_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+-- category tree: category_id is the parent, sub_category_id the child (as h8 writes it); a row is a CategoryBranch
+CREATE TABLE IF NOT EXISTS category_parent (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    sub_category_id INT NOT NULL,
+    KEY ix_category_parent_sub (sub_category_id)
+);
+-- the columns that CategoryBranchDao reads
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS category_branch_type_id INT NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS display_name VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS display_in_digest_view TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS hidden TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS sort_order INT NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS jump_page_display_name VARCHAR(255) NOT NULL DEFAULT '';
+
+-- ProductCategory: a product in a category (as h8 writes it)
+CREATE TABLE IF NOT EXISTS product_to_category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    category_id INT NOT NULL,
+    KEY ix_product_to_category_product (product_id),
+    KEY ix_product_to_category_category (category_id)
+);
+
+-- ProductVendor: a vendor (manufacturer or seller) of a product (as h8 writes it)
+CREATE TABLE IF NOT EXISTS product_to_vendor (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    is_manufacturer TINYINT(1) NOT NULL DEFAULT 0,
+    is_seller TINYINT(1) NOT NULL DEFAULT 0,
+    show_get_quote TINYINT(1) NOT NULL DEFAULT 0,
+    lead_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_product_to_vendor_product (product_id),
+    KEY ix_product_to_vendor_vendor (vendor_id)
+);
+
+-- as h8 writes it
+CREATE TABLE IF NOT EXISTS product_vendor_price (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_to_vendor_id INT NOT NULL,
+    currency_id INT NOT NULL,
+    price DECIMAL(19,4) NOT NULL DEFAULT 0,
+    country_flag1 BIGINT NOT NULL DEFAULT 0,
+    country_flag2 BIGINT NOT NULL DEFAULT 0,
+    country_flag3 BIGINT NOT NULL DEFAULT 0,
+    country_flag4 BIGINT NOT NULL DEFAULT 0,
+    KEY ix_product_vendor_price_product_to_vendor (product_to_vendor_id)
+);
+
+-- as h6 writes it
+CREATE TABLE IF NOT EXISTS content_tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    KEY ix_content_tag_content (content_type_id, content_id)
+);
+
+-- the searchable text of a content item (ContentText); searched with MariaDB's full-text index where SQL Server
+-- has its own
+CREATE TABLE IF NOT EXISTS content_text (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    `rank` INT NOT NULL DEFAULT 0,
+    content_text TEXT NULL,
+    KEY ix_content_text_content (site_id, content_type_id, content_id),
+    FULLTEXT KEY ft_content_text (content_text)
+);
+
+DELIMITER //
+
+-- SQL site search (7) --------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductBySiteIdBatchSizeModifiedList //
+CREATE PROCEDURE adminProduct_GetProductBySiteIdBatchSizeModifiedList(IN siteId INT, IN batchSize INT)
+BEGIN
+    SELECT p.* FROM product p WHERE p.site_id = siteId AND p.search_content_modified = 1 ORDER BY p.id LIMIT batchSize;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorByProductIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorByProductIdList(IN id INT)
+BEGIN
+    SELECT pv.* FROM product_to_vendor pv WHERE pv.product_id = id ORDER BY pv.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorPriceByProductVendorIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorPriceByProductVendorIdList(IN productVendorId INT)
+BEGIN
+    SELECT pp.* FROM product_vendor_price pp WHERE pp.product_to_vendor_id = productVendorId ORDER BY pp.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_GetContentTextByContentTypeIdAndContentId //
+CREATE PROCEDURE adminSearch_GetContentTextByContentTypeIdAndContentId(IN siteId INT, IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT t.* FROM content_text t
+    WHERE t.site_id = siteId AND t.content_type_id = contentTypeId AND t.content_id = contentId
+    ORDER BY t.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicTag_GetContentTagByContentTypeContentIdDetail //
+CREATE PROCEDURE publicTag_GetContentTagByContentTypeContentIdDetail(IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT ct.* FROM content_tag ct WHERE ct.content_type_id = contentTypeId AND ct.content_id = contentId
+    ORDER BY ct.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductCategoryByProductIdList //
+CREATE PROCEDURE adminProduct_GetProductCategoryByProductIdList(IN productId INT)
+BEGIN
+    SELECT pc.* FROM product_to_category pc WHERE pc.product_id = productId ORDER BY pc.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryDetail //
+CREATE PROCEDURE publicProduct_GetCategoryDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM category c WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_AddContentText //
+CREATE PROCEDURE adminSearch_AddContentText(IN enabled TINYINT(1), IN siteId INT, IN contentId INT, IN contentTypeId INT,
+    IN `rank` INT, IN contentText TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_text (created, modified, enabled, site_id, content_id, content_type_id, `rank`, content_text)
+    VALUES (created, created, enabled, siteId, contentId, contentTypeId, `rank`, contentText);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_UpdateContentText //
+CREATE PROCEDURE adminSearch_UpdateContentText(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN contentId INT, IN contentTypeId INT, IN `rank` INT, IN contentText TEXT)
+BEGIN
+    SET modified = NOW();
+    UPDATE content_text t SET t.modified = modified, t.enabled = enabled, t.site_id = siteId, t.content_id = contentId,
+        t.content_type_id = contentTypeId, t.`rank` = `rank`, t.content_text = contentText
+    WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_SaveProductAfterIndexingSearchData //
+CREATE PROCEDURE adminArticle_SaveProductAfterIndexingSearchData(IN productId INT)
+BEGIN
+    UPDATE product p SET p.search_content_modified = 0 WHERE p.id = productId;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearch_SearchContent //
+CREATE PROCEDURE publicSearch_SearchContent(IN siteId INT, IN searchFor VARCHAR(1000), IN numberOfRecords INT,
+    IN targetContentTypeId INT)
+BEGIN
+    -- the site's enabled texts that hold a word of searchFor, best first; SearchService keeps the hits whose content
+    -- type suits targetContentTypeId (a product hit also stands for its categories)
+    SELECT t.id, t.created, t.modified, t.enabled, t.site_id, t.content_type_id, t.content_id, t.`rank`,
+        CAST(ROUND(MATCH(t.content_text) AGAINST (searchFor IN NATURAL LANGUAGE MODE) * 1000) AS INT) AS relevance
+    FROM content_text t
+    WHERE t.site_id = siteId AND t.enabled = 1 AND MATCH(t.content_text) AGAINST (searchFor IN NATURAL LANGUAGE MODE)
+    ORDER BY relevance DESC, t.`rank` DESC, t.id
+    LIMIT numberOfRecords;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryByProductIdList //
+CREATE PROCEDURE adminProduct_GetCategoryByProductIdList(IN productId INT)
+BEGIN
+    SELECT c.* FROM category c JOIN product_to_category pc ON pc.category_id = c.id
+    WHERE pc.product_id = productId ORDER BY c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductCategoryByProductIdCategoryIdDetail //
+CREATE PROCEDURE publicProduct_GetProductCategoryByProductIdCategoryIdDetail(IN productId INT, IN categoryId INT)
+BEGIN
+    SELECT pc.* FROM product_to_category pc WHERE pc.product_id = productId AND pc.category_id = categoryId
+    ORDER BY pc.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryBySubCategoryIdBranchEnabledList //
+CREATE PROCEDURE adminProduct_GetCategoryBySubCategoryIdBranchEnabledList(IN subCategoryId INT)
+BEGIN
+    -- the parents of a category over an enabled branch
+    SELECT c.* FROM category c JOIN category_parent cp ON cp.category_id = c.id
+    WHERE cp.sub_category_id = subCategoryId AND cp.enabled = 1 ORDER BY cp.sort_order, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryBranchByCategoryIdSubCategoryId //
+CREATE PROCEDURE publicProduct_GetCategoryBranchByCategoryIdSubCategoryId(IN categoryId INT, IN subCategoryId INT)
+BEGIN
+    SELECT cp.* FROM category_parent cp WHERE cp.category_id = categoryId AND cp.sub_category_id = subCategoryId
+    ORDER BY cp.id LIMIT 1;
 END //
 
 DELIMITER ;

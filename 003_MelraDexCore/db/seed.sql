@@ -214,3 +214,21 @@ INSERT INTO public_user (id, site_id, email) VALUES
 INSERT INTO forum_thread (id, created, modified, forum_topic_id, user_id, title, status, is_public_user) VALUES
     (7000, '2026-01-05 10:00:00', '2026-01-05 10:00:00', 7000, 1, 'Centrifuge balancing', 1, 1),
     (7001, '2026-02-07 09:30:00', '2026-02-07 09:30:00', 7000, 7000, 'Pipette calibration intervals', 1, 1);
+-- SQL site search (purpose 7): a manufacturer's product waiting to be indexed, in a leaf category under an enabled
+-- branch, and a product of the same name words whose only vendor sells it (no manufacturer: not a search result).
+INSERT INTO vendor (id, site_id, vendor_name, internal_name, vendor_keywords) VALUES
+    (7000, 1, 'Orbital Instruments', 'orbital', 'spin|balance');
+INSERT INTO category (id, site_id, category_name) VALUES
+    (7000, 1, 'Separation'),
+    (7001, 1, 'Ultracentrifuges');
+INSERT INTO category_parent (id, category_id, sub_category_id, category_branch_type_id) VALUES
+    (7000, 7000, 7001, 3);
+INSERT INTO product (id, site_id, product_Name, catalog_number, product_type, status, flag1, search_content_modified) VALUES
+    (7000, 1, 'Quasar Ultracentrifuge', 'QU-7000', 1, 1, 1, 1),
+    (7001, 1, 'Quasar Rotor Kit', 'QR-7001', 1, 1, 1, 1);
+INSERT INTO product_to_category (id, product_id, category_id) VALUES
+    (7000, 7000, 7001),
+    (7001, 7001, 7001);
+INSERT INTO product_to_vendor (id, product_id, vendor_id, is_manufacturer, is_seller) VALUES
+    (7000, 7000, 7000, 1, 1),
+    (7001, 7001, 7000, 0, 1);

@@ -150,6 +150,9 @@ namespace MelraDex.Core.Data.Dao.Interfaces
 		ProductCollection GetProductByVendorIdCategoryIds(int vendorId, string categoryIds, int startRowIndex, int endRowIndex);
 		Dictionary<int,Product> GetProductsList(string productIds);
 
+		// A write like the others marked here: without it GetModifiedProducts, cached, keeps returning the
+		// indexed products and SearchService.UpdateModifiedProductContentText never ends.
+		[ClearCache(false)]
 		void SaveProductAfterIndexingSearchData(int productId);
 
 		/// <summary>
