@@ -1013,6 +1013,7 @@ DELIMITER ;
 --   publicAnalytics_GetPageClickThroughListByDateRangeByVendor -> PageClickThroughDao (AnalyticsService
 --                                                 .GetPageClickThroughListByVendorAndDateRange: reads them back)              -> 11
 
+-- as h1 writes it
 CREATE TABLE IF NOT EXISTS search_option (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -1024,6 +1025,7 @@ CREATE TABLE IF NOT EXISTS search_option (
     KEY ix_search_option_group (search_group_id)
 );
 
+-- as h1 writes it
 CREATE TABLE IF NOT EXISTS search_option_redirect (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -1034,6 +1036,7 @@ CREATE TABLE IF NOT EXISTS search_option_redirect (
     KEY ix_search_option_redirect_source (source_option_id)
 );
 
+-- as h1 writes it
 CREATE TABLE IF NOT EXISTS fixed_guided_browse (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -1173,6 +1176,7 @@ END //
 
 DELIMITER ;
 
+-- as h8 writes it
 CREATE TABLE IF NOT EXISTS url (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
