@@ -3018,3 +3018,579 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics (helper h7) ====
+-- Procedures: procedure -> DAO method (service method) -> job (issue 16 purposes: 6 guided browse and search
+-- options, 7 SQL site search, 8 forums, 9 exhibitions, 10 advertisements, 11 analytics)
+--   adminSearchCategory_AddSearchOption        -> SearchOptionDao.Save (SearchCategoryService.SaveSearchOption)             -> 6
+--   publicSearchCategory_GetSearchOptions      -> SearchOptionDao.GetSearchOptions (SearchCategoryService.GetSearchOptions) -> 6
+--   adminSearchCategory_AddSearchOptionRedirect -> SearchOptionRedirectDao.Save (SearchCategoryService.SaveSearchOptionRedirect) -> 6
+--   publicSearchCategory_GetSearchOptionRedirectBySource -> SearchOptionRedirectDao.GetSearchOptionRedirectBySource
+--                                                 (SearchCategoryService.GetSearchOptionRedirectBySource)                      -> 6
+--   adminSearch_AddFixedGuidedBrowse           -> FixedGuidedBrowseDao.Save (SearchCategoryService.SaveFixedGuidedBrowse)   -> 6
+--   publicSearch_GetFixedGuidedBrowse          -> FixedGuidedBrowseDao.GetById (SearchCategoryService.GetFixedGuidedBrowse) -> 6
+--   adminProduct_GetProductBySiteIdBatchSizeModifiedList -> ProductDao.GetModifiedProducts (SearchService
+--                                                 .UpdateModifiedProductContentText: the products to index)                   -> 7
+--   publicProduct_GetProductVendorByProductIdList -> ProductVendorDao.GetProductVendorsByProductId (ProductService
+--                                                 .GetProductVendorInformationByProductId: indexing, and a hit's vendors)      -> 7
+--   publicProduct_GetProductVendorPriceByProductVendorIdList -> ProductVendorPriceDao.GetProductVendorPrices (same)         -> 7
+--   adminSearch_GetContentTextByContentTypeIdAndContentId -> ContentTextDao.GetContentTextByContentTypeIdAndContentId
+--                                                 (UpdateModifiedProductContentText)                                          -> 7
+--   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTags: the product's
+--                                                 tags go into its text)                                                      -> 7
+--   adminProduct_GetProductCategoryByProductIdList -> ProductCategoryDao.GetProductCategoriesForProduct
+--                                                 (SearchService.ShouldProductContentTextEnabled)                              -> 7
+--   publicProduct_GetCategoryDetail            -> CategoryDao.GetById (same)                                                -> 7
+--   adminSearch_AddContentText, adminSearch_UpdateContentText -> ContentTextDao.Save (UpdateModifiedProductContentText) -> 7
+--   adminArticle_SaveProductAfterIndexingSearchData -> ProductDao.SaveProductAfterIndexingSearchData (ProductService
+--                                                 .SaveProductAfterIndexingSearchData: the product is indexed)                -> 7
+--   publicSearch_SearchContent                 -> ContentSearchDao.SearchContent (SearchService.SearchContent)              -> 7
+--   adminProduct_GetCategoryByProductIdList    -> CategoryDao.GetCategoriesByProductId (CategoryService
+--                                                 .GetProductCategoryInformationByProductId: a product hit's categories)      -> 7
+--   publicProduct_GetProductCategoryByProductIdCategoryIdDetail -> ProductCategoryDao.GetByProductIdAndCategoryId (same)  -> 7
+--   adminProduct_GetCategoryBySubCategoryIdBranchEnabledList -> CategoryDao.GetParentCategories (SearchContent)         -> 7
+--   publicProduct_GetCategoryBranchByCategoryIdSubCategoryId -> CategoryBranchDao.GetCategoryBranch (SearchContent)     -> 7
+--   publicForum_AddForumThreadPost             -> ForumThreadPostDao.Save (ForumService.SaveForumThreadPost, SaveForumThreadPostSendMail) -> 8
+--   publicForum_GetForumThreadPostDetail       -> ForumThreadPostDao.GetById (ForumService.GetForumThreadPost)              -> 8
+--   adminForum_UpdateForumThreadSearchContentModified -> ForumThreadDao.UpdateForumThreadSearchContentModified
+--                                                 (ForumService.SaveForumThreadPostSendMail)                                   -> 8
+--   publicForum_AddUserForumThread             -> UserForumThreadDao.Save (ForumService.SaveUserForumThread: a subscription) -> 8
+--   publicForum_GetUserForumThreadByThreadIdList -> UserForumThreadDao.GetRegisteredUsersForEmailAlert
+--                                                 (ForumService.SaveForumThreadPostSendMail: who gets the alert mail)         -> 8
+--   adminForum_GetForumThreadByForumTopicIdWithPagingList -> ForumThreadDao.GetForumThreadsWithPaging
+--                                                 (ForumService.GetForumThreadsWithPaging)                                     -> 8
+--   adminExhibition_AddExhibition              -> ExhibitionDao.Save (ExhibitionService.SaveExhibitionInformation)          -> 9
+--   adminPlatform_AddFixedUrl                  -> FixedUrlDao.Save (SiteService.SaveFixedUrl: SaveExhibitionInformation)    -> 9
+--   publicExhibition_GetExhibitionDetail       -> ExhibitionDao.GetById (ExhibitionService.GetExhibition)                   -> 9
+--   adminPlatform_AddUrl                       -> UrlDao.Save (UrlService.SaveUrl: the advertisement's link)                -> 10
+--   adminAdvertisement_AddAdvertisementSlot    -> AdvertisementSlotDao.Save (AdvertisementService.SaveAdvertisementSlot)    -> 10
+--   publicAdvertisement_GetAdvertisementSlotByType -> AdvertisementSlotDao.GetRandomAdvertisementSlot
+--                                                 (AdvertisementService.GetRandomAdvertisement)                                -> 10
+--   publicPlatform_GetUrlDetail                -> UrlDao.GetById (AdvertisementService.GetRandomAdvertisement)              -> 10
+--   publicAnalytics_AddContentPageView         -> ContentPageViewDao.Save (AnalyticsService.SaveContentPageView; the page view
+--                                                 queued by MessagingService.QueueContentPageViewDetails, once received)      -> 11
+--   publicAnalytics_GetContentPageViewListContentTypeConten_1a35b035 (publicAnalytics_GetContentPageViewListContentTypeContentIdDateRange,
+--                                                 shortened to 64 characters as GenericDatabase calls it) -> ContentPageViewDao (AnalyticsService
+--                                                 .GetContentPageViewListContentTypeContentIdDateRange: reads them back)      -> 11
+--   publicAnalytics_AddPageClickThroughs       -> PageClickThroughDao.Save (AnalyticsService.SavePageClickThrough)          -> 11
+--   publicAnalytics_GetPageClickThroughListByDateRangeByVendor -> PageClickThroughDao (AnalyticsService
+--                                                 .GetPageClickThroughListByVendorAndDateRange: reads them back)              -> 11
+
+-- as h1 writes it
+-- as h1 writes it
+-- as h1 writes it
+DELIMITER //
+
+-- Search options and guided browse (6) ---------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_AddSearchOption //
+CREATE PROCEDURE adminSearchCategory_AddSearchOption(IN enabled TINYINT(1), IN searchGroupId INT, IN name VARCHAR(255),
+    IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO search_option (created, modified, enabled, search_group_id, name, sort_order)
+    VALUES (created, created, enabled, searchGroupId, name, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_AddSearchOptionRedirect //
+CREATE PROCEDURE adminSearchCategory_AddSearchOptionRedirect(IN enabled TINYINT(1), IN sourceOptionId INT,
+    IN destinationOptionId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO search_option_redirect (created, modified, enabled, source_option_id, destination_option_id)
+    VALUES (created, created, enabled, sourceOptionId, destinationOptionId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_AddFixedGuidedBrowse //
+CREATE PROCEDURE adminSearch_AddFixedGuidedBrowse(IN enabled TINYINT(1), IN categoryId INT, IN name VARCHAR(255),
+    IN segmentSize INT, IN namingRule VARCHAR(255), IN prefixText VARCHAR(255), IN suffixText VARCHAR(255),
+    IN buildOptionList TINYINT(1), IN isDynamic TINYINT(1), IN isClean TINYINT(1), IN includeInSitemap TINYINT(1),
+    IN prebuilt TINYINT(1), IN secondaryNamingRule VARCHAR(255), IN excludePrimaryOptions TINYINT(1),
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO fixed_guided_browse (created, modified, enabled, category_id, name, segment_size, naming_rule,
+        prefix_text, suffix_text, build_option_list, is_dynamic, is_clean, include_in_sitemap, prebuilt,
+        secondary_naming_rule, exclude_primary_options)
+    VALUES (created, created, enabled, categoryId, name, segmentSize, IFNULL(namingRule, ''), IFNULL(prefixText, ''),
+        IFNULL(suffixText, ''), buildOptionList, isDynamic, isClean, includeInSitemap, prebuilt,
+        IFNULL(secondaryNamingRule, ''), excludePrimaryOptions);
+    SET id = LAST_INSERT_ID();
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS exhibition (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    description TEXT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NOT NULL,
+    logo_name VARCHAR(255) NOT NULL DEFAULT '',
+    article_id INT NOT NULL DEFAULT 0,
+    KEY ix_exhibition_site (site_id)
+);
+
+DELIMITER //
+
+-- Exhibitions (9) ------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminExhibition_AddExhibition //
+CREATE PROCEDURE adminExhibition_AddExhibition(IN enabled TINYINT(1), IN siteId INT, IN name VARCHAR(255),
+    IN title VARCHAR(255), IN description TEXT, IN startDate DATETIME, IN endDate DATETIME, IN logoName VARCHAR(255),
+    IN articleId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO exhibition (created, modified, enabled, site_id, name, title, description, start_date, end_date,
+        logo_name, article_id)
+    VALUES (created, created, enabled, siteId, name, IFNULL(title, ''), description, startDate, endDate,
+        IFNULL(logoName, ''), articleId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicExhibition_GetExhibitionDetail //
+CREATE PROCEDURE publicExhibition_GetExhibitionDetail(IN id INT)
+BEGIN
+    SELECT e.* FROM exhibition e WHERE e.id = id;
+END //
+
+DELIMITER ;
+
+-- as h8 writes it
+CREATE TABLE IF NOT EXISTS url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    url_name VARCHAR(1000) NULL,
+    url VARCHAR(1000) NULL,
+    url_type_id INT NOT NULL DEFAULT 0,
+    new_window TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS advertisement_slot (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    advertisement_type_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    url_id INT NOT NULL,
+    description TEXT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NULL,
+    impression_target INT NULL,
+    KEY ix_advertisement_slot_type (advertisement_type_id)
+);
+
+DELIMITER //
+
+-- Advertisements (10) --------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddUrl //
+CREATE PROCEDURE adminPlatform_AddUrl(IN enabled TINYINT(1), IN urlName VARCHAR(1000), IN urlText VARCHAR(1000), IN urlTypeId INT, IN newWindow TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO url (created, modified, enabled, url_name, url, url_type_id, new_window)
+    VALUES (created, created, enabled, urlName, urlText, urlTypeId, newWindow);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicPlatform_GetUrlDetail //
+CREATE PROCEDURE publicPlatform_GetUrlDetail(IN id INT)
+BEGIN
+    SELECT u.* FROM url u WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminAdvertisement_AddAdvertisementSlot //
+CREATE PROCEDURE adminAdvertisement_AddAdvertisementSlot(IN enabled TINYINT(1), IN advertisementTypeId INT, IN vendorId INT,
+    IN urlId INT, IN description TEXT, IN startDate DATETIME, IN endDate DATETIME, IN impressionTarget INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO advertisement_slot (created, modified, enabled, advertisement_type_id, vendor_id, url_id, description,
+        start_date, end_date, impression_target)
+    VALUES (created, created, enabled, advertisementTypeId, vendorId, urlId, description, startDate, endDate,
+        impressionTarget);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicAdvertisement_GetAdvertisementSlotByType //
+CREATE PROCEDURE publicAdvertisement_GetAdvertisementSlotByType(IN advertisementTypeId INT)
+BEGIN
+    -- one enabled slot of the type, picked at random among those running now (no end date: open-ended)
+    SELECT a.* FROM advertisement_slot a
+    WHERE a.advertisement_type_id = advertisementTypeId AND a.enabled = 1
+      AND a.start_date <= NOW() AND (a.end_date IS NULL OR a.end_date >= NOW())
+    ORDER BY RAND() LIMIT 1;
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS content_page_view (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    page_id INT NOT NULL DEFAULT 0,
+    vendor_id INT NULL,
+    time_stamp DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NULL,
+    KEY ix_content_page_view_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS page_click_through (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    url_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    time_stamp DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NOT NULL DEFAULT 0,
+    KEY ix_page_click_through_vendor (vendor_id)
+);
+
+DELIMITER //
+
+-- Analytics (11) -------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicAnalytics_AddContentPageView //
+CREATE PROCEDURE publicAnalytics_AddContentPageView(IN enabled TINYINT(1), IN site_id INT, IN page_id INT, IN vendor_id INT,
+    IN content_type_id INT, IN content_id INT, IN ip VARCHAR(50), IN ip_numeric BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    -- the view's time is the time it is saved
+    SET created = NOW();
+    INSERT INTO content_page_view (created, modified, enabled, site_id, page_id, vendor_id, time_stamp, content_type_id,
+        content_id, ip, ip_numeric)
+    VALUES (created, created, enabled, site_id, page_id, vendor_id, created, content_type_id, content_id,
+        IFNULL(ip, ''), ip_numeric);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicAnalytics_GetContentPageViewListContentTypeConten_1a35b035 //
+-- publicAnalytics_GetContentPageViewListContentTypeContentIdDateRange, under its 64-character name (GenericDatabase)
+CREATE PROCEDURE publicAnalytics_GetContentPageViewListContentTypeConten_1a35b035(IN contentTypeId INT, IN contentId INT,
+    IN fromDate DATETIME, IN todate DATETIME)
+BEGIN
+    -- whole days from fromDate to todate; a null bound leaves that end open
+    SELECT v.* FROM content_page_view v
+    WHERE v.content_type_id = contentTypeId AND v.content_id = contentId
+      AND (fromDate IS NULL OR v.time_stamp >= DATE(fromDate))
+      AND (todate IS NULL OR v.time_stamp < DATE(todate) + INTERVAL 1 DAY)
+    ORDER BY v.time_stamp, v.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicAnalytics_AddPageClickThroughs //
+CREATE PROCEDURE publicAnalytics_AddPageClickThroughs(IN enabled TINYINT(1), IN site_id INT, IN url_id INT, IN vendor_id INT,
+    IN ip VARCHAR(50), IN ip_numeric BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO page_click_through (created, modified, enabled, site_id, url_id, vendor_id, time_stamp, ip, ip_numeric)
+    VALUES (created, created, enabled, site_id, url_id, vendor_id, created, IFNULL(ip, ''), ip_numeric);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicAnalytics_GetPageClickThroughListByDateRangeByVendor //
+CREATE PROCEDURE publicAnalytics_GetPageClickThroughListByDateRangeByVendor(IN vendorId INT, IN fromDate VARCHAR(30),
+    IN todate VARCHAR(30))
+BEGIN
+    -- the DAO passes the dates as short date strings (m/d/yyyy, as SQL Server reads them) : whole days, both ends included
+    SELECT c.* FROM page_click_through c
+    WHERE c.vendor_id = vendorId
+      AND c.time_stamp >= COALESCE(STR_TO_DATE(fromDate, '%m/%d/%Y'), DATE(fromDate))
+      AND c.time_stamp < COALESCE(STR_TO_DATE(todate, '%m/%d/%Y'), DATE(todate)) + INTERVAL 1 DAY
+    ORDER BY c.time_stamp, c.id;
+END //
+
+DELIMITER ;
+
+CREATE TABLE IF NOT EXISTS forum_thread (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    forum_topic_id INT NOT NULL,
+    user_id INT NULL,
+    title VARCHAR(255) NOT NULL,
+    status INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 1,
+    search_content_modified TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_forum_thread_topic (forum_topic_id)
+);
+
+CREATE TABLE IF NOT EXISTS forum_thread_post (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    forum_thread_id INT NOT NULL,
+    user_id INT NULL,
+    subject VARCHAR(255) NOT NULL DEFAULT '',
+    post TEXT NULL,
+    status INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 1,
+    admin_note TEXT NULL,
+    KEY ix_forum_thread_post_thread (forum_thread_id)
+);
+
+CREATE TABLE IF NOT EXISTS user_forum_thread (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    user_id INT NOT NULL,
+    forum_thread_id INT NOT NULL,
+    receive_email_alert TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_user_forum_thread_thread (forum_thread_id)
+);
+
+DELIMITER //
+
+-- Forums (8) -----------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS publicForum_AddForumThreadPost //
+CREATE PROCEDURE publicForum_AddForumThreadPost(IN enabled TINYINT(1), IN forumThreadId INT, IN userId INT,
+    IN subject VARCHAR(255), IN post TEXT, IN status INT, IN adminNote TEXT, IN isPublicUser TINYINT(1),
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO forum_thread_post (created, modified, enabled, forum_thread_id, user_id, subject, post, status,
+        admin_note, is_public_user)
+    VALUES (created, created, enabled, forumThreadId, userId, IFNULL(subject, ''), post, status, adminNote, isPublicUser);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicForum_GetForumThreadPostDetail //
+CREATE PROCEDURE publicForum_GetForumThreadPostDetail(IN id INT)
+BEGIN
+    SELECT p.* FROM forum_thread_post p WHERE p.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_UpdateForumThreadSearchContentModified //
+CREATE PROCEDURE adminForum_UpdateForumThreadSearchContentModified(IN forumThreadId INT, IN searchContentModified TINYINT(1))
+BEGIN
+    UPDATE forum_thread t SET t.search_content_modified = searchContentModified WHERE t.id = forumThreadId;
+END //
+
+DROP PROCEDURE IF EXISTS publicForum_AddUserForumThread //
+CREATE PROCEDURE publicForum_AddUserForumThread(IN enabled TINYINT(1), IN userId INT, IN forumThreadId INT,
+    IN receiveEmailAlert TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO user_forum_thread (created, modified, enabled, user_id, forum_thread_id, receive_email_alert)
+    VALUES (created, created, enabled, userId, forumThreadId, receiveEmailAlert);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicForum_GetUserForumThreadByThreadIdList //
+CREATE PROCEDURE publicForum_GetUserForumThreadByThreadIdList(IN forumThreadId INT)
+BEGIN
+    -- the thread's enabled subscriptions; ForumService checks ReceiveEmailAlert itself
+    SELECT u.* FROM user_forum_thread u WHERE u.forum_thread_id = forumThreadId AND u.enabled = 1 ORDER BY u.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_GetForumThreadByForumTopicIdWithPagingList //
+CREATE PROCEDURE adminForum_GetForumThreadByForumTopicIdWithPagingList(IN forumTopicId INT, IN startIndex INT,
+    IN endIndex INT, OUT rowCount INT)
+BEGIN
+    -- rows startIndex..endIndex (1-based, both included) of the topic's threads, newest first; rowCount: all of them
+    SELECT COUNT(*) INTO rowCount FROM forum_thread t WHERE t.forum_topic_id = forumTopicId;
+    SELECT n.* FROM (
+        SELECT t.*, ROW_NUMBER() OVER (ORDER BY t.created DESC, t.id DESC) AS row_index
+        FROM forum_thread t WHERE t.forum_topic_id = forumTopicId
+    ) n
+    WHERE n.row_index BETWEEN startIndex AND endIndex
+    ORDER BY n.row_index;
+END //
+
+DELIMITER ;
+
+-- category: as h1 writes it
+-- category tree: category_id is the parent, sub_category_id the child (as h8 writes it); a row is a CategoryBranch
+CREATE TABLE IF NOT EXISTS category_parent (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    sub_category_id INT NOT NULL,
+    KEY ix_category_parent_sub (sub_category_id)
+);
+-- the columns that CategoryBranchDao reads
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS category_branch_type_id INT NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS display_name VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS display_in_digest_view TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS hidden TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS sort_order INT NOT NULL DEFAULT 0;
+ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS jump_page_display_name VARCHAR(255) NOT NULL DEFAULT '';
+
+-- ProductCategory: a product in a category (as h8 writes it)
+-- ProductVendor: a vendor (manufacturer or seller) of a product (as h8 writes it)
+CREATE TABLE IF NOT EXISTS product_to_vendor (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    is_manufacturer TINYINT(1) NOT NULL DEFAULT 0,
+    is_seller TINYINT(1) NOT NULL DEFAULT 0,
+    show_get_quote TINYINT(1) NOT NULL DEFAULT 0,
+    lead_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_product_to_vendor_product (product_id),
+    KEY ix_product_to_vendor_vendor (vendor_id)
+);
+
+-- as h8 writes it
+CREATE TABLE IF NOT EXISTS product_vendor_price (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_to_vendor_id INT NOT NULL,
+    currency_id INT NOT NULL,
+    price DECIMAL(19,4) NOT NULL DEFAULT 0,
+    country_flag1 BIGINT NOT NULL DEFAULT 0,
+    country_flag2 BIGINT NOT NULL DEFAULT 0,
+    country_flag3 BIGINT NOT NULL DEFAULT 0,
+    country_flag4 BIGINT NOT NULL DEFAULT 0,
+    KEY ix_product_vendor_price_product_to_vendor (product_to_vendor_id)
+);
+
+-- as h6 writes it
+-- the searchable text of a content item (ContentText); searched with MariaDB's full-text index where SQL Server
+-- has its own
+CREATE TABLE IF NOT EXISTS content_text (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    `rank` INT NOT NULL DEFAULT 0,
+    content_text TEXT NULL,
+    KEY ix_content_text_content (site_id, content_type_id, content_id),
+    FULLTEXT KEY ft_content_text (content_text)
+);
+
+DELIMITER //
+
+-- SQL site search (7) --------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductBySiteIdBatchSizeModifiedList //
+CREATE PROCEDURE adminProduct_GetProductBySiteIdBatchSizeModifiedList(IN siteId INT, IN batchSize INT)
+BEGIN
+    SELECT p.* FROM product p WHERE p.site_id = siteId AND p.search_content_modified = 1 ORDER BY p.id LIMIT batchSize;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorByProductIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorByProductIdList(IN id INT)
+BEGIN
+    SELECT pv.* FROM product_to_vendor pv WHERE pv.product_id = id ORDER BY pv.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorPriceByProductVendorIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorPriceByProductVendorIdList(IN productVendorId INT)
+BEGIN
+    SELECT pp.* FROM product_vendor_price pp WHERE pp.product_to_vendor_id = productVendorId ORDER BY pp.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_GetContentTextByContentTypeIdAndContentId //
+CREATE PROCEDURE adminSearch_GetContentTextByContentTypeIdAndContentId(IN siteId INT, IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT t.* FROM content_text t
+    WHERE t.site_id = siteId AND t.content_type_id = contentTypeId AND t.content_id = contentId
+    ORDER BY t.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductCategoryByProductIdList //
+CREATE PROCEDURE adminProduct_GetProductCategoryByProductIdList(IN productId INT)
+BEGIN
+    SELECT pc.* FROM product_to_category pc WHERE pc.product_id = productId ORDER BY pc.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_AddContentText //
+CREATE PROCEDURE adminSearch_AddContentText(IN enabled TINYINT(1), IN siteId INT, IN contentId INT, IN contentTypeId INT,
+    IN `rank` INT, IN contentText TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_text (created, modified, enabled, site_id, content_id, content_type_id, `rank`, content_text)
+    VALUES (created, created, enabled, siteId, contentId, contentTypeId, `rank`, contentText);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_UpdateContentText //
+CREATE PROCEDURE adminSearch_UpdateContentText(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN contentId INT, IN contentTypeId INT, IN `rank` INT, IN contentText TEXT)
+BEGIN
+    SET modified = NOW();
+    UPDATE content_text t SET t.modified = modified, t.enabled = enabled, t.site_id = siteId, t.content_id = contentId,
+        t.content_type_id = contentTypeId, t.`rank` = `rank`, t.content_text = contentText
+    WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_SaveProductAfterIndexingSearchData //
+CREATE PROCEDURE adminArticle_SaveProductAfterIndexingSearchData(IN productId INT)
+BEGIN
+    UPDATE product p SET p.search_content_modified = 0 WHERE p.id = productId;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearch_SearchContent //
+CREATE PROCEDURE publicSearch_SearchContent(IN siteId INT, IN searchFor VARCHAR(1000), IN numberOfRecords INT,
+    IN targetContentTypeId INT)
+BEGIN
+    -- the site's enabled texts that hold a word of searchFor, best first; SearchService keeps the hits whose content
+    -- type suits targetContentTypeId (a product hit also stands for its categories)
+    SELECT t.id, t.created, t.modified, t.enabled, t.site_id, t.content_type_id, t.content_id, t.`rank`,
+        CAST(ROUND(MATCH(t.content_text) AGAINST (searchFor IN NATURAL LANGUAGE MODE) * 1000) AS INT) AS relevance
+    FROM content_text t
+    WHERE t.site_id = siteId AND t.enabled = 1 AND MATCH(t.content_text) AGAINST (searchFor IN NATURAL LANGUAGE MODE)
+    ORDER BY relevance DESC, t.`rank` DESC, t.id
+    LIMIT numberOfRecords;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryByProductIdList //
+CREATE PROCEDURE adminProduct_GetCategoryByProductIdList(IN productId INT)
+BEGIN
+    SELECT c.* FROM category c JOIN product_to_category pc ON pc.category_id = c.id
+    WHERE pc.product_id = productId ORDER BY c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductCategoryByProductIdCategoryIdDetail //
+CREATE PROCEDURE publicProduct_GetProductCategoryByProductIdCategoryIdDetail(IN productId INT, IN categoryId INT)
+BEGIN
+    SELECT pc.* FROM product_to_category pc WHERE pc.product_id = productId AND pc.category_id = categoryId
+    ORDER BY pc.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryBySubCategoryIdBranchEnabledList //
+CREATE PROCEDURE adminProduct_GetCategoryBySubCategoryIdBranchEnabledList(IN subCategoryId INT)
+BEGIN
+    -- the parents of a category over an enabled branch
+    SELECT c.* FROM category c JOIN category_parent cp ON cp.category_id = c.id
+    WHERE cp.sub_category_id = subCategoryId AND cp.enabled = 1 ORDER BY cp.sort_order, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryBranchByCategoryIdSubCategoryId //
+CREATE PROCEDURE publicProduct_GetCategoryBranchByCategoryIdSubCategoryId(IN categoryId INT, IN subCategoryId INT)
+BEGIN
+    SELECT cp.* FROM category_parent cp WHERE cp.category_id = categoryId AND cp.sub_category_id = subCategoryId
+    ORDER BY cp.id LIMIT 1;
+END //
+
+DELIMITER ;
