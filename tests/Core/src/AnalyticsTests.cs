@@ -22,8 +22,14 @@ namespace MelraDex.Tests
             var pageView = new ContentPageView { SiteId = 1, ContentTypeId = ContentType.VanityUrl, ContentId = 7011, IP = ip, IPNumeric = IPAddressHelper.IPAddressToNumber(ip), Enabled = true };
 
             messaging.QueueContentPageViewDetails(pageView);
-            ContentPageView received = messaging.ReceiveContentPageViewMessage();
-            Assert.Equal(ip, received.IP);
+            // the queue may still hold page views that the public site queued (its vanity URL test)
+            ContentPageView received;
+            do
+            {
+                received = messaging.ReceiveContentPageViewMessage();
+            }
+            while (received != null && received.IP != ip);
+            Assert.NotNull(received);
             analytics.SaveContentPageView(received);
 
             var views = analytics.GetContentPageViewListContentTypeContentIdDateRange(ContentType.VanityUrl, 7011, DateTime.Today, DateTime.Today);
