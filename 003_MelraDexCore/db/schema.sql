@@ -955,3 +955,241 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
+-- procedure -> DAO method (service method) -> job
+--   (jobs: 5 lead capture, 6 e-mail through SMTP/SES, 7 bulk e-mail campaigns, 9 data reset and site delete)
+--   publicProduct_GetProductByProductIdStringList -> ProductDao.GetProducts(productIds) (LeadFormService.SetQueryStringValues) -> 5
+--   publicProduct_GetProductVendorByProductIdList -> ProductVendorDao.GetProductVendorsByProductId (ProductService: Submit) -> 5
+--   publicLead_GetLeadFormByActionIdContentTypeContentIdDetail -> LeadFormDao.GetLeadForm (LeadService.GetLeadForm: Submit) -> 5
+--   publicUser_GetPublicUserBySiteIdEmailDetail -> PublicUserDao.GetPublicUser(siteId, email) (UserService.GetPublicUser: Submit) -> 5
+--   publicUser_AddPublicUser                   -> PublicUserDao.Save (UserService.SavePublicUser: LeadService.SaveLeadInformation) -> 5
+--   publicUser_AddPublicUserProfile            -> PublicUserProfileDao.Save (UserService.SavePublicUserProfile: same)  -> 5
+--   adminLead_AddLead, adminLead_UpdateLead    -> LeadDao.Save (LeadService.SaveLead: same; the group id is saved second) -> 5
+--   adminLead_AddLeadField                     -> LeadFieldDao.Save (LeadService.SaveLeadFieldInformation)            -> 5
+--   adminLead_AddLeadFieldOption               -> LeadFieldOptionDao.Save (same)                                      -> 5
+--   publicProduct_GetVendorParametersByVendorIdList -> VendorParameterDao.GetVendorParametersByVendorId (Submit: vendor API queue) -> 5
+--   publicProduct_GetVendorByProductIdManufacturerDetail -> VendorDao.GetManufacturer (LeadEntityInformation.ItemVendor in the
+--                                                 lead confirmation template)                                     -> 5
+--   publicAction_GetActionDetail               -> ActionDao.GetById (LeadService.GetAction: Submit's thank-you URL)   -> 5
+--   adminLead_AddLeadDeploySchedule, adminLead_UpdateLeadDeploySchedule -> LeadDeployScheduleDao.Save (LeadService.SaveLeadSchedule) -> 5
+--   publicLead_GetLeadDeployScheduleBySiteIdList -> LeadDeployScheduleDao.GetLeadSchedules(siteId) (LeadService.GetLeadDeploySchedules) -> 5
+
+-- Lead types (ActionDao)
+CREATE TABLE IF NOT EXISTS action (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    action_type INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL DEFAULT '',
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    landing_page_id INT NULL,
+    alternate_link_text VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS lead_form (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    content_id INT NULL,
+    content_type_id INT NULL,
+    action_id INT NULL,
+    definition TEXT NULL,
+    confirmation_email_body TEXT NULL,
+    confirmation_email_subject VARCHAR(1000) NOT NULL DEFAULT '',
+    thank_you_msg TEXT NULL,
+    user_logged TINYINT(1) NOT NULL DEFAULT 0,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    confirmation_email_template TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS vendor_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    vendor_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    vendor_parameter_value TEXT NULL,
+    KEY ix_vendor_parameter_vendor (vendor_id)
+);
+
+CREATE TABLE IF NOT EXISTS product_vendor (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    is_manufacturer TINYINT(1) NOT NULL DEFAULT 0,
+    is_seller TINYINT(1) NOT NULL DEFAULT 0,
+    show_get_quote TINYINT(1) NOT NULL DEFAULT 1,
+    lead_enabled TINYINT(1) NOT NULL DEFAULT 1,
+    KEY ix_product_vendor_product (product_id)
+);
+
+-- LeadDeployScheduleDao reads these column names as they are
+CREATE TABLE IF NOT EXISTS lead_deploy_schedule (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    siteId INT NOT NULL,
+    weekday INT NOT NULL,
+    time VARCHAR(50) NOT NULL DEFAULT '',
+    lastEndTime DATETIME NULL
+);
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByProductIdStringList //
+CREATE PROCEDURE publicProduct_GetProductByProductIdStringList(IN productIds TEXT)
+BEGIN
+    -- productIds: comma-separated product ids
+    SELECT p.* FROM product p WHERE FIND_IN_SET(p.id, REPLACE(productIds, ' ', '')) > 0 ORDER BY p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorByProductIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorByProductIdList(IN id INT)
+BEGIN
+    SELECT pv.* FROM product_vendor pv WHERE pv.product_id = id ORDER BY pv.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadFormByActionIdContentTypeContentIdDetail //
+CREATE PROCEDURE publicLead_GetLeadFormByActionIdContentTypeContentIdDetail(IN actionId INT, IN contentTypeId INT, IN contentId INT, IN userLogged TINYINT(1))
+BEGIN
+    SELECT f.* FROM lead_form f
+    WHERE f.action_id = actionId AND f.content_type_id = contentTypeId AND f.content_id = contentId
+      AND f.user_logged = userLogged AND f.enabled = 1
+    ORDER BY f.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetPublicUserBySiteIdEmailDetail //
+CREATE PROCEDURE publicUser_GetPublicUserBySiteIdEmailDetail(IN siteId INT, IN email VARCHAR(255))
+BEGIN
+    SELECT u.* FROM public_user u WHERE u.site_id = siteId AND u.email = email ORDER BY u.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_AddPublicUser //
+CREATE PROCEDURE publicUser_AddPublicUser(IN enabled TINYINT(1), IN siteId INT, IN email VARCHAR(255), IN emailOptout TINYINT(1),
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO public_user (created, modified, enabled, site_id, email, email_optout)
+    VALUES (created, created, enabled, siteId, email, IFNULL(emailOptout, 0));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_AddPublicUserProfile //
+CREATE PROCEDURE publicUser_AddPublicUserProfile(IN enabled TINYINT(1), IN publicUserId INT, IN salutation INT,
+    IN firstName VARCHAR(255), IN lastname VARCHAR(255), IN addressLine1 VARCHAR(255), IN addressLine2 VARCHAR(255),
+    IN city VARCHAR(255), IN state VARCHAR(255), IN countryId INT, IN phoneNumber VARCHAR(50), IN postalCode VARCHAR(50),
+    IN company VARCHAR(255), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO public_user_profile (created, modified, enabled, public_user_id, salutation, first_name, last_name,
+        address_line1, address_line2, city, state, country_id, phone_number, postal_code, company)
+    VALUES (created, created, enabled, publicUserId, salutation, IFNULL(firstName, ''), IFNULL(lastname, ''),
+        IFNULL(addressLine1, ''), IFNULL(addressLine2, ''), IFNULL(city, ''), IFNULL(state, ''), countryId,
+        IFNULL(phoneNumber, ''), IFNULL(postalCode, ''), IFNULL(company, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLead //
+CREATE PROCEDURE adminLead_AddLead(IN enabled TINYINT(1), IN siteId INT, IN publicUserId INT, IN actionId INT,
+    IN contentTypeId INT, IN contentId INT, IN vendorId INT, IN ip VARCHAR(50), IN ipNumeric BIGINT, IN leadStatusId INT,
+    IN archived TINYINT(1), IN groupId INT, IN origin INT, IN leadFormId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO `lead` (created, modified, enabled, site_id, public_user_id, action_id, content_type_id, content_id,
+        vendor_id, ip, ip_numeric, lead_status_id, archived, group_id, origin, lead_form_id)
+    VALUES (created, created, enabled, siteId, publicUserId, actionId, contentTypeId, contentId,
+        vendorId, IFNULL(ip, ''), ipNumeric, leadStatusId, archived, groupId, origin, leadFormId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_UpdateLead //
+CREATE PROCEDURE adminLead_UpdateLead(IN id INT, IN enabled TINYINT(1), IN siteId INT, IN publicUserId INT, IN actionId INT,
+    IN contentTypeId INT, IN contentId INT, IN vendorId INT, IN ip VARCHAR(50), IN ipNumeric BIGINT, IN leadStatusId INT,
+    IN archived TINYINT(1), IN groupId INT, IN origin INT, IN leadFormId INT, OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE `lead` l SET l.modified = modified, l.enabled = enabled, l.site_id = siteId, l.public_user_id = publicUserId,
+        l.action_id = actionId, l.content_type_id = contentTypeId, l.content_id = contentId, l.vendor_id = vendorId,
+        l.ip = IFNULL(ip, ''), l.ip_numeric = ipNumeric, l.lead_status_id = leadStatusId, l.archived = archived,
+        l.group_id = groupId, l.origin = origin, l.lead_form_id = leadFormId
+    WHERE l.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLeadField //
+CREATE PROCEDURE adminLead_AddLeadField(IN enabled TINYINT(1), IN leadId INT, IN fieldId INT, IN fieldValue TEXT,
+    IN isFieldOption TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO lead_field (created, modified, enabled, lead_id, field_id, field_value, is_field_option)
+    VALUES (created, created, enabled, leadId, fieldId, fieldValue, isFieldOption);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLeadFieldOption //
+CREATE PROCEDURE adminLead_AddLeadFieldOption(IN enabled TINYINT(1), IN leadFieldId INT, IN fieldOptionId INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO lead_field_option (created, modified, enabled, lead_field_id, field_option_id)
+    VALUES (created, created, enabled, leadFieldId, fieldOptionId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetVendorParametersByVendorIdList //
+CREATE PROCEDURE publicProduct_GetVendorParametersByVendorIdList(IN vendorId INT)
+BEGIN
+    SELECT p.* FROM vendor_parameter p WHERE p.vendor_id = vendorId ORDER BY p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetVendorByProductIdManufacturerDetail //
+CREATE PROCEDURE publicProduct_GetVendorByProductIdManufacturerDetail(IN productId INT)
+BEGIN
+    SELECT v.* FROM vendor v
+    JOIN product_vendor pv ON pv.vendor_id = v.id
+    WHERE pv.product_id = productId AND pv.is_manufacturer = 1
+    ORDER BY pv.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicAction_GetActionDetail //
+CREATE PROCEDURE publicAction_GetActionDetail(IN id INT)
+BEGIN
+    SELECT a.* FROM action a WHERE a.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLeadDeploySchedule //
+CREATE PROCEDURE adminLead_AddLeadDeploySchedule(IN enabled TINYINT(1), IN siteId INT, IN weekday INT, IN time VARCHAR(50),
+    IN lastEndTime DATETIME, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO lead_deploy_schedule (created, modified, enabled, siteId, weekday, time, lastEndTime)
+    VALUES (created, created, enabled, siteId, weekday, time, lastEndTime);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_UpdateLeadDeploySchedule //
+CREATE PROCEDURE adminLead_UpdateLeadDeploySchedule(IN id INT, IN enabled TINYINT(1), IN siteId INT, IN weekday INT,
+    IN time VARCHAR(50), IN lastEndTime DATETIME, OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE lead_deploy_schedule s SET s.modified = modified, s.enabled = enabled, s.siteId = siteId, s.weekday = weekday,
+        s.time = time, s.lastEndTime = lastEndTime
+    WHERE s.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadDeployScheduleBySiteIdList //
+CREATE PROCEDURE publicLead_GetLeadDeployScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    SELECT s.* FROM lead_deploy_schedule s WHERE s.siteId = siteId ORDER BY s.weekday, s.time, s.id;
+END //
+
+DELIMITER ;

@@ -199,3 +199,33 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
+-- Site 10000 sends mail (its from address is admin@ its primary alias, which must be a host name without a port)
+INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES
+    (10000, 'Lab demo', NULL, 'Default', 'labdemo', 1, 0, 1);
+INSERT INTO http_alias (id, site_id, http_alias_name, is_primary) VALUES
+    (10000, 10000, 'labs.example', 1);
+
+-- Lead capture on site 10000: lead type 10000 with its site-level lead form (a confirmation template), the form's fields
+-- (e-mail and first name fill the public user; two lead fields, one with options), and vendor 1 with its real-time
+-- vendor API on (ParameterType.EnableRealtimeVendorAPI = 209).
+INSERT INTO action (id, site_id, action_type, name, title) VALUES
+    (10000, 10000, 1, 'PrimaryLeadForm', 'Primary Lead Form');
+INSERT INTO lead_form (id, site_id, content_id, content_type_id, action_id, confirmation_email_subject, confirmation_email_body, user_logged, title, confirmation_email_template) VALUES
+    (10000, 10000, 10000, 5, 10000, 'Your request', 'Thank you for your request.', 0, 'Request a quote',
+     '<p>Dear <%= context.UserProfile.FirstName %>, thank you for your request to <% context.DeployedLeads.each do |l| %><%= l.ItemVendor.Name %><% end %>.</p>');
+INSERT INTO field (id, site_id, field_content_type_id, field_type_id, predefined_field_id, field_text) VALUES
+    (10000, 10000, NULL, 2, 13, 'E-mail'),
+    (10001, 10000, NULL, 2, 2, 'First name'),
+    (10002, 10000, 8, 2, NULL, 'Purchase timeframe'),
+    (10003, 10000, 8, 3, NULL, 'Interests');
+INSERT INTO field_option (id, field_id, option_value, sort_order) VALUES
+    (10001, 10003, 'Centrifuges', 1),
+    (10002, 10003, 'Pipettes', 2);
+INSERT INTO vendor_parameter (id, vendor_id, parameter_type_id, vendor_parameter_value) VALUES
+    (10000, 1, 209, '1');
+INSERT INTO product_vendor (id, product_id, vendor_id, is_manufacturer, lead_enabled) VALUES
+    (10000, 1, 1, 1, 1);
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (10000, 10000, 'LeadFormThankYou', 'Thank you', 'Default', 1, 0, 1, 'Thank you');
