@@ -958,7 +958,9 @@ DELIMITER ;
 
 -- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
 -- procedure -> DAO method (service method) -> job
---   (jobs: 5 lead capture, 6 e-mail through SMTP/SES, 7 bulk e-mail campaigns, 9 data reset and site delete)
+--   (jobs: 5 lead capture, 6 e-mail through SMTP/SES, 7 bulk e-mail campaigns, 9 data reset and site delete;
+--    6 (EmailService.SendMail, EmailRegisteredUser, EmailResetPassword, SendLeadConfirmationEmail) needs no more
+--    procedures than the site, alias, site parameter and user ones above and those of 5)
 --   publicProduct_GetProductByProductIdStringList -> ProductDao.GetProducts(productIds) (LeadFormService.SetQueryStringValues) -> 5
 --   publicProduct_GetProductVendorByProductIdList -> ProductVendorDao.GetProductVendorsByProductId (ProductService: Submit) -> 5
 --   publicLead_GetLeadFormByActionIdContentTypeContentIdDetail -> LeadFormDao.GetLeadForm (LeadService.GetLeadForm: Submit) -> 5

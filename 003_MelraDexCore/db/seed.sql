@@ -229,3 +229,8 @@ INSERT INTO product_vendor (id, product_id, vendor_id, is_manufacturer, lead_ena
     (10000, 1, 1, 1, 1);
 INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
     (10000, 10000, 'LeadFormThankYou', 'Thank you', 'Default', 1, 0, 1, 'Thank you');
+-- E-mail: a public user of site 10000 with a profile
+INSERT INTO public_user (id, site_id, email) VALUES
+    (10000, 10000, 'ida.lab@example.com');
+INSERT INTO public_user_profile (id, public_user_id, first_name, last_name) VALUES
+    (10000, 10000, 'Ida', 'Lab');

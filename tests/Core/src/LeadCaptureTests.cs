@@ -22,6 +22,7 @@ namespace MelraDex.Tests
     /// Lead capture on the demo site (seed ids 10000-10999): the lead form's submit as the site's popup calls it, and a
     /// lead deploy schedule.
     /// </summary>
+    [Collection("SmtpSink")]
     public class LeadCaptureTests
     {
         internal static List<string> WaitForMails(string folder, int count)
