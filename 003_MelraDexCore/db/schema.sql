@@ -976,6 +976,22 @@ DELIMITER ;
 --   publicAction_GetActionDetail               -> ActionDao.GetById (LeadService.GetAction: Submit's thank-you URL)   -> 5
 --   adminLead_AddLeadDeploySchedule, adminLead_UpdateLeadDeploySchedule -> LeadDeployScheduleDao.Save (LeadService.SaveLeadSchedule) -> 5
 --   publicLead_GetLeadDeployScheduleBySiteIdList -> LeadDeployScheduleDao.GetLeadSchedules(siteId) (LeadService.GetLeadDeploySchedules) -> 5
+--   adminBulkEmail_AddCampaign, adminBulkEmail_UpdateCampaign -> CampaignDao.Save (BulkEmailService.SaveCampaign, DuplicateCampaign,
+--                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
+--   adminBulkEmail_GetCampaignDetail           -> CampaignDao.GetById (BulkEmailService.GetCampaign, DuplicateCampaign)  -> 7
+--   adminBulkEmail_GetCampaignTypeDetail       -> CampaignTypeDao.GetById (BulkEmailService.GetCampaignType: SaveCampaignFixedUrl,
+--                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
+--   adminBulkEmail_GetSegmentConditionDetail   -> SegmentConditionDao.GetById (BulkEmailService.GetSegmentCondition)      -> 7
+--   adminBulkEmail_AddCampaignLog              -> CampaignLogDao.Save (BulkEmailService.LogCampaignEvent)                -> 7
+--   adminBulkEmail_GetCampaignUserByCampaignIdList -> CampaignUserDao.GetCampaignUsers (GetCampaignUsers: DuplicateCampaign, owner mails) -> 7
+--   adminBulkEmail_AddCampaignUser             -> CampaignUserDao.Save (BulkEmailService.SaveCampaignUser, DuplicateCampaign) -> 7
+--   publicBulkEmail_GetCampaignSegmentsByCampaignIdList -> CampaignSegmentDao.GetCampaignSegmentsByCampaignId (DuplicateCampaign) -> 7
+--   adminArticle_GetCrossSiteContentToContentByContentTypeIdContentIdList -> ContentToContentDao.GetContentToContentByAssociated-
+--                                                 ContentTypeIdContentId (ContentService.GetContentToContentCollection: DuplicateCampaign) -> 7
+--   publicContact_GetUserEmailByUserIdList     -> EmailDao.GetUserEmails (ContactService.GetUserEmails: campaign owner mails) -> 7
+--   adminScheduler_GetScheduleDetail           -> ScheduleDao.GetById (SchedulerService.GetSchedule: NextCampaignScheduledDate,
+--                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
+--   adminScheduler_GetDailyScheduleByScheduleId -> DailyScheduleDao.GetDailySchedule (SchedulerService: NextCampaignScheduledDate) -> 7
 
 -- Lead types (ActionDao)
 CREATE TABLE IF NOT EXISTS action (
@@ -1044,6 +1060,137 @@ CREATE TABLE IF NOT EXISTS lead_deploy_schedule (
     weekday INT NOT NULL,
     time VARCHAR(50) NOT NULL DEFAULT '',
     lastEndTime DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS campaign (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    campaign_type_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL DEFAULT '',
+    from_name VARCHAR(255) NOT NULL DEFAULT '',
+    from_email VARCHAR(255) NOT NULL DEFAULT '',
+    subject VARCHAR(1000) NOT NULL DEFAULT '',
+    preheader_text VARCHAR(1000) NOT NULL DEFAULT '',
+    private TINYINT(1) NOT NULL DEFAULT 0,
+    html_template_id INT NOT NULL DEFAULT 0,
+    text_template_id INT NULL,
+    status INT NOT NULL DEFAULT 0,
+    notified_status INT NOT NULL DEFAULT 0,
+    sent_email_reminder TINYINT(1) NOT NULL DEFAULT 0,
+    provider_campaign_id VARCHAR(255) NULL,
+    campaign_deployed_date DATETIME NULL,
+    campaign_scheduled_date DATETIME NULL,
+    special_comments TEXT NULL,
+    campaign_rescheduled_date DATETIME NULL,
+    recipients_capped INT NOT NULL DEFAULT 0,
+    locked TINYINT(1) NOT NULL DEFAULT 0,
+    locked_timestamp DATETIME NULL,
+    error_state TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_campaign_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS campaign_type (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    bulk_email_type_id INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL DEFAULT '',
+    vendor_specific TINYINT(1) NOT NULL DEFAULT 0,
+    site_content_driven TINYINT(1) NOT NULL DEFAULT 0,
+    unique_per_user TINYINT(1) NOT NULL DEFAULT 0,
+    recurring TINYINT(1) NOT NULL DEFAULT 0,
+    emails_per_user INT NULL,
+    site_id INT NOT NULL,
+    email_provider_id INT NOT NULL DEFAULT 0,
+    from_name VARCHAR(255) NOT NULL DEFAULT '',
+    from_email VARCHAR(255) NOT NULL DEFAULT '',
+    subject VARCHAR(1000) NOT NULL DEFAULT '',
+    schedule_id INT NULL,
+    recipients_capped_enabled TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS segment_condition (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    segment_field_id INT NOT NULL,
+    operator INT NOT NULL DEFAULT 0,
+    value TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS campaign_log (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    campaign_id INT NOT NULL,
+    event VARCHAR(255) NULL,
+    severity VARCHAR(50) NULL,
+    provider_id VARCHAR(255) NULL,
+    status INT NOT NULL DEFAULT 0,
+    message TEXT NULL,
+    timestamp DATETIME NOT NULL,
+    KEY ix_campaign_log_campaign (campaign_id)
+);
+
+CREATE TABLE IF NOT EXISTS campaign_user (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    campaign_id INT NOT NULL,
+    user_id INT NOT NULL,
+    KEY ix_campaign_user_campaign (campaign_id)
+);
+
+CREATE TABLE IF NOT EXISTS campaign_segment (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    campaign_id INT NOT NULL,
+    segment_id INT NOT NULL,
+    KEY ix_campaign_segment_campaign (campaign_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_to_content (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    associated_content_id INT NOT NULL,
+    associated_content_type_id INT NULL,
+    content_id INT NOT NULL,
+    content_type_id INT NULL,
+    site_id INT NOT NULL,
+    associated_site_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS schedule (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    schedule_type_id INT NOT NULL,
+    time_zone_id VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS daily_schedule (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    schedule_id INT NOT NULL,
+    time DATETIME NOT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NOT NULL,
+    recurrence_interval INT NOT NULL
 );
 
 DELIMITER //
@@ -1192,6 +1339,130 @@ DROP PROCEDURE IF EXISTS publicLead_GetLeadDeployScheduleBySiteIdList //
 CREATE PROCEDURE publicLead_GetLeadDeployScheduleBySiteIdList(IN siteId INT)
 BEGIN
     SELECT s.* FROM lead_deploy_schedule s WHERE s.siteId = siteId ORDER BY s.weekday, s.time, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_AddCampaign //
+CREATE PROCEDURE adminBulkEmail_AddCampaign(IN enabled TINYINT(1), IN siteId INT, IN campaignTypeId INT, IN name VARCHAR(255),
+    IN fromName VARCHAR(255), IN fromEmail VARCHAR(255), IN subject VARCHAR(1000), IN preheaderText VARCHAR(1000),
+    IN private TINYINT(1), IN htmlTemplateId INT, IN textTemplateId INT, IN status INT, IN notifiedStatus INT,
+    IN sentEmailReminder TINYINT(1), IN providerCampaignId VARCHAR(255), IN campaignDeployedDate DATETIME,
+    IN campaignScheduledDate DATETIME, IN specialComments TEXT, IN campaignRescheduledDate DATETIME, IN recipientsCapped INT,
+    IN locked TINYINT(1), IN lockedTimestamp DATETIME, IN errorState TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO campaign (created, modified, enabled, site_id, campaign_type_id, name, from_name, from_email, subject,
+        preheader_text, private, html_template_id, text_template_id, status, notified_status, sent_email_reminder,
+        provider_campaign_id, campaign_deployed_date, campaign_scheduled_date, special_comments, campaign_rescheduled_date,
+        recipients_capped, locked, locked_timestamp, error_state)
+    VALUES (created, created, enabled, siteId, campaignTypeId, IFNULL(name, ''), IFNULL(fromName, ''), IFNULL(fromEmail, ''),
+        IFNULL(subject, ''), IFNULL(preheaderText, ''), private, htmlTemplateId, textTemplateId, status, notifiedStatus,
+        sentEmailReminder, providerCampaignId, campaignDeployedDate, campaignScheduledDate, specialComments,
+        campaignRescheduledDate, recipientsCapped, locked, lockedTimestamp, errorState);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_UpdateCampaign //
+CREATE PROCEDURE adminBulkEmail_UpdateCampaign(IN id INT, IN enabled TINYINT(1), IN siteId INT, IN campaignTypeId INT,
+    IN name VARCHAR(255), IN fromName VARCHAR(255), IN fromEmail VARCHAR(255), IN subject VARCHAR(1000),
+    IN preheaderText VARCHAR(1000), IN private TINYINT(1), IN htmlTemplateId INT, IN textTemplateId INT, IN status INT,
+    IN notifiedStatus INT, IN sentEmailReminder TINYINT(1), IN providerCampaignId VARCHAR(255), IN campaignDeployedDate DATETIME,
+    IN campaignScheduledDate DATETIME, IN specialComments TEXT, IN campaignRescheduledDate DATETIME, IN recipientsCapped INT,
+    IN locked TINYINT(1), IN lockedTimestamp DATETIME, IN errorState TINYINT(1), OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE campaign c SET c.modified = modified, c.enabled = enabled, c.site_id = siteId, c.campaign_type_id = campaignTypeId,
+        c.name = IFNULL(name, ''), c.from_name = IFNULL(fromName, ''), c.from_email = IFNULL(fromEmail, ''),
+        c.subject = IFNULL(subject, ''), c.preheader_text = IFNULL(preheaderText, ''), c.private = private,
+        c.html_template_id = htmlTemplateId, c.text_template_id = textTemplateId, c.status = status,
+        c.notified_status = notifiedStatus, c.sent_email_reminder = sentEmailReminder, c.provider_campaign_id = providerCampaignId,
+        c.campaign_deployed_date = campaignDeployedDate, c.campaign_scheduled_date = campaignScheduledDate,
+        c.special_comments = specialComments, c.campaign_rescheduled_date = campaignRescheduledDate,
+        c.recipients_capped = recipientsCapped, c.locked = locked, c.locked_timestamp = lockedTimestamp, c.error_state = errorState
+    WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetCampaignDetail //
+CREATE PROCEDURE adminBulkEmail_GetCampaignDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM campaign c WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetCampaignTypeDetail //
+CREATE PROCEDURE adminBulkEmail_GetCampaignTypeDetail(IN id INT)
+BEGIN
+    SELECT t.* FROM campaign_type t WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetSegmentConditionDetail //
+CREATE PROCEDURE adminBulkEmail_GetSegmentConditionDetail(IN id INT)
+BEGIN
+    SELECT sc.* FROM segment_condition sc WHERE sc.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_AddCampaignLog //
+CREATE PROCEDURE adminBulkEmail_AddCampaignLog(IN enabled TINYINT(1), IN campaignId INT, IN event VARCHAR(255),
+    IN severity VARCHAR(50), IN providerId VARCHAR(255), IN status INT, IN message TEXT, IN timestamp DATETIME,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO campaign_log (created, modified, enabled, campaign_id, event, severity, provider_id, status, message, timestamp)
+    VALUES (created, created, enabled, campaignId, event, severity, providerId, status, message, timestamp);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetCampaignUserByCampaignIdList //
+CREATE PROCEDURE adminBulkEmail_GetCampaignUserByCampaignIdList(IN campaignId INT)
+BEGIN
+    SELECT cu.* FROM campaign_user cu WHERE cu.campaign_id = campaignId ORDER BY cu.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_AddCampaignUser //
+CREATE PROCEDURE adminBulkEmail_AddCampaignUser(IN enabled TINYINT(1), IN campaignId INT, IN userId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO campaign_user (created, modified, enabled, campaign_id, user_id) VALUES (created, created, enabled, campaignId, userId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicBulkEmail_GetCampaignSegmentsByCampaignIdList //
+CREATE PROCEDURE publicBulkEmail_GetCampaignSegmentsByCampaignIdList(IN campaignId INT)
+BEGIN
+    SELECT cs.* FROM campaign_segment cs WHERE cs.campaign_id = campaignId ORDER BY cs.id;
+END //
+
+-- the DAO's name cut to MariaDB's 64 characters, as GenericDatabase (stubs/) calls it
+DROP PROCEDURE IF EXISTS adminArticle_GetCrossSiteContentToContentByContentTypeIdContentI //
+CREATE PROCEDURE adminArticle_GetCrossSiteContentToContentByContentTypeIdContentI(IN contentTypeId INT, IN contentIds TEXT,
+    IN associatedContentTypeId INT)
+BEGIN
+    -- contentIds: comma-separated content ids; every site
+    SELECT cc.* FROM content_to_content cc
+    WHERE cc.content_type_id = contentTypeId AND cc.associated_content_type_id = associatedContentTypeId
+      AND FIND_IN_SET(cc.content_id, REPLACE(contentIds, ' ', '')) > 0
+    ORDER BY cc.sort_order, cc.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetUserEmailByUserIdList //
+CREATE PROCEDURE publicContact_GetUserEmailByUserIdList(IN userIdList TEXT)
+BEGIN
+    -- userIdList: comma-separated admin user ids; their contacts (ContactEntityType.User = 1) and emails
+    SELECT e.* FROM email e
+    JOIN contact_email ce ON ce.contact_email_id = e.id
+    JOIN contact c ON c.id = ce.contact_id
+    WHERE c.contact_entity_type_id = 1 AND FIND_IN_SET(c.contact_entity_id, REPLACE(userIdList, ' ', '')) > 0
+    ORDER BY c.contact_entity_id, ce.is_primary DESC, e.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetScheduleDetail //
+CREATE PROCEDURE adminScheduler_GetScheduleDetail(IN id INT)
+BEGIN
+    SELECT s.* FROM schedule s WHERE s.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetDailyScheduleByScheduleId //
+CREATE PROCEDURE adminScheduler_GetDailyScheduleByScheduleId(IN scheduleId INT)
+BEGIN
+    SELECT d.* FROM daily_schedule d WHERE d.schedule_id = scheduleId ORDER BY d.id LIMIT 1;
 END //
 
 DELIMITER ;

@@ -234,3 +234,21 @@ INSERT INTO public_user (id, site_id, email) VALUES
     (10000, 10000, 'ida.lab@example.com');
 INSERT INTO public_user_profile (id, public_user_id, first_name, last_name) VALUES
     (10000, 10000, 'Ida', 'Lab');
+-- Bulk e-mail campaigns on site 10000: a campaign type on a weekly (every 7 days) daily schedule in UTC, a segment
+-- condition, the admin site's address for the edit link, and admin user 1 (Ada) with an e-mail address as owner.
+INSERT INTO schedule (id, schedule_type_id, time_zone_id) VALUES
+    (10000, 2, 'UTC');
+INSERT INTO daily_schedule (id, schedule_id, time, start_date, end_date, recurrence_interval) VALUES
+    (10000, 10000, '2000-01-01 09:00:00', '2026-01-01 00:00:00', '2031-01-01 00:00:00', 7);
+INSERT INTO campaign_type (id, site_id, bulk_email_type_id, name, recurring, schedule_id) VALUES
+    (10000, 10000, 0, 'Weekly news', 1, 10000);
+INSERT INTO segment_condition (id, segment_field_id, operator, value) VALUES
+    (10000, 10000, 1, 'Pipettes');
+INSERT INTO application_setting (id, name, value) VALUES
+    (10000, 'AdminSiteUrl', 'http://localhost:8081');
+INSERT INTO contact (id, contact_entity_type_id, contact_entity_id, contact_type_id) VALUES
+    (10000, 1, 1, 13);
+INSERT INTO email (id, contact_type_id, email) VALUES
+    (10000, 13, 'ada@labs.example');
+INSERT INTO contact_email (id, contact_id, contact_email_id, is_primary) VALUES
+    (10000, 10000, 10000, 1);

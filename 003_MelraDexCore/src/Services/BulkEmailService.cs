@@ -3087,16 +3087,16 @@ namespace MelraDex.Core.Services
 						{
 							body.Append(string.Format(
 								CultureInfo.InvariantCulture,
-								MelraDexResource.CampaignStatusChageMailWithUser,
+								MelraDexResource.CampaignStatusChageMail,
 								campaign.Name, campaignType.Name,
-								campaign.Status, user.FirstName));
+								campaign.Status, string.Format(CultureInfo.InvariantCulture, MelraDexResource.CampaignStatusChageMailWithUser, user.FirstName)));
 						}
 						else
 						{
 							body.Append(String.Format(
 								CultureInfo.InvariantCulture,
 								MelraDexResource.CampaignStatusChageMail,
-								campaign.Name, campaignType.Name, campaign.Status));
+								campaign.Name, campaignType.Name, campaign.Status, string.Empty));
 						}
 
 						body.Append("<br/>");
@@ -3134,13 +3134,13 @@ namespace MelraDex.Core.Services
 
 							body.Append(String.Format(
 								CultureInfo.InvariantCulture,
-								MelraDexResource.CampaignScheduleDate,
+								MelraDexResource.CampaignScheduleDate + "{0}",
 								scheduledDateAlone));
 
 							body.Append("<br/>");
 							body.Append(String.Format(
 								CultureInfo.InvariantCulture,
-								MelraDexResource.CampaignScheduleTime,
+								MelraDexResource.CampaignScheduleTime + "{0}",
 								scheduledTimeAlone));
 							body.Append("<br/>");
 
@@ -3154,13 +3154,13 @@ namespace MelraDex.Core.Services
 							{
 								body.Append(String.Format(
 									CultureInfo.InvariantCulture,
-									MelraDexResource.EditCampaignText));
+									MelraDexResource.EditCampaignText, campaign.Name, campaign.Id));
 
 								body.Append("<br/>");
 								body.Append(String.Format(
 									CultureInfo.InvariantCulture,
 									MelraDexResource.EditCampaignLink,
-									appSetting.Value));
+									appSetting.Value, appSetting.Value));
 							}
 						}
 						isSendMail = true;

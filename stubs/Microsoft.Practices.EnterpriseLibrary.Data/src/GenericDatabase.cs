@@ -10,5 +10,19 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             : base(connectionString, dbProviderFactory)
         {
         }
+
+        /// <summary>
+        /// MariaDB's routine names have at most 64 characters (SQL Server's 128): a longer procedure name is called by
+        /// its first 64 characters, the name under which the schema creates it.
+        /// </summary>
+        public override DbCommand GetStoredProcCommand(string storedProcedureName)
+        {
+            DbCommand command = base.GetStoredProcCommand(storedProcedureName);
+            if (command.CommandText.Length > 64)
+            {
+                command.CommandText = command.CommandText.Substring(0, 64);
+            }
+            return command;
+        }
     }
 }

@@ -59,7 +59,7 @@ namespace MelraDex.Tests
         }
 
         // the message with its body decoded where it is base64 (as the SES stand-in sends UTF-8)
-        private static string Decoded(string message)
+        internal static string Decoded(string message)
         {
             int body = message.IndexOf("\r\n\r\n", StringComparison.Ordinal);
             if (!message.Substring(0, body).Contains("Content-Transfer-Encoding: base64"))
