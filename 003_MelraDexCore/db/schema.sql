@@ -993,6 +993,9 @@ DELIMITER ;
 --                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
 --   adminScheduler_GetDailyScheduleByScheduleId -> DailyScheduleDao.GetDailySchedule (SchedulerService: NextCampaignScheduledDate) -> 7
 
+-- Tables also created by other sections (action, product_to_vendor, lead_deploy_schedule, content_to_content) and the
+-- procedures publicUser_AddPublicUser, publicProduct_GetProductVendorByProductIdList, adminLead_UpdateLeadDeploySchedule
+-- are written here as they are there.
 -- Lead types (ActionDao)
 CREATE TABLE IF NOT EXISTS action (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1001,10 +1004,11 @@ CREATE TABLE IF NOT EXISTS action (
     enabled TINYINT(1) NOT NULL DEFAULT 1,
     site_id INT NOT NULL,
     action_type INT NOT NULL DEFAULT 0,
-    name VARCHAR(255) NOT NULL DEFAULT '',
+    name VARCHAR(255) NOT NULL,
     title VARCHAR(255) NOT NULL DEFAULT '',
     landing_page_id INT NULL,
-    alternate_link_text VARCHAR(255) NOT NULL DEFAULT ''
+    alternate_link_text VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_action_site (site_id)
 );
 
 CREATE TABLE IF NOT EXISTS lead_form (
@@ -1036,7 +1040,7 @@ CREATE TABLE IF NOT EXISTS vendor_parameter (
     KEY ix_vendor_parameter_vendor (vendor_id)
 );
 
-CREATE TABLE IF NOT EXISTS product_vendor (
+CREATE TABLE IF NOT EXISTS product_to_vendor (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -1045,9 +1049,10 @@ CREATE TABLE IF NOT EXISTS product_vendor (
     vendor_id INT NOT NULL,
     is_manufacturer TINYINT(1) NOT NULL DEFAULT 0,
     is_seller TINYINT(1) NOT NULL DEFAULT 0,
-    show_get_quote TINYINT(1) NOT NULL DEFAULT 1,
-    lead_enabled TINYINT(1) NOT NULL DEFAULT 1,
-    KEY ix_product_vendor_product (product_id)
+    show_get_quote TINYINT(1) NOT NULL DEFAULT 0,
+    lead_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_product_to_vendor_product (product_id),
+    KEY ix_product_to_vendor_vendor (vendor_id)
 );
 
 -- LeadDeployScheduleDao reads these column names as they are
@@ -1058,8 +1063,9 @@ CREATE TABLE IF NOT EXISTS lead_deploy_schedule (
     enabled TINYINT(1) NOT NULL DEFAULT 1,
     siteId INT NOT NULL,
     weekday INT NOT NULL,
-    time VARCHAR(50) NOT NULL DEFAULT '',
-    lastEndTime DATETIME NULL
+    `time` VARCHAR(5) NOT NULL,
+    lastEndTime DATETIME NULL,
+    KEY ix_lead_deploy_schedule_site (siteId)
 );
 
 CREATE TABLE IF NOT EXISTS campaign (
@@ -1163,13 +1169,15 @@ CREATE TABLE IF NOT EXISTS content_to_content (
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     enabled TINYINT(1) NOT NULL DEFAULT 1,
-    associated_content_id INT NOT NULL,
-    associated_content_type_id INT NULL,
-    content_id INT NOT NULL,
-    content_type_id INT NULL,
     site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
     associated_site_id INT NOT NULL,
-    sort_order INT NOT NULL DEFAULT 0
+    associated_content_type_id INT NOT NULL,
+    associated_content_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_content_to_content_content (content_type_id, content_id),
+    KEY ix_content_to_content_associated (associated_content_type_id, associated_content_id)
 );
 
 CREATE TABLE IF NOT EXISTS schedule (
@@ -1205,7 +1213,7 @@ END //
 DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorByProductIdList //
 CREATE PROCEDURE publicProduct_GetProductVendorByProductIdList(IN id INT)
 BEGIN
-    SELECT pv.* FROM product_vendor pv WHERE pv.product_id = id ORDER BY pv.id;
+    SELECT pv.* FROM product_to_vendor pv WHERE pv.product_id = id ORDER BY pv.id;
 END //
 
 DROP PROCEDURE IF EXISTS publicLead_GetLeadFormByActionIdContentTypeContentIdDetail //
@@ -1224,12 +1232,12 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS publicUser_AddPublicUser //
-CREATE PROCEDURE publicUser_AddPublicUser(IN enabled TINYINT(1), IN siteId INT, IN email VARCHAR(255), IN emailOptout TINYINT(1),
-    OUT id INT, OUT created DATETIME)
+CREATE PROCEDURE publicUser_AddPublicUser(OUT id INT, OUT created DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN email VARCHAR(255), IN emailOptout TINYINT(1))
 BEGIN
     SET created = NOW();
     INSERT INTO public_user (created, modified, enabled, site_id, email, email_optout)
-    VALUES (created, created, enabled, siteId, email, IFNULL(emailOptout, 0));
+    VALUES (created, created, enabled, siteId, email, emailOptout);
     SET id = LAST_INSERT_ID();
 END //
 
@@ -1304,7 +1312,7 @@ DROP PROCEDURE IF EXISTS publicProduct_GetVendorByProductIdManufacturerDetail //
 CREATE PROCEDURE publicProduct_GetVendorByProductIdManufacturerDetail(IN productId INT)
 BEGIN
     SELECT v.* FROM vendor v
-    JOIN product_vendor pv ON pv.vendor_id = v.id
+    JOIN product_to_vendor pv ON pv.vendor_id = v.id
     WHERE pv.product_id = productId AND pv.is_manufacturer = 1
     ORDER BY pv.id LIMIT 1;
 END //
@@ -1326,12 +1334,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS adminLead_UpdateLeadDeploySchedule //
-CREATE PROCEDURE adminLead_UpdateLeadDeploySchedule(IN id INT, IN enabled TINYINT(1), IN siteId INT, IN weekday INT,
-    IN time VARCHAR(50), IN lastEndTime DATETIME, OUT modified DATETIME)
+CREATE PROCEDURE adminLead_UpdateLeadDeploySchedule(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN weekday INT, IN `time` VARCHAR(5), IN lastEndTime DATETIME)
 BEGIN
     SET modified = NOW();
-    UPDATE lead_deploy_schedule s SET s.modified = modified, s.enabled = enabled, s.siteId = siteId, s.weekday = weekday,
-        s.time = time, s.lastEndTime = lastEndTime
+    UPDATE lead_deploy_schedule s
+    SET s.enabled = enabled, s.siteId = siteId, s.weekday = weekday, s.`time` = `time`, s.lastEndTime = lastEndTime,
+        s.modified = modified
     WHERE s.id = id;
 END //
 

@@ -225,7 +225,7 @@ INSERT INTO field_option (id, field_id, option_value, sort_order) VALUES
     (10002, 10003, 'Pipettes', 2);
 INSERT INTO vendor_parameter (id, vendor_id, parameter_type_id, vendor_parameter_value) VALUES
     (10000, 1, 209, '1');
-INSERT INTO product_vendor (id, product_id, vendor_id, is_manufacturer, lead_enabled) VALUES
+INSERT INTO product_to_vendor (id, product_id, vendor_id, is_manufacturer, lead_enabled) VALUES
     (10000, 1, 1, 1, 1);
 INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
     (10000, 10000, 'LeadFormThankYou', 'Thank you', 'Default', 1, 0, 1, 'Thank you');
