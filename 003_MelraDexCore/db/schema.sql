@@ -992,6 +992,31 @@ DELIMITER ;
 --   adminScheduler_GetScheduleDetail           -> ScheduleDao.GetById (SchedulerService.GetSchedule: NextCampaignScheduledDate,
 --                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
 --   adminScheduler_GetDailyScheduleByScheduleId -> DailyScheduleDao.GetDailySchedule (SchedulerService: NextCampaignScheduledDate) -> 7
+--   9: DataResetService.ResetSiteData, each "...BySiteId" delete of its services, in its order (AdvertisementService,
+--      AnalyticsService, TaskService.ResetTasks, LifeCycleService, ContentCommentService, LeadService.DeleteLeadsForSite,
+--      ContentService, AssociationService, TaxonomyService, EmailActionService, FileService):
+--      adminPlatform_DeleteAdvertisementSlotBySiteIdList, adminAnalytics_DeletePageClickthroughsBySiteIdList,
+--      adminPlatform_DeleteAdvertisementTypeBySiteIdList, adminAnalytics_DeleteContentPageViewBySiteIdList,
+--      adminArticle_DeleteArticleCommentBySiteIdList, adminLead_DeleteLeadFieldOptionBySiteIdList,
+--      adminLead_DeleteLeadFieldBySiteIdList, adminLead_DeleteLeadBySiteIdList,
+--      adminField_DeleteFieldOptionMappingsBySite, adminField_DeleteFieldMappingsBySite,
+--      adminField_DeleteFieldOptionBySiteIdList, adminField_DeleteFieldBySiteIdList,
+--      adminLead_DeleteLeadFormBySiteIdList, adminForm_DeleteFormBySiteIdList,
+--      adminPlatform_DeleteContentToContentAutoBySiteId, adminAnalytics_DeleteContentPageViewSummaryBySiteIdList,
+--      adminBulkEmail_DeleteClickUrlsForSiteList, adminBulkEmail_DeleteCampaignStatisticBySiteIdList,
+--      adminBulkEmail_DeleteCampaignLogsBySiteIdList, adminBulkEmail_DeleteCampaignRecipientsBySiteIdList,
+--      adminScheduler_DeleteWeeklyScheduleBySiteIdList, adminScheduler_DeleteOnetimeScheduleBySiteIdList,
+--      adminScheduler_DeleteMonthlyScheduleBySiteIdList, adminScheduler_DeleteDailyScheduleBySiteIdList,
+--      adminBulkEmail_DeleteCampaignContentDataBySiteIdList, adminBulkEmail_DeleteCampaignUserBySiteIdList,
+--      adminBulkEmail_DeleteCampaignContentBySiteIdList, adminBulkEmail_DeleteCampaignSegmentsBySiteIdList,
+--      adminBulkEmail_DeleteCampaignBySiteIdList, adminPlatform_DeleteFilesList,
+--      adminPlatform_DeleteLegacyFixedUrlBySiteIdList, adminVanityUrl_DeleteVanityUrlBySiteId,
+--      adminContentRating_DeleteContentRatingsBySiteId, adminPlatform_DeleteContentMetadataBySiteIdList,
+--      adminProduct_GetProductDisplayStatusBySiteId (LifeCycleService: the rows it then deletes one by one) -> 9
+--      A procedure whose rows no table of the schema holds yet is "DO 0". The tables and procedures of other sections that
+--      the reset reaches (task..task_history, content_to_content_setting, content_tag, tag, advertisement_slot,
+--      page_click_through, content_page_view, content_rating, content_metadata; the scheduler, content-to-content and tag
+--      deletes) are written here as they are there.
 
 -- Tables also created by other sections (action, product_to_vendor, lead_deploy_schedule, content_to_content) and the
 -- procedures publicUser_AddPublicUser, publicProduct_GetProductVendorByProductIdList, adminLead_UpdateLeadDeploySchedule
@@ -1199,6 +1224,178 @@ CREATE TABLE IF NOT EXISTS daily_schedule (
     start_date DATETIME NOT NULL,
     end_date DATETIME NOT NULL,
     recurrence_interval INT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS task (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_name VARCHAR(255) NOT NULL,
+    site_id INT NULL,
+    last_run_time DATETIME NULL,
+    status VARCHAR(1000) NOT NULL DEFAULT '',
+    task_type INT NOT NULL DEFAULT 0,
+    notification_emails VARCHAR(1000) NOT NULL DEFAULT '',
+    email_notification_setting INT NOT NULL DEFAULT 0,
+    KEY ix_task_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS task_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_task_setting_task (task_id)
+);
+
+CREATE TABLE IF NOT EXISTS `trigger` (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_id INT NOT NULL,
+    trigger_name VARCHAR(255) NOT NULL,
+    trigger_type INT NOT NULL DEFAULT 0,
+    KEY ix_trigger_task (task_id)
+);
+
+CREATE TABLE IF NOT EXISTS trigger_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    trigger_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_trigger_setting_trigger (trigger_id)
+);
+
+CREATE TABLE IF NOT EXISTS task_history (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    task_id INT NOT NULL,
+    trigger_id INT NOT NULL,
+    start_time DATETIME NOT NULL,
+    end_time DATETIME NOT NULL,
+    status VARCHAR(1000) NOT NULL DEFAULT '',
+    status_message TEXT NULL,
+    status_code INT NOT NULL DEFAULT 0,
+    KEY ix_task_history_task (task_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_to_content_setting (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_to_content_id INT NOT NULL,
+    setting_name VARCHAR(255) NOT NULL,
+    setting_value TEXT NULL,
+    KEY ix_content_to_content_setting_link (content_to_content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    KEY ix_content_tag_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS tag (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_tag_id INT NOT NULL,
+    tag VARCHAR(255) NOT NULL,
+    user_id INT NOT NULL DEFAULT 0,
+    is_public_user TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_tag_content_tag (content_tag_id),
+    KEY ix_tag_tag (tag)
+);
+
+CREATE TABLE IF NOT EXISTS advertisement_slot (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    advertisement_type_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    url_id INT NOT NULL,
+    description TEXT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NULL,
+    impression_target INT NULL,
+    KEY ix_advertisement_slot_type (advertisement_type_id)
+);
+
+CREATE TABLE IF NOT EXISTS page_click_through (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    url_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    time_stamp DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NOT NULL DEFAULT 0,
+    KEY ix_page_click_through_vendor (vendor_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_page_view (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    page_id INT NOT NULL DEFAULT 0,
+    vendor_id INT NULL,
+    time_stamp DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    ip VARCHAR(50) NOT NULL DEFAULT '',
+    ip_numeric BIGINT NULL,
+    KEY ix_content_page_view_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_rating (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    rating DECIMAL(9,4) NOT NULL DEFAULT 0,
+    rating_count INT NOT NULL DEFAULT 0,
+    KEY ix_content_rating_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS content_metadata (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    keywords VARCHAR(1000) NOT NULL DEFAULT '',
+    title_tag VARCHAR(255) NOT NULL DEFAULT '',
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    noindex VARCHAR(50) NOT NULL DEFAULT '',
+    referrer_policy_id INT NOT NULL DEFAULT 0,
+    KEY ix_content_metadata_content (content_type_id, content_id)
 );
 
 DELIMITER //
@@ -1472,6 +1669,297 @@ DROP PROCEDURE IF EXISTS adminScheduler_GetDailyScheduleByScheduleId //
 CREATE PROCEDURE adminScheduler_GetDailyScheduleByScheduleId(IN scheduleId INT)
 BEGIN
     SELECT d.* FROM daily_schedule d WHERE d.schedule_id = scheduleId ORDER BY d.id LIMIT 1;
+END //
+
+
+-- Data reset (9) ---------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTriggerSettingBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTriggerSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM trigger_setting s JOIN `trigger` g ON g.id = s.trigger_id JOIN task t ON t.id = g.task_id
+    WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTaskHistoryBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTaskHistoryBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE h FROM task_history h JOIN task t ON t.id = h.task_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTriggerBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTriggerBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE g FROM `trigger` g JOIN task t ON t.id = g.task_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTaskSettingBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTaskSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM task_setting s JOIN task t ON t.id = s.task_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteTaskBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteTaskBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE t FROM task t WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentSettingBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM content_to_content_setting s
+    JOIN content_to_content c ON c.id = s.content_to_content_id
+    WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM content_to_content c WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminTag_DeleteContentTagBySiteId //
+CREATE PROCEDURE adminTag_DeleteContentTagBySiteId(IN siteId INT)
+BEGIN
+    DELETE ct FROM content_tag ct WHERE ct.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminTag_DeleteTagBySiteId //
+CREATE PROCEDURE adminTag_DeleteTagBySiteId(IN siteId INT)
+BEGIN
+    -- ResetTaxonomy deletes the site's content tags first, so the site's tags are those left without one too
+    DELETE t FROM tag t LEFT JOIN content_tag ct ON ct.id = t.content_tag_id
+    WHERE ct.id IS NULL OR ct.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteAdvertisementSlotBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteAdvertisementSlotBySiteIdList(IN siteId INT)
+BEGIN
+    -- the site's vendors' slots
+    DELETE a FROM advertisement_slot a JOIN vendor v ON v.id = a.vendor_id WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminAnalytics_DeletePageClickthroughsBySiteIdList //
+CREATE PROCEDURE adminAnalytics_DeletePageClickthroughsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM page_click_through c WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteAdvertisementTypeBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteAdvertisementTypeBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminAnalytics_DeleteContentPageViewBySiteIdList //
+CREATE PROCEDURE adminAnalytics_DeleteContentPageViewBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE v FROM content_page_view v WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleCommentBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleCommentBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadFieldOptionBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadFieldOptionBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE o FROM lead_field_option o JOIN lead_field f ON f.id = o.lead_field_id JOIN `lead` l ON l.id = f.lead_id WHERE l.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadFieldBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadFieldBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM lead_field f JOIN `lead` l ON l.id = f.lead_id WHERE l.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE l FROM `lead` l WHERE l.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldOptionMappingsBySite //
+CREATE PROCEDURE adminField_DeleteFieldOptionMappingsBySite(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldMappingsBySite //
+CREATE PROCEDURE adminField_DeleteFieldMappingsBySite(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldOptionBySiteIdList //
+CREATE PROCEDURE adminField_DeleteFieldOptionBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE o FROM field_option o JOIN field f ON f.id = o.field_id WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldBySiteIdList //
+CREATE PROCEDURE adminField_DeleteFieldBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM field f WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadFormBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadFormBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM lead_form f WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminForm_DeleteFormBySiteIdList //
+CREATE PROCEDURE adminForm_DeleteFormBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentAutoBySiteId //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentAutoBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminAnalytics_DeleteContentPageViewSummaryBySiteIdList //
+CREATE PROCEDURE adminAnalytics_DeleteContentPageViewSummaryBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteClickUrlsForSiteList //
+CREATE PROCEDURE adminBulkEmail_DeleteClickUrlsForSiteList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignStatisticBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignStatisticBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignLogsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignLogsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE g FROM campaign_log g JOIN campaign c ON c.id = g.campaign_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignRecipientsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignRecipientsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteWeeklyScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteWeeklyScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteOnetimeScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteOnetimeScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteMonthlyScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteMonthlyScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteDailyScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteDailyScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- the daily schedules of the site's campaign types
+    DELETE d FROM daily_schedule d JOIN campaign_type t ON t.schedule_id = d.schedule_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignContentDataBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignContentDataBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignUserBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignUserBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE u FROM campaign_user u JOIN campaign c ON c.id = u.campaign_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignContentBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignContentBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignSegmentsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignSegmentsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM campaign_segment s JOIN campaign c ON c.id = s.campaign_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM campaign c WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteFilesList //
+CREATE PROCEDURE adminPlatform_DeleteFilesList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteLegacyFixedUrlBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteLegacyFixedUrlBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE l FROM legacy_fixed_url l JOIN fixed_url f ON f.id = l.fixed_url_id WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminVanityUrl_DeleteVanityUrlBySiteId //
+CREATE PROCEDURE adminVanityUrl_DeleteVanityUrlBySiteId(IN siteId INT)
+BEGIN
+    DELETE v FROM vanity_url v WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminContentRating_DeleteContentRatingsBySiteId //
+CREATE PROCEDURE adminContentRating_DeleteContentRatingsBySiteId(IN siteId INT)
+BEGIN
+    DELETE r FROM content_rating r WHERE r.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentMetadataBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentMetadataBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE m FROM content_metadata m WHERE m.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductDisplayStatusBySiteId //
+CREATE PROCEDURE adminProduct_GetProductDisplayStatusBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds product display statuses yet: no rows
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
 END //
 
 DELIMITER ;

@@ -252,3 +252,42 @@ INSERT INTO email (id, contact_type_id, email) VALUES
     (10000, 13, 'ada@labs.example');
 INSERT INTO contact_email (id, contact_id, contact_email_id, is_primary) VALUES
     (10000, 10000, 10000, 1);
+-- Data reset: site 10001 with a page and its fixed URL (kept), and content that the reset empties: an older URL of the
+-- page, a short URL, a form field with an option, a lead with its answers, a lead form, a campaign with its owner and
+-- log on a campaign type with a daily schedule, and a content link.
+INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES
+    (10001, 'Reset demo', 10001, 'Default', 'resetdemo', 1, 0, 1);
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (10001, 10001, 'Home', 'Reset demo', 'Default', 1, 1, 0, 'Home');
+INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content_id) VALUES
+    (10001, '/reset-demo/', 10001, 10001, 7, 10001);
+INSERT INTO legacy_fixed_url (id, fixed_url_id, legacy_fixed_url) VALUES
+    (10001, 10001, '/old-reset-demo/');
+INSERT INTO vanity_url (id, site_id, short_url, redirect_url) VALUES
+    (10001, 10001, '/go-reset', '/reset-demo/');
+INSERT INTO field (id, site_id, field_content_type_id, field_type_id, predefined_field_id, field_text) VALUES
+    (10004, 10001, 8, 3, NULL, 'Budget');
+INSERT INTO field_option (id, field_id, option_value, sort_order) VALUES
+    (10004, 10004, 'Small', 1);
+INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, lead_status_id) VALUES
+    (10001, 10001, 1, 2, 1, 1, 1);
+INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VALUES
+    (10001, 10001, 10004, '', 1);
+INSERT INTO lead_field_option (id, lead_field_id, field_option_id) VALUES
+    (10001, 10001, 10004);
+INSERT INTO lead_form (id, site_id, content_id, content_type_id, action_id, title) VALUES
+    (10001, 10001, 10001, 5, 10000, 'Reset form');
+INSERT INTO schedule (id, schedule_type_id, time_zone_id) VALUES
+    (10001, 2, 'UTC');
+INSERT INTO daily_schedule (id, schedule_id, time, start_date, end_date, recurrence_interval) VALUES
+    (10001, 10001, '2000-01-01 08:00:00', '2026-01-01 00:00:00', '2031-01-01 00:00:00', 1);
+INSERT INTO campaign_type (id, site_id, name, schedule_id) VALUES
+    (10001, 10001, 'Daily digest', 10001);
+INSERT INTO campaign (id, site_id, campaign_type_id, name) VALUES
+    (10001, 10001, 10001, 'Reset digest');
+INSERT INTO campaign_user (id, campaign_id, user_id) VALUES
+    (10001, 10001, 1);
+INSERT INTO campaign_log (id, campaign_id, event, severity, status, message, timestamp) VALUES
+    (10001, 10001, 'Created', 'INFO', 1, 'Created', '2026-01-01 00:00:00');
+INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
+    (10001, 10001, 18, 10001, 10001, 6, 1);
