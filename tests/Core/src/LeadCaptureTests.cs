@@ -52,7 +52,8 @@ namespace MelraDex.Tests
                 HttpRequest request = HttpContext.Current.Request;
                 var leadFormService = ServiceFactory.CreateService<LeadFormService>();
                 leadFormService.Submit(fields, leadInfo, new PublicUserProfile(), new ModuleInformation(), request, "http://localhost:8080/", null, true);
-                return leadFormService.LeadInformation.Leads.Select(l => l.Id).ToArray();
+                // LeadInformation stays unset when a field is refused
+                return leadFormService.LeadInformation == null ? new int[0] : leadFormService.LeadInformation.Leads.Select(l => l.Id).ToArray();
             }
         }
 
@@ -116,6 +117,13 @@ namespace MelraDex.Tests
             // the vendor API message (vendor 1 has EnableRealtimeVendorAPI = 1)
             var apiMessage = Assert.IsType<RealTimeLeadApiMessage>(queued.Payload);
             Assert.Equal(new object[] { saved.Id, 1, 10000, VendorApiType.VendorApi }, new object[] { apiMessage.LeadId, apiMessage.VendorId, apiMessage.SiteId, apiMessage.VendorApiType });
+        }
+
+        [Fact]
+        public void ARequiredFieldLeftEmptySavesNoLead()
+        {
+            // the e-mail field is required: without it the form is refused before anything is saved or sent
+            Assert.Empty(AspNetApplication.Create<LeadForm>().Submit(string.Empty));
         }
 
         [Fact]
