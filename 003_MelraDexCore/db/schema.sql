@@ -1636,9 +1636,9 @@ BEGIN
     SELECT cs.* FROM campaign_segment cs WHERE cs.campaign_id = campaignId ORDER BY cs.id;
 END //
 
--- the DAO's name cut to MariaDB's 64 characters, as GenericDatabase (stubs/) calls it
-DROP PROCEDURE IF EXISTS adminArticle_GetCrossSiteContentToContentByContentTypeIdContentI //
-CREATE PROCEDURE adminArticle_GetCrossSiteContentToContentByContentTypeIdContentI(IN contentTypeId INT, IN contentIds TEXT,
+-- the DAO's name shortened to MariaDB's 64 characters as GenericDatabase (stubs/) calls it
+DROP PROCEDURE IF EXISTS adminArticle_GetCrossSiteContentToContentByContentTypeI_a0bafe03 //
+CREATE PROCEDURE adminArticle_GetCrossSiteContentToContentByContentTypeI_a0bafe03(IN contentTypeId INT, IN contentIds TEXT,
     IN associatedContentTypeId INT)
 BEGIN
     -- contentIds: comma-separated content ids; every site
