@@ -3594,3 +3594,696 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
+-- procedure -> DAO method (service method) -> job
+--   (jobs: 5 lead capture, 6 e-mail through SMTP/SES, 7 bulk e-mail campaigns, 9 data reset and site delete;
+--    6 (EmailService.SendMail, EmailRegisteredUser, EmailResetPassword, SendLeadConfirmationEmail) needs no more
+--    procedures than the site, alias, site parameter and user ones above and those of 5)
+--   publicProduct_GetProductByProductIdStringList -> ProductDao.GetProducts(productIds) (LeadFormService.SetQueryStringValues) -> 5
+--   publicProduct_GetProductVendorByProductIdList -> ProductVendorDao.GetProductVendorsByProductId (ProductService: Submit) -> 5
+--   publicLead_GetLeadFormByActionIdContentTypeContentIdDetail -> LeadFormDao.GetLeadForm (LeadService.GetLeadForm: Submit) -> 5
+--   publicUser_GetPublicUserBySiteIdEmailDetail -> PublicUserDao.GetPublicUser(siteId, email) (UserService.GetPublicUser: Submit) -> 5
+--   publicUser_AddPublicUser                   -> PublicUserDao.Save (UserService.SavePublicUser: LeadService.SaveLeadInformation) -> 5
+--   publicUser_AddPublicUserProfile            -> PublicUserProfileDao.Save (UserService.SavePublicUserProfile: same)  -> 5
+--   adminLead_AddLead, adminLead_UpdateLead    -> LeadDao.Save (LeadService.SaveLead: same; the group id is saved second) -> 5
+--   adminLead_AddLeadField                     -> LeadFieldDao.Save (LeadService.SaveLeadFieldInformation)            -> 5
+--   adminLead_AddLeadFieldOption               -> LeadFieldOptionDao.Save (same)                                      -> 5
+--   publicProduct_GetVendorParametersByVendorIdList -> VendorParameterDao.GetVendorParametersByVendorId (Submit: vendor API queue) -> 5
+--   publicProduct_GetVendorByProductIdManufacturerDetail -> VendorDao.GetManufacturer (LeadEntityInformation.ItemVendor in the
+--                                                 lead confirmation template)                                     -> 5
+--   publicAction_GetActionDetail               -> ActionDao.GetById (LeadService.GetAction: Submit's thank-you URL)   -> 5
+--   adminLead_AddLeadDeploySchedule, adminLead_UpdateLeadDeploySchedule -> LeadDeployScheduleDao.Save (LeadService.SaveLeadSchedule) -> 5
+--   publicLead_GetLeadDeployScheduleBySiteIdList -> LeadDeployScheduleDao.GetLeadSchedules(siteId) (LeadService.GetLeadDeploySchedules) -> 5
+--   adminBulkEmail_AddCampaign, adminBulkEmail_UpdateCampaign -> CampaignDao.Save (BulkEmailService.SaveCampaign, DuplicateCampaign,
+--                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
+--   adminBulkEmail_GetCampaignDetail           -> CampaignDao.GetById (BulkEmailService.GetCampaign, DuplicateCampaign)  -> 7
+--   adminBulkEmail_GetCampaignTypeDetail       -> CampaignTypeDao.GetById (BulkEmailService.GetCampaignType: SaveCampaignFixedUrl,
+--                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
+--   adminBulkEmail_GetSegmentConditionDetail   -> SegmentConditionDao.GetById (BulkEmailService.GetSegmentCondition)      -> 7
+--   adminBulkEmail_AddCampaignLog              -> CampaignLogDao.Save (BulkEmailService.LogCampaignEvent)                -> 7
+--   adminBulkEmail_GetCampaignUserByCampaignIdList -> CampaignUserDao.GetCampaignUsers (GetCampaignUsers: DuplicateCampaign, owner mails) -> 7
+--   adminBulkEmail_AddCampaignUser             -> CampaignUserDao.Save (BulkEmailService.SaveCampaignUser, DuplicateCampaign) -> 7
+--   publicBulkEmail_GetCampaignSegmentsByCampaignIdList -> CampaignSegmentDao.GetCampaignSegmentsByCampaignId (DuplicateCampaign) -> 7
+--   adminArticle_GetCrossSiteContentToContentByContentTypeIdContentIdList -> ContentToContentDao.GetContentToContentByAssociated-
+--                                                 ContentTypeIdContentId (ContentService.GetContentToContentCollection: DuplicateCampaign) -> 7
+--   publicContact_GetUserEmailByUserIdList     -> EmailDao.GetUserEmails (ContactService.GetUserEmails: campaign owner mails) -> 7
+--   adminScheduler_GetScheduleDetail           -> ScheduleDao.GetById (SchedulerService.GetSchedule: NextCampaignScheduledDate,
+--                                                 CreateNextCampaign, SendCampaignStatusChangeEmail)                   -> 7
+--   adminScheduler_GetDailyScheduleByScheduleId -> DailyScheduleDao.GetDailySchedule (SchedulerService: NextCampaignScheduledDate) -> 7
+--   9: DataResetService.ResetSiteData, each "...BySiteId" delete of its services, in its order (AdvertisementService,
+--      AnalyticsService, TaskService.ResetTasks, LifeCycleService, ContentCommentService, LeadService.DeleteLeadsForSite,
+--      ContentService, AssociationService, TaxonomyService, EmailActionService, FileService):
+--      adminPlatform_DeleteAdvertisementSlotBySiteIdList, adminAnalytics_DeletePageClickthroughsBySiteIdList,
+--      adminPlatform_DeleteAdvertisementTypeBySiteIdList, adminAnalytics_DeleteContentPageViewBySiteIdList,
+--      adminArticle_DeleteArticleCommentBySiteIdList, adminLead_DeleteLeadFieldOptionBySiteIdList,
+--      adminLead_DeleteLeadFieldBySiteIdList, adminLead_DeleteLeadBySiteIdList,
+--      adminField_DeleteFieldOptionMappingsBySite, adminField_DeleteFieldMappingsBySite,
+--      adminField_DeleteFieldOptionBySiteIdList, adminField_DeleteFieldBySiteIdList,
+--      adminLead_DeleteLeadFormBySiteIdList, adminForm_DeleteFormBySiteIdList,
+--      adminPlatform_DeleteContentToContentAutoBySiteId, adminAnalytics_DeleteContentPageViewSummaryBySiteIdList,
+--      adminBulkEmail_DeleteClickUrlsForSiteList, adminBulkEmail_DeleteCampaignStatisticBySiteIdList,
+--      adminBulkEmail_DeleteCampaignLogsBySiteIdList, adminBulkEmail_DeleteCampaignRecipientsBySiteIdList,
+--      adminScheduler_DeleteWeeklyScheduleBySiteIdList, adminScheduler_DeleteOnetimeScheduleBySiteIdList,
+--      adminScheduler_DeleteMonthlyScheduleBySiteIdList, adminScheduler_DeleteDailyScheduleBySiteIdList,
+--      adminBulkEmail_DeleteCampaignContentDataBySiteIdList, adminBulkEmail_DeleteCampaignUserBySiteIdList,
+--      adminBulkEmail_DeleteCampaignContentBySiteIdList, adminBulkEmail_DeleteCampaignSegmentsBySiteIdList,
+--      adminBulkEmail_DeleteCampaignBySiteIdList, adminPlatform_DeleteFilesList,
+--      adminPlatform_DeleteLegacyFixedUrlBySiteIdList, adminVanityUrl_DeleteVanityUrlBySiteId,
+--      adminContentRating_DeleteContentRatingsBySiteId, adminPlatform_DeleteContentMetadataBySiteIdList,
+--      adminProduct_GetProductDisplayStatusBySiteId (LifeCycleService: the rows it then deletes one by one) -> 9
+--      A procedure whose rows no table of the schema holds yet is "DO 0". The tables and procedures of other sections that
+--      the reset reaches (task..task_history, content_to_content_setting, content_tag, tag, advertisement_slot,
+--      page_click_through, content_page_view, content_rating, content_metadata; the scheduler, content-to-content and tag
+--      deletes) are written here as they are there.
+
+-- Tables also created by other sections (action, product_to_vendor, lead_deploy_schedule, content_to_content) and the
+-- procedures publicUser_AddPublicUser, publicProduct_GetProductVendorByProductIdList, adminLead_UpdateLeadDeploySchedule
+-- are written here as they are there.
+-- Lead types (ActionDao)
+CREATE TABLE IF NOT EXISTS lead_form (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    content_id INT NULL,
+    content_type_id INT NULL,
+    action_id INT NULL,
+    definition TEXT NULL,
+    confirmation_email_body TEXT NULL,
+    confirmation_email_subject VARCHAR(1000) NOT NULL DEFAULT '',
+    thank_you_msg TEXT NULL,
+    user_logged TINYINT(1) NOT NULL DEFAULT 0,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    confirmation_email_template TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS vendor_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    vendor_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    vendor_parameter_value TEXT NULL,
+    KEY ix_vendor_parameter_vendor (vendor_id)
+);
+
+-- LeadDeployScheduleDao reads these column names as they are
+CREATE TABLE IF NOT EXISTS campaign (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    campaign_type_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL DEFAULT '',
+    from_name VARCHAR(255) NOT NULL DEFAULT '',
+    from_email VARCHAR(255) NOT NULL DEFAULT '',
+    subject VARCHAR(1000) NOT NULL DEFAULT '',
+    preheader_text VARCHAR(1000) NOT NULL DEFAULT '',
+    private TINYINT(1) NOT NULL DEFAULT 0,
+    html_template_id INT NOT NULL DEFAULT 0,
+    text_template_id INT NULL,
+    status INT NOT NULL DEFAULT 0,
+    notified_status INT NOT NULL DEFAULT 0,
+    sent_email_reminder TINYINT(1) NOT NULL DEFAULT 0,
+    provider_campaign_id VARCHAR(255) NULL,
+    campaign_deployed_date DATETIME NULL,
+    campaign_scheduled_date DATETIME NULL,
+    special_comments TEXT NULL,
+    campaign_rescheduled_date DATETIME NULL,
+    recipients_capped INT NOT NULL DEFAULT 0,
+    locked TINYINT(1) NOT NULL DEFAULT 0,
+    locked_timestamp DATETIME NULL,
+    error_state TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_campaign_site (site_id)
+);
+
+CREATE TABLE IF NOT EXISTS campaign_type (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    bulk_email_type_id INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL DEFAULT '',
+    vendor_specific TINYINT(1) NOT NULL DEFAULT 0,
+    site_content_driven TINYINT(1) NOT NULL DEFAULT 0,
+    unique_per_user TINYINT(1) NOT NULL DEFAULT 0,
+    recurring TINYINT(1) NOT NULL DEFAULT 0,
+    emails_per_user INT NULL,
+    site_id INT NOT NULL,
+    email_provider_id INT NOT NULL DEFAULT 0,
+    from_name VARCHAR(255) NOT NULL DEFAULT '',
+    from_email VARCHAR(255) NOT NULL DEFAULT '',
+    subject VARCHAR(1000) NOT NULL DEFAULT '',
+    schedule_id INT NULL,
+    recipients_capped_enabled TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS segment_condition (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    segment_field_id INT NOT NULL,
+    operator INT NOT NULL DEFAULT 0,
+    value TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS campaign_log (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    campaign_id INT NOT NULL,
+    event VARCHAR(255) NULL,
+    severity VARCHAR(50) NULL,
+    provider_id VARCHAR(255) NULL,
+    status INT NOT NULL DEFAULT 0,
+    message TEXT NULL,
+    timestamp DATETIME NOT NULL,
+    KEY ix_campaign_log_campaign (campaign_id)
+);
+
+CREATE TABLE IF NOT EXISTS campaign_user (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    campaign_id INT NOT NULL,
+    user_id INT NOT NULL,
+    KEY ix_campaign_user_campaign (campaign_id)
+);
+
+CREATE TABLE IF NOT EXISTS campaign_segment (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    campaign_id INT NOT NULL,
+    segment_id INT NOT NULL,
+    KEY ix_campaign_segment_campaign (campaign_id)
+);
+
+CREATE TABLE IF NOT EXISTS schedule (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    schedule_type_id INT NOT NULL,
+    time_zone_id VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS daily_schedule (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    schedule_id INT NOT NULL,
+    time DATETIME NOT NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NOT NULL,
+    recurrence_interval INT NOT NULL
+);
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByProductIdStringList //
+CREATE PROCEDURE publicProduct_GetProductByProductIdStringList(IN productIds TEXT)
+BEGIN
+    -- productIds: comma-separated product ids
+    SELECT p.* FROM product p WHERE FIND_IN_SET(p.id, REPLACE(productIds, ' ', '')) > 0 ORDER BY p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadFormByActionIdContentTypeContentIdDetail //
+CREATE PROCEDURE publicLead_GetLeadFormByActionIdContentTypeContentIdDetail(IN actionId INT, IN contentTypeId INT, IN contentId INT, IN userLogged TINYINT(1))
+BEGIN
+    SELECT f.* FROM lead_form f
+    WHERE f.action_id = actionId AND f.content_type_id = contentTypeId AND f.content_id = contentId
+      AND f.user_logged = userLogged AND f.enabled = 1
+    ORDER BY f.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_GetPublicUserBySiteIdEmailDetail //
+CREATE PROCEDURE publicUser_GetPublicUserBySiteIdEmailDetail(IN siteId INT, IN email VARCHAR(255))
+BEGIN
+    SELECT u.* FROM public_user u WHERE u.site_id = siteId AND u.email = email ORDER BY u.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_AddPublicUserProfile //
+CREATE PROCEDURE publicUser_AddPublicUserProfile(IN enabled TINYINT(1), IN publicUserId INT, IN salutation INT,
+    IN firstName VARCHAR(255), IN lastname VARCHAR(255), IN addressLine1 VARCHAR(255), IN addressLine2 VARCHAR(255),
+    IN city VARCHAR(255), IN state VARCHAR(255), IN countryId INT, IN phoneNumber VARCHAR(50), IN postalCode VARCHAR(50),
+    IN company VARCHAR(255), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO public_user_profile (created, modified, enabled, public_user_id, salutation, first_name, last_name,
+        address_line1, address_line2, city, state, country_id, phone_number, postal_code, company)
+    VALUES (created, created, enabled, publicUserId, salutation, IFNULL(firstName, ''), IFNULL(lastname, ''),
+        IFNULL(addressLine1, ''), IFNULL(addressLine2, ''), IFNULL(city, ''), IFNULL(state, ''), countryId,
+        IFNULL(phoneNumber, ''), IFNULL(postalCode, ''), IFNULL(company, ''));
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLead //
+CREATE PROCEDURE adminLead_AddLead(IN enabled TINYINT(1), IN siteId INT, IN publicUserId INT, IN actionId INT,
+    IN contentTypeId INT, IN contentId INT, IN vendorId INT, IN ip VARCHAR(50), IN ipNumeric BIGINT, IN leadStatusId INT,
+    IN archived TINYINT(1), IN groupId INT, IN origin INT, IN leadFormId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO `lead` (created, modified, enabled, site_id, public_user_id, action_id, content_type_id, content_id,
+        vendor_id, ip, ip_numeric, lead_status_id, archived, group_id, origin, lead_form_id)
+    VALUES (created, created, enabled, siteId, publicUserId, actionId, contentTypeId, contentId,
+        vendorId, IFNULL(ip, ''), ipNumeric, leadStatusId, archived, groupId, origin, leadFormId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_UpdateLead //
+CREATE PROCEDURE adminLead_UpdateLead(IN id INT, IN enabled TINYINT(1), IN siteId INT, IN publicUserId INT, IN actionId INT,
+    IN contentTypeId INT, IN contentId INT, IN vendorId INT, IN ip VARCHAR(50), IN ipNumeric BIGINT, IN leadStatusId INT,
+    IN archived TINYINT(1), IN groupId INT, IN origin INT, IN leadFormId INT, OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE `lead` l SET l.modified = modified, l.enabled = enabled, l.site_id = siteId, l.public_user_id = publicUserId,
+        l.action_id = actionId, l.content_type_id = contentTypeId, l.content_id = contentId, l.vendor_id = vendorId,
+        l.ip = IFNULL(ip, ''), l.ip_numeric = ipNumeric, l.lead_status_id = leadStatusId, l.archived = archived,
+        l.group_id = groupId, l.origin = origin, l.lead_form_id = leadFormId
+    WHERE l.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLeadField //
+CREATE PROCEDURE adminLead_AddLeadField(IN enabled TINYINT(1), IN leadId INT, IN fieldId INT, IN fieldValue TEXT,
+    IN isFieldOption TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO lead_field (created, modified, enabled, lead_id, field_id, field_value, is_field_option)
+    VALUES (created, created, enabled, leadId, fieldId, fieldValue, isFieldOption);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLeadFieldOption //
+CREATE PROCEDURE adminLead_AddLeadFieldOption(IN enabled TINYINT(1), IN leadFieldId INT, IN fieldOptionId INT,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO lead_field_option (created, modified, enabled, lead_field_id, field_option_id)
+    VALUES (created, created, enabled, leadFieldId, fieldOptionId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetVendorParametersByVendorIdList //
+CREATE PROCEDURE publicProduct_GetVendorParametersByVendorIdList(IN vendorId INT)
+BEGIN
+    SELECT p.* FROM vendor_parameter p WHERE p.vendor_id = vendorId ORDER BY p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetVendorByProductIdManufacturerDetail //
+CREATE PROCEDURE publicProduct_GetVendorByProductIdManufacturerDetail(IN productId INT)
+BEGIN
+    SELECT v.* FROM vendor v
+    JOIN product_to_vendor pv ON pv.vendor_id = v.id
+    WHERE pv.product_id = productId AND pv.is_manufacturer = 1
+    ORDER BY pv.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicAction_GetActionDetail //
+CREATE PROCEDURE publicAction_GetActionDetail(IN id INT)
+BEGIN
+    SELECT a.* FROM action a WHERE a.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_AddLeadDeploySchedule //
+CREATE PROCEDURE adminLead_AddLeadDeploySchedule(IN enabled TINYINT(1), IN siteId INT, IN weekday INT, IN time VARCHAR(50),
+    IN lastEndTime DATETIME, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO lead_deploy_schedule (created, modified, enabled, siteId, weekday, time, lastEndTime)
+    VALUES (created, created, enabled, siteId, weekday, time, lastEndTime);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicLead_GetLeadDeployScheduleBySiteIdList //
+CREATE PROCEDURE publicLead_GetLeadDeployScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    SELECT s.* FROM lead_deploy_schedule s WHERE s.siteId = siteId ORDER BY s.weekday, s.time, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_AddCampaign //
+CREATE PROCEDURE adminBulkEmail_AddCampaign(IN enabled TINYINT(1), IN siteId INT, IN campaignTypeId INT, IN name VARCHAR(255),
+    IN fromName VARCHAR(255), IN fromEmail VARCHAR(255), IN subject VARCHAR(1000), IN preheaderText VARCHAR(1000),
+    IN private TINYINT(1), IN htmlTemplateId INT, IN textTemplateId INT, IN status INT, IN notifiedStatus INT,
+    IN sentEmailReminder TINYINT(1), IN providerCampaignId VARCHAR(255), IN campaignDeployedDate DATETIME,
+    IN campaignScheduledDate DATETIME, IN specialComments TEXT, IN campaignRescheduledDate DATETIME, IN recipientsCapped INT,
+    IN locked TINYINT(1), IN lockedTimestamp DATETIME, IN errorState TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO campaign (created, modified, enabled, site_id, campaign_type_id, name, from_name, from_email, subject,
+        preheader_text, private, html_template_id, text_template_id, status, notified_status, sent_email_reminder,
+        provider_campaign_id, campaign_deployed_date, campaign_scheduled_date, special_comments, campaign_rescheduled_date,
+        recipients_capped, locked, locked_timestamp, error_state)
+    VALUES (created, created, enabled, siteId, campaignTypeId, IFNULL(name, ''), IFNULL(fromName, ''), IFNULL(fromEmail, ''),
+        IFNULL(subject, ''), IFNULL(preheaderText, ''), private, htmlTemplateId, textTemplateId, status, notifiedStatus,
+        sentEmailReminder, providerCampaignId, campaignDeployedDate, campaignScheduledDate, specialComments,
+        campaignRescheduledDate, recipientsCapped, locked, lockedTimestamp, errorState);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_UpdateCampaign //
+CREATE PROCEDURE adminBulkEmail_UpdateCampaign(IN id INT, IN enabled TINYINT(1), IN siteId INT, IN campaignTypeId INT,
+    IN name VARCHAR(255), IN fromName VARCHAR(255), IN fromEmail VARCHAR(255), IN subject VARCHAR(1000),
+    IN preheaderText VARCHAR(1000), IN private TINYINT(1), IN htmlTemplateId INT, IN textTemplateId INT, IN status INT,
+    IN notifiedStatus INT, IN sentEmailReminder TINYINT(1), IN providerCampaignId VARCHAR(255), IN campaignDeployedDate DATETIME,
+    IN campaignScheduledDate DATETIME, IN specialComments TEXT, IN campaignRescheduledDate DATETIME, IN recipientsCapped INT,
+    IN locked TINYINT(1), IN lockedTimestamp DATETIME, IN errorState TINYINT(1), OUT modified DATETIME)
+BEGIN
+    SET modified = NOW();
+    UPDATE campaign c SET c.modified = modified, c.enabled = enabled, c.site_id = siteId, c.campaign_type_id = campaignTypeId,
+        c.name = IFNULL(name, ''), c.from_name = IFNULL(fromName, ''), c.from_email = IFNULL(fromEmail, ''),
+        c.subject = IFNULL(subject, ''), c.preheader_text = IFNULL(preheaderText, ''), c.private = private,
+        c.html_template_id = htmlTemplateId, c.text_template_id = textTemplateId, c.status = status,
+        c.notified_status = notifiedStatus, c.sent_email_reminder = sentEmailReminder, c.provider_campaign_id = providerCampaignId,
+        c.campaign_deployed_date = campaignDeployedDate, c.campaign_scheduled_date = campaignScheduledDate,
+        c.special_comments = specialComments, c.campaign_rescheduled_date = campaignRescheduledDate,
+        c.recipients_capped = recipientsCapped, c.locked = locked, c.locked_timestamp = lockedTimestamp, c.error_state = errorState
+    WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetCampaignDetail //
+CREATE PROCEDURE adminBulkEmail_GetCampaignDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM campaign c WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetCampaignTypeDetail //
+CREATE PROCEDURE adminBulkEmail_GetCampaignTypeDetail(IN id INT)
+BEGIN
+    SELECT t.* FROM campaign_type t WHERE t.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetSegmentConditionDetail //
+CREATE PROCEDURE adminBulkEmail_GetSegmentConditionDetail(IN id INT)
+BEGIN
+    SELECT sc.* FROM segment_condition sc WHERE sc.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_AddCampaignLog //
+CREATE PROCEDURE adminBulkEmail_AddCampaignLog(IN enabled TINYINT(1), IN campaignId INT, IN event VARCHAR(255),
+    IN severity VARCHAR(50), IN providerId VARCHAR(255), IN status INT, IN message TEXT, IN timestamp DATETIME,
+    OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO campaign_log (created, modified, enabled, campaign_id, event, severity, provider_id, status, message, timestamp)
+    VALUES (created, created, enabled, campaignId, event, severity, providerId, status, message, timestamp);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_GetCampaignUserByCampaignIdList //
+CREATE PROCEDURE adminBulkEmail_GetCampaignUserByCampaignIdList(IN campaignId INT)
+BEGIN
+    SELECT cu.* FROM campaign_user cu WHERE cu.campaign_id = campaignId ORDER BY cu.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_AddCampaignUser //
+CREATE PROCEDURE adminBulkEmail_AddCampaignUser(IN enabled TINYINT(1), IN campaignId INT, IN userId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO campaign_user (created, modified, enabled, campaign_id, user_id) VALUES (created, created, enabled, campaignId, userId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicBulkEmail_GetCampaignSegmentsByCampaignIdList //
+CREATE PROCEDURE publicBulkEmail_GetCampaignSegmentsByCampaignIdList(IN campaignId INT)
+BEGIN
+    SELECT cs.* FROM campaign_segment cs WHERE cs.campaign_id = campaignId ORDER BY cs.id;
+END //
+
+-- the DAO's name shortened to MariaDB's 64 characters as GenericDatabase (stubs/) calls it
+DROP PROCEDURE IF EXISTS adminArticle_GetCrossSiteContentToContentByContentTypeI_a0bafe03 //
+CREATE PROCEDURE adminArticle_GetCrossSiteContentToContentByContentTypeI_a0bafe03(IN contentTypeId INT, IN contentIds TEXT,
+    IN associatedContentTypeId INT)
+BEGIN
+    -- contentIds: comma-separated content ids; every site
+    SELECT cc.* FROM content_to_content cc
+    WHERE cc.content_type_id = contentTypeId AND cc.associated_content_type_id = associatedContentTypeId
+      AND FIND_IN_SET(cc.content_id, REPLACE(contentIds, ' ', '')) > 0
+    ORDER BY cc.sort_order, cc.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetUserEmailByUserIdList //
+CREATE PROCEDURE publicContact_GetUserEmailByUserIdList(IN userIdList TEXT)
+BEGIN
+    -- userIdList: comma-separated admin user ids; their contacts (ContactEntityType.User = 1) and emails
+    SELECT e.* FROM email e
+    JOIN contact_email ce ON ce.contact_email_id = e.id
+    JOIN contact c ON c.id = ce.contact_id
+    WHERE c.contact_entity_type_id = 1 AND FIND_IN_SET(c.contact_entity_id, REPLACE(userIdList, ' ', '')) > 0
+    ORDER BY c.contact_entity_id, ce.is_primary DESC, e.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetScheduleDetail //
+CREATE PROCEDURE adminScheduler_GetScheduleDetail(IN id INT)
+BEGIN
+    SELECT s.* FROM schedule s WHERE s.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_GetDailyScheduleByScheduleId //
+CREATE PROCEDURE adminScheduler_GetDailyScheduleByScheduleId(IN scheduleId INT)
+BEGIN
+    SELECT d.* FROM daily_schedule d WHERE d.schedule_id = scheduleId ORDER BY d.id LIMIT 1;
+END //
+
+
+-- Data reset (9) ---------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteAdvertisementSlotBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteAdvertisementSlotBySiteIdList(IN siteId INT)
+BEGIN
+    -- the site's vendors' slots
+    DELETE a FROM advertisement_slot a JOIN vendor v ON v.id = a.vendor_id WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminAnalytics_DeletePageClickthroughsBySiteIdList //
+CREATE PROCEDURE adminAnalytics_DeletePageClickthroughsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM page_click_through c WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteAdvertisementTypeBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteAdvertisementTypeBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminAnalytics_DeleteContentPageViewBySiteIdList //
+CREATE PROCEDURE adminAnalytics_DeleteContentPageViewBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE v FROM content_page_view v WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleCommentBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleCommentBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadFieldOptionBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadFieldOptionBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE o FROM lead_field_option o JOIN lead_field f ON f.id = o.lead_field_id JOIN `lead` l ON l.id = f.lead_id WHERE l.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadFieldBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadFieldBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM lead_field f JOIN `lead` l ON l.id = f.lead_id WHERE l.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE l FROM `lead` l WHERE l.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldOptionMappingsBySite //
+CREATE PROCEDURE adminField_DeleteFieldOptionMappingsBySite(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldMappingsBySite //
+CREATE PROCEDURE adminField_DeleteFieldMappingsBySite(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldOptionBySiteIdList //
+CREATE PROCEDURE adminField_DeleteFieldOptionBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE o FROM field_option o JOIN field f ON f.id = o.field_id WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminField_DeleteFieldBySiteIdList //
+CREATE PROCEDURE adminField_DeleteFieldBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM field f WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadFormBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadFormBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM lead_form f WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminForm_DeleteFormBySiteIdList //
+CREATE PROCEDURE adminForm_DeleteFormBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentToContentAutoBySiteId //
+CREATE PROCEDURE adminPlatform_DeleteContentToContentAutoBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminAnalytics_DeleteContentPageViewSummaryBySiteIdList //
+CREATE PROCEDURE adminAnalytics_DeleteContentPageViewSummaryBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteClickUrlsForSiteList //
+CREATE PROCEDURE adminBulkEmail_DeleteClickUrlsForSiteList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignStatisticBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignStatisticBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignLogsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignLogsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE g FROM campaign_log g JOIN campaign c ON c.id = g.campaign_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignRecipientsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignRecipientsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteWeeklyScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteWeeklyScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteOnetimeScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteOnetimeScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteMonthlyScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteMonthlyScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminScheduler_DeleteDailyScheduleBySiteIdList //
+CREATE PROCEDURE adminScheduler_DeleteDailyScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    -- the daily schedules of the site's campaign types
+    DELETE d FROM daily_schedule d JOIN campaign_type t ON t.schedule_id = d.schedule_id WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignContentDataBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignContentDataBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignUserBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignUserBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE u FROM campaign_user u JOIN campaign c ON c.id = u.campaign_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignContentBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignContentBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignSegmentsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignSegmentsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM campaign_segment s JOIN campaign c ON c.id = s.campaign_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM campaign c WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteFilesList //
+CREATE PROCEDURE adminPlatform_DeleteFilesList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteLegacyFixedUrlBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteLegacyFixedUrlBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE l FROM legacy_fixed_url l JOIN fixed_url f ON f.id = l.fixed_url_id WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminVanityUrl_DeleteVanityUrlBySiteId //
+CREATE PROCEDURE adminVanityUrl_DeleteVanityUrlBySiteId(IN siteId INT)
+BEGIN
+    DELETE v FROM vanity_url v WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminContentRating_DeleteContentRatingsBySiteId //
+CREATE PROCEDURE adminContentRating_DeleteContentRatingsBySiteId(IN siteId INT)
+BEGIN
+    DELETE r FROM content_rating r WHERE r.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteContentMetadataBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteContentMetadataBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE m FROM content_metadata m WHERE m.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductDisplayStatusBySiteId //
+CREATE PROCEDURE adminProduct_GetProductDisplayStatusBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds product display statuses yet: no rows
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+END //
+
+DELIMITER ;

@@ -675,3 +675,95 @@ INSERT INTO product_to_category (id, product_id, category_id) VALUES
 INSERT INTO product_to_vendor (id, product_id, vendor_id, is_manufacturer, is_seller) VALUES
     (7000, 7000, 7000, 1, 1),
     (7001, 7001, 7000, 0, 1);
+
+-- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
+-- Site 10000 sends mail (its from address is admin@ its primary alias, which must be a host name without a port)
+INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES
+    (10000, 'Lab demo', NULL, 'Default', 'labdemo', 1, 0, 1);
+INSERT INTO http_alias (id, site_id, http_alias_name, is_primary) VALUES
+    (10000, 10000, 'labs.example', 1);
+
+-- Lead capture on site 10000: lead type 10000 with its site-level lead form (a confirmation template), the form's fields
+-- (e-mail and first name fill the public user; two lead fields, one with options), and vendor 1 with its real-time
+-- vendor API on (ParameterType.EnableRealtimeVendorAPI = 209).
+INSERT INTO action (id, site_id, action_type, name, title) VALUES
+    (10000, 10000, 1, 'PrimaryLeadForm', 'Primary Lead Form');
+INSERT INTO lead_form (id, site_id, content_id, content_type_id, action_id, confirmation_email_subject, confirmation_email_body, user_logged, title, confirmation_email_template) VALUES
+    (10000, 10000, 10000, 5, 10000, 'Your request', 'Thank you for your request.', 0, 'Request a quote',
+     '<p>Dear <%= context.UserProfile.FirstName %>, thank you for your request to <% context.DeployedLeads.each do |l| %><%= l.ItemVendor.Name %><% end %>.</p>');
+INSERT INTO field (id, site_id, field_content_type_id, field_type_id, predefined_field_id, field_text) VALUES
+    (10000, 10000, NULL, 2, 13, 'E-mail'),
+    (10001, 10000, NULL, 2, 2, 'First name'),
+    (10002, 10000, 8, 2, NULL, 'Purchase timeframe'),
+    (10003, 10000, 8, 3, NULL, 'Interests');
+INSERT INTO field_option (id, field_id, option_value, sort_order) VALUES
+    (10001, 10003, 'Centrifuges', 1),
+    (10002, 10003, 'Pipettes', 2);
+INSERT INTO vendor_parameter (id, vendor_id, parameter_type_id, vendor_parameter_value) VALUES
+    (10000, 1, 209, '1');
+INSERT INTO product_to_vendor (id, product_id, vendor_id, is_manufacturer, lead_enabled) VALUES
+    (10000, 1, 1, 1, 1);
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (10000, 10000, 'LeadFormThankYou', 'Thank you', 'Default', 1, 0, 1, 'Thank you');
+-- E-mail: a public user of site 10000 with a profile
+INSERT INTO public_user (id, site_id, email) VALUES
+    (10000, 10000, 'ida.lab@example.com');
+INSERT INTO public_user_profile (id, public_user_id, first_name, last_name) VALUES
+    (10000, 10000, 'Ida', 'Lab');
+-- Bulk e-mail campaigns on site 10000: a campaign type on a weekly (every 7 days) daily schedule in UTC, a segment
+-- condition, the admin site's address for the edit link, and admin user 1 (Ada) with an e-mail address as owner.
+INSERT INTO schedule (id, schedule_type_id, time_zone_id) VALUES
+    (10000, 2, 'UTC');
+INSERT INTO daily_schedule (id, schedule_id, time, start_date, end_date, recurrence_interval) VALUES
+    (10000, 10000, '2000-01-01 09:00:00', '2026-01-01 00:00:00', '2031-01-01 00:00:00', 7);
+INSERT INTO campaign_type (id, site_id, bulk_email_type_id, name, recurring, schedule_id) VALUES
+    (10000, 10000, 0, 'Weekly news', 1, 10000);
+INSERT INTO segment_condition (id, segment_field_id, operator, value) VALUES
+    (10000, 10000, 1, 'Pipettes');
+INSERT INTO application_setting (id, name, value) VALUES
+    (10000, 'AdminSiteUrl', 'http://localhost:8081');
+INSERT INTO contact (id, contact_entity_type_id, contact_entity_id, contact_type_id) VALUES
+    (10000, 1, 1, 13);
+INSERT INTO email (id, contact_type_id, email) VALUES
+    (10000, 13, 'ada@labs.example');
+INSERT INTO contact_email (id, contact_id, contact_email_id, is_primary) VALUES
+    (10000, 10000, 10000, 1);
+-- Data reset: site 10001 with a page and its fixed URL (kept), and content that the reset empties: an older URL of the
+-- page, a short URL, a form field with an option, a lead with its answers, a lead form, a campaign with its owner and
+-- log on a campaign type with a daily schedule, and a content link.
+INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES
+    (10001, 'Reset demo', 10001, 'Default', 'resetdemo', 1, 0, 1);
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (10001, 10001, 'Home', 'Reset demo', 'Default', 1, 1, 0, 'Home');
+INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content_id) VALUES
+    (10001, '/reset-demo/', 10001, 10001, 7, 10001);
+INSERT INTO legacy_fixed_url (id, fixed_url_id, legacy_fixed_url) VALUES
+    (10001, 10001, '/old-reset-demo/');
+INSERT INTO vanity_url (id, site_id, short_url, redirect_url) VALUES
+    (10001, 10001, '/go-reset', '/reset-demo/');
+INSERT INTO field (id, site_id, field_content_type_id, field_type_id, predefined_field_id, field_text) VALUES
+    (10004, 10001, 8, 3, NULL, 'Budget');
+INSERT INTO field_option (id, field_id, option_value, sort_order) VALUES
+    (10004, 10004, 'Small', 1);
+INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, lead_status_id) VALUES
+    (10001, 10001, 1, 2, 1, 1, 1);
+INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VALUES
+    (10001, 10001, 10004, '', 1);
+INSERT INTO lead_field_option (id, lead_field_id, field_option_id) VALUES
+    (10001, 10001, 10004);
+INSERT INTO lead_form (id, site_id, content_id, content_type_id, action_id, title) VALUES
+    (10001, 10001, 10001, 5, 10000, 'Reset form');
+INSERT INTO schedule (id, schedule_type_id, time_zone_id) VALUES
+    (10001, 2, 'UTC');
+INSERT INTO daily_schedule (id, schedule_id, time, start_date, end_date, recurrence_interval) VALUES
+    (10001, 10001, '2000-01-01 08:00:00', '2026-01-01 00:00:00', '2031-01-01 00:00:00', 1);
+INSERT INTO campaign_type (id, site_id, name, schedule_id) VALUES
+    (10001, 10001, 'Daily digest', 10001);
+INSERT INTO campaign (id, site_id, campaign_type_id, name) VALUES
+    (10001, 10001, 10001, 'Reset digest');
+INSERT INTO campaign_user (id, campaign_id, user_id) VALUES
+    (10001, 10001, 1);
+INSERT INTO campaign_log (id, campaign_id, event, severity, status, message, timestamp) VALUES
+    (10001, 10001, 'Created', 'INFO', 1, 'Created', '2026-01-01 00:00:00');
+INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
+    (10001, 10001, 18, 10001, 10001, 6, 1);
