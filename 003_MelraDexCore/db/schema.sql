@@ -955,3 +955,624 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Products and vendors, Excel import and exports, bulk updates, product sync (helper h8) ====
+-- Procedures: procedure -> DAO method (service method) -> job
+--   (jobs: 1 product catalogue, 2 Excel product import, 3 Excel exports, 4 sponsored-product bulk update,
+--    5 product sync and Rapid jobs)
+--   adminProduct_AddVendor / adminProduct_UpdateVendor -> VendorDao.Save (ProductService.SaveVendor, SaveVendorInformation) -> 1
+
+
+CREATE TABLE IF NOT EXISTS url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    url_name VARCHAR(1000) NULL,
+    url VARCHAR(1000) NULL,
+    url_type_id INT NOT NULL DEFAULT 0,
+    new_window TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS website (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_type_id INT NOT NULL DEFAULT 0,
+    website VARCHAR(1000) NULL,
+    url INT NULL
+);
+
+-- links a contact to its addresses, phones and websites (contact_*_id is the linked row's id)
+CREATE TABLE IF NOT EXISTS contact_address (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_id INT NOT NULL,
+    contact_address_id INT NOT NULL,
+    is_primary TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_contact_address_contact (contact_id)
+);
+
+CREATE TABLE IF NOT EXISTS contact_phone (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_id INT NOT NULL,
+    contact_phone_id INT NOT NULL,
+    is_primary TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_contact_phone_contact (contact_id)
+);
+
+CREATE TABLE IF NOT EXISTS contact_website (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    contact_id INT NOT NULL,
+    contact_website_id INT NOT NULL,
+    is_primary TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_contact_website_contact (contact_id)
+);
+
+CREATE TABLE IF NOT EXISTS category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    category_name VARCHAR(255) NOT NULL,
+    category_type_id INT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    short_name VARCHAR(255) NULL,
+    specification TEXT NULL,
+    is_search_category TINYINT(1) NOT NULL DEFAULT 0,
+    is_displayed TINYINT(1) NOT NULL DEFAULT 1,
+    matrix_type INT NOT NULL DEFAULT 0,
+    product_count INT NOT NULL DEFAULT 0,
+    auto_generated TINYINT(1) NOT NULL DEFAULT 0,
+    hidden TINYINT(1) NOT NULL DEFAULT 0,
+    has_image TINYINT(1) NOT NULL DEFAULT 0,
+    url_id INT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+-- category tree: category_id is the parent, sub_category_id the child
+CREATE TABLE IF NOT EXISTS category_parent (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    sub_category_id INT NOT NULL,
+    KEY ix_category_parent_sub (sub_category_id)
+);
+
+-- ProductCategory: a product in a category
+CREATE TABLE IF NOT EXISTS product_to_category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    category_id INT NOT NULL,
+    KEY ix_product_to_category_product (product_id),
+    KEY ix_product_to_category_category (category_id)
+);
+
+-- ProductVendor: a vendor (manufacturer or seller) of a product
+CREATE TABLE IF NOT EXISTS product_to_vendor (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    vendor_id INT NOT NULL,
+    is_manufacturer TINYINT(1) NOT NULL DEFAULT 0,
+    is_seller TINYINT(1) NOT NULL DEFAULT 0,
+    show_get_quote TINYINT(1) NOT NULL DEFAULT 0,
+    lead_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_product_to_vendor_product (product_id),
+    KEY ix_product_to_vendor_vendor (vendor_id)
+);
+
+CREATE TABLE IF NOT EXISTS product_vendor_price (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_to_vendor_id INT NOT NULL,
+    currency_id INT NOT NULL,
+    price DECIMAL(19,4) NOT NULL DEFAULT 0,
+    country_flag1 BIGINT NOT NULL DEFAULT 0,
+    country_flag2 BIGINT NOT NULL DEFAULT 0,
+    country_flag3 BIGINT NOT NULL DEFAULT 0,
+    country_flag4 BIGINT NOT NULL DEFAULT 0,
+    KEY ix_product_vendor_price_product_to_vendor (product_to_vendor_id)
+);
+
+CREATE TABLE IF NOT EXISTS vendor_settings_template (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    vendor_id INT NOT NULL,
+    vendor_settings_template_name VARCHAR(255) NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+-- the categories a vendor settings template applies to
+CREATE TABLE IF NOT EXISTS vendor_settings_template_to_category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    vendor_settings_template_id INT NOT NULL,
+    category_id INT NOT NULL
+);
+
+-- a region is a set of countries (flag1..flag4: country bit masks)
+CREATE TABLE IF NOT EXISTS region (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NULL,
+    name VARCHAR(255) NOT NULL,
+    type INT NOT NULL DEFAULT 0,
+    flag1 BIGINT NOT NULL DEFAULT 0,
+    flag2 BIGINT NOT NULL DEFAULT 0,
+    flag3 BIGINT NOT NULL DEFAULT 0,
+    flag4 BIGINT NOT NULL DEFAULT 0,
+    description TEXT NULL,
+    is_default TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- where a content item (product, product URL, price, vendor, ...) is shown
+CREATE TABLE IF NOT EXISTS content_location (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    exclude TINYINT(1) NOT NULL DEFAULT 0,
+    site_id INT NOT NULL,
+    location_id INT NOT NULL,
+    location_type_id INT NOT NULL,
+    KEY ix_content_location_content (content_type_id, content_id)
+);
+
+
+-- ProductToProduct: a related (child) product of a parent product
+CREATE TABLE IF NOT EXISTS product_to_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    parent_product_id INT NOT NULL,
+    product_id INT NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_product_to_product_product (product_id)
+);
+
+CREATE TABLE IF NOT EXISTS citation (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    title VARCHAR(1000) NULL,
+    journal_name VARCHAR(1000) NULL,
+    published_date DATETIME NOT NULL,
+    ralneren_url VARCHAR(1000) NULL,
+    article_url VARCHAR(1000) NULL,
+    doi VARCHAR(255) NULL,
+    authors TEXT NULL,
+    pubmed_url VARCHAR(1000) NULL,
+    pubmed_id VARCHAR(255) NULL,
+    KEY ix_citation_product (product_id)
+);
+
+-- ---------------------------------------------------------------------------------------------------
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddVendor //
+CREATE PROCEDURE adminProduct_AddVendor(IN enabled TINYINT(1), IN siteId INT, IN vendorName VARCHAR(255), IN `rank` INT,
+    IN hasImage TINYINT(1), IN parentVendorId INT, IN keywords VARCHAR(1000), IN internalName VARCHAR(255),
+    IN description TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO vendor (created, modified, enabled, site_id, vendor_name, `rank`, has_image, parent_vendor_id, vendor_keywords, internal_name, description)
+    VALUES (created, created, enabled, siteId, vendorName, `rank`, hasImage, parentVendorId, IFNULL(keywords, ''), IFNULL(internalName, ''), description);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateVendor //
+CREATE PROCEDURE adminProduct_UpdateVendor(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT,
+    IN vendorName VARCHAR(255), IN `rank` INT, IN hasImage TINYINT(1), IN parentVendorId INT, IN keywords VARCHAR(1000),
+    IN internalName VARCHAR(255), IN description TEXT)
+BEGIN
+    SET modified = NOW();
+    UPDATE vendor v SET v.modified = modified, v.enabled = enabled, v.site_id = siteId, v.vendor_name = vendorName,
+        v.`rank` = `rank`, v.has_image = hasImage, v.parent_vendor_id = parentVendorId, v.vendor_keywords = IFNULL(keywords, ''),
+        v.internal_name = IFNULL(internalName, ''), v.description = description
+    WHERE v.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddUrl //
+CREATE PROCEDURE adminPlatform_AddUrl(IN enabled TINYINT(1), IN urlName VARCHAR(1000), IN urlText VARCHAR(1000), IN urlTypeId INT, IN newWindow TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO url (created, modified, enabled, url_name, url, url_type_id, new_window)
+    VALUES (created, created, enabled, urlName, urlText, urlTypeId, newWindow);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_UpdateUrl //
+CREATE PROCEDURE adminPlatform_UpdateUrl(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN urlName VARCHAR(1000), IN urlText VARCHAR(1000), IN urlTypeId INT, IN newWindow TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE url u SET u.modified = modified, u.enabled = enabled, u.url_name = urlName, u.url = urlText, u.url_type_id = urlTypeId, u.new_window = newWindow
+    WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_AddContact //
+CREATE PROCEDURE adminContact_AddContact(IN enabled TINYINT(1), IN contactEntityTypeId INT, IN contactEntityId INT, IN contactTypeId INT, IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO contact (created, modified, enabled, contact_entity_type_id, contact_entity_id, contact_type_id, country_flag1, country_flag2, country_flag3, country_flag4)
+    VALUES (created, created, enabled, contactEntityTypeId, contactEntityId, contactTypeId, countryFlag1, countryFlag2, countryFlag3, countryFlag4);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_UpdateContact //
+CREATE PROCEDURE adminContact_UpdateContact(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN contactEntityTypeId INT, IN contactEntityId INT, IN contactTypeId INT, IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT)
+BEGIN
+    SET modified = NOW();
+    UPDATE contact c SET c.modified = modified, c.enabled = enabled, c.contact_entity_type_id = contactEntityTypeId, c.contact_entity_id = contactEntityId, c.contact_type_id = contactTypeId, c.country_flag1 = countryFlag1, c.country_flag2 = countryFlag2, c.country_flag3 = countryFlag3, c.country_flag4 = countryFlag4
+    WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_AddWebsite //
+CREATE PROCEDURE adminContact_AddWebsite(IN enabled TINYINT(1), IN contactTypeId INT, IN website VARCHAR(1000), IN url INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO website (created, modified, enabled, contact_type_id, website, url)
+    VALUES (created, created, enabled, contactTypeId, website, url);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_UpdateWebsite //
+CREATE PROCEDURE adminContact_UpdateWebsite(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN contactTypeId INT, IN website VARCHAR(1000), IN url INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE website w SET w.modified = modified, w.enabled = enabled, w.contact_type_id = contactTypeId, w.website = website, w.url = url
+    WHERE w.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_AddContactWebsite //
+CREATE PROCEDURE adminContact_AddContactWebsite(IN enabled TINYINT(1), IN contactId INT, IN websiteId INT, IN isPrimary TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO contact_website (created, modified, enabled, contact_id, contact_website_id, is_primary)
+    VALUES (created, created, enabled, contactId, websiteId, isPrimary);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_UpdateContactWebsite //
+CREATE PROCEDURE adminContact_UpdateContactWebsite(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN contactId INT, IN websiteId INT, IN isPrimary TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE contact_website cw SET cw.modified = modified, cw.enabled = enabled, cw.contact_id = contactId, cw.contact_website_id = websiteId, cw.is_primary = isPrimary
+    WHERE cw.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_AddFixedUrl //
+CREATE PROCEDURE adminPlatform_AddFixedUrl(IN enabled TINYINT(1), IN fixedUrl VARCHAR(255), IN siteId INT, IN pageId INT, IN contentTypeId INT, IN contentId INT, IN queryString VARCHAR(1000), IN includeInSitemap TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO fixed_url (created, modified, enabled, fixed_url, site_id, page_id, content_type_id, content_id, query_string, include_in_sitemap)
+    VALUES (created, created, enabled, fixedUrl, siteId, pageId, contentTypeId, contentId, IFNULL(queryString, ''), includeInSitemap);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_UpdateFixedUrl //
+CREATE PROCEDURE adminPlatform_UpdateFixedUrl(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN fixedUrl VARCHAR(255), IN siteId INT, IN pageId INT, IN contentTypeId INT, IN contentId INT, IN queryString VARCHAR(1000), IN includeInSitemap TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE fixed_url f SET f.modified = modified, f.enabled = enabled, f.fixed_url = fixedUrl, f.site_id = siteId, f.page_id = pageId, f.content_type_id = contentTypeId, f.content_id = contentId, f.query_string = IFNULL(queryString, ''), f.include_in_sitemap = includeInSitemap
+    WHERE f.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetContactAddressByContactIdList //
+CREATE PROCEDURE publicContact_GetContactAddressByContactIdList(IN contactId INT)
+BEGIN
+    SELECT ca.* FROM contact_address ca WHERE ca.contact_id = contactId ORDER BY ca.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetContactEmailByContactIdList //
+CREATE PROCEDURE publicContact_GetContactEmailByContactIdList(IN contactId INT)
+BEGIN
+    SELECT ce.* FROM contact_email ce WHERE ce.contact_id = contactId ORDER BY ce.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetContactPhoneByContactIdList //
+CREATE PROCEDURE publicContact_GetContactPhoneByContactIdList(IN contactId INT)
+BEGIN
+    SELECT cp.* FROM contact_phone cp WHERE cp.contact_id = contactId ORDER BY cp.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicContact_GetContactWebsiteByContactIdList //
+CREATE PROCEDURE publicContact_GetContactWebsiteByContactIdList(IN contactId INT)
+BEGIN
+    SELECT cw.* FROM contact_website cw WHERE cw.contact_id = contactId ORDER BY cw.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProduct //
+CREATE PROCEDURE adminProduct_AddProduct(IN enabled TINYINT(1), IN siteId INT, IN productName VARCHAR(255), IN `rank` INT, IN hasImage TINYINT(1), IN catalogNumber VARCHAR(255), IN productType INT, IN status INT, IN hasRelated TINYINT(1), IN hasModel TINYINT(1), IN completeness INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT, IN searchRank DOUBLE, IN searchContentModified TINYINT(1), IN hidden TINYINT(1), IN businessValue INT, IN ignoreInRapid TINYINT(1), IN showInMatrix TINYINT(1), IN showDetailPage TINYINT(1), IN defaultRank INT, IN defaultSearchRank DOUBLE, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product (created, modified, enabled, site_id, product_Name, `rank`, has_image, catalog_number, product_type, status, has_related, has_model, completeness, flag1, flag2, flag3, flag4, search_rank, search_content_modified, hidden, business_value, ignore_in_rapid, show_in_matrix, show_detail_page, default_rank, default_search_rank)
+    VALUES (created, created, enabled, siteId, productName, `rank`, hasImage, IFNULL(catalogNumber, ''), productType, status, hasRelated, hasModel, completeness, flag1, flag2, flag3, flag4, searchRank, searchContentModified, hidden, businessValue, ignoreInRapid, showInMatrix, showDetailPage, defaultRank, defaultSearchRank);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProduct //
+CREATE PROCEDURE adminProduct_UpdateProduct(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT, IN productName VARCHAR(255), IN `rank` INT, IN hasImage TINYINT(1), IN catalogNumber VARCHAR(255), IN productType INT, IN status INT, IN hasRelated TINYINT(1), IN hasModel TINYINT(1), IN completeness INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT, IN searchRank DOUBLE, IN searchContentModified TINYINT(1), IN hidden TINYINT(1), IN businessValue INT, IN ignoreInRapid TINYINT(1), IN showInMatrix TINYINT(1), IN showDetailPage TINYINT(1), IN defaultRank INT, IN defaultSearchRank DOUBLE)
+BEGIN
+    SET modified = NOW();
+    UPDATE product p SET p.modified = modified, p.enabled = enabled, p.site_id = siteId, p.product_Name = productName, p.`rank` = `rank`, p.has_image = hasImage, p.catalog_number = IFNULL(catalogNumber, ''), p.product_type = productType, p.status = status, p.has_related = hasRelated, p.has_model = hasModel, p.completeness = completeness, p.flag1 = flag1, p.flag2 = flag2, p.flag3 = flag3, p.flag4 = flag4, p.search_rank = searchRank, p.search_content_modified = searchContentModified, p.hidden = hidden, p.business_value = businessValue, p.ignore_in_rapid = ignoreInRapid, p.show_in_matrix = showInMatrix, p.show_detail_page = showDetailPage, p.default_rank = defaultRank, p.default_search_rank = defaultSearchRank
+    WHERE p.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductContentModifiedStatus //
+CREATE PROCEDURE adminProduct_UpdateProductContentModifiedStatus(IN productList TEXT, IN contentModofied TINYINT(1))
+BEGIN
+    UPDATE product p SET p.search_content_modified = contentModofied, p.modified = NOW()
+    WHERE FIND_IN_SET(p.id, REPLACE(productList, ' ', '')) > 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductCategory //
+CREATE PROCEDURE adminProduct_AddProductCategory(IN enabled TINYINT(1), IN productId INT, IN categoryId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_to_category (created, modified, enabled, product_id, category_id)
+    VALUES (created, created, enabled, productId, categoryId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductCategory //
+CREATE PROCEDURE adminProduct_UpdateProductCategory(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN productId INT, IN categoryId INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE product_to_category pc SET pc.modified = modified, pc.enabled = enabled, pc.product_id = productId, pc.category_id = categoryId
+    WHERE pc.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateCategory //
+CREATE PROCEDURE adminProduct_UpdateCategory(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN siteId INT, IN categoryName VARCHAR(255), IN categoryTypeId INT, IN description TEXT, IN shortName VARCHAR(255), IN specification TEXT, IN isSearchCategory TINYINT(1), IN isDisplayed TINYINT(1), IN matrixType INT, IN productCount INT, IN autoGenerated TINYINT(1), IN hidden TINYINT(1), IN hasImage TINYINT(1), IN urlId INT, IN sort_order INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE category c SET c.modified = modified, c.enabled = enabled, c.site_id = siteId, c.category_name = categoryName, c.category_type_id = categoryTypeId, c.description = description, c.short_name = shortName, c.specification = specification, c.is_search_category = isSearchCategory, c.is_displayed = isDisplayed, c.matrix_type = matrixType, c.product_count = productCount, c.auto_generated = autoGenerated, c.hidden = hidden, c.has_image = hasImage, c.url_id = urlId, c.sort_order = sort_order
+    WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetCategoryDetail //
+CREATE PROCEDURE publicProduct_GetCategoryDetail(IN id INT)
+BEGIN
+    SELECT c.* FROM category c WHERE c.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_IsEnabledProductsAvailable //
+CREATE PROCEDURE adminProduct_IsEnabledProductsAvailable(IN leafCategoryId INT, OUT boolean_val TINYINT(1))
+BEGIN
+    SET boolean_val = EXISTS (SELECT 1 FROM product_to_category pc JOIN product p ON p.id = pc.product_id
+                              WHERE pc.category_id = leafCategoryId AND pc.enabled = 1 AND p.enabled = 1);
+END //
+
+-- the disabled categories from categoryId down to the listed leaves (the leaves included)
+DROP PROCEDURE IF EXISTS adminCategory_GetCategoryByRangeDisabledList //
+CREATE PROCEDURE adminCategory_GetCategoryByRangeDisabledList(IN categoryId INT, IN leafCategoryIds TEXT)
+BEGIN
+    WITH RECURSIVE below (id) AS (
+        SELECT categoryId
+        UNION
+        SELECT cp.sub_category_id FROM category_parent cp JOIN below b ON cp.category_id = b.id
+    ), above (id) AS (
+        SELECT c.id FROM category c WHERE FIND_IN_SET(c.id, REPLACE(leafCategoryIds, ' ', '')) > 0
+        UNION
+        SELECT cp.category_id FROM category_parent cp JOIN above a ON cp.sub_category_id = a.id
+    )
+    SELECT c.* FROM category c
+    WHERE c.enabled = 0 AND c.id IN (SELECT b.id FROM below b) AND c.id IN (SELECT a.id FROM above a);
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryByChildCategoryIdList //
+CREATE PROCEDURE adminProduct_GetCategoryByChildCategoryIdList(IN childCategoryId INT)
+BEGIN
+    SELECT c.* FROM category c JOIN category_parent cp ON cp.category_id = c.id
+    WHERE cp.sub_category_id = childCategoryId ORDER BY c.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductVendor //
+CREATE PROCEDURE adminProduct_AddProductVendor(IN enabled TINYINT(1), IN productId INT, IN vendorId INT, IN isManufacturer TINYINT(1), IN isSeller TINYINT(1), IN showGetQuote TINYINT(1), IN leadEnabled TINYINT(1), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_to_vendor (created, modified, enabled, product_id, vendor_id, is_manufacturer, is_seller, show_get_quote, lead_enabled)
+    VALUES (created, created, enabled, productId, vendorId, isManufacturer, isSeller, showGetQuote, leadEnabled);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductVendor //
+CREATE PROCEDURE adminProduct_UpdateProductVendor(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN productId INT, IN vendorId INT, IN isManufacturer TINYINT(1), IN isSeller TINYINT(1), IN showGetQuote TINYINT(1), IN leadEnabled TINYINT(1))
+BEGIN
+    SET modified = NOW();
+    UPDATE product_to_vendor pv SET pv.modified = modified, pv.enabled = enabled, pv.product_id = productId, pv.vendor_id = vendorId, pv.is_manufacturer = isManufacturer, pv.is_seller = isSeller, pv.show_get_quote = showGetQuote, pv.lead_enabled = leadEnabled
+    WHERE pv.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLocation_AddContentLocation //
+CREATE PROCEDURE adminLocation_AddContentLocation(IN enabled TINYINT(1), IN contentId INT, IN contentTypeId INT, IN exclude TINYINT(1), IN locationId INT, IN siteId INT, IN locationTypeId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_location (created, modified, enabled, content_id, content_type_id, exclude, location_id, site_id, location_type_id)
+    VALUES (created, created, enabled, contentId, contentTypeId, exclude, locationId, siteId, locationTypeId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLocation_UpdateContentLocation //
+CREATE PROCEDURE adminLocation_UpdateContentLocation(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN contentId INT, IN contentTypeId INT, IN exclude TINYINT(1), IN locationId INT, IN siteId INT, IN locationTypeId INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE content_location cl SET cl.modified = modified, cl.enabled = enabled, cl.content_id = contentId, cl.content_type_id = contentTypeId, cl.exclude = exclude, cl.location_id = locationId, cl.site_id = siteId, cl.location_type_id = locationTypeId
+    WHERE cl.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductVendorPrice //
+CREATE PROCEDURE adminProduct_AddProductVendorPrice(IN enabled TINYINT(1), IN productVendorId INT, IN currencyId INT, IN price DECIMAL(19,4), IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_vendor_price (created, modified, enabled, product_to_vendor_id, currency_id, price, country_flag1, country_flag2, country_flag3, country_flag4)
+    VALUES (created, created, enabled, productVendorId, currencyId, price, countryFlag1, countryFlag2, countryFlag3, countryFlag4);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductVendorPrice //
+CREATE PROCEDURE adminProduct_UpdateProductVendorPrice(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN productVendorId INT, IN currencyId INT, IN price DECIMAL(19,4), IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT)
+BEGIN
+    SET modified = NOW();
+    UPDATE product_vendor_price pp SET pp.modified = modified, pp.enabled = enabled, pp.product_to_vendor_id = productVendorId, pp.currency_id = currencyId, pp.price = price, pp.country_flag1 = countryFlag1, pp.country_flag2 = countryFlag2, pp.country_flag3 = countryFlag3, pp.country_flag4 = countryFlag4
+    WHERE pp.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminLocation_AddContentLocation //
+CREATE PROCEDURE adminLocation_AddContentLocation(IN enabled TINYINT(1), IN contentId INT, IN contentTypeId INT, IN exclude TINYINT(1), IN locationId INT, IN siteId INT, IN locationTypeId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO content_location (created, modified, enabled, content_id, content_type_id, exclude, location_id, site_id, location_type_id)
+    VALUES (created, created, enabled, contentId, contentTypeId, exclude, locationId, siteId, locationTypeId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminLocation_UpdateContentLocation //
+CREATE PROCEDURE adminLocation_UpdateContentLocation(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN contentId INT, IN contentTypeId INT, IN exclude TINYINT(1), IN locationId INT, IN siteId INT, IN locationTypeId INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE content_location cl SET cl.modified = modified, cl.enabled = enabled, cl.content_id = contentId, cl.content_type_id = contentTypeId, cl.exclude = exclude, cl.location_id = locationId, cl.site_id = siteId, cl.location_type_id = locationTypeId
+    WHERE cl.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorByProductIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorByProductIdList(IN id INT)
+BEGIN
+    SELECT pv.* FROM product_to_vendor pv WHERE pv.product_id = id ORDER BY pv.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorDetail //
+CREATE PROCEDURE publicProduct_GetProductVendorDetail(IN id INT)
+BEGIN
+    SELECT pv.* FROM product_to_vendor pv WHERE pv.id = id;
+END //
+
+-- adminProduct_GetVendorSettingsTemplateByCategoryAndVendorIdByTopSortOrder: the vendor's template for one of
+-- the categories, the one with the highest sort order
+DROP PROCEDURE IF EXISTS adminProduct_GetVendorSettingsTemplateByCategoryAndVend_0bdc7515 //
+CREATE PROCEDURE adminProduct_GetVendorSettingsTemplateByCategoryAndVend_0bdc7515(IN vendorId INT, IN categoryIds TEXT)
+BEGIN
+    SELECT t.* FROM vendor_settings_template t
+    WHERE t.vendor_id = vendorId AND t.enabled = 1
+      AND EXISTS (SELECT 1 FROM vendor_settings_template_to_category tc
+                  WHERE tc.vendor_settings_template_id = t.id AND FIND_IN_SET(tc.category_id, REPLACE(categoryIds, ' ', '')) > 0)
+    ORDER BY t.sort_order DESC, t.id DESC
+    LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminLocation_GetContentLocationByContentTypeIdContentIdList //
+CREATE PROCEDURE adminLocation_GetContentLocationByContentTypeIdContentIdList(IN contentTypeId INT, IN contentId INT)
+BEGIN
+    SELECT cl.* FROM content_location cl
+    WHERE cl.content_type_id = contentTypeId AND cl.content_id = contentId ORDER BY cl.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_GetDefaultRegionDetail //
+CREATE PROCEDURE adminRegion_GetDefaultRegionDetail()
+BEGIN
+    SELECT r.* FROM region r WHERE r.is_default = 1 ORDER BY r.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductToProduct //
+CREATE PROCEDURE adminProduct_AddProductToProduct(IN enabled TINYINT(1), IN parentProductId INT, IN productId INT, IN sortOrder INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_to_product (created, modified, enabled, parent_product_id, product_id, sort_order)
+    VALUES (created, created, enabled, parentProductId, productId, sortOrder);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductToProduct //
+CREATE PROCEDURE adminProduct_UpdateProductToProduct(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN parentProductId INT, IN productId INT, IN sortOrder INT)
+BEGIN
+    SET modified = NOW();
+    UPDATE product_to_product pp SET pp.modified = modified, pp.enabled = enabled, pp.parent_product_id = parentProductId, pp.product_id = productId, pp.sort_order = sortOrder
+    WHERE pp.id = id;
+END //
+
+-- the related products of a parent product
+DROP PROCEDURE IF EXISTS adminProduct_GetProductToProductByProductIdList //
+CREATE PROCEDURE adminProduct_GetProductToProductByProductIdList(IN productId INT)
+BEGIN
+    SELECT pp.* FROM product_to_product pp WHERE pp.parent_product_id = productId ORDER BY pp.sort_order, pp.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByChildProductIdList //
+CREATE PROCEDURE publicProduct_GetProductByChildProductIdList(IN productId INT)
+BEGIN
+    SELECT p.* FROM product p JOIN product_to_product pp ON pp.parent_product_id = p.id
+    WHERE pp.product_id = productId ORDER BY pp.sort_order, p.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByCategoryIdList //
+CREATE PROCEDURE publicProduct_GetProductByCategoryIdList(IN id INT)
+BEGIN
+    SELECT p.* FROM product p JOIN product_to_category pc ON pc.product_id = p.id
+    WHERE pc.category_id = id
+    ORDER BY p.`rank`, p.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminCitation_AddCitation //
+CREATE PROCEDURE adminCitation_AddCitation(IN enabled TINYINT(1), IN productId INT, IN title VARCHAR(1000), IN journalName VARCHAR(1000), IN publishedDate DATETIME, IN ralnerenUrl VARCHAR(1000), IN articleUrl VARCHAR(1000), IN doi VARCHAR(255), IN authors TEXT, IN pubmedUrl VARCHAR(1000), IN pubmedId VARCHAR(255), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO citation (created, modified, enabled, product_id, title, journal_name, published_date, ralneren_url, article_url, doi, authors, pubmed_url, pubmed_id)
+    VALUES (created, created, enabled, productId, title, journalName, publishedDate, ralnerenUrl, articleUrl, doi, authors, pubmedUrl, pubmedId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminCitation_UpdateCitation //
+CREATE PROCEDURE adminCitation_UpdateCitation(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN productId INT, IN title VARCHAR(1000), IN journalName VARCHAR(1000), IN publishedDate DATETIME, IN ralnerenUrl VARCHAR(1000), IN articleUrl VARCHAR(1000), IN doi VARCHAR(255), IN authors TEXT, IN pubmedUrl VARCHAR(1000), IN pubmedId VARCHAR(255))
+BEGIN
+    SET modified = NOW();
+    UPDATE citation ci SET ci.modified = modified, ci.enabled = enabled, ci.product_id = productId, ci.title = title, ci.journal_name = journalName, ci.published_date = publishedDate, ci.ralneren_url = ralnerenUrl, ci.article_url = articleUrl, ci.doi = doi, ci.authors = authors, ci.pubmed_url = pubmedUrl, ci.pubmed_id = pubmedId
+    WHERE ci.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminCitation_GetCitationByProductId //
+CREATE PROCEDURE adminCitation_GetCitationByProductId(IN productId INT)
+BEGIN
+    SELECT ci.* FROM citation ci WHERE ci.product_id = productId ORDER BY ci.published_date DESC, ci.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminCitation_GetCitationByProductIdDoiPubMedId //
+CREATE PROCEDURE adminCitation_GetCitationByProductIdDoiPubMedId(IN productId INT, IN doi VARCHAR(255), IN pubMedId VARCHAR(255))
+BEGIN
+    SELECT ci.* FROM citation ci
+    WHERE ci.product_id = productId AND (ci.doi = doi OR ci.pubmed_id = pubMedId)
+    ORDER BY ci.id;
+END //
+
+DELIMITER ;

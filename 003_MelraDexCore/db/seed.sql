@@ -199,3 +199,11 @@ INSERT INTO lead_field (id, lead_id, field_id, field_value, is_field_option) VAL
 INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
+
+-- ==== Products and vendors, Excel import and exports, bulk updates, product sync (helper h8) ====
+-- A leaf category of the demo site, disabled until a product is saved into it.
+INSERT INTO category (id, site_id, category_name, category_type_id, description, short_name, enabled) VALUES
+    (8001, 1, 'Centrifuges (h8)', 4, '', 'Centrifuges', 0);
+-- The default region (no site): every country.
+INSERT INTO region (id, site_id, name, type, flag1, flag2, flag3, flag4, description, is_default) VALUES
+    (8001, NULL, 'World (h8)', 0, 9223372036854775807, 9223372036854775807, 9223372036854775807, 9223372036854775807, '', 1);
