@@ -1177,6 +1177,133 @@ CREATE TABLE IF NOT EXISTS citation (
     KEY ix_citation_product (product_id)
 );
 
+-- staged rows of a product upload (UploadProduct), their categories and specifications
+CREATE TABLE IF NOT EXISTS uploaded_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    batch_id VARCHAR(255) NULL,
+    temp_product_id INT NOT NULL DEFAULT 0,
+    vendor_id INT NOT NULL DEFAULT 0,
+    item_name VARCHAR(255) NULL,
+    catalog_number VARCHAR(255) NULL,
+    price DECIMAL(19,4) NOT NULL DEFAULT 0,
+    url VARCHAR(1000) NULL,
+    uploaded_file_name VARCHAR(255) NULL,
+    site_id INT NOT NULL,
+    product_type INT NOT NULL DEFAULT 0,
+    uploaded_parent_product_id INT NOT NULL DEFAULT 0,
+    is_temp_parent_product_id TINYINT(1) NOT NULL DEFAULT 0,
+    child_product_on_db VARCHAR(1000) NULL,
+    child_product_on_excel VARCHAR(1000) NULL,
+    product_compression_name VARCHAR(255) NULL,
+    product_compression_group VARCHAR(255) NULL,
+    KEY ix_uploaded_product_batch (batch_id)
+);
+
+CREATE TABLE IF NOT EXISTS uploaded_product_category (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    category_id INT NOT NULL,
+    uploaded_product_id INT NOT NULL,
+    KEY ix_uploaded_product_category_product (uploaded_product_id)
+);
+
+CREATE TABLE IF NOT EXISTS uploaded_product_specification (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_upload_id INT NOT NULL,
+    specification_name VARCHAR(255) NULL,
+    specification_value TEXT NULL,
+    KEY ix_uploaded_product_specification_product (product_upload_id)
+);
+
+CREATE TABLE IF NOT EXISTS currency (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    description VARCHAR(255) NOT NULL,
+    international_symbol VARCHAR(10) NOT NULL,
+    local_Symbol VARCHAR(10) NOT NULL DEFAULT '',
+    is_default TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS specification_type (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    spec_type VARCHAR(255) NOT NULL,
+    validation_expression VARCHAR(1000) NOT NULL DEFAULT '',
+    site_id INT NOT NULL,
+    search_enabled TINYINT(1) NOT NULL DEFAULT 0,
+    is_visible TINYINT(1) NOT NULL DEFAULT 1,
+    is_expanded_view TINYINT(1) NOT NULL DEFAULT 0,
+    display_empty TINYINT(1) NOT NULL DEFAULT 0,
+    auto_truncate_elastic_search TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS product_compression_group (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    group_name VARCHAR(255) NOT NULL,
+    group_title VARCHAR(255) NOT NULL DEFAULT '',
+    show_in_matrix TINYINT(1) NOT NULL DEFAULT 1,
+    show_product_count TINYINT(1) NOT NULL DEFAULT 0,
+    expand_products TINYINT(1) NOT NULL DEFAULT 0,
+    site_id INT NOT NULL,
+    is_default TINYINT(1) NOT NULL DEFAULT 0,
+    sort_order INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS product_parameter (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    parameter_type_id INT NOT NULL,
+    product_parameter_value TEXT NULL,
+    KEY ix_product_parameter_product (product_id)
+);
+
+-- a product's URL (ProductUrl: the url row it points to, country flags where it applies)
+CREATE TABLE IF NOT EXISTS product_url (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    url_id INT NOT NULL,
+    country_flag1 BIGINT NOT NULL DEFAULT 0,
+    country_flag2 BIGINT NOT NULL DEFAULT 0,
+    country_flag3 BIGINT NOT NULL DEFAULT 0,
+    country_flag4 BIGINT NOT NULL DEFAULT 0,
+    KEY ix_product_url_product (product_id)
+);
+
+-- a product's featured period (start/end date) with its rank or search rank meanwhile
+CREATE TABLE IF NOT EXISTS product_display_status (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    start_date DATETIME NULL,
+    end_date DATETIME NULL,
+    search_rank DOUBLE NOT NULL DEFAULT 0,
+    new_rank INT NULL,
+    KEY ix_product_display_status_product (product_id)
+);
+
 -- ---------------------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -1573,6 +1700,137 @@ BEGIN
     SELECT ci.* FROM citation ci
     WHERE ci.product_id = productId AND (ci.doi = doi OR ci.pubmed_id = pubMedId)
     ORDER BY ci.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_AddUploadedProduct //
+CREATE PROCEDURE adminUploadedProduct_AddUploadedProduct(IN enabled TINYINT(1), IN batch_id VARCHAR(255), IN temp_product_id INT, IN vendor_id INT, IN item_name VARCHAR(255), IN catalog_number VARCHAR(255), IN price DECIMAL(19,4), IN url VARCHAR(1000), IN file_name VARCHAR(255), IN site_id INT, IN product_type INT, IN uploaded_parent_product_id INT, IN is_temp_parent_product_id TINYINT(1), IN child_product_on_db VARCHAR(1000), IN child_product_on_excel VARCHAR(1000), IN product_compression_name VARCHAR(255), IN product_compression_group VARCHAR(255), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO uploaded_product (created, modified, enabled, batch_id, temp_product_id, vendor_id, item_name, catalog_number, price, url, uploaded_file_name, site_id, product_type, uploaded_parent_product_id, is_temp_parent_product_id, child_product_on_db, child_product_on_excel, product_compression_name, product_compression_group)
+    VALUES (created, created, enabled, batch_id, temp_product_id, vendor_id, item_name, catalog_number, price, url, file_name, site_id, product_type, uploaded_parent_product_id, is_temp_parent_product_id, child_product_on_db, child_product_on_excel, product_compression_name, product_compression_group);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_UpdateUploadedProduct //
+CREATE PROCEDURE adminUploadedProduct_UpdateUploadedProduct(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN batch_id VARCHAR(255), IN temp_product_id INT, IN vendor_id INT, IN item_name VARCHAR(255), IN catalog_number VARCHAR(255), IN price DECIMAL(19,4), IN url VARCHAR(1000), IN file_name VARCHAR(255), IN site_id INT, IN product_type INT, IN uploaded_parent_product_id INT, IN is_temp_parent_product_id TINYINT(1), IN child_product_on_db VARCHAR(1000), IN child_product_on_excel VARCHAR(1000), IN product_compression_name VARCHAR(255), IN product_compression_group VARCHAR(255))
+BEGIN
+    SET modified = NOW();
+    UPDATE uploaded_product u SET u.modified = modified, u.enabled = enabled, u.batch_id = batch_id, u.temp_product_id = temp_product_id, u.vendor_id = vendor_id, u.item_name = item_name, u.catalog_number = catalog_number, u.price = price, u.url = url, u.uploaded_file_name = file_name, u.site_id = site_id, u.product_type = product_type, u.uploaded_parent_product_id = uploaded_parent_product_id, u.is_temp_parent_product_id = is_temp_parent_product_id, u.child_product_on_db = child_product_on_db, u.child_product_on_excel = child_product_on_excel, u.product_compression_name = product_compression_name, u.product_compression_group = product_compression_group
+    WHERE u.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_AddUploadedProductCategory //
+CREATE PROCEDURE adminUploadedProduct_AddUploadedProductCategory(IN enabled TINYINT(1), IN categoryId INT, IN uploadedProductId INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO uploaded_product_category (created, modified, enabled, category_id, uploaded_product_id)
+    VALUES (created, created, enabled, categoryId, uploadedProductId);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_AddUploadedProductSpecification //
+CREATE PROCEDURE adminUploadedProduct_AddUploadedProductSpecification(IN enabled TINYINT(1), IN product_upload_id INT, IN specification_name VARCHAR(255), IN specification_value TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO uploaded_product_specification (created, modified, enabled, product_upload_id, specification_name, specification_value)
+    VALUES (created, created, enabled, product_upload_id, specification_name, specification_value);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_GetUploadedProductListByBatchId //
+CREATE PROCEDURE adminUploadedProduct_GetUploadedProductListByBatchId(IN batchId VARCHAR(255))
+BEGIN
+    SELECT u.* FROM uploaded_product u WHERE u.batch_id = batchId ORDER BY u.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_DeleteUploadedProduct //
+CREATE PROCEDURE adminUploadedProduct_DeleteUploadedProduct(IN id INT)
+BEGIN
+    DELETE u FROM uploaded_product u WHERE u.id = id;
+END //
+
+-- adminUploadedProduct_GetUploadedProductCategoryByUploadedProductIdList
+DROP PROCEDURE IF EXISTS adminUploadedProduct_GetUploadedProductCategoryByUpload_ebfea063 //
+CREATE PROCEDURE adminUploadedProduct_GetUploadedProductCategoryByUpload_ebfea063(IN uploadedProductId INT)
+BEGIN
+    SELECT uc.* FROM uploaded_product_category uc WHERE uc.uploaded_product_id = uploadedProductId ORDER BY uc.id;
+END //
+
+-- adminUploadedProduct_GetUploadedProductSpecListByuploadedProductId
+DROP PROCEDURE IF EXISTS adminUploadedProduct_GetUploadedProductSpecListByupload_811426f2 //
+CREATE PROCEDURE adminUploadedProduct_GetUploadedProductSpecListByupload_811426f2(IN uploadedProductId INT)
+BEGIN
+    SELECT us.* FROM uploaded_product_specification us WHERE us.product_upload_id = uploadedProductId ORDER BY us.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminUploadedProduct_DeleteUploadedProductCategory //
+CREATE PROCEDURE adminUploadedProduct_DeleteUploadedProductCategory(IN id INT)
+BEGIN
+    DELETE uc FROM uploaded_product_category uc WHERE uc.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_GetDefaultCurrency //
+CREATE PROCEDURE adminPlatform_GetDefaultCurrency()
+BEGIN
+    SELECT c.* FROM currency c WHERE c.is_default = 1 ORDER BY c.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetSpecificationTypeBySiteId //
+CREATE PROCEDURE publicProduct_GetSpecificationTypeBySiteId(IN id INT)
+BEGIN
+    SELECT st.* FROM specification_type st WHERE st.site_id = id ORDER BY st.spec_type, st.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductCompressionGroupsBySiteId //
+CREATE PROCEDURE adminProduct_GetProductCompressionGroupsBySiteId(IN siteId INT)
+BEGIN
+    SELECT g.* FROM product_compression_group g WHERE g.site_id = siteId ORDER BY g.sort_order, g.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductParameter //
+CREATE PROCEDURE adminProduct_AddProductParameter(IN enabled TINYINT(1), IN productId INT, IN parameterTypeId INT, IN productParameterValue TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_parameter (created, modified, enabled, product_id, parameter_type_id, product_parameter_value)
+    VALUES (created, created, enabled, productId, parameterTypeId, productParameterValue);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductParameter //
+CREATE PROCEDURE adminProduct_UpdateProductParameter(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN productId INT, IN parameterTypeId INT, IN productParameterValue TEXT)
+BEGIN
+    SET modified = NOW();
+    UPDATE product_parameter pp SET pp.modified = modified, pp.enabled = enabled, pp.product_id = productId, pp.parameter_type_id = parameterTypeId, pp.product_parameter_value = productParameterValue
+    WHERE pp.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductUrl //
+CREATE PROCEDURE adminProduct_AddProductUrl(IN enabled TINYINT(1), IN productId INT, IN urlId INT, IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_url (created, modified, enabled, product_id, url_id, country_flag1, country_flag2, country_flag3, country_flag4)
+    VALUES (created, created, enabled, productId, urlId, countryFlag1, countryFlag2, countryFlag3, countryFlag4);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_UpdateProductUrl //
+CREATE PROCEDURE adminProduct_UpdateProductUrl(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN productId INT, IN urlId INT, IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT)
+BEGIN
+    SET modified = NOW();
+    UPDATE product_url pu SET pu.modified = modified, pu.enabled = enabled, pu.product_id = productId, pu.url_id = urlId, pu.country_flag1 = countryFlag1, pu.country_flag2 = countryFlag2, pu.country_flag3 = countryFlag3, pu.country_flag4 = countryFlag4
+    WHERE pu.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductUrlByProductIdList //
+CREATE PROCEDURE publicProduct_GetProductUrlByProductIdList(IN productId INT)
+BEGIN
+    SELECT pu.* FROM product_url pu WHERE pu.product_id = productId ORDER BY pu.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductDisplayStatusByProductId //
+CREATE PROCEDURE adminProduct_GetProductDisplayStatusByProductId(IN productId INT)
+BEGIN
+    SELECT ds.* FROM product_display_status ds WHERE ds.product_id = productId ORDER BY ds.id;
 END //
 
 DELIMITER ;

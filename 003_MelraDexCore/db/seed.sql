@@ -207,3 +207,6 @@ INSERT INTO category (id, site_id, category_name, category_type_id, description,
 -- The default region (no site): every country.
 INSERT INTO region (id, site_id, name, type, flag1, flag2, flag3, flag4, description, is_default) VALUES
     (8001, NULL, 'World (h8)', 0, 9223372036854775807, 9223372036854775807, 9223372036854775807, 9223372036854775807, '', 1);
+-- The default currency.
+INSERT INTO currency (id, description, international_symbol, local_Symbol, is_default) VALUES
+    (8001, 'US Dollar', 'USD', '$', 1);
