@@ -1304,6 +1304,146 @@ CREATE TABLE IF NOT EXISTS product_display_status (
     KEY ix_product_display_status_product (product_id)
 );
 
+CREATE TABLE IF NOT EXISTS model (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(255) NOT NULL,
+    product_id INT NOT NULL,
+    display_order INT NOT NULL DEFAULT 0,
+    catalog_number VARCHAR(255) NULL,
+    KEY ix_model_product (product_id)
+);
+
+-- a specification value of a product, model or vendor (content_type_id, content_id) of a specification type
+CREATE TABLE IF NOT EXISTS specification (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    spec_type_id INT NOT NULL,
+    specification TEXT NULL,
+    display_options INT NOT NULL DEFAULT 0,
+    sort_order SMALLINT NOT NULL DEFAULT 0,
+    KEY ix_specification_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS search_group (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    parent_search_group_id INT NULL,
+    name VARCHAR(255) NOT NULL,
+    description TEXT NULL,
+    add_options_automatically TINYINT(1) NOT NULL DEFAULT 0,
+    prefix_text VARCHAR(255) NULL,
+    suffix_text VARCHAR(255) NULL,
+    search_enabled TINYINT(1) NOT NULL DEFAULT 1,
+    locked TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    search_group_id INT NOT NULL,
+    name VARCHAR(255) NOT NULL,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_search_option_group (search_group_id)
+);
+
+-- ProductSearchOption: a search option set on a product
+CREATE TABLE IF NOT EXISTS product_search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    search_option_id INT NOT NULL,
+    locked TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_product_search_option_product (product_id)
+);
+
+CREATE TABLE IF NOT EXISTS action (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    site_id INT NOT NULL,
+    action_type INT NOT NULL DEFAULT 0,
+    name VARCHAR(255) NOT NULL,
+    title VARCHAR(255) NOT NULL DEFAULT '',
+    landing_page_id INT NULL,
+    alternate_link_text VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_action_site (site_id)
+);
+
+-- ActionContent: an action (request a quote, buy, ...) offered on a content item
+CREATE TABLE IF NOT EXISTS action_content (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    action_id INT NOT NULL,
+    content_type_id INT NOT NULL,
+    content_id INT NOT NULL,
+    default_action TINYINT(1) NOT NULL DEFAULT 0,
+    sort_order INT NOT NULL DEFAULT 0,
+    KEY ix_action_content_content (content_type_id, content_id)
+);
+
+CREATE TABLE IF NOT EXISTS product_compression_group_to_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    product_compression_group_id INT NOT NULL,
+    KEY ix_product_compression_group_to_product_product (product_id)
+);
+
+-- SearchOptionToSearchOption: an option (child_option_id) under an option of the parent group (parent_option_id)
+CREATE TABLE IF NOT EXISTS search_option_to_search_option (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    child_option_id INT NOT NULL,
+    parent_option_id INT NOT NULL,
+    KEY ix_search_option_to_search_option_child (child_option_id)
+);
+
+CREATE TABLE IF NOT EXISTS request_ip_address (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    ip_address VARCHAR(50) NOT NULL,
+    ip_numeric BIGINT NOT NULL DEFAULT 0,
+    ip_group_id INT NULL,
+    blocked_status INT NOT NULL DEFAULT 0,
+    description VARCHAR(1000) NOT NULL DEFAULT '',
+    country VARCHAR(255) NOT NULL DEFAULT '',
+    owner VARCHAR(255) NOT NULL DEFAULT '',
+    access_code VARCHAR(255) NOT NULL DEFAULT '',
+    KEY ix_request_ip_address_ip (ip_address)
+);
+
+CREATE TABLE IF NOT EXISTS request_ip_group (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    name VARCHAR(255) NOT NULL,
+    description VARCHAR(1000) NOT NULL DEFAULT ''
+);
+
 -- ---------------------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -1831,6 +1971,306 @@ DROP PROCEDURE IF EXISTS adminProduct_GetProductDisplayStatusByProductId //
 CREATE PROCEDURE adminProduct_GetProductDisplayStatusByProductId(IN productId INT)
 BEGIN
     SELECT ds.* FROM product_display_status ds WHERE ds.product_id = productId ORDER BY ds.id;
+END //
+
+-- the vendors of the category's products
+DROP PROCEDURE IF EXISTS adminProduct_GetVendorByCategoryIdList //
+CREATE PROCEDURE adminProduct_GetVendorByCategoryIdList(IN id INT)
+BEGIN
+    SELECT v.* FROM vendor v
+    WHERE v.id IN (SELECT pv.vendor_id FROM product_to_vendor pv JOIN product_to_category pc ON pc.product_id = pv.product_id
+                   WHERE pc.category_id = id)
+    ORDER BY v.vendor_name, v.id;
+END //
+
+-- productStatus: 0 disabled, 1 enabled, 2 all (ProductStatus); the count is returned as INT (the DAO casts it to int)
+DROP PROCEDURE IF EXISTS adminProduct_GetProductCountByCategoryId //
+CREATE PROCEDURE adminProduct_GetProductCountByCategoryId(IN categoryId INT, IN productStatus INT)
+BEGIN
+    DECLARE productCount INT;
+    SELECT COUNT(*) INTO productCount FROM product p JOIN product_to_category pc ON pc.product_id = p.id
+    WHERE pc.category_id = categoryId AND (productStatus = 2 OR p.enabled = productStatus);
+    SELECT productCount;
+END //
+
+-- the models of the category's products on the site (an INT count)
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryProductModelCount //
+CREATE PROCEDURE adminProduct_GetCategoryProductModelCount(IN siteId INT, IN categoryId INT)
+BEGIN
+    DECLARE modelCount INT;
+    SELECT COUNT(*) INTO modelCount FROM model m JOIN product p ON p.id = m.product_id
+    JOIN product_to_category pc ON pc.product_id = p.id
+    WHERE pc.category_id = categoryId AND p.site_id = siteId;
+    SELECT modelCount;
+END //
+
+-- the disabled products of the vendor in the category on the site (an INT count)
+DROP PROCEDURE IF EXISTS adminProduct_GetOfflineProductCountBySiteIdVendorIdCategoryId //
+CREATE PROCEDURE adminProduct_GetOfflineProductCountBySiteIdVendorIdCategoryId(IN siteId INT, IN vendorId INT, IN categoryId INT)
+BEGIN
+    DECLARE productCount INT;
+    SELECT COUNT(*) INTO productCount FROM product p
+    WHERE p.site_id = siteId AND p.enabled = 0
+      AND p.id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = categoryId)
+      AND p.id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = vendorId);
+    SELECT productCount;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductByCategoryIdVendorIdSiteIdList //
+CREATE PROCEDURE adminProduct_GetProductByCategoryIdVendorIdSiteIdList(IN categoryId INT, IN vendorId INT, IN siteId INT)
+BEGIN
+    SELECT p.* FROM product p
+    WHERE p.site_id = siteId
+      AND p.id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = categoryId)
+      AND p.id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = vendorId)
+    ORDER BY p.product_Name, p.id;
+END //
+
+-- the specification types used by the vendor's products in the category (of enabled products only when liveProductsOnly)
+DROP PROCEDURE IF EXISTS adminProduct_GetSpecificationTypeListByVendorIdCategoryIdSiteId //
+CREATE PROCEDURE adminProduct_GetSpecificationTypeListByVendorIdCategoryIdSiteId(IN vendorId INT, IN categoryId INT, IN siteId INT,
+    IN liveProductsOnly TINYINT(1))
+BEGIN
+    SELECT st.* FROM specification_type st
+    WHERE st.site_id = siteId
+      AND st.id IN (SELECT s.spec_type_id FROM specification s JOIN product p ON p.id = s.content_id
+                    WHERE s.content_type_id = 2 AND (liveProductsOnly = 0 OR p.enabled = 1)
+                      AND p.id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = categoryId)
+                      AND p.id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = vendorId))
+    ORDER BY st.spec_type, st.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductCategoryByProductIdCategoryIdDetail //
+CREATE PROCEDURE publicProduct_GetProductCategoryByProductIdCategoryIdDetail(IN productId INT, IN categoryId INT)
+BEGIN
+    SELECT pc.* FROM product_to_category pc WHERE pc.product_id = productId AND pc.category_id = categoryId ORDER BY pc.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorByProductIdVendorIdDetail //
+CREATE PROCEDURE publicProduct_GetProductVendorByProductIdVendorIdDetail(IN productId INT, IN vendorId INT)
+BEGIN
+    SELECT pv.* FROM product_to_vendor pv WHERE pv.product_id = productId AND pv.vendor_id = vendorId ORDER BY pv.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductVendorPriceByProductVendorIdList //
+CREATE PROCEDURE publicProduct_GetProductVendorPriceByProductVendorIdList(IN productVendorId INT)
+BEGIN
+    SELECT pp.* FROM product_vendor_price pp WHERE pp.product_to_vendor_id = productVendorId ORDER BY pp.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetModelByProductIdList //
+CREATE PROCEDURE adminProduct_GetModelByProductIdList(IN productId INT)
+BEGIN
+    SELECT m.* FROM model m WHERE m.product_id = productId ORDER BY m.display_order, m.id;
+END //
+
+-- publicProduct_GetSpecificationByContentTypeIdContentIdSpecificationTypeDetail: by the type's name
+DROP PROCEDURE IF EXISTS publicProduct_GetSpecificationByContentTypeIdContentIdS_5ab847d8 //
+CREATE PROCEDURE publicProduct_GetSpecificationByContentTypeIdContentIdS_5ab847d8(IN contentTypeId INT, IN contentId INT,
+    IN specificationType VARCHAR(255))
+BEGIN
+    SELECT s.* FROM specification s JOIN specification_type st ON st.id = s.spec_type_id
+    WHERE s.content_type_id = contentTypeId AND s.content_id = contentId AND st.spec_type = specificationType
+    ORDER BY s.id LIMIT 1;
+END //
+
+-- publicProduct_GetSpecificationByContentTypeIdContentIdSpecTypeIdDetail
+DROP PROCEDURE IF EXISTS publicProduct_GetSpecificationByContentTypeIdContentIdS_92dfd287 //
+CREATE PROCEDURE publicProduct_GetSpecificationByContentTypeIdContentIdS_92dfd287(IN contentTypeId INT, IN contentId INT, IN specTypeId INT)
+BEGIN
+    SELECT s.* FROM specification s
+    WHERE s.content_type_id = contentTypeId AND s.content_id = contentId AND s.spec_type_id = specTypeId
+    ORDER BY s.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetProductByVendorIdList //
+CREATE PROCEDURE publicProduct_GetProductByVendorIdList(IN vendorId INT)
+BEGIN
+    SELECT p.* FROM product p
+    WHERE p.id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = vendorId)
+    ORDER BY p.product_Name, p.id;
+END //
+
+-- the currencies of the prices of a vendor's (contentType 6) or a category's (1) products
+DROP PROCEDURE IF EXISTS adminProduct_GetProductPriceCurrencyByContentTypeContentId //
+CREATE PROCEDURE adminProduct_GetProductPriceCurrencyByContentTypeContentId(IN contentType INT, IN contentId INT)
+BEGIN
+    SELECT c.* FROM currency c
+    WHERE c.id IN (SELECT pp.currency_id FROM product_vendor_price pp JOIN product_to_vendor pv ON pv.id = pp.product_to_vendor_id
+                   WHERE (contentType = 6 AND pv.vendor_id = contentId)
+                      OR (contentType = 1 AND pv.product_id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = contentId)))
+    ORDER BY c.id;
+END //
+
+-- the search groups of the options set on a vendor's (contentType 6) or a category's (1) products
+DROP PROCEDURE IF EXISTS adminProduct_GetProductSearchGroupsByContentTypeContentId //
+CREATE PROCEDURE adminProduct_GetProductSearchGroupsByContentTypeContentId(IN contentType INT, IN contentId INT)
+BEGIN
+    SELECT g.* FROM search_group g
+    WHERE g.id IN (SELECT so.search_group_id FROM search_option so JOIN product_search_option ps ON ps.search_option_id = so.id
+                   WHERE (contentType = 6 AND ps.product_id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = contentId))
+                      OR (contentType = 1 AND ps.product_id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = contentId)))
+    ORDER BY g.name, g.id;
+END //
+
+-- adminProduct_GetContentSpecificationTypesByContentTypeContentId: the specification types used by the products
+-- (itemContentType 2) or their models (21) of a vendor (contentType 6) or a category (1)
+DROP PROCEDURE IF EXISTS adminProduct_GetContentSpecificationTypesByContentTypeContentId //
+CREATE PROCEDURE adminProduct_GetContentSpecificationTypesByContentTypeContentId(IN contentType INT, IN contentId INT, IN itemContentType INT)
+BEGIN
+    SELECT st.* FROM specification_type st
+    WHERE st.id IN (
+        SELECT s.spec_type_id FROM specification s
+        WHERE s.content_type_id = itemContentType
+          AND ((itemContentType = 2 AND s.content_id IN (
+                    SELECT p.id FROM product p
+                    WHERE (contentType = 6 AND p.id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = contentId))
+                       OR (contentType = 1 AND p.id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = contentId))))
+            OR (itemContentType = 21 AND s.content_id IN (
+                    SELECT m.id FROM model m
+                    WHERE (contentType = 6 AND m.product_id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = contentId))
+                       OR (contentType = 1 AND m.product_id IN (SELECT pc.product_id FROM product_to_category pc WHERE pc.category_id = contentId))))))
+    ORDER BY st.spec_type, st.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetSpecificationTypeBySpecificationTypeDetail //
+CREATE PROCEDURE adminProduct_GetSpecificationTypeBySpecificationTypeDetail(IN siteId INT, IN specificationType VARCHAR(255))
+BEGIN
+    SELECT st.* FROM specification_type st WHERE st.site_id = siteId AND st.spec_type = specificationType ORDER BY st.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS publicAction_GetActionsBySiteId //
+CREATE PROCEDURE publicAction_GetActionsBySiteId(IN siteId INT)
+BEGIN
+    SELECT a.* FROM action a WHERE a.site_id = siteId ORDER BY a.name, a.id;
+END //
+
+-- the search options set on the products, each row with its product_id
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionsByProductIdsList //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionsByProductIdsList(IN productIds TEXT)
+BEGIN
+    SELECT so.*, ps.product_id FROM search_option so JOIN product_search_option ps ON ps.search_option_id = so.id
+    WHERE FIND_IN_SET(ps.product_id, REPLACE(productIds, ' ', '')) > 0
+    ORDER BY ps.product_id, so.sort_order, so.id;
+END //
+
+-- the prices of the products, each row with its product_id
+DROP PROCEDURE IF EXISTS adminProduct_GetProductVendorPriceByProductIdList //
+CREATE PROCEDURE adminProduct_GetProductVendorPriceByProductIdList(IN productIds TEXT)
+BEGIN
+    SELECT pp.*, pv.product_id FROM product_vendor_price pp JOIN product_to_vendor pv ON pv.id = pp.product_to_vendor_id
+    WHERE FIND_IN_SET(pv.product_id, REPLACE(productIds, ' ', '')) > 0
+    ORDER BY pv.product_id, pp.id;
+END //
+
+-- the specifications of the listed items (products or models: itemContentType) of a vendor or category
+DROP PROCEDURE IF EXISTS adminProduct_GetContentSpecificationsByContentTypeContentIdList //
+CREATE PROCEDURE adminProduct_GetContentSpecificationsByContentTypeContentIdList(IN contentType INT, IN itemContentIdList TEXT,
+    IN itemContentType INT, IN categoryId INT)
+BEGIN
+    SELECT s.* FROM specification s
+    WHERE s.content_type_id = itemContentType AND FIND_IN_SET(s.content_id, REPLACE(itemContentIdList, ' ', '')) > 0
+    ORDER BY s.content_id, s.sort_order, s.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicAction_GetActionContentByContentTypeIdContentIdsList //
+CREATE PROCEDURE publicAction_GetActionContentByContentTypeIdContentIdsList(IN contentTypeId INT, IN contentIds TEXT)
+BEGIN
+    SELECT ac.* FROM action_content ac
+    WHERE ac.content_type_id = contentTypeId AND FIND_IN_SET(ac.content_id, REPLACE(contentIds, ' ', '')) > 0
+    ORDER BY ac.content_id, ac.sort_order, ac.id;
+END //
+
+-- adminAction_GetVendorLevelActionContentByContentTypeIdProductModelIdList: the actions of the manufacturers
+-- (content type 6) of the listed products (contentType 2) or models (21), each row with its item_id
+DROP PROCEDURE IF EXISTS adminAction_GetVendorLevelActionContentByContentTypeIdP_8dbb987f //
+CREATE PROCEDURE adminAction_GetVendorLevelActionContentByContentTypeIdP_8dbb987f(IN contentType INT, IN contentIds TEXT)
+BEGIN
+    SELECT ac.*, items.item_id FROM action_content ac
+    JOIN (SELECT p.id AS item_id, p.id AS product_id FROM product p
+          WHERE contentType = 2 AND FIND_IN_SET(p.id, REPLACE(contentIds, ' ', '')) > 0
+          UNION ALL
+          SELECT m.id, m.product_id FROM model m
+          WHERE contentType = 21 AND FIND_IN_SET(m.id, REPLACE(contentIds, ' ', '')) > 0) items
+    JOIN product_to_vendor pv ON pv.product_id = items.product_id AND pv.is_manufacturer = 1
+    WHERE ac.content_type_id = 6 AND ac.content_id = pv.vendor_id
+    ORDER BY items.item_id, ac.sort_order, ac.id;
+END //
+
+-- adminAction_GetCategoryLevelActionContentByContentTypeIdProductModelIdList: the actions of the categories
+-- (content type 1) of the listed products (contentType 2) or models (21), each row with its item_id
+DROP PROCEDURE IF EXISTS adminAction_GetCategoryLevelActionContentByContentTypeI_0f7d4f6d //
+CREATE PROCEDURE adminAction_GetCategoryLevelActionContentByContentTypeI_0f7d4f6d(IN contentType INT, IN contentIds TEXT)
+BEGIN
+    SELECT ac.*, items.item_id FROM action_content ac
+    JOIN (SELECT p.id AS item_id, p.id AS product_id FROM product p
+          WHERE contentType = 2 AND FIND_IN_SET(p.id, REPLACE(contentIds, ' ', '')) > 0
+          UNION ALL
+          SELECT m.id, m.product_id FROM model m
+          WHERE contentType = 21 AND FIND_IN_SET(m.id, REPLACE(contentIds, ' ', '')) > 0) items
+    JOIN product_to_category pc ON pc.product_id = items.product_id
+    WHERE ac.content_type_id = 1 AND ac.content_id = pc.category_id
+    ORDER BY items.item_id, ac.sort_order, ac.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetCategoryByProductIdList //
+CREATE PROCEDURE adminProduct_GetCategoryByProductIdList(IN productId INT)
+BEGIN
+    SELECT c.* FROM category c JOIN product_to_category pc ON pc.category_id = c.id
+    WHERE pc.product_id = productId ORDER BY c.category_name, c.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetProductCompressionGroupsByProductID //
+CREATE PROCEDURE adminProduct_GetProductCompressionGroupsByProductID(IN productID INT)
+BEGIN
+    SELECT g.* FROM product_compression_group g JOIN product_compression_group_to_product gp ON gp.product_compression_group_id = g.id
+    WHERE gp.product_id = productID ORDER BY g.sort_order, g.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchGroupDetail //
+CREATE PROCEDURE publicSearchCategory_GetSearchGroupDetail(IN id INT)
+BEGIN
+    SELECT g.* FROM search_group g WHERE g.id = id;
+END //
+
+-- rows startIndex..endIndex (from 1, by sort order) of the group's options whose name contains searchText
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionsByGroupIdWithPagingList //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionsByGroupIdWithPagingList(IN groupId INT, IN searchText VARCHAR(255),
+    IN startIndex INT, IN endIndex INT, OUT totalCount INT)
+BEGIN
+    SELECT COUNT(*) INTO totalCount FROM search_option so
+    WHERE so.search_group_id = groupId AND so.name LIKE CONCAT('%', IFNULL(searchText, ''), '%');
+    SELECT numbered.* FROM (
+        SELECT so.*, ROW_NUMBER() OVER (ORDER BY so.sort_order, so.name, so.id) AS row_index FROM search_option so
+        WHERE so.search_group_id = groupId AND so.name LIKE CONCAT('%', IFNULL(searchText, ''), '%')) numbered
+    WHERE numbered.row_index BETWEEN startIndex AND endIndex
+    ORDER BY numbered.row_index;
+END //
+
+-- publicSearchCategory_GetSearchOptionToSearchOptionsByChildOptionIdList
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptionToSearchOptionsByCh_fe44dacd //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptionToSearchOptionsByCh_fe44dacd(IN childOptionId INT, OUT totalCount INT)
+BEGIN
+    SELECT COUNT(*) INTO totalCount FROM search_option_to_search_option oo WHERE oo.child_option_id = childOptionId;
+    SELECT oo.* FROM search_option_to_search_option oo WHERE oo.child_option_id = childOptionId ORDER BY oo.id;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchOptions //
+CREATE PROCEDURE publicSearchCategory_GetSearchOptions(IN optionIds TEXT)
+BEGIN
+    SELECT so.* FROM search_option so WHERE FIND_IN_SET(so.id, REPLACE(IFNULL(optionIds, ''), ' ', '')) > 0 ORDER BY so.sort_order, so.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminSpiderManagement_GetIPAddressByIPDetail //
+CREATE PROCEDURE adminSpiderManagement_GetIPAddressByIPDetail(IN ip VARCHAR(50))
+BEGIN
+    SELECT a.* FROM request_ip_address a WHERE a.ip_address = ip ORDER BY a.id LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS adminSpiderManagement_GetIpGroupDetail //
+CREATE PROCEDURE adminSpiderManagement_GetIpGroupDetail(IN id INT)
+BEGIN
+    SELECT g.* FROM request_ip_group g WHERE g.id = id;
 END //
 
 DELIMITER ;

@@ -210,3 +210,15 @@ INSERT INTO region (id, site_id, name, type, flag1, flag2, flag3, flag4, descrip
 -- The default currency.
 INSERT INTO currency (id, description, international_symbol, local_Symbol, is_default) VALUES
     (8001, 'US Dollar', 'USD', '$', 1);
+-- A search group of the demo site with two options (the search options export; a sheet name holds at most
+-- 31 characters: "Search Options for Stand(8001)").
+INSERT INTO search_group (id, site_id, name, description, prefix_text, suffix_text) VALUES
+    (8001, 1, 'Stand', 'How the centrifuge stands (h8)', '', '');
+INSERT INTO search_option (id, search_group_id, name, sort_order) VALUES
+    (8001, 8001, 'Benchtop (h8)', 1),
+    (8002, 8001, 'Floor (h8)', 2);
+-- A known crawler address in its group (the spider report).
+INSERT INTO request_ip_group (id, name, description) VALUES
+    (8001, 'h8 crawlers', 'Crawlers seen by the demo site');
+INSERT INTO request_ip_address (id, ip_address, ip_numeric, ip_group_id, blocked_status, description) VALUES
+    (8001, '10.8.0.1', 168296449, 8001, 0, 'A demo crawler');
