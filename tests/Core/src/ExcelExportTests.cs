@@ -18,6 +18,7 @@ namespace MelraDex.Tests
     /// it) and, during an admin request, a vendor's products, a search group's options and a spider report (seed:
     /// category 8001, vendor 1, search group 8001, request IP 8001).
     /// </summary>
+    [Collection("Category 8001")]
     public class ExcelExportTests
     {
         private static Product SaveProduct(string name, int vendorId)

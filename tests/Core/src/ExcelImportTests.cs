@@ -17,6 +17,7 @@ namespace MelraDex.Tests
     /// Products from Excel: a sheet that updates the products of a category (read through the XlsIO stand-in,
     /// during an admin request), and staged upload rows that become products (seed: category 8001, vendor 1).
     /// </summary>
+    [Collection("Category 8001")]
     public class ExcelImportTests
     {
         private static Product SaveProductInCategory(string name)

@@ -15,6 +15,7 @@ namespace MelraDex.Tests
     /// its category, vendor price and a related child product, and a citation, each read back through Core's
     /// services on the MariaDB stand-in (seed: site 1, category 8001).
     /// </summary>
+    [Collection("Category 8001")]
     public class ProductCatalogueTests
     {
         [Fact]
