@@ -1444,6 +1444,24 @@ CREATE TABLE IF NOT EXISTS request_ip_group (
     description VARCHAR(1000) NOT NULL DEFAULT ''
 );
 
+-- staged rows of a sponsored-product file (SponsoredProduct)
+CREATE TABLE IF NOT EXISTS sponsored_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    source_file_name VARCHAR(255) NOT NULL,
+    product_id INT NOT NULL DEFAULT 0,
+    catalog_number VARCHAR(255) NULL,
+    featured_status INT NOT NULL DEFAULT 0,
+    search_rank DOUBLE NULL,
+    start_date DATETIME NOT NULL,
+    end_date DATETIME NOT NULL,
+    vendor_id INT NOT NULL,
+    process_status VARCHAR(50) NOT NULL DEFAULT '',
+    KEY ix_sponsored_product_file (source_file_name)
+);
+
 -- ---------------------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -2271,6 +2289,74 @@ DROP PROCEDURE IF EXISTS adminSpiderManagement_GetIpGroupDetail //
 CREATE PROCEDURE adminSpiderManagement_GetIpGroupDetail(IN id INT)
 BEGIN
     SELECT g.* FROM request_ip_group g WHERE g.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_AddProductDisplayStatus //
+CREATE PROCEDURE adminProduct_AddProductDisplayStatus(IN enabled TINYINT(1), IN productId INT, IN startDate DATETIME, IN endDate DATETIME, IN SearchRank DOUBLE, IN newRank INT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO product_display_status (created, modified, enabled, product_id, start_date, end_date, search_rank, new_rank)
+    VALUES (created, created, enabled, productId, startDate, endDate, SearchRank, newRank);
+    SET id = LAST_INSERT_ID();
+END //
+
+-- SponsoredProductDao.SponsoredProductInsert passes the dates as text (DateTime.ToString() of the process culture:
+-- "12/31/2026 13:05:00" invariant, "12/31/2026 1:05:00 PM" en-US)
+DROP PROCEDURE IF EXISTS AdminProduct_AddSponsoredProduct //
+CREATE PROCEDURE AdminProduct_AddSponsoredProduct(IN sourceFileName VARCHAR(255), IN productId INT, IN catalogNumber VARCHAR(255),
+    IN featuredStatus INT, IN searchRank DOUBLE, IN startDate VARCHAR(50), IN endDate VARCHAR(50), IN vendorId INT)
+BEGIN
+    INSERT INTO sponsored_product (source_file_name, product_id, catalog_number, featured_status, search_rank, start_date, end_date, vendor_id)
+    VALUES (sourceFileName, IFNULL(productId, 0), catalogNumber, featuredStatus, searchRank,
+        STR_TO_DATE(startDate, IF(startDate LIKE '%M', '%m/%d/%Y %h:%i:%s %p', '%m/%d/%Y %H:%i:%s')),
+        STR_TO_DATE(endDate, IF(endDate LIKE '%M', '%m/%d/%Y %h:%i:%s %p', '%m/%d/%Y %H:%i:%s')),
+        vendorId);
+END //
+
+DROP PROCEDURE IF EXISTS AdminProduct_GetSponsoredProductListForFile //
+CREATE PROCEDURE AdminProduct_GetSponsoredProductListForFile(IN fileName VARCHAR(255))
+BEGIN
+    SELECT sp.* FROM sponsored_product sp WHERE sp.source_file_name = fileName ORDER BY sp.id;
+END //
+
+-- the display statuses of the vendor's products that have not started yet
+DROP PROCEDURE IF EXISTS adminProduct_RemoveAllFutureDisplayStatuses //
+CREATE PROCEDURE adminProduct_RemoveAllFutureDisplayStatuses(IN vendorId INT)
+BEGIN
+    DELETE ds FROM product_display_status ds
+    WHERE ds.start_date > NOW()
+      AND ds.product_id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = vendorId);
+END //
+
+-- the running display statuses of the vendor's products end now
+DROP PROCEDURE IF EXISTS AdminProduct_CloseProductDisplayStatuses //
+CREATE PROCEDURE AdminProduct_CloseProductDisplayStatuses(IN vendorId INT)
+BEGIN
+    UPDATE product_display_status ds SET ds.end_date = NOW(), ds.modified = NOW()
+    WHERE ds.start_date <= NOW() AND (ds.end_date IS NULL OR ds.end_date > NOW())
+      AND ds.product_id IN (SELECT pv.product_id FROM product_to_vendor pv WHERE pv.vendor_id = vendorId);
+END //
+
+-- a display status for each row of the file that names a product and was not set aside (process_status)
+DROP PROCEDURE IF EXISTS AdminProduct_InsertDisplayStatuses //
+CREATE PROCEDURE AdminProduct_InsertDisplayStatuses(IN fileName VARCHAR(255))
+BEGIN
+    INSERT INTO product_display_status (product_id, start_date, end_date, search_rank, new_rank)
+    SELECT sp.product_id, sp.start_date, sp.end_date, IFNULL(sp.search_rank, 0), NULLIF(sp.featured_status, 0)
+    FROM sponsored_product sp
+    WHERE sp.source_file_name = fileName AND sp.product_id > 0 AND sp.process_status = '';
+END //
+
+-- the file's products take the rank and search rank of their running display status, or go back to their defaults
+DROP PROCEDURE IF EXISTS AdminProduct_UpdateFeaturedPromtionAndDemotion //
+CREATE PROCEDURE AdminProduct_UpdateFeaturedPromtionAndDemotion(IN fileName VARCHAR(255))
+BEGIN
+    UPDATE product p
+    LEFT JOIN product_display_status ds ON ds.product_id = p.id AND ds.start_date <= NOW() AND ds.end_date > NOW()
+    SET p.`rank` = IFNULL(ds.new_rank, p.default_rank),
+        p.search_rank = IF(ds.id IS NULL OR ds.search_rank = 0, p.default_search_rank, ds.search_rank),
+        p.search_content_modified = 1, p.modified = NOW()
+    WHERE p.id IN (SELECT sp.product_id FROM sponsored_product sp WHERE sp.source_file_name = fileName);
 END //
 
 DELIMITER ;
