@@ -1462,6 +1462,29 @@ CREATE TABLE IF NOT EXISTS sponsored_product (
     KEY ix_sponsored_product_file (source_file_name)
 );
 
+-- a restored product keeps its archived parent and legacy content ids (adminProduct_RestoreProduct, the sync data)
+ALTER TABLE product ADD COLUMN IF NOT EXISTS parent_product_id INT NULL;
+ALTER TABLE product ADD COLUMN IF NOT EXISTS legacy_content_id INT NULL;
+
+-- a product taken out of the catalogue, until the sync service restores it
+CREATE TABLE IF NOT EXISTS archived_product (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    product_id INT NOT NULL,
+    site_id INT NOT NULL,
+    vendor_id INT NOT NULL DEFAULT 0,
+    product_name VARCHAR(255) NOT NULL DEFAULT '',
+    catalog_number VARCHAR(255) NOT NULL DEFAULT '',
+    is_restore TINYINT(1) NOT NULL DEFAULT 0,
+    is_restore_error TINYINT(1) NOT NULL DEFAULT 0,
+    restore_disabled TINYINT(1) NOT NULL DEFAULT 0,
+    quantity VARCHAR(255) NULL,
+    restore_hidden TINYINT(1) NOT NULL DEFAULT 0,
+    KEY ix_archived_product_product (product_id)
+);
+
 -- ---------------------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -2357,6 +2380,85 @@ BEGIN
         p.search_rank = IF(ds.id IS NULL OR ds.search_rank = 0, p.default_search_rank, ds.search_rank),
         p.search_content_modified = 1, p.modified = NOW()
     WHERE p.id IN (SELECT sp.product_id FROM sponsored_product sp WHERE sp.source_file_name = fileName);
+END //
+
+-- A product and its rows for the sync service (ProductSyncDto reads the sets in this order). Multimedia items,
+-- action URLs and content-to-content links have no tables here: their sets are empty.
+DROP PROCEDURE IF EXISTS adminProduct_ProductSyncPopulateData //
+CREATE PROCEDURE adminProduct_ProductSyncPopulateData(IN product_id INT)
+BEGIN
+    SELECT p.*, p.id AS product_id FROM product p WHERE p.id = product_id;
+    SELECT ci.* FROM citation ci WHERE ci.product_id = product_id ORDER BY ci.id;
+    SELECT m.*, m.id AS model_id FROM model m WHERE m.product_id = product_id ORDER BY m.id;
+    SELECT gp.* FROM product_compression_group_to_product gp WHERE gp.product_id = product_id ORDER BY gp.id;
+    SELECT ds.*, 1 AS include FROM product_display_status ds WHERE ds.product_id = product_id ORDER BY ds.id;
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+    SELECT pp.* FROM product_parameter pp WHERE pp.product_id = product_id ORDER BY pp.id;
+    SELECT pc.*, c.category_name FROM product_to_category pc JOIN category c ON c.id = pc.category_id
+    WHERE pc.product_id = product_id ORDER BY pc.id;
+    SELECT ptp.* FROM product_to_product ptp WHERE ptp.parent_product_id = product_id ORDER BY ptp.id;
+    SELECT pu.*, pu.id AS product_url_id FROM product_url pu WHERE pu.product_id = product_id ORDER BY pu.id;
+    SELECT pv.*, pv.id AS product_to_vendor_id FROM product_to_vendor pv WHERE pv.product_id = product_id ORDER BY pv.id;
+    SELECT pr.*, pr.id AS product_vendor_price_id FROM product_vendor_price pr JOIN product_to_vendor pv ON pv.id = pr.product_to_vendor_id
+    WHERE pv.product_id = product_id ORDER BY pr.id;
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+    SELECT f.*, f.id AS fixed_url_id FROM fixed_url f WHERE f.content_type_id = 2 AND f.content_id = product_id ORDER BY f.id;
+    SELECT fs.*, fs.id AS fixed_url_setting_id FROM fixed_url_setting fs JOIN fixed_url f ON f.id = fs.fixed_url_id
+    WHERE f.content_type_id = 2 AND f.content_id = product_id ORDER BY fs.id;
+    SELECT l.*, l.id AS legacy_fixed_url_id FROM legacy_fixed_url l JOIN fixed_url f ON f.id = l.fixed_url_id
+    WHERE f.content_type_id = 2 AND f.content_id = product_id ORDER BY l.id;
+    SELECT s.*, s.id AS specification_id, st.spec_type AS spec_type_name FROM specification s
+    JOIN specification_type st ON st.id = s.spec_type_id
+    WHERE s.content_type_id = 2 AND s.content_id = product_id ORDER BY s.id;
+    SELECT ps.*, so.name AS search_option_name FROM product_search_option ps JOIN search_option so ON so.id = ps.search_option_id
+    WHERE ps.product_id = product_id ORDER BY ps.id;
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+    SELECT ac.* FROM action_content ac WHERE ac.content_type_id = 2 AND ac.content_id = product_id ORDER BY ac.id;
+    SELECT cl.*, cl.id AS content_location_id FROM content_location cl WHERE cl.content_type_id = 2 AND cl.content_id = product_id ORDER BY cl.id;
+END //
+
+-- the archived product comes back under its own id, created time, parent and legacy content ids
+DROP PROCEDURE IF EXISTS adminProduct_RestoreProduct //
+CREATE PROCEDURE adminProduct_RestoreProduct(IN enabled TINYINT(1), IN siteId INT, IN productName VARCHAR(255), IN `rank` INT,
+    IN hasImage TINYINT(1), IN catalogNumber VARCHAR(255), IN productType INT, IN status INT, IN hasRelated TINYINT(1),
+    IN hasModel TINYINT(1), IN completeness INT, IN flag1 BIGINT, IN flag2 BIGINT, IN flag3 BIGINT, IN flag4 BIGINT,
+    IN searchRank DOUBLE, IN searchContentModified TINYINT(1), IN hidden TINYINT(1), IN businessValue INT,
+    IN ignoreInRapid TINYINT(1), IN showInMatrix TINYINT(1), IN showDetailPage TINYINT(1), IN defaultRank INT,
+    IN defaultSearchRank DOUBLE, IN productId INT, IN parentProductId INT, IN legacyContentId INT, IN created DATETIME)
+BEGIN
+    INSERT INTO product (id, created, modified, enabled, site_id, product_Name, `rank`, has_image, catalog_number, product_type,
+        status, has_related, has_model, completeness, flag1, flag2, flag3, flag4, search_rank, search_content_modified, hidden,
+        business_value, ignore_in_rapid, show_in_matrix, show_detail_page, default_rank, default_search_rank,
+        parent_product_id, legacy_content_id)
+    VALUES (productId, IFNULL(created, NOW()), NOW(), enabled, siteId, productName, `rank`, hasImage, IFNULL(catalogNumber, ''),
+        productType, status, hasRelated, hasModel, completeness, flag1, flag2, flag3, flag4, searchRank, searchContentModified,
+        hidden, businessValue, ignoreInRapid, showInMatrix, showDetailPage, defaultRank, defaultSearchRank,
+        parentProductId, legacyContentId);
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_RestoreProductVendorPrice //
+CREATE PROCEDURE adminProduct_RestoreProductVendorPrice(IN enabled TINYINT(1), IN productVendorId INT, IN currencyId INT,
+    IN price DECIMAL(19,4), IN countryFlag1 BIGINT, IN countryFlag2 BIGINT, IN countryFlag3 BIGINT, IN countryFlag4 BIGINT,
+    IN productVendorPriceId INT, IN created DATETIME)
+BEGIN
+    INSERT INTO product_vendor_price (id, created, modified, enabled, product_to_vendor_id, currency_id, price,
+        country_flag1, country_flag2, country_flag3, country_flag4)
+    VALUES (productVendorPriceId, IFNULL(created, NOW()), NOW(), enabled, productVendorId, currencyId, price,
+        countryFlag1, countryFlag2, countryFlag3, countryFlag4);
+END //
+
+DROP PROCEDURE IF EXISTS adminArchivedProduct_GetArchivedProductByProductId //
+CREATE PROCEDURE adminArchivedProduct_GetArchivedProductByProductId(IN productId INT)
+BEGIN
+    SELECT a.* FROM archived_product a WHERE a.product_id = productId ORDER BY a.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminArchivedProduct_DeleteArchivedProducts //
+CREATE PROCEDURE adminArchivedProduct_DeleteArchivedProducts(IN productId INT)
+BEGIN
+    DELETE a FROM archived_product a WHERE a.product_id = productId;
 END //
 
 DELIMITER ;

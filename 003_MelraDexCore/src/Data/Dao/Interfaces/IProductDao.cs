@@ -213,6 +213,10 @@ namespace MelraDex.Core.Data.Dao.Interfaces
 		void UpdateProductContentModified(DateTime? taskLastRunDate);
 		void UpdateProductContentModifiedByProductArticle(DateTime? taskLastRunDate);
 	    void UpdateProductContentModifiedStatus(string productIds, bool contentModified);
+		/// <summary>
+		/// NoCache: the sync reads the product as it is now, and ProductSyncDto is not serializable for the cache.
+		/// </summary>
+		[NoCache]
 		ProductSyncDto GetUpdatedProductHierarchyForSyncService(int productId);
 
 		[ClearCache(false)]
