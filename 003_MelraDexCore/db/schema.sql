@@ -1485,6 +1485,42 @@ CREATE TABLE IF NOT EXISTS archived_product (
     KEY ix_archived_product_product (product_id)
 );
 
+-- a Rapid product-data job of a vendor and its tasks
+CREATE TABLE IF NOT EXISTS rapid_job (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    vendor_id INT NOT NULL,
+    rapid_status_id INT NOT NULL,
+    rapid_state_id INT NOT NULL,
+    data_file_name VARCHAR(1000) NULL,
+    rule_file VARCHAR(1000) NULL,
+    order_by INT NOT NULL DEFAULT 0,
+    emails VARCHAR(1000) NULL,
+    is_error TINYINT(1) NOT NULL DEFAULT 0,
+    error_message TEXT NULL,
+    site_id INT NOT NULL,
+    is_warning TINYINT(1) NOT NULL DEFAULT 0,
+    warning_message TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS rapid_task (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    enabled TINYINT(1) NOT NULL DEFAULT 1,
+    rapid_job_id INT NOT NULL,
+    rapid_status_id INT NOT NULL,
+    rapid_task_type_id INT NOT NULL,
+    start_time DATETIME NULL,
+    end_time DATETIME NULL,
+    is_error TINYINT(1) NOT NULL DEFAULT 0,
+    error_message TEXT NULL,
+    report_path VARCHAR(1000) NULL,
+    KEY ix_rapid_task_job (rapid_job_id)
+);
+
 -- ---------------------------------------------------------------------------------------------------
 
 DELIMITER //
@@ -2459,6 +2495,50 @@ DROP PROCEDURE IF EXISTS adminArchivedProduct_DeleteArchivedProducts //
 CREATE PROCEDURE adminArchivedProduct_DeleteArchivedProducts(IN productId INT)
 BEGIN
     DELETE a FROM archived_product a WHERE a.product_id = productId;
+END //
+
+DROP PROCEDURE IF EXISTS adminRapidJob_AddRapidJob //
+CREATE PROCEDURE adminRapidJob_AddRapidJob(IN enabled TINYINT(1), IN vendor_id INT, IN rapid_status_id INT, IN rapid_state_id INT, IN data_file_name VARCHAR(1000), IN rule_file VARCHAR(1000), IN order_by INT, IN emails VARCHAR(1000), IN is_error TINYINT(1), IN error_message TEXT, IN site_id INT, IN is_warning TINYINT(1), IN warning_message TEXT, OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO rapid_job (created, modified, enabled, vendor_id, rapid_status_id, rapid_state_id, data_file_name, rule_file, order_by, emails, is_error, error_message, site_id, is_warning, warning_message)
+    VALUES (created, created, enabled, vendor_id, rapid_status_id, rapid_state_id, data_file_name, rule_file, order_by, emails, is_error, error_message, site_id, is_warning, warning_message);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS adminRapidTask_AddRapidTask //
+CREATE PROCEDURE adminRapidTask_AddRapidTask(IN enabled TINYINT(1), IN rapid_job_id INT, IN rapid_status_id INT, IN rapid_task_type_id INT, IN start_time DATETIME, IN end_time DATETIME, IN is_error TINYINT(1), IN error_message TEXT, IN report_path VARCHAR(1000), OUT id INT, OUT created DATETIME)
+BEGIN
+    SET created = NOW();
+    INSERT INTO rapid_task (created, modified, enabled, rapid_job_id, rapid_status_id, rapid_task_type_id, start_time, end_time, is_error, error_message, report_path)
+    VALUES (created, created, enabled, rapid_job_id, rapid_status_id, rapid_task_type_id, start_time, end_time, is_error, error_message, report_path);
+    SET id = LAST_INSERT_ID();
+END //
+
+DROP PROCEDURE IF EXISTS publicRapidJob_GetRapidJob //
+CREATE PROCEDURE publicRapidJob_GetRapidJob(IN id INT)
+BEGIN
+    SELECT rj.* FROM rapid_job rj WHERE rj.id = id;
+END //
+
+DROP PROCEDURE IF EXISTS adminRapidJob_GetRapidTasksByRapidJobId //
+CREATE PROCEDURE adminRapidJob_GetRapidTasksByRapidJobId(IN rapidJobId INT)
+BEGIN
+    SELECT rt.* FROM rapid_task rt WHERE rt.rapid_job_id = rapidJobId ORDER BY rt.id;
+END //
+
+-- the next queued job (status Queue 2) in the ProductionPush state (2), by order, is taken: it goes InProgress (3)
+DROP PROCEDURE IF EXISTS adminRapidJob_ProcessQueuedRapidJobForProductionPush //
+CREATE PROCEDURE adminRapidJob_ProcessQueuedRapidJobForProductionPush()
+BEGIN
+    DECLARE jobId INT DEFAULT NULL;
+    SELECT rj.id INTO jobId FROM rapid_job rj
+    WHERE rj.enabled = 1 AND rj.rapid_state_id = 2 AND rj.rapid_status_id = 2
+    ORDER BY rj.order_by, rj.id LIMIT 1 FOR UPDATE;
+    IF jobId IS NOT NULL THEN
+        UPDATE rapid_job rj SET rj.rapid_status_id = 3, rj.modified = NOW() WHERE rj.id = jobId;
+    END IF;
+    SELECT rj.* FROM rapid_job rj WHERE rj.id = jobId;
 END //
 
 DELIMITER ;

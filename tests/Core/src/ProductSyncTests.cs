@@ -86,5 +86,32 @@ namespace MelraDex.Tests
             var exception = Assert.Throws<Exception>(() => syncService.SaveProduct(restore));
             Assert.Equal("Product Exists in the Product Table.", exception.Message);
         }
+
+        [Fact]
+        public void AQueuedProductionPushJobIsTakenOnceWithItsReportTask()
+        {
+            MelraDex.Caching.Cache.Instance.Clear();
+            var rapidJobService = ServiceFactory.CreateService<RapidJobService>();
+            var job = new RapidJob
+            {
+                VendorId = 1, SiteId = 1, Status = RapidStatus.Queue, State = RapidState.ProductionPush, DataFileName = "h8-products.xlsx",
+                RuleFile = "rules.xml", Emails = "data@acme.example", ErrorMessage = "", WarningMessage = "", Enabled = true
+            };
+            rapidJobService.AddNewRapidJobWithTask(job);
+
+            RapidTask task = rapidJobService.GetRapidTasksByRapidJobId(job.Id).Single();
+            Assert.Equal(RapidTaskType.Reports, task.TaskType);
+            Assert.Equal(RapidStatus.Queue, task.Status);
+
+            var taken = new List<int>();
+            for (RapidJob next = rapidJobService.ProcessQueuedRapidJobForProductionPush(); next != null; next = rapidJobService.ProcessQueuedRapidJobForProductionPush())
+            {
+                Assert.Equal(RapidStatus.InProgress, next.Status);
+                taken.Add(next.Id);
+            }
+            Assert.Contains(job.Id, taken);
+            MelraDex.Caching.Cache.Instance.Clear();
+            Assert.Equal(RapidStatus.InProgress, rapidJobService.GetRapidJob(job.Id).Status);
+        }
     }
 }
