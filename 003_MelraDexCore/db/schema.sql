@@ -958,10 +958,132 @@ DELIMITER ;
 
 -- ==== Products and vendors, Excel import and exports, bulk updates, product sync (helper h8) ====
 -- Procedures: procedure -> DAO method (service method) -> job
---   (jobs: 1 product catalogue, 2 Excel product import, 3 Excel exports, 4 sponsored-product bulk update,
---    5 product sync and Rapid jobs)
---   adminProduct_AddVendor / adminProduct_UpdateVendor -> VendorDao.Save (ProductService.SaveVendor, SaveVendorInformation) -> 1
-
+--   (jobs: 1 product catalogue, 2 products from Excel, 3 Excel exports and reports, 4 sponsored-product bulk
+--    update, 5 product sync and Rapid jobs; a name over 64 characters is created under the shortened name that
+--    the Enterprise Library stand-in calls, see stubs/.../GenericDatabase.cs)
+--   adminProduct_AddVendor -> VendorDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminProduct_UpdateVendor -> VendorDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminPlatform_AddUrl -> UrlDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminPlatform_UpdateUrl -> UrlDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminContact_AddContact -> ContactDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminContact_UpdateContact -> ContactDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminContact_AddWebsite -> WebsiteDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminContact_UpdateWebsite -> WebsiteDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminContact_AddContactWebsite -> ContactWebsiteDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminContact_UpdateContactWebsite -> ContactWebsiteDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminPlatform_AddFixedUrl -> FixedUrlDao.Save (ProductService.SaveVendorInformation) -> 1
+--   adminPlatform_UpdateFixedUrl -> FixedUrlDao.Save (ProductService.SaveVendorInformation) -> 1
+--   publicContact_GetContactAddressByContactIdList -> ContactAddressDao.GetContactAddresses (ProductService.SaveVendorInformation) -> 1
+--   publicContact_GetContactEmailByContactIdList -> ContactEmailDao.GetContactEmails (ProductService.SaveVendorInformation) -> 1
+--   publicContact_GetContactPhoneByContactIdList -> ContactPhoneDao.GetContactPhones (ProductService.SaveVendorInformation) -> 1
+--   publicContact_GetContactWebsiteByContactIdList -> ContactWebsiteDao.GetContactWebsites (ProductService.SaveVendorInformation) -> 1
+--   adminProduct_AddProduct -> ProductDao.Save (ProductService.SaveProduct, SaveProductInformation) -> 1
+--   adminProduct_UpdateProduct -> ProductDao.Save (ProductService.SaveProduct, SaveProductInformation) -> 1
+--   adminProduct_UpdateProductContentModifiedStatus -> ProductDao.UpdateProductContentModifiedStatus (ProductService.SaveProduct, SaveProductInformation) -> 1
+--   adminProduct_AddProductCategory -> ProductCategoryDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_UpdateProductCategory -> ProductCategoryDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_UpdateCategory -> CategoryDao.Save (ProductService.SaveProductInformation) -> 1
+--   publicProduct_GetCategoryDetail -> CategoryDao.GetById (ProductService.SaveProductInformation) -> 1
+--   adminProduct_IsEnabledProductsAvailable -> CategoryDao.IsEnabledProductsAvailable (ProductService.SaveProductInformation) -> 1
+--   adminCategory_GetCategoryByRangeDisabledList -> CategoryDao.GetDisabledChildCategories (ProductService.SaveProductInformation) -> 1
+--   adminProduct_GetCategoryByChildCategoryIdList -> CategoryDao.GetParentCategoriesByChildCategoryId (ProductService.SaveProductInformation) -> 1
+--   adminProduct_AddProductVendor -> ProductVendorDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_UpdateProductVendor -> ProductVendorDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminLocation_AddContentLocation -> ContentLocationDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminLocation_UpdateContentLocation -> ContentLocationDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_AddProductVendorPrice -> ProductVendorPriceDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_UpdateProductVendorPrice -> ProductVendorPriceDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminLocation_AddContentLocation -> ContentLocationDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminLocation_UpdateContentLocation -> ContentLocationDao.Save (ProductService.SaveProductInformation) -> 1
+--   publicProduct_GetProductVendorByProductIdList -> ProductVendorDao.GetProductVendorsByProductId (ProductService.SaveProductInformation) -> 1
+--   publicProduct_GetProductVendorDetail -> ProductVendorDao.GetById (ProductService.SaveProductInformation) -> 1
+--   adminProduct_GetVendorSettingsTemplateByCategoryAndVendorIdByTopSortOrder (adminProduct_GetVendorSettingsTemplateByCategoryAndVend_0bdc7515) -> VendorSettingsTemplateDao.GetVendorSettingsTemplate (ProductService.SaveVendorInformation) -> 1
+--   adminLocation_GetContentLocationByContentTypeIdContentIdList -> ContentLocationDao.GetContentLocations (ProductService.SaveProductInformation) -> 1
+--   adminRegion_GetDefaultRegionDetail -> RegionDao.GetDefaultRegion (ProductService.SaveProductInformation) -> 1
+--   adminProduct_AddProductToProduct -> ProductToProductDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_UpdateProductToProduct -> ProductToProductDao.Save (ProductService.SaveProductInformation) -> 1
+--   adminProduct_GetProductToProductByProductIdList -> ProductToProductDao.GetProductToProductByProductId (ProductService.SaveProductInformation) -> 1
+--   publicProduct_GetProductByChildProductIdList -> ProductDao.GetParentProducts (ProductService.GetParentProducts) -> 1
+--   publicProduct_GetProductByCategoryIdList -> ProductDao.GetProductsByCategoryId (ProductService.GetProductsByCategoryId) -> 1
+--   adminCitation_AddCitation -> CitationDao.Save (CitationService.SaveCitation, GetCitationsByProductId...) -> 1
+--   adminCitation_UpdateCitation -> CitationDao.Save (CitationService.SaveCitation, GetCitationsByProductId...) -> 1
+--   adminCitation_GetCitationByProductId -> CitationDao.GetCitationsByProductId (CitationService.SaveCitation, GetCitationsByProductId...) -> 1
+--   adminCitation_GetCitationByProductIdDoiPubMedId -> CitationDao.GetCitationsByProductIdDoiPubMedId (CitationService.SaveCitation, GetCitationsByProductId...) -> 1
+--   adminUploadedProduct_AddUploadedProduct -> UploadedProductDao.Save (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_UpdateUploadedProduct -> UploadedProductDao.Save (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_AddUploadedProductCategory -> UploadedProductCategoryDao.Save (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_AddUploadedProductSpecification -> UploadedProductSpecificationDao.Save (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_GetUploadedProductListByBatchId -> UploadedProductDao.GetUploadedProductCollectionByBatchId (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_DeleteUploadedProduct -> UploadedProductDao.DeleteById (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_GetUploadedProductCategoryByUploadedProductIdList (adminUploadedProduct_GetUploadedProductCategoryByUpload_ebfea063) -> UploadedProductCategoryDao.GetUploadedProductCategories (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_GetUploadedProductSpecListByuploadedProductId (adminUploadedProduct_GetUploadedProductSpecListByupload_811426f2) -> UploadedProductSpecificationDao.GetUploadedProductSpecificationCollection (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminUploadedProduct_DeleteUploadedProductCategory -> UploadedProductCategoryDao.DeleteById (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminPlatform_GetDefaultCurrency -> CurrencyDao.GetDefaultCurrency (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   publicProduct_GetSpecificationTypeBySiteId -> SpecificationTypeDao.GetSpecificationTypesBySiteId (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminProduct_GetProductCompressionGroupsBySiteId -> ProductCompressionGroupDao.GetProductCompressionGroupsBySiteId (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminProduct_AddProductParameter -> ProductParameterDao.Save (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminProduct_UpdateProductParameter -> ProductParameterDao.Save (ProductService.SaveUploadedProductInformation, SaveUploadedProductByBatchId) -> 2
+--   adminProduct_AddProductUrl -> ProductUrlDao.Save (ProductService.SaveExcelProducts) -> 2
+--   adminProduct_UpdateProductUrl -> ProductUrlDao.Save (ProductService.SaveExcelProducts) -> 2
+--   publicProduct_GetProductUrlByProductIdList -> ProductUrlDao.GetProductUrls (ProductService.SaveExcelProducts) -> 2
+--   adminProduct_GetProductDisplayStatusByProductId -> ProductDisplayStatusDao.GetProductDisplayStatusListByProductId (ProductService.SaveExcelProducts) -> 2
+--   adminProduct_GetVendorByCategoryIdList -> VendorDao.GetVendorsByCategoryId (ProductService.CreateProductExcelReport) -> 3
+--   adminProduct_GetProductCountByCategoryId -> CategoryDao.GetProductsCountByCategoryId (ProductService.CreateProductExcelReport) -> 3
+--   adminProduct_GetCategoryProductModelCount -> CategoryDao.GetCategoryModelCount (ProductService.CreateProductExcelReport) -> 3
+--   adminProduct_GetOfflineProductCountBySiteIdVendorIdCategoryId -> VendorDao.GetOfflineProductCountBySiteIdVendorIdCategoryId (ProductService.CreateProductExcelReport) -> 3
+--   adminProduct_GetProductByCategoryIdVendorIdSiteIdList -> ProductDao.GetProductsByCategoryIdVendorId (ProductService.CreateProductExcelReport) -> 3
+--   adminProduct_GetSpecificationTypeListByVendorIdCategoryIdSiteId -> SpecificationTypeDao.GetSpecificationTypesByVendorIdCategoryId (ProductService.CreateProductExcelReport) -> 3
+--   publicProduct_GetProductCategoryByProductIdCategoryIdDetail -> ProductCategoryDao.GetByProductIdAndCategoryId (ProductService.CreateProductExcelReport) -> 3
+--   publicProduct_GetProductVendorByProductIdVendorIdDetail -> ProductVendorDao.GetProductVendor (ProductService.CreateProductExcelReport) -> 3
+--   publicProduct_GetProductVendorPriceByProductVendorIdList -> ProductVendorPriceDao.GetProductVendorPrices (ProductService.CreateProductExcelReport) -> 3
+--   adminProduct_GetModelByProductIdList -> ModelDao.GetModelsByProductId (ProductService.CreateProductExcelReport) -> 3
+--   publicProduct_GetSpecificationByContentTypeIdContentIdSpecificationTypeDetail (publicProduct_GetSpecificationByContentTypeIdContentIdS_5ab847d8) -> SpecificationDao.GetSpecification (ProductService.CreateProductExcelReport) -> 3
+--   publicProduct_GetSpecificationByContentTypeIdContentIdSpecTypeIdDetail (publicProduct_GetSpecificationByContentTypeIdContentIdS_92dfd287) -> SpecificationDao.GetSpecification (ProductService.CreateProductExcelReport) -> 3
+--   publicProduct_GetProductByVendorIdList -> ProductDao.GetProductsByVendorId (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetProductPriceCurrencyByContentTypeContentId -> CurrencyDao.GetProductPriceCurrencyByContentTypeContentId (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetProductSearchGroupsByContentTypeContentId -> SearchGroupDao.GetProductSearchGroupsByContentTypeContentIds (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetContentSpecificationTypesByContentTypeContentId -> SpecificationTypeDao.GetContentSpecificationTypeCollectionByContentTypeContentId (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetSpecificationTypeBySpecificationTypeDetail -> SpecificationTypeDao.GetSpecificationType (ProductService.CreateProductExcelForVendor) -> 3
+--   publicAction_GetActionsBySiteId -> ActionDao.GetActionsBySiteId (ProductService.CreateProductExcelForVendor) -> 3
+--   publicSearchCategory_GetSearchOptionsByProductIdsList -> SearchOptionDao.GetSearchOptionsByProductIds (SearchCategoryService.ExportSearchOptionsToExcel) -> 3
+--   adminProduct_GetProductVendorPriceByProductIdList -> ProductVendorPriceDao.GetProductVendorPriceCollectionByProductIdList (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetContentSpecificationsByContentTypeContentIdList -> SpecificationDao.GetContentSpecificationsByContentTypeContentIdList (ProductService.CreateProductExcelForVendor) -> 3
+--   publicAction_GetActionContentByContentTypeIdContentIdsList -> ActionContentDao.GetActionContentList (ProductService.CreateProductExcelForVendor) -> 3
+--   adminAction_GetVendorLevelActionContentByContentTypeIdProductModelIdList (adminAction_GetVendorLevelActionContentByContentTypeIdP_8dbb987f) -> ActionContentDao.GetVendorLevelActionContentInformation (ProductService.CreateProductExcelForVendor) -> 3
+--   adminAction_GetCategoryLevelActionContentByContentTypeIdProductModelIdList (adminAction_GetCategoryLevelActionContentByContentTypeI_0f7d4f6d) -> ActionContentDao.GetCategoryLevelActionContentInformation (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetCategoryByProductIdList -> CategoryDao.GetCategoriesByProductId (ProductService.CreateProductExcelForVendor) -> 3
+--   adminProduct_GetProductCompressionGroupsByProductID -> ProductCompressionGroupDao.GetProductCompressionGroups (ProductService.CreateProductExcelForVendor) -> 3
+--   publicSearchCategory_GetSearchGroupDetail -> SearchGroupDao.GetById (SearchCategoryService.ExportSearchOptionsToExcel) -> 3
+--   publicSearchCategory_GetSearchOptionsByGroupIdWithPagingList -> SearchOptionDao.GetSearchOptionsBySearchGroupIdWithPaging (SearchCategoryService.ExportSearchOptionsToExcel) -> 3
+--   publicSearchCategory_GetSearchOptionToSearchOptionsByChildOptionIdList (publicSearchCategory_GetSearchOptionToSearchOptionsByCh_fe44dacd) -> SearchOptionToSearchOptionDao.GetSearchOptionToSearchOptionsByChildOptionId (SearchCategoryService.ExportSearchOptionsToExcel) -> 3
+--   publicSearchCategory_GetSearchOptions -> SearchOptionDao.GetSearchOptions (SearchCategoryService.ExportSearchOptionsToExcel) -> 3
+--   adminSpiderManagement_GetIPAddressByIPDetail -> RequestIPAddressDao.GetRequestIPAddress (SpiderManagementService.CreateSpiderDetailExcelReport) -> 3
+--   adminSpiderManagement_GetIpGroupDetail -> RequestIPGroupDao.GetById (SpiderManagementService.CreateSpiderDetailExcelReport) -> 3
+--   adminProduct_AddProductDisplayStatus -> ProductDisplayStatusDao.Save (ProductService.SaveProductDisplayStatus (SaveExcelProducts)) -> 4
+--   AdminProduct_AddSponsoredProduct -> SponsoredProductDao.SponsoredProductInsert (SponsoredProductBulkUpdateService.SponsoredProductBulkUpdateInsert) -> 4
+--   AdminProduct_GetSponsoredProductListForFile -> SponsoredProductDao.GetSponsoredProductListForFile (SponsoredProductBulkUpdateService.GetSponsoredProductListForFile) -> 4
+--   adminProduct_RemoveAllFutureDisplayStatuses -> SponsoredProductDao.RemoveAllFutureDisplayStatuses (SponsoredProductBulkUpdateService.CompleteDataUpdate) -> 4
+--   AdminProduct_CloseProductDisplayStatuses -> SponsoredProductDao.CloseProductDisplayStatuses (ProductService.SaveProductDisplayStatus (SaveExcelProducts)) -> 4
+--   AdminProduct_InsertDisplayStatuses -> SponsoredProductDao.InsertDisplayStatuses (SponsoredProductBulkUpdateService.CompleteDataUpdate) -> 4
+--   AdminProduct_UpdateFeaturedPromtionAndDemotion -> SponsoredProductDao.UpdatedFeaturedPromtionAndDemotion (SponsoredProductBulkUpdateService.CompleteDataUpdate) -> 4
+--   adminProduct_ProductSyncPopulateData -> ProductDao.GetUpdatedProductHierarchyForSyncService (ProductService.GetProductHierarchyForSyncService) -> 5
+--   adminProduct_RestoreProduct -> ProductDao.RestoreProductFromMongo (ProductSyncService.SaveProduct) -> 5
+--   adminProduct_RestoreProductVendorPrice -> ProductVendorPriceDao.RestoreProductVendorPrice (ProductSyncService.SaveProduct) -> 5
+--   adminArchivedProduct_GetArchivedProductByProductId -> ArchivedProductDao.GetArchivedProductByProductId (ProductSyncService.SaveProduct) -> 5
+--   adminArchivedProduct_DeleteArchivedProducts -> ArchivedProductDao.RemoveArchivedProduct (ProductSyncService.SaveProduct) -> 5
+--   adminRapidJob_AddRapidJob -> RapidJobDao.Save (RapidJobService.AddNewRapidJobWithTask) -> 5
+--   adminRapidTask_AddRapidTask -> RapidTaskDao.Save (RapidJobService.AddNewRapidJobWithTask) -> 5
+--   publicRapidJob_GetRapidJob -> RapidJobDao.GetById (RapidJobService.GetRapidJob: reads the job back) -> 5
+--   adminRapidJob_GetRapidTasksByRapidJobId -> RapidTaskDao.GetRapidTasksByRapidJobId (RapidJobService.GetRapidTasksByRapidJobId: reads the task back) -> 5
+--   adminRapidJob_ProcessQueuedRapidJobForProductionPush -> RapidJobDao.ProcessQueuedRapidJobForProductionPush (RapidJobService.ProcessQueuedRapidJobForProductionPush) -> 5
+-- Tables (created when missing; other sections may create the same ones): url, website, contact_address,
+-- contact_phone, contact_website, category, category_parent, product_to_category, product_to_vendor,
+-- product_vendor_price, vendor_settings_template(_to_category), region, content_location, product_to_product,
+-- citation, uploaded_product(_category, _specification), currency, specification_type, product_compression_group,
+-- product_parameter, product_url, product_display_status, model, specification, search_group, search_option,
+-- product_search_option, action, action_content, product_compression_group_to_product,
+-- search_option_to_search_option, request_ip_address, request_ip_group, sponsored_product, archived_product,
+-- rapid_job, rapid_task; product gets parent_product_id and legacy_content_id.
 
 CREATE TABLE IF NOT EXISTS url (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -1758,23 +1880,6 @@ BEGIN
     SET modified = NOW();
     UPDATE product_to_vendor pv SET pv.modified = modified, pv.enabled = enabled, pv.product_id = productId, pv.vendor_id = vendorId, pv.is_manufacturer = isManufacturer, pv.is_seller = isSeller, pv.show_get_quote = showGetQuote, pv.lead_enabled = leadEnabled
     WHERE pv.id = id;
-END //
-
-DROP PROCEDURE IF EXISTS adminLocation_AddContentLocation //
-CREATE PROCEDURE adminLocation_AddContentLocation(IN enabled TINYINT(1), IN contentId INT, IN contentTypeId INT, IN exclude TINYINT(1), IN locationId INT, IN siteId INT, IN locationTypeId INT, OUT id INT, OUT created DATETIME)
-BEGIN
-    SET created = NOW();
-    INSERT INTO content_location (created, modified, enabled, content_id, content_type_id, exclude, location_id, site_id, location_type_id)
-    VALUES (created, created, enabled, contentId, contentTypeId, exclude, locationId, siteId, locationTypeId);
-    SET id = LAST_INSERT_ID();
-END //
-
-DROP PROCEDURE IF EXISTS adminLocation_UpdateContentLocation //
-CREATE PROCEDURE adminLocation_UpdateContentLocation(IN id INT, OUT modified DATETIME, IN enabled TINYINT(1), IN contentId INT, IN contentTypeId INT, IN exclude TINYINT(1), IN locationId INT, IN siteId INT, IN locationTypeId INT)
-BEGIN
-    SET modified = NOW();
-    UPDATE content_location cl SET cl.modified = modified, cl.enabled = enabled, cl.content_id = contentId, cl.content_type_id = contentTypeId, cl.exclude = exclude, cl.location_id = locationId, cl.site_id = siteId, cl.location_type_id = locationTypeId
-    WHERE cl.id = id;
 END //
 
 DROP PROCEDURE IF EXISTS adminProduct_AddProductVendorPrice //
