@@ -767,3 +767,26 @@ INSERT INTO campaign_log (id, campaign_id, event, severity, status, message, tim
     (10001, 10001, 'Created', 'INFO', 1, 'Created', '2026-01-01 00:00:00');
 INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
     (10001, 10001, 18, 10001, 10001, 6, 1);
+
+-- ==== Products and vendors, Excel import and exports, bulk updates, product sync (helper h8) ====
+-- A leaf category of the demo site, disabled until a product is saved into it.
+INSERT INTO category (id, site_id, category_name, category_type_id, description, short_name, enabled) VALUES
+    (8001, 1, 'Centrifuges (h8)', 4, '', 'Centrifuges', 0);
+-- The default region (no site): every country.
+INSERT INTO region (id, site_id, name, type, flag1, flag2, flag3, flag4, description, is_default) VALUES
+    (8001, NULL, 'World (h8)', 0, 9223372036854775807, 9223372036854775807, 9223372036854775807, 9223372036854775807, '', 1);
+-- The default currency.
+INSERT INTO currency (id, description, international_symbol, local_Symbol, is_default) VALUES
+    (8001, 'US Dollar', 'USD', '$', 1);
+-- A search group of the demo site with two options (the search options export; a sheet name holds at most
+-- 31 characters: "Search Options for Stand(8001)").
+INSERT INTO search_group (id, site_id, name, description, prefix_text, suffix_text) VALUES
+    (8001, 1, 'Stand', 'How the centrifuge stands (h8)', '', '');
+INSERT INTO search_option (id, search_group_id, name, sort_order) VALUES
+    (8001, 8001, 'Benchtop (h8)', 1),
+    (8002, 8001, 'Floor (h8)', 2);
+-- A known crawler address in its group (the spider report).
+INSERT INTO request_ip_group (id, name, description) VALUES
+    (8001, 'h8 crawlers', 'Crawlers seen by the demo site');
+INSERT INTO request_ip_address (id, ip_address, ip_numeric, ip_group_id, blocked_status, description) VALUES
+    (8001, '10.8.0.1', 168296449, 8001, 0, 'A demo crawler');
