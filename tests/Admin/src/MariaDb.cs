@@ -28,25 +28,27 @@ namespace MelraDex.Tests
             }
         }
 
-        public static int Execute(string sql)
+        public static int Execute(string sql, params MySqlParameter[] parameters)
         {
             using (var connection = new MySqlConnection(ConnectionString))
             {
                 connection.Open();
                 using (var command = new MySqlCommand(sql, connection))
                 {
+                    command.Parameters.AddRange(parameters);
                     return command.ExecuteNonQuery();
                 }
             }
         }
 
-        public static object Scalar(string sql)
+        public static object Scalar(string sql, params MySqlParameter[] parameters)
         {
             using (var connection = new MySqlConnection(ConnectionString))
             {
                 connection.Open();
                 using (var command = new MySqlCommand(sql, connection))
                 {
+                    command.Parameters.AddRange(parameters);
                     return command.ExecuteScalar();
                 }
             }

@@ -1,9 +1,7 @@
-using System.Configuration;
 using System.Linq;
 using MelraDex.Core.Data.Dto.Sync.ArticleSync;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Services;
-using MySqlConnector;
 using Xunit;
 
 namespace MelraDex.Tests
@@ -14,15 +12,6 @@ namespace MelraDex.Tests
     /// </summary>
     public class ArchiveTests
     {
-        private static long Count(string sql)
-        {
-            using (var connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["MelraDex"].ConnectionString))
-            {
-                connection.Open();
-                return (long)new MySqlCommand(sql, connection).ExecuteScalar();
-            }
-        }
-
         [Fact]
         public void AnArchivedArticleIsRemovedWithItsRelationsAndRestored()
         {
@@ -61,7 +50,7 @@ namespace MelraDex.Tests
                          articleService.GetArticleResourceInformation(section.Id).Single().ArticleResourceAttributeCollection.Single().ArticleResourceAttributeValue);
             Assert.Equal("Advanced", articleService.GetArticleCustomProperties(6002).Single().CustomPropertyValue);
             Assert.Equal(2, contentService.GetContentToContentByContentTypes(1, ContentType.Article, ContentType.Product, 6002).Single().AssociatedContentId);
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM archived_article WHERE article_id = 6002"));
+            Assert.Equal(0, (long)MariaDb.Scalar("SELECT COUNT(*) FROM archived_article WHERE article_id = 6002"));
         }
 
         [Fact]

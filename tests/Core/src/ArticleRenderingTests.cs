@@ -37,20 +37,10 @@ namespace MelraDex.Tests
             }
         }
 
-        private static string[] RenderInSite()
-        {
-            string site = Path.Combine(Path.GetTempPath(), "melradex-article-site");
-            Directory.CreateDirectory(Path.Combine(site, "bin"));
-            foreach (string dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
-                File.Copy(dll, Path.Combine(site, "bin", Path.GetFileName(dll)), true);
-            File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, Path.Combine(site, "web.config"), true);
-            return ((Renderer)ApplicationHost.CreateApplicationHost(typeof(Renderer), "/", site)).Render();
-        }
-
         [Fact]
         public void ThePreviewAndThePrinterFriendlyPageRenderTextImageAndLink()
         {
-            string[] rendered = RenderInSite();
+            string[] rendered = AspNetApplication.Create<Renderer>().Render();
             Assert.Equal("Text,Image,Link,ExhibitionVendorSpecial", rendered[0]);
 
             // HtmlTextWriter's line breaks and indents left out

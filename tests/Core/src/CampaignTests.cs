@@ -53,20 +53,9 @@ namespace MelraDex.Tests
 
             string next = Assert.Single(mails, m => m.Contains("Subject: Email campaign notification - '" + campaign.Name + "' - Deploy March 08, 09:00 AM GMT"));
             Assert.Contains("X-Receiver: ada@labs.example", next);
-            Campaign copy = service.GetCampaign(CampaignId("Copy of " + campaign.Name));
+            Campaign copy = service.GetCampaign(Convert.ToInt32(MariaDb.Scalar("SELECT id FROM campaign WHERE name = @name", new MySqlParameter("@name", "Copy of " + campaign.Name))));
             Assert.Equal(new object[] { CampaignStatus.Created, new DateTime(2027, 3, 8, 9, 0, 0) }, new object[] { copy.Status, copy.CampaignRescheduledDate });
             Assert.Equal(1, Assert.Single(service.GetCampaignUsers(copy.Id)).UserId);
-        }
-
-        private static int CampaignId(string name)
-        {
-            using (var connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["MelraDex"].ConnectionString))
-            {
-                connection.Open();
-                var command = new MySqlCommand("SELECT id FROM campaign WHERE name = @name", connection);
-                command.Parameters.AddWithValue("@name", name);
-                return Convert.ToInt32(command.ExecuteScalar());
-            }
         }
     }
 }

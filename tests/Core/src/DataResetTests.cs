@@ -1,6 +1,4 @@
-using System.Configuration;
 using MelraDex.Core.Services;
-using MySqlConnector;
 using Xunit;
 
 namespace MelraDex.Tests
@@ -10,15 +8,6 @@ namespace MelraDex.Tests
     /// </summary>
     public class DataResetTests
     {
-        private static long Count(string sql)
-        {
-            using (var connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["MelraDex"].ConnectionString))
-            {
-                connection.Open();
-                return (long)new MySqlCommand(sql, connection).ExecuteScalar();
-            }
-        }
-
         private const string ContentOfSite10001 =
             "SELECT (SELECT COUNT(*) FROM `lead` WHERE site_id = 10001) + (SELECT COUNT(*) FROM lead_field WHERE id = 10001)"
             + " + (SELECT COUNT(*) FROM lead_field_option WHERE id = 10001) + (SELECT COUNT(*) FROM field WHERE site_id = 10001)"
@@ -32,14 +21,14 @@ namespace MelraDex.Tests
         public void ResetSiteDataEmptiesTheSiteAndKeepsItsPagesAndOtherSites()
         {
             var dataResetService = ServiceFactory.CreateService<DataResetService>();
-            long otherSites = Count("SELECT (SELECT COUNT(*) FROM field) - (SELECT COUNT(*) FROM field WHERE site_id = 10001) + (SELECT COUNT(*) FROM `lead` WHERE site_id <> 10001)");
+            long otherSites = (long)MariaDb.Scalar("SELECT (SELECT COUNT(*) FROM field) - (SELECT COUNT(*) FROM field WHERE site_id = 10001) + (SELECT COUNT(*) FROM `lead` WHERE site_id <> 10001)");
 
             dataResetService.ResetSiteData(10001);
 
-            Assert.Equal(0, Count(ContentOfSite10001));
+            Assert.Equal(0, (long)MariaDb.Scalar(ContentOfSite10001));
             Assert.Equal("Reset demo", ServiceFactory.CreateService<SiteService>().GetSite(10001).Name);
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM fixed_url WHERE site_id = 10001 AND page_id = 10001"));
-            Assert.Equal(otherSites, Count("SELECT (SELECT COUNT(*) FROM field) + (SELECT COUNT(*) FROM `lead` WHERE site_id <> 10001)"));
+            Assert.Equal(1, (long)MariaDb.Scalar("SELECT COUNT(*) FROM fixed_url WHERE site_id = 10001 AND page_id = 10001"));
+            Assert.Equal(otherSites, (long)MariaDb.Scalar("SELECT (SELECT COUNT(*) FROM field) + (SELECT COUNT(*) FROM `lead` WHERE site_id <> 10001)"));
 
             // an unknown site: nothing happens
             dataResetService.ResetSiteData(99999);

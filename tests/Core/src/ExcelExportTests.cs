@@ -57,12 +57,12 @@ namespace MelraDex.Tests
             Assert.Contains(Cells(report, 1), cell => cell.EndsWith(" by Ada Admin.", StringComparison.Ordinal));
             Assert.Contains(name, Cells(report, 2));
 
-            string download = AdminWebDomain.Run(1, vendorId => ServiceFactory.CreateService<ProductService>().CreateProductExcelForVendor(
+            string download = AspNetApplication.Run(1, vendorId => ServiceFactory.CreateService<ProductService>().CreateProductExcelForVendor(
                 new ExcelDownloadInformation { ContentType = ContentType.Vendor, ContentId = vendorId, SiteId = 1, UserId = 1, ExcelFormat = ExcelFormat.Xlsx, ProductStatus = ProductStatus.All }));
-            Assert.StartsWith(AdminWebDomain.ExcelFolder, download);
+            Assert.StartsWith(AspNetApplication.ExcelFolder, download);
             Assert.Contains(product.Id.ToString(), Cells(download, 1));
 
-            string options = AdminWebDomain.Run(8001, groupId =>
+            string options = AspNetApplication.Run(8001, groupId =>
             {
                 var searchCategoryService = ServiceFactory.CreateService<SearchCategoryService>();
                 return searchCategoryService.ExportSearchOptionsToExcel(searchCategoryService.GetSearchGroup(groupId), "ada", false);
@@ -70,7 +70,7 @@ namespace MelraDex.Tests
             Assert.Contains("Benchtop (h8)", Cells(options, 1));
             Assert.Contains("Floor (h8)", Cells(options, 1));
 
-            string spiders = AdminWebDomain.Run("10.8.0.1", ip => ServiceFactory.CreateService<SpiderManagementService>().CreateSpiderDetailExcelReport(
+            string spiders = AspNetApplication.Run("10.8.0.1", ip => ServiceFactory.CreateService<SpiderManagementService>().CreateSpiderDetailExcelReport(
                 new ExcelDownloadInformation { ExcelFormat = ExcelFormat.Xlsx },
                 new TrafficAnalysisDto
                 {

@@ -37,7 +37,7 @@ namespace MelraDex.Tests
 
         private static string WriteSheet(params object[][] rows)
         {
-            string path = Path.Combine(AdminWebDomain.ExcelFolder, "h8-products-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            string path = Path.Combine(AspNetApplication.ExcelFolder, "h8-products-" + Guid.NewGuid().ToString("N") + ".xlsx");
             using (var workbook = new XLWorkbook())
             {
                 IXLWorksheet sheet = workbook.AddWorksheet("Products");
@@ -58,7 +58,7 @@ namespace MelraDex.Tests
 
         private static string SaveExcelProducts(string path)
         {
-            return AdminWebDomain.Run(path, file =>
+            return AspNetApplication.Run(path, file =>
             {
                 try
                 {

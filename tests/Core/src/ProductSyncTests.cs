@@ -21,17 +21,6 @@ namespace MelraDex.Tests
     [Collection("Category 8001")]
     public class ProductSyncTests
     {
-        private static void Execute(string sql, int productId)
-        {
-            using (var connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["MelraDex"].ConnectionString))
-            {
-                connection.Open();
-                var command = new MySqlCommand(sql, connection);
-                command.Parameters.AddWithValue("@productId", productId);
-                command.ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void AnArchivedProductIsRestoredFromItsSyncDataOnce()
         {
@@ -54,10 +43,10 @@ namespace MelraDex.Tests
             Assert.Equal(12m, sync.ProductToVendorToPrice.Single().Price);
 
             // archived: the product's rows are gone, its archive entry asks for a disabled restore
-            Execute("DELETE FROM product_vendor_price WHERE product_to_vendor_id IN (SELECT id FROM product_to_vendor WHERE product_id = @productId);" +
+            MariaDb.Execute("DELETE FROM product_vendor_price WHERE product_to_vendor_id IN (SELECT id FROM product_to_vendor WHERE product_id = @productId);" +
                 "DELETE FROM product_to_vendor WHERE product_id = @productId; DELETE FROM product_to_category WHERE product_id = @productId;" +
                 "DELETE FROM product WHERE id = @productId;" +
-                "INSERT INTO archived_product (product_id, site_id, vendor_id, product_name, restore_disabled) VALUES (@productId, 1, 1, 'archived', 1)", product.Id);
+                "INSERT INTO archived_product (product_id, site_id, vendor_id, product_name, restore_disabled) VALUES (@productId, 1, 1, 'archived', 1)", new MySqlParameter("@productId", product.Id));
             MelraDex.Caching.Cache.Instance.Clear();
             Assert.Null(productService.GetProduct(product.Id));
 

@@ -1,7 +1,5 @@
-using System.Configuration;
 using MelraDex.Core.Data.Entities;
 using MelraDex.Core.Services;
-using MySqlConnector;
 using Xunit;
 
 namespace MelraDex.Tests
@@ -12,15 +10,6 @@ namespace MelraDex.Tests
     /// </summary>
     public class SiteDataTests
     {
-        private static void Execute(string sql)
-        {
-            using (var connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["MelraDex"].ConnectionString))
-            {
-                connection.Open();
-                new MySqlCommand(sql, connection).ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void AnAliasFindsItsSiteAndAnUnknownOneNone()
         {
@@ -42,7 +31,7 @@ namespace MelraDex.Tests
             Assert.Equal("False", siteService.GetSiteParameter(1, ParameterType.SiteParameterOffline).ParameterValue);
             try
             {
-                Execute(string.Format(setOffline, "True"));
+                MariaDb.Execute(string.Format(setOffline, "True"));
                 Assert.Equal("False", siteService.GetSiteParameter(1, ParameterType.SiteParameterOffline).ParameterValue);
 
                 MelraDex.Caching.Cache.Instance.Clear();
@@ -50,7 +39,7 @@ namespace MelraDex.Tests
             }
             finally
             {
-                Execute(string.Format(setOffline, "False"));
+                MariaDb.Execute(string.Format(setOffline, "False"));
                 MelraDex.Caching.Cache.Instance.Clear();
             }
         }

@@ -118,33 +118,18 @@ namespace MelraDex.Tests
         /// </summary>
         private static int SaveHomePage(int siteId, string code)
         {
-            AppDomain domain = AppDomain.CreateDomain("SavePageInformation", null, AppDomain.CurrentDomain.SetupInformation);
-            try
+            return AspNetApplication.Run(Tuple.Create(siteId, code), ids =>
             {
-                domain.SetData("siteId", siteId);
-                domain.SetData("code", code);
-                domain.DoCallBack(SaveHomePageInThisDomain);
-                return (int)domain.GetData("pageId");
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void SaveHomePageInThisDomain()
-        {
-            var siteId = (int)AppDomain.CurrentDomain.GetData("siteId");
-            var code = (string)AppDomain.CurrentDomain.GetData("code");
-            var home = new Page { SiteId = siteId, Name = "Home", Title = "Welcome to " + code, Template = "Default",
-                                  SortOrder = 1, Navigable = true, NavigationTitle = "Home", Enabled = true };
-            var homeUrl = new FixedUrl { SiteId = siteId, ContentType = ContentType.Page, IncludeInSitemap = true, Enabled = true };
-            ServiceFactory.CreateService<PageService>().SavePageInformation(home, homeUrl,
-                ServiceFactory.CreateService<SiteService>().GetSite(siteId), new PageParameterCollection
-                {
-                    new PageParameter { ParameterType = ParameterType.MetaDescriptionPrefix, ParameterValue = code, Enabled = true }
-                });
-            AppDomain.CurrentDomain.SetData("pageId", home.Id);
+                var home = new Page { SiteId = ids.Item1, Name = "Home", Title = "Welcome to " + ids.Item2, Template = "Default",
+                                      SortOrder = 1, Navigable = true, NavigationTitle = "Home", Enabled = true };
+                var homeUrl = new FixedUrl { SiteId = ids.Item1, ContentType = ContentType.Page, IncludeInSitemap = true, Enabled = true };
+                ServiceFactory.CreateService<PageService>().SavePageInformation(home, homeUrl,
+                    ServiceFactory.CreateService<SiteService>().GetSite(ids.Item1), new PageParameterCollection
+                    {
+                        new PageParameter { ParameterType = ParameterType.MetaDescriptionPrefix, ParameterValue = ids.Item2, Enabled = true }
+                    });
+                return home.Id;
+            });
         }
     }
 }
