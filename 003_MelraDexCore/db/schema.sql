@@ -4287,3 +4287,964 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ==== Site delete (helper h11) ====
+-- procedure -> DAO method (service method) -> job; all reached by SiteDeleteTransaction.Execute (job 9), in its order.
+-- Its other procedures are in the sections above (tags, advertisements, content-to-content, leads, fields, campaigns,
+-- schedules, scheduler, analytics, article comments, legacy fixed urls, files, content metadata, search options by group).
+-- A procedure whose rows no table of the schema holds yet is "DO 0" (h10's rule); a name over 64 characters is
+-- created as GenericDatabase calls it (LEFT(n, 55), '_', LEFT(MD5(n), 8)).
+--   adminPage_DeleteContentMetadataPageBySiteId -> ContentMetadataPageDao.DeleteContentMetadataPageListBySiteId (PageService.DeleteContentMetadataPagesBySiteId)
+--   adminAction_DeleteActionContentBySiteId -> ActionContentDao.DeleteActionContentBySiteId (LeadService.DeleteActionContentBySiteId)
+--   adminActionUrl_DeleteActionUrlBySiteId -> ActionUrlDao.DeleteActionUrlsBySiteId (LeadService.DeleteActionUrlsBySiteId)
+--   adminLocation_DeleteContentLocationBySiteIdList -> ContentLocationDao.DeleteContentLocations (LocationService.DeleteContentLocationBySiteId)
+--   adminProduct_DeleteProductVendorPriceBySiteIdList -> ProductVendorPriceDao.DeleteProductVendorPriceBySiteIdList (ProductService.DeleteProductVendorPriceBySiteId)
+--   adminProduct_DeleteProductVendorBySiteIdList -> ProductVendorDao.DeleteProductVendorListBySiteId (ProductService.DeleteProductVendorListBySiteId)
+--   adminProduct_DeleteProductCategoryBySiteIdList -> ProductCategoryDao.DeleteProductCategoryListBySiteId (ProductService.DeleteProductCategoryListBySiteId)
+--   adminProduct_DeleteProductToProductBySiteIdList -> ProductToProductDao.DeleteProductToProductBySiteIdList (ProductService.DeleteProductToProductBySiteId)
+--   adminUser_DeletePublicUserFieldOptionBySiteIdList -> PublicUserFieldOptionDao.DeletePublicUserFieldOptions (UserService.DeletePublicUserFieldOptions)
+--   publicUser_DeletePublicUserFieldBySiteIdList -> PublicUserFieldDao.DeletePublicUserFields (UserService.DeletePublicUserFields)
+--   adminSearch_DeleteContentRelevancyBySiteId -> ContentRelevancyDao.DeleteContentRelevancyBySiteId (SearchService.DeleteContentRelevancyBySiteId)
+--   adminSearch_DeleteProductCompletenessBySiteId -> ProductCompletenessDao.DeleteProductCompletenessBySiteId (ProductService.DeleteProductCompletenessBySiteId)
+--   adminSearchCategory_DeleteSearchAspectContentsBySiteId -> CategorySearchAspectContentDao.DeleteSearchAspectContentsBySiteId (SearchCategoryService)
+--   adminSearchCategory_DeleteSearchAspectsBySiteId -> CategorySearchAspectDao.DeleteSearchAspectsBySiteId (SearchCategoryService)
+--   adminSearchCategory_DeleteProductSearchOptionsBySiteId -> ProductSearchOptionDao.DeleteProductSearchOptionsBySiteId (SearchCategoryService)
+--   adminSearch_DeleteCategorySearchGroupSearchOptionsBySiteIdList -> CategorySearchGroupSearchOptionDao.DeleteCategorySearchGroupSearchOptionsBySiteId (SearchCategoryService)
+--   adminSearch_DeleteGuidedBrowseSearchGroupSearchOptionsB_bd3cf498 -> GuidedBrowseSearchGroupSearchOptionDao.DeleteGuidedBrowseSearchGroupSearchOptionsBySiteId (SearchCategoryService) [adminSearch_DeleteGuidedBrowseSearchGroupSearchOptionsBySiteIdList]
+--   adminSearch_DeleteGuidedBrowseSearchGroupsBySiteIdList -> GuidedBrowseSearchGroupDao.DeleteGuidedBrowseSearchGroupsBySiteId (SearchCategoryService)
+--   adminSearch_DeleteGuidedBrowsesBySiteIdList -> GuidedBrowseDao.DeleteGuidedBrowsesBySiteId (SearchCategoryService)
+--   adminSearch_DeleteFixedGuidedBrowsePermutationBySiteIdList -> FixedGuidedBrowsePermutationDao.DeleteFixedGuidedBrowsePermutationBySiteId (SearchCategoryService)
+--   adminSearch_DeleteFixedGuidedBrowsesBySiteIdList -> FixedGuidedBrowseDao.DeleteFixedGuidedBrowsesBySiteId (SearchCategoryService)
+--   adminSearchCategory_DeleteCategorySearchGroupsBySiteId -> CategorySearchGroupDao.DeleteCategorySearchGroupsBySiteId (SearchCategoryService)
+--   adminSearchCategory_DeleteSearchOptionToSearchOptionsBySiteId -> SearchOptionToSearchOptionDao.DeleteSearchOptionToSearchOptionsBySiteId (SearchCategoryService)
+--   adminSearchCategory_DeleteSearchOptionsBySiteId -> SearchOptionDao.DeleteSearchOptionsBySiteId (SearchCategoryService; search options hang on search groups, which no table holds)
+--   adminSearchCategory_DeleteSearchGroupsBySiteId -> SearchGroupDao.DeleteSearchGroupsBySiteId (SearchCategoryService)
+--   publicSearchCategory_GetSearchGroupsBySiteIdList -> SearchGroupDao.GetSearchGroupsBySiteId (SearchCategoryService.DeleteSearchGroupsBySiteId, DeleteSearchOptionsBySiteId)
+--   adminSearch_DeleteSearchContentStatusBySiteId -> SearchContentStatusDao.DeleteSearchContentStatuses (SearchCategoryService)
+--   adminProduct_DeleteProductMultimediaItemSettingBySiteIdList -> ProductMultimediaItemSettingDao.DeleteProductMultimediaItemSettingsBySiteId (ProductService)
+--   adminProduct_DeleteProductMultimediaItemBySiteIdList -> ProductMultimediaItemDao.DeleteProductMultimediaItems (ProductService)
+--   adminExhibition_DeleteExhibitionVendorSpecialBySiteIdList -> ExhibitionVendorSpecialDao.DeleteExhibitionVendorSpecialBySiteId (ExhibitionService)
+--   adminExhibition_DeleteExhibitionCategoryToExhibitionVen_7961a409 -> ExhibitionCategoryToExhibitionVendorDao.DeleteExhibitionCategoryToExhibitionVendorBySiteId (ExhibitionService) [adminExhibition_DeleteExhibitionCategoryToExhibitionVendorBySiteIdList]
+--   adminExhibition_DeleteExhibitionVendorBySiteIdList -> ExhibitionVendorDao.DeleteExhibitionVendorBySiteId (ExhibitionService)
+--   adminExhibition_DeleteExhibitionCategoryBySiteIdList -> ExhibitionCategoryDao.DeleteExhibitionCategoryBySiteId (ExhibitionService)
+--   adminExhibition_DeleteExhibitionBySiteIdList -> ExhibitionDao.DeleteExhibitionsBySiteId (ExhibitionService.DeleteExhibitionsBySiteId)
+--   adminBulkEmail_DeleteEmailTemplatePaneBySiteIdList -> EmailTemplatePaneDao.DeleteEmailTemplatePanesBySiteId (BulkEmailService.DeleteEmailTemplatePanes)
+--   adminBulkEmail_DeleteCampaignTypeEmailTemplateBySiteIdList -> CampaignTypeEmailTemplateDao.DeleteCampaignTypeEmailTemplateList (BulkEmailService)
+--   adminBulkEmail_DeleteCampaignTypeContentGroupBySiteIdList -> CampaignTypeContentGroupDao.DeleteCampaignTypeContentGroupsBySiteId (BulkEmailService)
+--   adminBulkEmail_DeleteBulkEmailTypeFieldBySiteIdList -> BulkEmailTypeFieldDao.DeleteBulkEmailTypeFieldBySiteId (BulkEmailService)
+--   adminBulkEmail_DeleteBulkEmailListBySiteIdList -> BulkEmailListDao.DeleteBulkEmailList (BulkEmailService.DeleteBulkEmailLists)
+--   adminBulkEmail_DeleteSegmentAdditionalEmailsBySiteIdList -> SegmentAdditionalEmailDao.DeleteSegmentAdditionalEmailsBySiteId (BulkEmailService)
+--   adminBulkEmail_DeleteSegmentConditionsBySiteIdList -> SegmentConditionDao.DeleteSegmentConditionsBySiteId (BulkEmailService; conditions hang on segment fields, which no table holds)
+--   adminBulkEmail_DeleteSegmentFieldsBySiteIdList -> SegmentFieldDao.DeleteSegmentFieldsBySiteId (BulkEmailService)
+--   adminBulkEmail_DeleteSegmentsBySiteIdList -> SegmentDao.DeleteSegmentsBySiteId (BulkEmailService)
+--   adminRegion_DeleteRegionLocationsBySiteId -> RegionLocationDao.DeleteRegionLocationsBySiteId (BulkEmailService.DeleteRegionLocationsBySiteId)
+--   adminRegion_DeleteRegionsBySiteId -> RegionDao.DeleteRegionsBySiteId (BulkEmailService.DeleteRegionsBySiteId)
+--   adminBulkEmail_DeleteEmailTemplateBySiteIdList -> EmailTemplateDao.DeleteEmailTemplateList (BulkEmailService.DeleteEmailTemplates)
+--   adminBulkEmail_DeleteCampaignTypeBySiteIdList -> CampaignTypeDao.DeleteCampaignTypes (BulkEmailService.DeleteCampaignTypes)
+--   adminBulkEmail_DeleteBulkEmailTypeBySiteIdList -> BulkEmailTypeDao.DeleteBulkEmailType (BulkEmailService.DeleteBulkEmailTypes)
+--   adminArticle_DeleteArticleCustomPropertyBySite -> ArticleCustomPropertyDao.DeleteArticleCustomProperty (ArticleService.DeleteArticleCustomProperty)
+--   adminPlatform_DeleteCustomPropertyBySite -> CustomPropertyDao.DeleteCustomProperty (ArticleService.DeleteCustomProperties)
+--   adminArticle_DeleteArticleParameterBySiteIdList -> ArticleParameterDao.DeleteArticleParameter (ArticleService.DeleteArticleParameters)
+--   adminArticle_DeleteArticleRatingBySiteIdList -> ArticleRatingDao.DeleteArticleRating (ArticleService.DeleteArticleRatings)
+--   adminArticle_DeleteArticleResourceAttributeBySiteIdList -> ArticleResourceAttributeDao.DeleteResourceAttribute (ArticleService.DeleteArticleResourceAttributes)
+--   adminArticle_DeleteArticleResourceSettingBySiteIdList -> ArticleResourceSettingDao.DeleteResourceSettings (ArticleService.DeleteArticleResourceSettings)
+--   adminArticle_DeleteArticleResourceBySiteIdList -> ArticleResourceDao.DeleteArticleResource (ArticleService.DeleteArticleResource)
+--   adminArticle_DeleteArticleSectionSettingsBySiteIdList -> ArticleSectionSettingDao.DeleteArticleSectionSettings (ArticleService.DeleteArticleSectionSettingsBySiteId)
+--   adminArticle_DeleteArticleSettingsBySiteIdList -> ArticleSettingDao.DeleteArticleSettings (ArticleService.DeleteArticleSettings)
+--   adminArticle_DeleteArticleToAuthorBySiteIdList -> ArticleAuthorDao.DeleteArticleToAuthor (ArticleService.DeleteArticleAuthors)
+--   adminArticle_DeleteAuthorBySiteIdList -> AuthorDao.DeleteAuthors (ArticleService.DeleteAuthors)
+--   adminArticle_DeleteArticleSectionBySiteIdList -> ArticleSectionDao.DeleteArticleSections (ArticleService.DeleteArticleSections)
+--   adminArticle_DeleteArticleBySiteIdList -> ArticleDao.DeleteArticle (ArticleService.DeleteArticles)
+--   adminArticle_DeleteArticleTypeParameterBySiteIdList -> ArticleTypeParameterDao.DeleteArticleTypeParameters (ArticleService.DeleteArticleTypeParameters)
+--   adminArticle_DeleteArticleTypeBySiteIdList -> ArticleTypeDao.DeleteArticleType (ArticleService.DeleteArticleTypes)
+--   adminProduct_DeleteCompressionGroupToProductBySiteIdList -> ProductCompressionGroupToProductDao.DeleteCompressionGroupToProductBySiteId (ProductService)
+--   adminProduct_DeleteProductUrlBySiteId -> ProductUrlDao.DeleteProductToUrl (ProductService.DeleteProductUrlBySiteId)
+--   adminProduct_DeleteSpecificationBySiteIdList -> SpecificationDao.DeleteSpecificationListBySiteId (ProductService)
+--   adminProduct_DeleteContentSpecificationTypeBySiteId -> ContentSpecificationTypeDao.DeleteContentToSpecificationBySiteId (ProductService.DeleteContentSpecificationBySiteId)
+--   adminProduct_DeleteCategorySpecificationTypeBySiteIdList -> CategorySpecificationTypeDao.DeleteCategorySpecificationTypeListBySiteId (ProductService)
+--   adminProduct_DeleteSpecificationTypeBySiteIdList -> SpecificationTypeDao.DeleteSpecificationTypeListBySiteId (ProductService)
+--   adminProduct_DeleteProductParameterBySiteIdList -> ProductParameterDao.DeleteProductParameterListBySiteId (ProductService)
+--   adminProduct_DeleteProductBySiteIdList -> ProductDao.DeleteProductListBySiteId (ProductService.DeleteProductListBySiteId)
+--   adminLead_DeleteLeadDeployDataBySiteIdList -> LeadDeployDataDao.DeleteLeadDeployDataListBySiteId (LeadService)
+--   adminLead_DeleteLeadDeployScheduleBySiteIdList -> LeadDeployScheduleDao.DeleteLeadDeployScheduleListBySiteId (LeadService)
+--   adminPlatform_DeleteModuleInstanceSettingBySiteIdList -> ModuleInstanceSettingDao.DeleteModuleInstanceSettingListBySiteId (ModuleService)
+--   adminPlatform_DeletePageCommonModuleInstanceBySiteIdList -> PageCommonModuleInstanceDao.DeletePageCommonModuleInstanceList (ModuleService)
+--   adminPlatform_DeleteModuleInstanceBySiteIdList -> ModuleInstanceDao.DeleteModuleInstanceListBySiteId (ModuleService)
+--   adminPlatform_DeleteFixedUrlSettingBySiteIdList -> FixedUrlSettingDao.DeleteFixedUrlSettings (FixedUrlService.DeleteFixedUrlSettings)
+--   adminPlatform_DeletePageTypeBySiteIdList -> PageTypeDao.DeletePageTypes (PageService.DeletePageTypes)
+--   adminPlatform_DeleteFixedUrlBySiteIdList -> FixedUrlDao.DeleteFixedUrlListBySiteId (PageService.DeleteFixedUrlListBySiteId)
+--   adminPlatform_DeletePageParameterBySiteIdList -> PageParameterDao.DeletePageParameterListBySiteId (PageService)
+--   adminPlatform_DeletePageBySiteIdList -> PageDao.DeletePageListBySiteId (PageService.DeletePageListBySiteId)
+--   adminProduct_DeleteCategoryVendorBySiteId -> CategoryVendorDao.DeleteCategoryVendors (CategoryService.DeleteCategoryVendors)
+--   adminProduct_DeleteCategoryBranchBySiteId -> CategoryBranchDao.DeleteCategoryBranches (CategoryService.DeleteCategoryBranches)
+--   adminProduct_DeleteCategoryParameterBySiteIdList -> CategoryParameterDao.DeleteCategoryParameters (CategoryService.DeleteCategoryParameters)
+--   adminProduct_DeleteVendorSettingsTemplateCategoryBySiteId -> VendorSettingsTemplateCategoryDao.DeleteVendorSettingsTemplateCategoriesBySiteId (ProductService.DeleteVendorSettingsTemplateCategory)
+--   adminProduct_TruncateCategoryProductCountContributions -> CategoryProductCountContributionDao.TruncateCategoryProductCountContributions (CategoryService)
+--   adminProduct_DeleteCategoryBySiteIdList -> CategoryDao.DeleteCategories (CategoryService.DeleteCategories)
+--   adminContact_DeleteContactAddressBySiteIdList -> ContactAddressDao.DeleteContactAddresses (ContactService.DeleteContactAddresses)
+--   adminContact_DeleteContactEmailBySiteIdList -> ContactEmailDao.DeleteContactEmails (ContactService.DeleteContactEmails)
+--   adminContact_DeleteContactPhoneBySiteIdList -> ContactPhoneDao.DeleteContactPhones (ContactService.DeleteContactPhones)
+--   adminContact_DeleteContactWebsiteBySiteIdList -> ContactWebsiteDao.DeleteContactWebsites (ContactService.DeleteContactWebsites)
+--   adminContact_DeleteContactBySiteIdList -> ContactDao.DeleteContacts (ContactService.DeleteContacts)
+--   adminContact_DeleteAddressList -> AddressDao.DeleteAddresses (ContactService.DeleteAddresses)
+--   adminContact_DeleteEmailList -> EmailDao.DeleteEmails (ContactService.DeleteEmails)
+--   adminContact_DeletePhonesList -> PhoneDao.DeletePhones (ContactService.DeletePhones)
+--   adminForum_DeleteForumThreadPostBySiteIdList -> ForumThreadPostDao.DeleteForumThreadPosts (ForumService; threads hang on forum topics, which no table holds)
+--   adminForum_DeleteUserForumThreadBySiteIdList -> UserForumThreadDao.DeleteUserForumThreads (ForumService)
+--   adminForum_DeleteForumThreadBySiteIdList -> ForumThreadDao.DeleteForumThreads (ForumService)
+--   adminForum_DeleteForumTopicBySiteIdList -> ForumTopicDao.DeleteForumTopics (ForumService)
+--   adminUser_DeletePublicUserNicknameBySiteIdList -> PublicUserNicknameDao.DeletePublicUserNicknames (UserService)
+--   adminUser_DeletePublicUserProfileBySiteIdList -> PublicUserProfileDao.DeletePublicUserProfiles (UserService.DeletePublicUserProfiles)
+--   adminUser_DeletePublicUserLoginBySiteIdList -> PublicUserLoginDao.DeletePublicUserLogins (UserService.DeletePublicUserLogins)
+--   adminUser_DeletePublicUserBySiteIdList -> PublicUserDao.DeletePublicUsers (UserService.DeletePublicUsers)
+--   adminUser_DeleteUserRoleBySiteIdList -> UserRoleDao.DeleteUserRoles (UserService.DeleteUserRoles)
+--   adminUser_DeleteUserList -> UserDao.DeleteAllUsersWithoutRoles (UserService.DeleteAllUsersWithoutRoles)
+--   adminUser_DeleteAspnetMembershipList -> UserDao.DeleteAllAspNetMembershipsWithoutAdminUser (UserService)
+--   adminUser_DeleteAspnetUserList -> UserDao.DeleteAllAspNetUsersWithoutAdminUser (UserService)
+--   adminSearch_DeleteContentTextBySiteIdList -> ContentTextDao.DeleteContentTextList (SearchService.DeleteContentTextList)
+--   adminProduct_DeleteVendorParameterBySiteIdList -> VendorParameterDao.DeleteVendorParameters (ProductService.DeleteVendorParameters)
+--   adminProduct_DeleteVendorCurrencyLocationsBySiteIdList -> VendorCurrencyLocationDao.DeleteVendorCurrencyLocationBySiteId (ProductService.DeleteVendorCurrencyLocationBySiteIdList)
+--   publicProduct_GetVendorList -> VendorDao.GetVendorsBySiteId (ProductService.GetVendorsBySiteId: DeleteVendorCurrencyLocationBySiteIdList)
+--   adminProduct_GetVendorCurrencyLocationsByVendorId -> VendorCurrencyLocationDao.GetVendorCurrencyLocationsByVendorId (same, for each vendor of the site)
+--   adminProduct_DeleteVendorSettingsTemplateCurrenciesBySiteId -> VendorSettingTemplateCurrencyDao.DeleteVendorSettingsTemplateCurrencyLocationBySiteId (ProductService)
+--   adminProduct_DeleteVendorOfficeSetupBySiteId -> VendorOfficeSetupDao.DeleteVendorOfficeSetupsBySiteId (ProductService)
+--   adminProduct_DeleteVendorSettingsTemplatesBySiteId -> VendorSettingsTemplateDao.DeleteVendorSettingsTemplatesBySiteId (ProductService)
+--   adminProduct_DeleteVendorBySiteIdList -> VendorDao.DeleteVendors (ProductService.DeleteVendors)
+--   adminAction_DeleteActionBySiteId -> ActionDao.DeleteActionsBySiteId (LeadService.DeleteActionsBySiteId)
+--   adminPlatform_DeleteUrlList -> UrlDao.DeleteUrlList (UrlService.DeleteUrlList)
+--   adminProduct_DeleteCompressionGroupBySiteIdList -> ProductCompressionGroupDao.DeleteCompressionGroupBySiteId (ProductService.DeleteCompressionGroupBySiteId)
+--   adminProduct_DeleteSiteParameterBySiteIdList -> SiteParameterDao.DeleteSiteParameters (SiteService.DeleteSiteParameters)
+--   adminPlatform_DeleteHttpAliasBySiteIdList -> HttpAliasDao.DeleteHttpAliasList (SiteService.DeleteHttpAliasList)
+--   adminPlatform_DeleteMenuActionListBySiteId -> MenuActionDao.DeleteMenuActionsBySiteId (SiteService.DeleteMenuActionsBySiteId)
+--   adminPlatform_DeleteSite -> SiteDao.DeleteById (SiteService.DeleteSite)
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS adminPage_DeleteContentMetadataPageBySiteId //
+CREATE PROCEDURE adminPage_DeleteContentMetadataPageBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminAction_DeleteActionContentBySiteId //
+CREATE PROCEDURE adminAction_DeleteActionContentBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminActionUrl_DeleteActionUrlBySiteId //
+CREATE PROCEDURE adminActionUrl_DeleteActionUrlBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminLocation_DeleteContentLocationBySiteIdList //
+CREATE PROCEDURE adminLocation_DeleteContentLocationBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductVendorPriceBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductVendorPriceBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pr FROM product_vendor_price pr JOIN product_to_vendor pv ON pv.id = pr.product_to_vendor_id
+    JOIN product p ON p.id = pv.product_id WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductVendorBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductVendorBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pv FROM product_to_vendor pv JOIN product p ON p.id = pv.product_id WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductCategoryBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductCategoryBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pc FROM product_to_category pc JOIN product p ON p.id = pc.product_id WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductToProductBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductToProductBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pp FROM product_to_product pp JOIN product p ON p.id = pp.parent_product_id WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeletePublicUserFieldOptionBySiteIdList //
+CREATE PROCEDURE adminUser_DeletePublicUserFieldOptionBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS publicUser_DeletePublicUserFieldBySiteIdList //
+CREATE PROCEDURE publicUser_DeletePublicUserFieldBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteContentRelevancyBySiteId //
+CREATE PROCEDURE adminSearch_DeleteContentRelevancyBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteProductCompletenessBySiteId //
+CREATE PROCEDURE adminSearch_DeleteProductCompletenessBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteSearchAspectContentsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteSearchAspectContentsBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteSearchAspectsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteSearchAspectsBySiteId(IN siteId INT)
+BEGIN
+    DELETE sa FROM category_search_aspect sa JOIN category c ON c.id = sa.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteProductSearchOptionsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteProductSearchOptionsBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteCategorySearchGroupSearchOptionsBySiteIdList //
+CREATE PROCEDURE adminSearch_DeleteCategorySearchGroupSearchOptionsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+-- adminSearch_DeleteGuidedBrowseSearchGroupSearchOptionsBySiteIdList
+DROP PROCEDURE IF EXISTS adminSearch_DeleteGuidedBrowseSearchGroupSearchOptionsB_bd3cf498 //
+CREATE PROCEDURE adminSearch_DeleteGuidedBrowseSearchGroupSearchOptionsB_bd3cf498(IN siteId INT)
+BEGIN
+    DELETE so FROM guided_browse_search_group_search_option so
+    JOIN guided_browse_search_group gs ON gs.id = so.guided_browse_to_search_group_id
+    JOIN guided_browse g ON g.id = gs.guided_browse_id JOIN category c ON c.id = g.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteGuidedBrowseSearchGroupsBySiteIdList //
+CREATE PROCEDURE adminSearch_DeleteGuidedBrowseSearchGroupsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE gs FROM guided_browse_search_group gs JOIN guided_browse g ON g.id = gs.guided_browse_id
+    JOIN category c ON c.id = g.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteGuidedBrowsesBySiteIdList //
+CREATE PROCEDURE adminSearch_DeleteGuidedBrowsesBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE g FROM guided_browse g JOIN category c ON c.id = g.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteFixedGuidedBrowsePermutationBySiteIdList //
+CREATE PROCEDURE adminSearch_DeleteFixedGuidedBrowsePermutationBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteFixedGuidedBrowsesBySiteIdList //
+CREATE PROCEDURE adminSearch_DeleteFixedGuidedBrowsesBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE g FROM fixed_guided_browse g JOIN category c ON c.id = g.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteCategorySearchGroupsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteCategorySearchGroupsBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteSearchOptionToSearchOptionsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteSearchOptionToSearchOptionsBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteSearchOptionsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteSearchOptionsBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearchCategory_DeleteSearchGroupsBySiteId //
+CREATE PROCEDURE adminSearchCategory_DeleteSearchGroupsBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS publicSearchCategory_GetSearchGroupsBySiteIdList //
+CREATE PROCEDURE publicSearchCategory_GetSearchGroupsBySiteIdList(IN siteId INT, OUT totalCount INT)
+BEGIN
+    SET totalCount = 0;
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteSearchContentStatusBySiteId //
+CREATE PROCEDURE adminSearch_DeleteSearchContentStatusBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductMultimediaItemSettingBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductMultimediaItemSettingBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductMultimediaItemBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductMultimediaItemBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminExhibition_DeleteExhibitionVendorSpecialBySiteIdList //
+CREATE PROCEDURE adminExhibition_DeleteExhibitionVendorSpecialBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+-- adminExhibition_DeleteExhibitionCategoryToExhibitionVendorBySiteIdList
+DROP PROCEDURE IF EXISTS adminExhibition_DeleteExhibitionCategoryToExhibitionVen_7961a409 //
+CREATE PROCEDURE adminExhibition_DeleteExhibitionCategoryToExhibitionVen_7961a409(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminExhibition_DeleteExhibitionVendorBySiteIdList //
+CREATE PROCEDURE adminExhibition_DeleteExhibitionVendorBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminExhibition_DeleteExhibitionCategoryBySiteIdList //
+CREATE PROCEDURE adminExhibition_DeleteExhibitionCategoryBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminExhibition_DeleteExhibitionBySiteIdList //
+CREATE PROCEDURE adminExhibition_DeleteExhibitionBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE e FROM exhibition e WHERE e.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteEmailTemplatePaneBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteEmailTemplatePaneBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignTypeEmailTemplateBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignTypeEmailTemplateBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignTypeContentGroupBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignTypeContentGroupBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteBulkEmailTypeFieldBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteBulkEmailTypeFieldBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteBulkEmailListBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteBulkEmailListBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteSegmentAdditionalEmailsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteSegmentAdditionalEmailsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteSegmentConditionsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteSegmentConditionsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteSegmentFieldsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteSegmentFieldsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteSegmentsBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteSegmentsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_DeleteRegionLocationsBySiteId //
+CREATE PROCEDURE adminRegion_DeleteRegionLocationsBySiteId(IN siteId INT)
+BEGIN
+    DELETE rl FROM region_location rl JOIN region r ON r.id = rl.region_id WHERE r.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminRegion_DeleteRegionsBySiteId //
+CREATE PROCEDURE adminRegion_DeleteRegionsBySiteId(IN siteId INT)
+BEGIN
+    DELETE r FROM region r WHERE r.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteEmailTemplateBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteEmailTemplateBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteCampaignTypeBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteCampaignTypeBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE t FROM campaign_type t WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminBulkEmail_DeleteBulkEmailTypeBySiteIdList //
+CREATE PROCEDURE adminBulkEmail_DeleteBulkEmailTypeBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleCustomPropertyBySite //
+CREATE PROCEDURE adminArticle_DeleteArticleCustomPropertyBySite(IN siteId INT)
+BEGIN
+    DELETE cp FROM article_custom_property cp JOIN article a ON a.id = cp.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteCustomPropertyBySite //
+CREATE PROCEDURE adminPlatform_DeleteCustomPropertyBySite(IN siteId INT)
+BEGIN
+    DELETE p FROM custom_property p WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleParameterBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleParameterBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleRatingBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleRatingBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleResourceAttributeBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleResourceAttributeBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE ra FROM article_resource_attribute ra JOIN article_resource r ON r.id = ra.article_resource_id
+    JOIN article_section s ON s.id = r.article_section_id JOIN article a ON a.id = s.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleResourceSettingBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleResourceSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE rs FROM article_resource_setting rs JOIN article_resource r ON r.id = rs.template_article_resource_id
+    JOIN article_section s ON s.id = r.article_section_id JOIN article a ON a.id = s.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleResourceBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleResourceBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE r FROM article_resource r JOIN article_section s ON s.id = r.article_section_id
+    JOIN article a ON a.id = s.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleSectionSettingsBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleSectionSettingsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE ss FROM article_section_setting ss JOIN article_section s ON s.id = ss.template_article_section_id
+    JOIN article a ON a.id = s.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleSettingsBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleSettingsBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE st FROM article_setting st JOIN article a ON a.id = st.template_article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleToAuthorBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleToAuthorBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE aa FROM article_author aa JOIN article a ON a.id = aa.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteAuthorBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteAuthorBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE au FROM author au WHERE au.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleSectionBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleSectionBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM article_section s JOIN article a ON a.id = s.article_id WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE a FROM article a WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleTypeParameterBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleTypeParameterBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminArticle_DeleteArticleTypeBySiteIdList //
+CREATE PROCEDURE adminArticle_DeleteArticleTypeBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE t FROM article_type t WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCompressionGroupToProductBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteCompressionGroupToProductBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductUrlBySiteId //
+CREATE PROCEDURE adminProduct_DeleteProductUrlBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteSpecificationBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteSpecificationBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteContentSpecificationTypeBySiteId //
+CREATE PROCEDURE adminProduct_DeleteContentSpecificationTypeBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCategorySpecificationTypeBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteCategorySpecificationTypeBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteSpecificationTypeBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteSpecificationTypeBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE t FROM specification_type t WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductParameterBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductParameterBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteProductBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteProductBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE p FROM product p WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadDeployDataBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadDeployDataBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE d FROM lead_deploy_data d WHERE d.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminLead_DeleteLeadDeployScheduleBySiteIdList //
+CREATE PROCEDURE adminLead_DeleteLeadDeployScheduleBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE s FROM lead_deploy_schedule s WHERE s.siteId = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteModuleInstanceSettingBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteModuleInstanceSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE ms FROM module_instance_setting ms JOIN module_instance mi ON mi.id = ms.module_instance_id WHERE mi.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeletePageCommonModuleInstanceBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeletePageCommonModuleInstanceBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pc FROM page_common_module_instance pc JOIN page p ON p.id = pc.page_id WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteModuleInstanceBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteModuleInstanceBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE mi FROM module_instance mi WHERE mi.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteFixedUrlSettingBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteFixedUrlSettingBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE fs FROM fixed_url_setting fs WHERE fs.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeletePageTypeBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeletePageTypeBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteFixedUrlBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteFixedUrlBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE f FROM fixed_url f WHERE f.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeletePageParameterBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeletePageParameterBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pp FROM page_parameter pp JOIN page p ON p.id = pp.page_id WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeletePageBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeletePageBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE p FROM page p WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCategoryVendorBySiteId //
+CREATE PROCEDURE adminProduct_DeleteCategoryVendorBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCategoryBranchBySiteId //
+CREATE PROCEDURE adminProduct_DeleteCategoryBranchBySiteId(IN siteId INT)
+BEGIN
+    DELETE b FROM category_branch b JOIN category c ON c.id = b.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCategoryParameterBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteCategoryParameterBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE cp FROM category_parameter cp JOIN category c ON c.id = cp.category_id WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorSettingsTemplateCategoryBySiteId //
+CREATE PROCEDURE adminProduct_DeleteVendorSettingsTemplateCategoryBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_TruncateCategoryProductCountContributions //
+CREATE PROCEDURE adminProduct_TruncateCategoryProductCountContributions()
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCategoryBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteCategoryBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM category c WHERE c.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteContactAddressBySiteIdList //
+CREATE PROCEDURE adminContact_DeleteContactAddressBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteContactEmailBySiteIdList //
+CREATE PROCEDURE adminContact_DeleteContactEmailBySiteIdList(IN siteId INT)
+BEGIN
+    -- the contacts of the site's vendors (contact entity type 2, ContactEntityType.Vendor)
+    DELETE ce FROM contact_email ce JOIN contact c ON c.id = ce.contact_id
+    JOIN vendor v ON v.id = c.contact_entity_id WHERE c.contact_entity_type_id = 2 AND v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteContactPhoneBySiteIdList //
+CREATE PROCEDURE adminContact_DeleteContactPhoneBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteContactWebsiteBySiteIdList //
+CREATE PROCEDURE adminContact_DeleteContactWebsiteBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteContactBySiteIdList //
+CREATE PROCEDURE adminContact_DeleteContactBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE c FROM contact c JOIN vendor v ON v.id = c.contact_entity_id WHERE c.contact_entity_type_id = 2 AND v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteAddressList //
+CREATE PROCEDURE adminContact_DeleteAddressList()
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeleteEmailList //
+CREATE PROCEDURE adminContact_DeleteEmailList()
+BEGIN
+    -- every site's e-mail addresses that no contact refers to any more
+    DELETE e FROM email e WHERE NOT EXISTS (SELECT 1 FROM contact_email ce WHERE ce.contact_email_id = e.id);
+END //
+
+DROP PROCEDURE IF EXISTS adminContact_DeletePhonesList //
+CREATE PROCEDURE adminContact_DeletePhonesList()
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_DeleteForumThreadPostBySiteIdList //
+CREATE PROCEDURE adminForum_DeleteForumThreadPostBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_DeleteUserForumThreadBySiteIdList //
+CREATE PROCEDURE adminForum_DeleteUserForumThreadBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_DeleteForumThreadBySiteIdList //
+CREATE PROCEDURE adminForum_DeleteForumThreadBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminForum_DeleteForumTopicBySiteIdList //
+CREATE PROCEDURE adminForum_DeleteForumTopicBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeletePublicUserNicknameBySiteIdList //
+CREATE PROCEDURE adminUser_DeletePublicUserNicknameBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeletePublicUserProfileBySiteIdList //
+CREATE PROCEDURE adminUser_DeletePublicUserProfileBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE pp FROM public_user_profile pp JOIN public_user u ON u.id = pp.public_user_id WHERE u.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeletePublicUserLoginBySiteIdList //
+CREATE PROCEDURE adminUser_DeletePublicUserLoginBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeletePublicUserBySiteIdList //
+CREATE PROCEDURE adminUser_DeletePublicUserBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE u FROM public_user u WHERE u.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeleteUserRoleBySiteIdList //
+CREATE PROCEDURE adminUser_DeleteUserRoleBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE r FROM user_role r WHERE r.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeleteUserList //
+CREATE PROCEDURE adminUser_DeleteUserList()
+BEGIN
+    -- every admin user left without a role; a super user holds no role and stays
+    DELETE u FROM admin_user u
+    WHERE u.is_supper_user = 0 AND NOT EXISTS (SELECT 1 FROM user_role r WHERE r.user_id = u.id);
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeleteAspnetMembershipList //
+CREATE PROCEDURE adminUser_DeleteAspnetMembershipList()
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminUser_DeleteAspnetUserList //
+CREATE PROCEDURE adminUser_DeleteAspnetUserList()
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminSearch_DeleteContentTextBySiteIdList //
+CREATE PROCEDURE adminSearch_DeleteContentTextBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE t FROM content_text t WHERE t.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorParameterBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteVendorParameterBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE vp FROM vendor_parameter vp JOIN vendor v ON v.id = vp.vendor_id WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorCurrencyLocationsBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteVendorCurrencyLocationsBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS publicProduct_GetVendorList //
+CREATE PROCEDURE publicProduct_GetVendorList(IN siteId INT, IN sortBy VARCHAR(100))
+BEGIN
+    SELECT v.* FROM vendor v WHERE v.site_id = siteId
+    ORDER BY CASE WHEN sortBy = 'vendor_name' THEN v.vendor_name END, v.id;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_GetVendorCurrencyLocationsByVendorId //
+CREATE PROCEDURE adminProduct_GetVendorCurrencyLocationsByVendorId(IN vendorId INT)
+BEGIN
+    -- no table of the schema holds vendor currency locations yet: no rows
+    SELECT NULL AS id FROM DUAL WHERE FALSE;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorSettingsTemplateCurrenciesBySiteId //
+CREATE PROCEDURE adminProduct_DeleteVendorSettingsTemplateCurrenciesBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorOfficeSetupBySiteId //
+CREATE PROCEDURE adminProduct_DeleteVendorOfficeSetupBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorSettingsTemplatesBySiteId //
+CREATE PROCEDURE adminProduct_DeleteVendorSettingsTemplatesBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteVendorBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteVendorBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE v FROM vendor v WHERE v.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminAction_DeleteActionBySiteId //
+CREATE PROCEDURE adminAction_DeleteActionBySiteId(IN siteId INT)
+BEGIN
+    DELETE a FROM action a WHERE a.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteUrlList //
+CREATE PROCEDURE adminPlatform_DeleteUrlList()
+BEGIN
+    -- every site's urls that no row of the schema refers to any more
+    DELETE u FROM url u
+    WHERE NOT EXISTS (SELECT 1 FROM category c WHERE c.url_id = u.id)
+      AND NOT EXISTS (SELECT 1 FROM article a WHERE a.external_url_id = u.id)
+      AND NOT EXISTS (SELECT 1 FROM advertisement_slot s WHERE s.url_id = u.id)
+      AND NOT EXISTS (SELECT 1 FROM page_click_through t WHERE t.url_id = u.id);
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteCompressionGroupBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteCompressionGroupBySiteIdList(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminProduct_DeleteSiteParameterBySiteIdList //
+CREATE PROCEDURE adminProduct_DeleteSiteParameterBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE p FROM site_parameter p WHERE p.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteHttpAliasBySiteIdList //
+CREATE PROCEDURE adminPlatform_DeleteHttpAliasBySiteIdList(IN siteId INT)
+BEGIN
+    DELETE h FROM http_alias h WHERE h.site_id = siteId;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteMenuActionListBySiteId //
+CREATE PROCEDURE adminPlatform_DeleteMenuActionListBySiteId(IN siteId INT)
+BEGIN
+    -- no table of the schema holds these rows yet: nothing to delete
+    DO 0;
+END //
+
+DROP PROCEDURE IF EXISTS adminPlatform_DeleteSite //
+CREATE PROCEDURE adminPlatform_DeleteSite(IN id INT)
+BEGIN
+    DELETE s FROM site s WHERE s.id = id;
+END //
+
+DELIMITER ;

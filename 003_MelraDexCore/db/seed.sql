@@ -767,3 +767,41 @@ INSERT INTO campaign_log (id, campaign_id, event, severity, status, message, tim
     (10001, 10001, 'Created', 'INFO', 1, 'Created', '2026-01-01 00:00:00');
 INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
     (10001, 10001, 18, 10001, 10001, 6, 1);
+
+-- ==== Site delete (helper h11) ====
+-- Site 11000, to be deleted by SiteDeleteTransaction: its alias, parameter, two pages with their fixed URLs and a module,
+-- a category with a parameter, a product in it, a vendor with a parameter, an article with a section, and content metadata.
+INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES
+    (11000, 'Delete demo', 11000, 'Default', 'deletedemo', 1, 0, 1);
+INSERT INTO http_alias (id, site_id, http_alias_name, is_primary) VALUES
+    (11000, 11000, 'delete.localhost:8080', 1);
+INSERT INTO site_parameter (id, site_id, parameter_type_id, site_parameter_value) VALUES
+    (11000, 11000, 88, 'False');
+INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
+    (11000, 11000, 'Home', 'Delete demo', 'Default', 1, 1, 0, 'Home'),
+    (11001, 11000, 'PageNotFoundError', 'Page not found', 'Default', 90, 0, 1, '');
+INSERT INTO fixed_url (id, fixed_url, site_id, page_id, content_type_id, content_id) VALUES
+    (11000, '/delete-demo-home/', 11000, 11000, 7, 11000),
+    (11001, '/delete-demo-page-not-found/', 11000, 11001, 7, 11001);
+INSERT INTO module_instance (id, site_id, page_id, module_id, title, pane, sort_order, parent_module_instance_id) VALUES
+    (11000, 11000, 11000, 1, 'Welcome', 'ContentPane', 1, NULL);
+INSERT INTO category (id, site_id, category_name) VALUES
+    (11000, 11000, 'Delete demo pumps');
+INSERT INTO category_parameter (id, category_id, parameter_type_id, category_parameter_value) VALUES
+    (11000, 11000, 1, 'x');
+INSERT INTO vendor (id, site_id, vendor_name, internal_name, description) VALUES
+    (11000, 11000, 'Delete demo vendor', 'deletedemovendor', '');
+INSERT INTO vendor_parameter (id, vendor_id, parameter_type_id, vendor_parameter_value) VALUES
+    (11000, 11000, 209, 'False');
+INSERT INTO product (id, site_id, product_Name, catalog_number, product_type, status) VALUES
+    (11000, 11000, 'Delete demo pump', 'DD-1', 1, 1);
+INSERT INTO product_to_category (id, product_id, category_id) VALUES
+    (11000, 11000, 11000);
+INSERT INTO product_to_vendor (id, product_id, vendor_id, is_manufacturer, is_seller) VALUES
+    (11000, 11000, 11000, 1, 1);
+INSERT INTO article (id, site_id, article_type_id, article_title, published, date_published) VALUES
+    (11000, 11000, 1, 'Delete demo news', 1, '2026-01-01 00:00:00');
+INSERT INTO article_section (id, article_id, section_title, page_number, sort_order, section_name) VALUES
+    (11000, 11000, 'Body', 1, 1, 'Body');
+INSERT INTO content_metadata (id, site_id, content_type_id, content_id, keywords, title_tag, description) VALUES
+    (11000, 11000, 7, 11000, 'delete', 'Delete demo', '');
