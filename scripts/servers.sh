@@ -24,7 +24,7 @@ if [ -n "$missing" ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
 fi
 redis-cli -p 6379 ping >/dev/null 2>&1 || redis-server --daemonize yes --dir /tmp --bind 127.0.0.1 --port 6379 >/dev/null
-pgrep -x memcached >/dev/null || memcached -u root -d -l 127.0.0.1 -p 11211
+(exec 3<>/dev/tcp/127.0.0.1/11211) 2>/dev/null || memcached -u root -d -l 127.0.0.1 -p 11211
 if ! rabbitmqctl -q status >/dev/null 2>&1; then
   (rabbitmq-server >/tmp/rabbitmq-server.log 2>&1 &)
   rabbitmqctl -q await_startup --timeout 120 >/dev/null 2>&1 || { sleep 10; rabbitmqctl -q await_startup --timeout 60; }
