@@ -5,7 +5,9 @@ set -u
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 scripts/servers.sh start
-scripts/db.sh start >/dev/null
+# the tests read the seed as it stands: the database is loaded afresh, and the DAO results cached in Redis are dropped
+scripts/db.sh reset >/dev/null
+redis-cli -p 6379 flushall >/dev/null
 log=$(mktemp)
 # built in parallel, then one test project after another: several of them use the same database and sites
 dotnet build MelraDex.sln 2>&1 | tee "$log" | grep -E " error |Build succeeded" | sort -u
