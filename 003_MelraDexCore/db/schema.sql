@@ -956,7 +956,7 @@ END //
 
 DELIMITER ;
 
--- ==== Public site: product, category, article, vendor and browse URLs (helper h1) ====
+-- ==== Public site: product, category, article, vendor and browse URLs ====
 -- Procedures: procedure -> DAO method (service method: handler) -> job
 --   (jobs of this section: 1 product fixed URL, disabled/archived product, 301 to the parent; 2 category,
 --    article and vendor fixed URLs; 3 fixed guided browse, guided browse, compare, parameterised fixed URL;
@@ -1476,7 +1476,7 @@ END //
 
 DELIMITER ;
 
--- ==== Public site access gates, sign-in link, visitor data and spider management (helper h2) ====
+-- ==== Public site access gates, sign-in link, visitor data and spider management ====
 -- Procedures: procedure -> DAO method (service method) -> job
 --   (jobs: 1 password-protected fixed URL, 2 behind lead, 3 behind login, 4 e-mailed sign-in link,
 --    5 visitor country, 6 spider management; 1, 4 and 5 use only procedures above)
@@ -1556,7 +1556,7 @@ END //
 
 DELIMITER ;
 
--- ==== scheduled lead delivery and category leads (helper h3) ====
+-- ==== scheduled lead delivery and category leads ====
 -- procedure -> DAO method (service method) -> job
 --   publicLead_GetLeadDeployScheduleList      -> LeadDeployScheduleDao.GetLeadSchedules() (LeadService.GetLeadDeploySchedules:
 --                                                LeadScheduler, started by the admin site's Global.asax)           -> scheduled lead delivery
@@ -1621,14 +1621,13 @@ END //
 
 DELIMITER ;
 
--- ==== Core: articles, article rendering, archive/restore, content, categories and tags (helper h6) ====
+-- ==== Core: articles, article rendering, archive/restore, content, categories and tags ====
 -- Issue 16, purposes 1-5. Procedures: procedure -> DAO method (service method) -> job
 --   (jobs: 1 manage articles, 2 render an article's sections, 3 archive and restore content,
 --    4 content associations, metadata and ratings, 5 categories, sub-homes, tags and taxonomy)
 --   (the tables article, article_type, content_to_content, archived_product, content_metadata, category,
---    category_parameter and sub_home, and the procedures marked "also h1", are the same text as in h1's section, so
---    that either section alone runs its flows; article gets one more column here, archivable)
---   publicArticle_GetArticleDetail (also h1)   -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
+--    category_parameter and sub_home are in the public-site section above; article gets one more column here, archivable)
+--   publicArticle_GetArticleDetail   -> ArticleDao.GetById (ArticleService.GetArticle)                              -> 1, 2
 --   adminArticle_AddArticle, adminArticle_UpdateArticle -> ArticleDao.Save (SaveArticleInformation, CloneArticle)          -> 1
 --   adminArticle_UpdateArticleArchiveStatus    -> ArticleDao.UpdateArticleArchiveStatus (ArticleService.SaveArticle)         -> 1
 --   adminArticle_AddArticleCustomProperty      -> ArticleCustomPropertyDao.Save (SaveArticleInformation, CloneArticle)        -> 1
@@ -1647,10 +1646,10 @@ DELIMITER ;
 --   publicArticle_GetAuthorsByArticleId        -> AuthorDao.GetAuthorsByArticle (CloneArticle)                               -> 1
 --   adminArticle_GetAuthorsByArticleId         -> ArticleAuthorDao.GetArticleAuthors (ArticleService.SaveArticle, 12 arguments) -> 1
 --   adminArticle_AddArticleToAuthor            -> ArticleAuthorDao.Save (same)                                               -> 1
---   publicArticle_GetArticleTypeDetail (also h1) -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
+--   publicArticle_GetArticleTypeDetail -> ArticleTypeDao.GetById (ArticleService.GetArticleType)                     -> 1
 --   adminRegion_GetDefaultRegionDetail         -> RegionDao.GetDefaultRegion (LocationService.GetDefaultRegion)              -> 1
 --   publicTag_GetContentTagByContentTypeContentIdDetail -> ContentTagDao.GetContentTag (TagService.GetTagInformation)      -> 1, 5
---   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (also h1; publicPlatform_GetContentToContentByContentTypes-
+--   publicPlatform_GetContentToContentByContentTypesAssocia_b0564420 (publicPlatform_GetContentToContentByContentTypes-
 --                                                 AssociatedContentId, shortened as the EntLib stand-in calls names over 64 characters)
 --                                              -> ContentToContentDao.GetContentToContentByContentTypesAssociatedContentId
 --                                                 (ArticleCacheHandler on every ArticleDao.Save)                             -> 1, 3
@@ -1664,9 +1663,9 @@ DELIMITER ;
 --   adminArticle_AddArticleSectionWithIdentity -> ArticleSectionDao.SaveArticleSectionWithIdentity (same)                   -> 3
 --   adminPlatform_RestoreContentToContent      -> ContentToContentDao.RestoreContentToContent (same)                        -> 3
 --   adminArchivedArticle_RemoveRestoredArticle -> ArchivedArticleDao.RemoveRestoredArticle (ArchivedArticleService, same)    -> 3
---   adminArchivedProduct_GetArchivedProductByProductId (also h1) -> ArchivedProductDao.GetArchivedProductByProductId
+--   adminArchivedProduct_GetArchivedProductByProductId -> ArchivedProductDao.GetArchivedProductByProductId
 --                                                 (ArchivedProductService.GetArchivedProductByProductId)                    -> 3
---   publicPlatform_GetContentToContentByContentTypes (also h1) -> ContentToContentDao.GetContentToContentByContentTypes
+--   publicPlatform_GetContentToContentByContentTypes -> ContentToContentDao.GetContentToContentByContentTypes
 --                                                 (ContentService.GetContentToContentByContentTypes)                        -> 3, 4
 --   adminPlatform_AddContentToContent          -> ContentToContentDao.Save (ContentService.SaveContentToContent)            -> 4
 --   adminProduct_UpdateProductContentModifiedStatus -> ProductDao.UpdateProductContentModifiedStatus (same, a product end) -> 4
@@ -1680,13 +1679,13 @@ DELIMITER ;
 --                                                 (AssociationService.DeleteAssociationsBySiteId)                           -> 4
 --   adminPlatform_DeleteContentToContentBySiteIdList -> ContentToContentDao.DeleteContentToContent(siteId) (same)           -> 4
 --   adminProduct_AddCategory                   -> CategoryDao.Save (CategoryService.SaveCategoryInformation)                -> 5
---   publicProduct_GetCategoryDetail (also h1)  -> CategoryDao.GetById (CategoryService.GetById, SaveCategoryInformation: the parent) -> 5
+--   publicProduct_GetCategoryDetail  -> CategoryDao.GetById (CategoryService.GetById, SaveCategoryInformation: the parent) -> 5
 --   adminProduct_AddCategoryBranch             -> CategoryBranchDao.Save (SaveCategoryInformation: the branch to the parent) -> 5
 --   adminProduct_AddCategoryParameter          -> CategoryParameterDao.Save (SaveCategoryInformation)                       -> 5
---   publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016 (also h1; publicProduct_GetCategoryParameterByCategoryId-
+--   publicProduct_GetCategoryParameterByCategoryIdParameter_f754f016 (publicProduct_GetCategoryParameterByCategoryId-
 --                                                 ParameterTypeDetail) -> CategoryParameterDao.GetCategoryParameter
 --                                                 (CategoryService.GetCategoryParameter)                                    -> 5
---   publicSubHome_GetEnabledSubHomeBySiteIdList (also h1) -> SubHomeDao.GetEnabledSubHomesBySiteId
+--   publicSubHome_GetEnabledSubHomeBySiteIdList -> SubHomeDao.GetEnabledSubHomesBySiteId
 --                                                 (CategoryService.GetEnabledSubHomesBySiteId)                              -> 5
 --   publicTag_AddContentTag                    -> ContentTagDao.Save (TagService.AddTagInformation)                         -> 5
 --   publicTag_AddTag                           -> TagDao.Save (same)                                                        -> 5
@@ -2384,7 +2383,7 @@ END //
 
 DELIMITER ;
 
--- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler (helper h9) ====
+-- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler ====
 -- Procedures: procedure -> DAO method (service method) -> job
 --   (jobs, issue 18: 1 users and roles, 2 application settings, 3 set up a site, 4 locations, 8 scheduler and tasks)
 --   adminUser_AddUser / adminUser_UpdateUser   -> UserDao.Save (UserService.SaveUser)                                -> 1
@@ -3019,7 +3018,7 @@ END //
 
 DELIMITER ;
 
--- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics (helper h7) ====
+-- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics ====
 -- Procedures: procedure -> DAO method (service method) -> job (issue 16 purposes: 6 guided browse and search
 -- options, 7 SQL site search, 8 forums, 9 exhibitions, 10 advertisements, 11 analytics)
 --   adminSearchCategory_AddSearchOption        -> SearchOptionDao.Save (SearchCategoryService.SaveSearchOption)             -> 6
@@ -3076,9 +3075,6 @@ DELIMITER ;
 --   publicAnalytics_GetPageClickThroughListByDateRangeByVendor -> PageClickThroughDao (AnalyticsService
 --                                                 .GetPageClickThroughListByVendorAndDateRange: reads them back)              -> 11
 
--- as h1 writes it
--- as h1 writes it
--- as h1 writes it
 DELIMITER //
 
 -- Search options and guided browse (6) ---------------------------------------------------------------
@@ -3163,7 +3159,6 @@ END //
 
 DELIMITER ;
 
--- as h8 writes it
 CREATE TABLE IF NOT EXISTS url (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -3419,8 +3414,7 @@ END //
 
 DELIMITER ;
 
--- category: as h1 writes it
--- category tree: category_id is the parent, sub_category_id the child (as h8 writes it); a row is a CategoryBranch
+-- category tree: category_id is the parent, sub_category_id the child; a row is a CategoryBranch
 CREATE TABLE IF NOT EXISTS category_parent (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -3438,8 +3432,7 @@ ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS hidden TINYINT(1) NOT NULL 
 ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS sort_order INT NOT NULL DEFAULT 0;
 ALTER TABLE category_parent ADD COLUMN IF NOT EXISTS jump_page_display_name VARCHAR(255) NOT NULL DEFAULT '';
 
--- ProductCategory: a product in a category (as h8 writes it)
--- ProductVendor: a vendor (manufacturer or seller) of a product (as h8 writes it)
+-- ProductVendor: a vendor (manufacturer or seller) of a product
 CREATE TABLE IF NOT EXISTS product_to_vendor (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -3455,7 +3448,6 @@ CREATE TABLE IF NOT EXISTS product_to_vendor (
     KEY ix_product_to_vendor_vendor (vendor_id)
 );
 
--- as h8 writes it
 CREATE TABLE IF NOT EXISTS product_vendor_price (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
@@ -3471,7 +3463,6 @@ CREATE TABLE IF NOT EXISTS product_vendor_price (
     KEY ix_product_vendor_price_product_to_vendor (product_to_vendor_id)
 );
 
--- as h6 writes it
 -- the searchable text of a content item (ContentText); searched with MariaDB's full-text index where SQL Server
 -- has its own
 CREATE TABLE IF NOT EXISTS content_text (
@@ -3595,7 +3586,7 @@ END //
 
 DELIMITER ;
 
--- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
+-- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset ====
 -- procedure -> DAO method (service method) -> job
 --   (jobs: 5 lead capture, 6 e-mail through SMTP/SES, 7 bulk e-mail campaigns, 9 data reset and site delete;
 --    6 (EmailService.SendMail, EmailRegisteredUser, EmailResetPassword, SendLeadConfirmationEmail) needs no more
@@ -4288,7 +4279,7 @@ END //
 
 DELIMITER ;
 
--- ==== Products and vendors, Excel import and exports, bulk updates, product sync (helper h8) ====
+-- ==== Products and vendors, Excel import and exports, bulk updates, product sync ====
 -- Procedures: procedure -> DAO method (service method) -> job
 --   (jobs: 1 product catalogue, 2 products from Excel, 3 Excel exports and reports, 4 sponsored-product bulk
 --    update, 5 product sync and Rapid jobs; a name over 64 characters is created under the shortened name that
@@ -4462,7 +4453,6 @@ CREATE TABLE IF NOT EXISTS contact_website (
 );
 
 -- category tree: category_id is the parent, sub_category_id the child
--- ProductCategory: a product in a category
 -- ProductVendor: a vendor (manufacturer or seller) of a product
 CREATE TABLE IF NOT EXISTS vendor_settings_template (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -5692,11 +5682,11 @@ END //
 
 DELIMITER ;
 
--- ==== Site delete (helper h11) ====
+-- ==== Site delete ====
 -- procedure -> DAO method (service method) -> job; all reached by SiteDeleteTransaction.Execute (job 9), in its order.
 -- Its other procedures are in the sections above (tags, advertisements, content-to-content, leads, fields, campaigns,
 -- schedules, scheduler, analytics, article comments, legacy fixed urls, files, content metadata, search options by group).
--- A procedure whose rows no table of the schema holds yet is "DO 0" (h10's rule); a name over 64 characters is
+-- A procedure whose rows no table of the schema holds yet is "DO 0", as in the data-reset section; a name over 64 characters is
 -- created as GenericDatabase calls it (LEFT(n, 55), '_', LEFT(MD5(n), 8)).
 --   adminPage_DeleteContentMetadataPageBySiteId -> ContentMetadataPageDao.DeleteContentMetadataPageListBySiteId (PageService.DeleteContentMetadataPagesBySiteId)
 --   adminAction_DeleteActionContentBySiteId -> ActionContentDao.DeleteActionContentBySiteId (LeadService.DeleteActionContentBySiteId)

@@ -200,7 +200,7 @@ INSERT INTO lead_field_option (lead_field_id, field_option_id) VALUES
     (2, 1),
     (2, 2);
 
--- ==== Public site: product, category, article, vendor and browse URLs (helper h1) ====
+-- ==== Public site: product, category, article, vendor and browse URLs ====
 -- Content of the demo site (1) that the rewriter's handlers turn into pages, each with a fixed URL:
 --   /products/centrifuge-x200/   product 1001 -> ProductDetail (pageid, pid)
 --   /products/rotor-r5/          product 1002, no detail page: 301 to its parent 1001's URL
@@ -320,7 +320,7 @@ INSERT INTO sub_home (id, site_id, category_id, name, display_name, subhome_orde
     (1001, 1, 1001, 'labs', 'Labs', 1, 1),
     (1002, 1, 1001, 'archive', 'Archive', 2, 0);
 
--- ==== Public site access gates, sign-in link, visitor data and spider management (helper h2) ====
+-- ==== Public site access gates, sign-in link, visitor data and spider management ====
 -- On the demo site (1):
 --   /members-report/      a page behind the fixed URL password "open-sesame" (PasswordProtected page otherwise)
 --   /white-paper/         a page behind a lead form on product 2001 (ContentBehindLead page otherwise);
@@ -551,7 +551,7 @@ INSERT INTO country (id, country_name, iso_code, flag1, flag2, flag3, flag4, cul
     (2132, 'Yemen', 'YE', 0, 0, 256, 0, 'ar-YE'),
     (2133, 'Zimbabwe', 'ZW', 0, 0, 512, 0, 'en-ZW');
 
--- ==== scheduled lead delivery and category leads (helper h3) ====
+-- ==== scheduled lead delivery and category leads ====
 -- Site 1 delivers its leads on Mondays (weekday 1, System.DayOfWeek) after 06:00: the admin site's timer runs the
 -- schedule about once a minute. To have it delivered now, make it due today:
 --   UPDATE lead_deploy_schedule SET weekday = DAYOFWEEK(NOW()) - 1, `time` = '00:00', lastEndTime = NULL WHERE id = 3000;
@@ -569,7 +569,7 @@ INSERT INTO product_to_category (id, product_id, category_id) VALUES
 INSERT INTO `lead` (id, site_id, public_user_id, content_type_id, content_id, vendor_id, ip, ip_numeric, lead_status_id) VALUES
     (3000, 1, 1, 1, 3000, 1, '127.0.0.1', 2130706433, 6);
 
--- ==== Core: articles, article rendering, archive/restore, content, categories and tags (helper h6) ====
+-- ==== Core: articles, article rendering, archive/restore, content, categories and tags ====
 -- Article type "Guides" (content based, so it keeps no fixed URL of its own), a custom property, and the template
 -- article 6000 whose one section holds a text resource (ApplyArticleTemplate copies it).
 INSERT INTO article_type (id, site_id, article_type, content_based) VALUES
@@ -637,13 +637,13 @@ INSERT INTO sub_home (id, site_id, category_id, name, display_name, subhome_orde
     (6000, 6000, 6000, 'bench', 'Bench tools', 2, 1),
     (6001, 6000, 6000, 'old', 'Old tools', 1, 0);
 
--- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler (helper h9) ====
+-- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler ====
 -- The predefined pages that SiteService.CreateNewSite creates from a site template.
 INSERT INTO predefined_page (id, page_name) VALUES
     (9001, 'Home'),
     (9002, 'PageNotFoundError');
 
--- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics (helper h7) ====
+-- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics ====
 -- Forums (purpose 8): two threads of topic 7000, a reader who subscribes to the alert mails, and the two pages that
 -- the alert mail links to (hidden, outside the site map).
 INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
@@ -676,7 +676,7 @@ INSERT INTO product_to_vendor (id, product_id, vendor_id, is_manufacturer, is_se
     (7000, 7000, 7000, 1, 1),
     (7001, 7001, 7000, 0, 1);
 
--- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset (helper h10) ====
+-- ==== Lead capture, e-mail, bulk e-mail campaigns, data reset ====
 -- Site 10000 sends mail (its from address is admin@ its primary alias, which must be a host name without a port)
 INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES
     (10000, 'Lab demo', NULL, 'Default', 'labdemo', 1, 0, 1);
@@ -768,7 +768,7 @@ INSERT INTO campaign_log (id, campaign_id, event, severity, status, message, tim
 INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associated_site_id, associated_content_type_id, associated_content_id) VALUES
     (10001, 10001, 18, 10001, 10001, 6, 1);
 
--- ==== Products and vendors, Excel import and exports, bulk updates, product sync (helper h8) ====
+-- ==== Products and vendors, Excel import and exports, bulk updates, product sync ====
 -- A leaf category of the demo site, disabled until a product is saved into it.
 INSERT INTO category (id, site_id, category_name, category_type_id, description, short_name, enabled) VALUES
     (8001, 1, 'Centrifuges (h8)', 4, '', 'Centrifuges', 0);
@@ -791,7 +791,7 @@ INSERT INTO request_ip_group (id, name, description) VALUES
 INSERT INTO request_ip_address (id, ip_address, ip_numeric, ip_group_id, blocked_status, description) VALUES
     (8001, '10.8.0.1', 168296449, 8001, 0, 'A demo crawler');
 
--- ==== Site delete (helper h11) ====
+-- ==== Site delete ====
 -- Site 11000, to be deleted by SiteDeleteTransaction: its alias, parameter, two pages with their fixed URLs and a module,
 -- a category with a parameter, a product in it, a vendor with a parameter, an article with a section, and content metadata.
 INSERT INTO site (id, site_name, homepage_id, theme_name, code, site_type_id, is_https, enabled) VALUES

@@ -7,7 +7,7 @@ namespace MelraDex.Tests
 {
     /// <summary>
     /// The SQL site search (issue 16, purpose 7): SearchService indexes the site's modified products, then finds a
-    /// product by a word of its text, against the seed of helper h7 (products 7000 and 7001).
+    /// product by a word of its text, against the seed of products 7000 and 7001.
     /// </summary>
     public class SiteSearchTests
     {

@@ -7,7 +7,7 @@ namespace MelraDex.Tests
 {
     /// <summary>
     /// The public site's gates as a visitor meets them: the fixed URL password, the lead and login gates, the e-mailed
-    /// sign-in link and the visitor's country (rows of the h2 section of 003_MelraDexCore/db/seed.sql).
+    /// sign-in link and the visitor's country (rows of the access-gate section of 003_MelraDexCore/db/seed.sql).
     /// </summary>
     [Collection(PublicSite.Collection)]
     public class AccessGateTests
@@ -23,30 +23,7 @@ namespace MelraDex.Tests
         /// </summary>
         internal static Answer Get(string path, CookieContainer cookies, params string[] headers)
         {
-            var request = (HttpWebRequest)WebRequest.Create(new Uri(Site, path));
-            request.Host = "localhost:8080";
-            request.CookieContainer = cookies ?? new CookieContainer();
-            request.AllowAutoRedirect = false;
-            request.Timeout = 120000;
-            foreach (string header in headers)
-            {
-                string[] pair = header.Split(new[] { ": " }, 2, StringSplitOptions.None);
-                if (pair[0] == "User-Agent") request.UserAgent = pair[1]; else request.Headers[pair[0]] = pair[1];
-            }
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                response = (HttpWebResponse)e.Response;
-            }
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
-            {
-                return new Answer((int)response.StatusCode, response.Headers["Location"], response.ContentType, reader.ReadToEnd());
-            }
+            return PublicSite.Send(new Uri(Site, path).ToString(), "localhost:8080", cookies ?? new CookieContainer(), null, headers);
         }
 
         private static string Cookie(CookieContainer cookies, string name)

@@ -3,7 +3,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// Product fixed URLs of the demo site (seed.sql, helper h1 section) over HTTP.
+    /// Product fixed URLs of the demo site (the public-site section of seed.sql) over HTTP.
     /// </summary>
     [Collection(PublicSite.Collection)]
     public class ProductUrlTests

@@ -44,9 +44,10 @@ namespace MelraDex.Tests
         }
 
         /// <summary>
-        /// A request with an optional Host header, cookie jar and form (POSTed when given); redirects are not followed.
+        /// A request with an optional Host header, cookie jar, form (POSTed when given) and "Name: value" headers;
+        /// redirects are not followed.
         /// </summary>
-        public static Answer Send(string url, string host, CookieContainer cookies, string form)
+        public static Answer Send(string url, string host, CookieContainer cookies, string form, params string[] headers)
         {
             var request = (HttpWebRequest)WebRequest.Create(url);
             if (host != null)
@@ -58,6 +59,11 @@ namespace MelraDex.Tests
             request.UserAgent = "Mozilla/5.0 (MelraDex tests)";
             request.AllowAutoRedirect = false;
             request.Timeout = 120000;
+            foreach (string header in headers)
+            {
+                string[] pair = header.Split(new[] { ": " }, 2, StringSplitOptions.None);
+                if (pair[0] == "User-Agent") request.UserAgent = pair[1]; else request.Headers[pair[0]] = pair[1];
+            }
             if (form != null)
             {
                 request.Method = "POST";

@@ -10,7 +10,7 @@ namespace MelraDex.Tests
 {
     /// <summary>
     /// Spider management on the public site, switched on for this run only (the app setting SpiderManagementEnabled),
-    /// with the user agents and addresses of the h2 section of 003_MelraDexCore/db/seed.sql.
+    /// with the user agents and addresses of the access-gate section of 003_MelraDexCore/db/seed.sql.
     /// </summary>
     [Collection(PublicSite.Collection)]
     public class SpiderManagementTests
