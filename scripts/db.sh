@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# The MariaDB stand-in for the sites' SQL Server database (see PLAN.md "Servers at run time").
+# The MariaDB stand-in for the sites' SQL Server database (see the README, "The database: MariaDB stands in for SQL Server").
 #   scripts/db.sh start   starts Debian's MariaDB on 127.0.0.1:3306 (installing mariadb-server and creating
 #                         its data directory when missing), creates database "melradex" and user
 #                         melradex/melradex, loads 003_MelraDexCore/db/schema.sql (tables and stored

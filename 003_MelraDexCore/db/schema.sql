@@ -1,4 +1,4 @@
--- MelraDex site database, MariaDB stand-in for SQL Server (PLAN.md "Servers at run time").
+-- MelraDex site database, MariaDB stand-in for SQL Server (see the README, "The database: MariaDB stands in for SQL Server").
 -- Loaded by scripts/db.sh into database "melradex". Tables are created when missing; every procedure is
 -- dropped and created again, so loading this file twice is harmless.
 --
@@ -1622,7 +1622,7 @@ END //
 DELIMITER ;
 
 -- ==== Core: articles, article rendering, archive/restore, content, categories and tags ====
--- Issue 16, purposes 1-5. Procedures: procedure -> DAO method (service method) -> job
+-- Procedures: procedure -> DAO method (service method) -> job
 --   (jobs: 1 manage articles, 2 render an article's sections, 3 archive and restore content,
 --    4 content associations, metadata and ratings, 5 categories, sub-homes, tags and taxonomy)
 --   (the tables article, article_type, content_to_content, archived_product, content_metadata, category,
@@ -2385,7 +2385,7 @@ DELIMITER ;
 
 -- ==== Core on MariaDB: users, settings, site set-up, locations, scheduler ====
 -- Procedures: procedure -> DAO method (service method) -> job
---   (jobs, issue 18: 1 users and roles, 2 application settings, 3 set up a site, 4 locations, 8 scheduler and tasks)
+--   (jobs: 1 users and roles, 2 application settings, 3 set up a site, 4 locations, 8 scheduler and tasks)
 --   adminUser_AddUser / adminUser_UpdateUser   -> UserDao.Save (UserService.SaveUser)                                -> 1
 --   adminUser_AddUserRole                      -> UserRoleDao.Save (UserService.SaveUser(user, userRoles))           -> 1
 --   publicUser_AddPublicUser                   -> PublicUserDao.Save (UserService.SavePublicUser; then
@@ -3019,7 +3019,7 @@ END //
 DELIMITER ;
 
 -- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics ====
--- Procedures: procedure -> DAO method (service method) -> job (issue 16 purposes: 6 guided browse and search
+-- Procedures: procedure -> DAO method (service method) -> job (jobs: 6 guided browse and search
 -- options, 7 SQL site search, 8 forums, 9 exhibitions, 10 advertisements, 11 analytics)
 --   adminSearchCategory_AddSearchOption        -> SearchOptionDao.Save (SearchCategoryService.SaveSearchOption)             -> 6
 --   publicSearchCategory_GetSearchOptions      -> SearchOptionDao.GetSearchOptions (SearchCategoryService.GetSearchOptions) -> 6

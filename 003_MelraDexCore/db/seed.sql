@@ -644,7 +644,7 @@ INSERT INTO predefined_page (id, page_name) VALUES
     (9002, 'PageNotFoundError');
 
 -- ==== Core on MariaDB: search options, site search, forums, exhibitions, ads, analytics ====
--- Forums (purpose 8): two threads of topic 7000, a reader who subscribes to the alert mails, and the two pages that
+-- Forums: two threads of topic 7000, a reader who subscribes to the alert mails, and the two pages that
 -- the alert mail links to (hidden, outside the site map).
 INSERT INTO page (id, site_id, page_name, page_title, template_name, sort_order, navigable, hidden, navigation_title) VALUES
     (7000, 1, 'ForumThreadPostList', 'Forum thread', 'Default', 92, 0, 1, ''),
@@ -657,7 +657,7 @@ INSERT INTO public_user (id, site_id, email) VALUES
 INSERT INTO forum_thread (id, created, modified, forum_topic_id, user_id, title, status, is_public_user) VALUES
     (7000, '2026-01-05 10:00:00', '2026-01-05 10:00:00', 7000, 1, 'Centrifuge balancing', 1, 1),
     (7001, '2026-02-07 09:30:00', '2026-02-07 09:30:00', 7000, 7000, 'Pipette calibration intervals', 1, 1);
--- SQL site search (purpose 7): a manufacturer's product waiting to be indexed, in a leaf category under an enabled
+-- SQL site search: a manufacturer's product waiting to be indexed, in a leaf category under an enabled
 -- branch, and a product of the same name words whose only vendor sells it (no manufacturer: not a search result).
 INSERT INTO vendor (id, site_id, vendor_name, internal_name, vendor_keywords) VALUES
     (7000, 1, 'Orbital Instruments', 'orbital', 'spin|balance');
@@ -771,23 +771,23 @@ INSERT INTO content_to_content (id, site_id, content_type_id, content_id, associ
 -- ==== Products and vendors, Excel import and exports, bulk updates, product sync ====
 -- A leaf category of the demo site, disabled until a product is saved into it.
 INSERT INTO category (id, site_id, category_name, category_type_id, description, short_name, enabled) VALUES
-    (8001, 1, 'Centrifuges (h8)', 4, '', 'Centrifuges', 0);
+    (8001, 1, 'Benchtop centrifuges', 4, '', 'Centrifuges', 0);
 -- The default region (no site): every country.
 INSERT INTO region (id, site_id, name, type, flag1, flag2, flag3, flag4, description, is_default) VALUES
-    (8001, NULL, 'World (h8)', 0, 9223372036854775807, 9223372036854775807, 9223372036854775807, 9223372036854775807, '', 1);
+    (8001, NULL, 'World', 0, 9223372036854775807, 9223372036854775807, 9223372036854775807, 9223372036854775807, '', 1);
 -- The default currency.
 INSERT INTO currency (id, description, international_symbol, local_Symbol, is_default) VALUES
     (8001, 'US Dollar', 'USD', '$', 1);
 -- A search group of the demo site with two options (the search options export; a sheet name holds at most
 -- 31 characters: "Search Options for Stand(8001)").
 INSERT INTO search_group (id, site_id, name, description, prefix_text, suffix_text) VALUES
-    (8001, 1, 'Stand', 'How the centrifuge stands (h8)', '', '');
+    (8001, 1, 'Stand', 'How the centrifuge stands', '', '');
 INSERT INTO search_option (id, search_group_id, name, sort_order) VALUES
-    (8001, 8001, 'Benchtop (h8)', 1),
-    (8002, 8001, 'Floor (h8)', 2);
+    (8001, 8001, 'Benchtop', 1),
+    (8002, 8001, 'Floor', 2);
 -- A known crawler address in its group (the spider report).
 INSERT INTO request_ip_group (id, name, description) VALUES
-    (8001, 'h8 crawlers', 'Crawlers seen by the demo site');
+    (8001, 'Crawlers', 'Crawlers seen by the demo site');
 INSERT INTO request_ip_address (id, ip_address, ip_numeric, ip_group_id, blocked_status, description) VALUES
     (8001, '10.8.0.1', 168296449, 8001, 0, 'A demo crawler');
 

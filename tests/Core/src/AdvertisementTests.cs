@@ -7,7 +7,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// Advertisement slots saved through AdvertisementService and served at random by type (issue 16, purpose 10).
+    /// Advertisement slots saved through AdvertisementService and served at random by type.
     /// </summary>
     public class AdvertisementTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// Page views and click-throughs saved through AnalyticsService (issue 16, purpose 11); a vanity URL's page view
+    /// Page views and click-throughs saved through AnalyticsService; a vanity URL's page view
     /// queued on RabbitMQ through MessagingService as VanityUrlHandler queues it, received and saved.
     /// </summary>
     public class AnalyticsTests

@@ -13,7 +13,7 @@ namespace MelraDex.Tests
         public void ASavedSettingIsReadByNameAndAChangeReplacesTheCachedValue()
         {
             var applicationService = ServiceFactory.CreateService<ApplicationService>();
-            string name = "H9Setting" + System.Guid.NewGuid().ToString("N");
+            string name = "Setting" + System.Guid.NewGuid().ToString("N");
 
             var setting = new ApplicationSetting { Name = name, Value = "first", Enabled = true };
             applicationService.SaveApplicationSetting(setting);

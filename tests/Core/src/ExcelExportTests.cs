@@ -47,7 +47,7 @@ namespace MelraDex.Tests
         public void ReportsAndDownloadsHoldTheirRows()
         {
             MelraDex.Caching.Cache.Instance.Clear();
-            string name = "h8 export " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "export " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Product product = SaveProduct(name, 1);
 
             string report = ServiceFactory.CreateService<ProductService>().CreateProductExcelReport(new ExcelDownloadInformation
@@ -67,8 +67,8 @@ namespace MelraDex.Tests
                 var searchCategoryService = ServiceFactory.CreateService<SearchCategoryService>();
                 return searchCategoryService.ExportSearchOptionsToExcel(searchCategoryService.GetSearchGroup(groupId), "ada", false);
             });
-            Assert.Contains("Benchtop (h8)", Cells(options, 1));
-            Assert.Contains("Floor (h8)", Cells(options, 1));
+            Assert.Contains("Benchtop", Cells(options, 1));
+            Assert.Contains("Floor", Cells(options, 1));
 
             string spiders = AspNetApplication.Run("10.8.0.1", ip => ServiceFactory.CreateService<SpiderManagementService>().CreateSpiderDetailExcelReport(
                 new ExcelDownloadInformation { ExcelFormat = ExcelFormat.Xlsx },
@@ -88,7 +88,7 @@ namespace MelraDex.Tests
                 }));
             List<string> spiderCells = Cells(spiders, 1);
             Assert.Contains("10.8.0.1", spiderCells);
-            Assert.Contains("h8 crawlers", spiderCells);
+            Assert.Contains("Crawlers", spiderCells);
             Assert.Contains("/centrifuges/", spiderCells);
         }
     }

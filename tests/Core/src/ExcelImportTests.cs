@@ -37,7 +37,7 @@ namespace MelraDex.Tests
 
         private static string WriteSheet(params object[][] rows)
         {
-            string path = Path.Combine(AspNetApplication.ExcelFolder, "h8-products-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            string path = Path.Combine(AspNetApplication.ExcelFolder, "products-" + Guid.NewGuid().ToString("N") + ".xlsx");
             using (var workbook = new XLWorkbook())
             {
                 IXLWorksheet sheet = workbook.AddWorksheet("Products");
@@ -76,7 +76,7 @@ namespace MelraDex.Tests
         public void ASheetUpdatesTheCategorysProductsAndABadRowStopsItWithItsPosition()
         {
             MelraDex.Caching.Cache.Instance.Clear();
-            string name = "h8 sheet " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "sheet " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Product first = SaveProductInCategory(name + " A");
             Product second = SaveProductInCategory(name + " B");
             var productService = ServiceFactory.CreateService<ProductService>();
@@ -98,7 +98,7 @@ namespace MelraDex.Tests
             MelraDex.Caching.Cache.Instance.Clear();
             var productService = ServiceFactory.CreateService<ProductService>();
             string batchId = Guid.NewGuid().ToString("N");
-            string name = "h8 upload " + batchId.Substring(0, 8);
+            string name = "upload " + batchId.Substring(0, 8);
             var rows = new UploadedProductInformationCollection();
             foreach (int vendorId in new[] { 1, 99999999 })
             {

@@ -6,7 +6,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// An exhibition saved with its fixed URL through ExhibitionService (issue 16, purpose 9), read back.
+    /// An exhibition saved with its fixed URL through ExhibitionService, read back.
     /// </summary>
     public class ExhibitionTests
     {

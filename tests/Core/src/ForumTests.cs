@@ -11,7 +11,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// Forum posts saved through ForumService (issue 16, purpose 8), the thread list of a topic, and the alert mail that
+    /// Forum posts saved through ForumService, the thread list of a topic, and the alert mail that
     /// a thread's subscriber gets when someone else posts (sent to the SMTP sink on this machine).
     /// </summary>
     public class ForumTests

@@ -23,11 +23,11 @@ namespace MelraDex.Tests
         {
             MelraDex.Caching.Cache.Instance.Clear();
             var productService = ServiceFactory.CreateService<ProductService>();
-            string name = "h8 " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "catalogue " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
             Vendor vendor = SaveVendor(productService, name + " Vendor", null);
             Assert.Equal(name + " Vendor", productService.GetVendor(vendor.Id).Name);
-            Assert.StartsWith("/" + vendor.Id + "-h8-", ServiceFactory.CreateService<SiteService>().GetFixedUrl(ContentType.Vendor, vendor.Id).Url);
+            Assert.StartsWith("/" + vendor.Id + "-catalogue-", ServiceFactory.CreateService<SiteService>().GetFixedUrl(ContentType.Vendor, vendor.Id).Url);
 
             var child = new Product { SiteId = 1, Name = name + " Child", CatalogNumber = "C-1", Enabled = true };
             var parent = new Product { SiteId = 1, Name = name + " Parent", CatalogNumber = "P-1", Enabled = true };
@@ -71,7 +71,7 @@ namespace MelraDex.Tests
         public void AVendorWhoseFixedUrlIsTakenIsNotSaved()
         {
             var productService = ServiceFactory.CreateService<ProductService>();
-            string name = "h8 " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "vendor " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Vendor first = SaveVendor(productService, name, null);
 
             var fixedUrl = ServiceFactory.CreateService<SiteService>().GetFixedUrl(ContentType.Vendor, first.Id);

@@ -26,7 +26,7 @@ namespace MelraDex.Tests
         {
             MelraDex.Caching.Cache.Instance.Clear();
             var productService = ServiceFactory.CreateService<ProductService>();
-            string name = "h8 sync " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "sync " + Guid.NewGuid().ToString("N").Substring(0, 8);
             var product = new Product { SiteId = 1, Name = name, CatalogNumber = "SY-1", Enabled = true };
             productService.SaveProduct(product);
             var vendor = new ProductVendorInformation { ProductVendor = new ProductVendor { VendorId = 1, IsManufacturer = true, Enabled = true } };
@@ -38,7 +38,7 @@ namespace MelraDex.Tests
 
             ProductSyncDto sync = productService.GetProductHierarchyForSyncService(product.Id);
             Assert.Equal(name, sync.ProductName);
-            Assert.Equal("Centrifuges (h8)", sync.ProductToCategory.Single().CategoryName);
+            Assert.Equal("Benchtop centrifuges", sync.ProductToCategory.Single().CategoryName);
             Assert.Equal(1, sync.ProductToVendor.Single().VendorId);
             Assert.Equal(12m, sync.ProductToVendorToPrice.Single().Price);
 
@@ -83,7 +83,7 @@ namespace MelraDex.Tests
             var rapidJobService = ServiceFactory.CreateService<RapidJobService>();
             var job = new RapidJob
             {
-                VendorId = 1, SiteId = 1, Status = RapidStatus.Queue, State = RapidState.ProductionPush, DataFileName = "h8-products.xlsx",
+                VendorId = 1, SiteId = 1, Status = RapidStatus.Queue, State = RapidState.ProductionPush, DataFileName = "products.xlsx",
                 RuleFile = "rules.xml", Emails = "data@acme.example", ErrorMessage = "", WarningMessage = "", Enabled = true
             };
             rapidJobService.AddNewRapidJobWithTask(job);

@@ -20,7 +20,7 @@ namespace MelraDex.Tests
             var schedulerService = ServiceFactory.CreateService<SchedulerService>();
             var taskInformation = new TaskInformation
             {
-                Task = new Task { TaskName = "H9 catalogue update", SiteId = siteId, Type = TaskType.UpdateFullTextCatalog,
+                Task = new Task { TaskName = "Catalogue update", SiteId = siteId, Type = TaskType.UpdateFullTextCatalog,
                                   Status = string.Empty, NotificationEmails = "ops@demo.example", Enabled = true }
             };
             taskInformation.TaskSettings.Add(new TaskSetting { SettingName = "BatchSize", SettingValue = "50", Enabled = true });

@@ -6,7 +6,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// Search options, their redirects and fixed guided browses (issue 16, purpose 6), saved and read through
+    /// Search options, their redirects and fixed guided browses, saved and read through
     /// SearchCategoryService as ParameterizedFixedUrlHandler and the guided browse handlers read them.
     /// </summary>
     public class SearchOptionTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace MelraDex.Tests
 {
     /// <summary>
-    /// The SQL site search (issue 16, purpose 7): SearchService indexes the site's modified products, then finds a
+    /// The SQL site search: SearchService indexes the site's modified products, then finds a
     /// product by a word of its text, against the seed of products 7000 and 7001.
     /// </summary>
     public class SiteSearchTests

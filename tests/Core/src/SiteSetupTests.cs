@@ -23,7 +23,7 @@ namespace MelraDex.Tests
         [Fact]
         public void ANewSiteAnswersOnItsAliasWithItsHomePage()
         {
-            string code = "h9" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string code = "site" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string alias = code + ".localhost:8080";
             var siteService = ServiceFactory.CreateService<SiteService>();
             var pageService = ServiceFactory.CreateService<PageService>();
@@ -77,7 +77,7 @@ namespace MelraDex.Tests
         [Fact]
         public void ASiteCreatedFromATemplateAnswersWithItsPredefinedPagesAndCommonModules()
         {
-            string code = "h9t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string code = "template" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string template = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(template,
                 "<Site><CommonModules><ModuleInstance><ModuleUserControl>~/Modules/HtmlContent.ascx</ModuleUserControl><Pane>pageHeader</Pane>" +

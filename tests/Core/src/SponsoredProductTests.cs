@@ -22,7 +22,7 @@ namespace MelraDex.Tests
         {
             MelraDex.Caching.Cache.Instance.Clear();
             var productService = ServiceFactory.CreateService<ProductService>();
-            string name = "h8 sponsor " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "sponsor " + Guid.NewGuid().ToString("N").Substring(0, 8);
             var vendor = new Vendor { SiteId = 1, Name = name, InternalName = name, KeyWords = "", Description = "", Enabled = true };
             productService.SaveVendor(vendor);
             var product = new Product { SiteId = 1, Name = name, CatalogNumber = "SP-1", Rank = (int)Rank.Standard, DefaultRank = (int)Rank.Standard, Enabled = true };

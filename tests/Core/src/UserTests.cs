@@ -29,11 +29,11 @@ namespace MelraDex.Tests
             Assert.Contains(userService.GetSubsystemOperations(3),
                             o => o.Subsystem == AdminSubsystem.Page && o.Operation == AdminOperation.Edit);
 
-            var publicUser = new PublicUser { SiteId = 1, Email = "h9.buyer@example.com", Enabled = true };
+            var publicUser = new PublicUser { SiteId = 1, Email = "buyer@example.com", Enabled = true };
             userService.SavePublicUser(publicUser);
             string hash = userService.CreateHMACHashForPublicUser(publicUser, "secret");
 
-            Assert.Equal(publicUser.Id, userService.AuthenticatePublicUserWithHMACHash("H9.Buyer@example.com", publicUser.Id, hash, "secret").Id);
+            Assert.Equal(publicUser.Id, userService.AuthenticatePublicUserWithHMACHash("Buyer@example.com", publicUser.Id, hash, "secret").Id);
             Assert.Null(userService.AuthenticatePublicUserWithHMACHash(publicUser.Email, publicUser.Id, hash, "another secret"));
             Assert.Null(userService.AuthenticatePublicUserWithHMACHash("someone.else@example.com", publicUser.Id, hash, "secret"));
         }
