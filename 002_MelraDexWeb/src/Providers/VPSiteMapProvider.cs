@@ -105,25 +105,17 @@ namespace MelraDex.Web.Providers
             SiteMapBuilder builder;
 
             var siteId = SiteContext.Current.Site.Id;
-            // The read outside the lock is unsynchronized; the check repeats inside the lock
-            // before adding.
-            if (this._builders.ContainsKey(siteId))
+            // Reads and adds both happen under the lock.
+            lock (this._syncLock)
             {
-                builder = this._builders[siteId];
-            }
-            else
-            {
-                lock (this._syncLock)
+                if (this._builders.ContainsKey(siteId))
                 {
-                    if (!this._builders.ContainsKey(siteId))
-                    {
-                        this._builders.Add(siteId, new SiteMapBuilder(this));
-                        builder = this._builders[siteId];
-                    }
-                    else
-                    {
-                        builder = this._builders[siteId];
-                    }
+                    builder = this._builders[siteId];
+                }
+                else
+                {
+                    this._builders.Add(siteId, new SiteMapBuilder(this));
+                    builder = this._builders[siteId];
                 }
             }
 
@@ -159,7 +151,7 @@ namespace MelraDex.Web.Providers
     /// </summary>
     public class SiteMapBuilder
     {
-        private System.Web.SiteMapNode _rootNode;
+        private volatile System.Web.SiteMapNode _rootNode;
         private Dictionary<string, System.Web.SiteMapNode> _siteMapNodes;
         private Dictionary<string, System.Web.SiteMapNode> _childParentRelationship;
         private Dictionary<string, System.Web.SiteMapNode> _urlSitemapNodeRelationShip;
@@ -204,8 +196,10 @@ namespace MelraDex.Web.Providers
         {
             this.BuildSiteMap();
 
-            // The raw URL is looked up among name keys, not in the URL dictionary.
-            return this._siteMapNodes[rawUrl];
+            // The raw URL is looked up in the URL dictionary; unknown URLs give null.
+            System.Web.SiteMapNode urlNode;
+            this._urlSitemapNodeRelationShip.TryGetValue(rawUrl.ToUpperInvariant(), out urlNode);
+            return urlNode;
         }
 
         public System.Web.SiteMapNode FindSiteMapNodeFromKey(string key)
@@ -258,8 +252,8 @@ namespace MelraDex.Web.Providers
 
         public SiteMapNode BuildSiteMap()
         {
-            // The root node is set before the dictionaries fill, so another thread seeing it
-            // non-null may read a partly built map.
+            // The root node is published only after the dictionaries fill, so a thread seeing it
+            // non-null reads a complete map.
             if (this._rootNode == null)
             {
                 lock (this._builderLock)
@@ -270,14 +264,15 @@ namespace MelraDex.Web.Providers
                         this._siteMapNodes = new Dictionary<string, System.Web.SiteMapNode>();
                         this._childParentRelationship = new Dictionary<string, System.Web.SiteMapNode>();
                         this._urlSitemapNodeRelationShip = new Dictionary<string, System.Web.SiteMapNode>();
-                        this._rootNode = new VPSiteMapNode(this._provider, "SiteRoot");
+                        var rootNode = new VPSiteMapNode(this._provider, "SiteRoot");
 
                         var allPages = SiteContext.Current.Pages;
                         // Only enabled top-level pages start the tree; a disabled page hides its
                         // whole subtree.
                         var pages = from p in allPages where (p.ParentPageId == null) && p.Enabled == true select p;
 
-                        this.AddNodes(pages, allPages, this._rootNode);
+                        this.AddNodes(pages, allPages, rootNode);
+                        this._rootNode = rootNode;
                     }
                 }
             }
