@@ -28,7 +28,7 @@ namespace MelraDex.Web.Rewriter
 	        if (!string.IsNullOrEmpty(httpForwardedFor))
 	        {
 	            //Load Balancer
-	            isValid = httpForwardedFor.Split(',').Intersect(allowedIPs).Any();
+	            isValid = allowedIPs.Contains(httpForwardedFor.Split(',').Last().Trim());
 	        }
 	        else
 	        {
