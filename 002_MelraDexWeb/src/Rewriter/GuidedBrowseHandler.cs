@@ -98,8 +98,8 @@ namespace MelraDex.Web.Rewriter
 
             // first see if the guided browse id is available
             int mainIndex;
-            // The path needs at least four segments, or this indexing throws.
-            if (parameters[3].StartsWith(GuidedBrowseIdPrefix, StringComparison.OrdinalIgnoreCase))
+            // The guided browse id can only be present when the path has at least four segments.
+            if (parameters.Length > 3 && parameters[3].StartsWith(GuidedBrowseIdPrefix, StringComparison.OrdinalIgnoreCase))
             {
                 mainIndex = 4;
                 // Replace removes "gb" anywhere in the segment, and the prefix check ignores case

@@ -111,6 +111,11 @@ namespace MelraDex.Tests
             Assert.Equal("b", parameters["gbcgi"]);
             Assert.Equal("c", parameters["gbspi"]);
             Assert.Equal("1,2", parameters["soids"]);
+
+            // "/browse/" alone carries no values
+            Assert.Empty(((NameValueCollection)CallPrivate(
+                new GuidedBrowseHandler(), typeof(GuidedBrowseHandler), "GetQueryStringParameters",
+                new object[] { "/browse/".Split('/') })).AllKeys);
         }
 
         [Fact]
