@@ -39,9 +39,9 @@ namespace MelraDex.Web.Rewriter
 
                         //Get subhome name
                         string url = unhandledUrlPart.ToString();
-                        // Expects a "/" after the subhome name; when none is left, IndexOf returns
-                        // -1 and Substring throws.
-                        string subHomeName = url.Substring(0, url.IndexOf('/'));
+                        // The subhome name runs up to the next "/", or to the end when none is left.
+                        int slashIndex = url.IndexOf('/');
+                        string subHomeName = slashIndex < 0 ? url : url.Substring(0, slashIndex);
 
                         //Remove subHomeName from UnhandledURLPart
                         unhandledUrlPart.Remove(0, subHomeName.Length);

@@ -32,6 +32,8 @@ namespace MelraDex.Tests
             Assert.Equal(200, subHome.Status);
             Assert.Contains("rewritten to /Default.aspx?pageid=4&amp;shid=1001 --", subHome.Body);
             Assert.Contains("<h1>About us</h1>", subHome.Body);
+            // the sub-home alone, without a closing slash: its home page
+            Assert.Contains("rewritten to /Default.aspx?pageid=1&amp;shid=1001 --", PublicSite.Get("localhost:8080", "/sub/labs").Body);
 
             // a disabled sub-home: the page alone
             Assert.Contains("rewritten to /Default.aspx?pageid=4 --", PublicSite.Get("localhost:8080", "/sub/archive/about-us/").Body);
