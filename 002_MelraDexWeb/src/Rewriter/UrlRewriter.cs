@@ -198,13 +198,12 @@ namespace MelraDex.Web.Rewriter
         /// <returns>Merged query string.</returns>
         public static NameValueCollection MergeQueryStringParameters(NameValueCollection destination, NameValueCollection source)
         {
-            // Add appends rather than replaces, so a key in both collections ends up with both
-            // values.
+            // Set replaces, so a key in both collections keeps the source value.
             if (source != null && source.Count > 0)
             {
                 for (int i = 0; i < source.Count; i++)
                 {
-                    destination.Add(source.GetKey(i), source.Get(i));
+                    destination.Set(source.GetKey(i), source.Get(i));
                 }
             }
 
@@ -241,8 +240,8 @@ namespace MelraDex.Web.Rewriter
                     break;
             }
 
-            // Parameters stored on the fixed URL are added after the ids, so a duplicate "pageid"
-            // carries both values.
+            // Parameters stored on the fixed URL are merged after the ids, so a duplicate "pageid"
+            // overwrites the id value.
             fixedUrlQueryString = UrlRewriter.MergeQueryStringParameters(fixedUrlQueryString, UrlRewriter.GetQueryStringParameters(fixedUrl.QueryString));
 
             return fixedUrlQueryString;

@@ -82,12 +82,12 @@ namespace MelraDex.Tests
         }
 
         [Fact]
-        public void MergedQueryStringsKeepBothValuesOfAKey()
+        public void MergedQueryStringsTakeTheSourceValueOfAKey()
         {
             var merged = UrlRewriter.MergeQueryStringParameters(
                 new NameValueCollection { { "pageid", "1" } },
                 new NameValueCollection { { "pageid", "2" }, { "aid", "3" } });
-            Assert.Equal("1,2", merged["pageid"]);
+            Assert.Equal("2", merged["pageid"]);
             Assert.Equal("3", merged["aid"]);
         }
 
