@@ -144,6 +144,11 @@ namespace MelraDex.Web.ScriptOptimizer
 						}
 					}
 
+					if (iterations == 0 && oldUrlValue.StartsWith("/", StringComparison.Ordinal))
+					{
+						continue;
+					}
+
 					if (!adjustedCssFilePath.EndsWith("/", StringComparison.Ordinal) && !oldUrlValue.StartsWith("/", StringComparison.Ordinal))
 					{
 						adjustedCssFilePath += "/";

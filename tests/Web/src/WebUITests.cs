@@ -35,6 +35,8 @@ namespace MelraDex.Tests
         {
             const string css = "a{background:url(https://cdn.example.com/a.png)}";
             Assert.Equal(css, FixUrlPaths(css, "/Media/Styles/Site/main.css"));
+            const string rooted = "a{background:url(/images/a.png)}";
+            Assert.Equal(rooted, FixUrlPaths(rooted, "/Media/Styles/Site/main.css"));
         }
 
         [Fact]
