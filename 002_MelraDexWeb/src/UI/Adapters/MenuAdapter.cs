@@ -58,6 +58,10 @@ namespace MelraDex.Web.UI.Adapters
 
         protected override void OnPreRender(EventArgs e)
         {
+            if (!Extender.AdapterEnabled)
+            {
+                base.OnPreRender(e);
+            }
         }
 
         protected override void RenderBeginTag(HtmlTextWriter writer)
@@ -128,19 +132,21 @@ namespace MelraDex.Web.UI.Adapters
             // Expected form is nav-menu-action:classes|data, e.g.
             // nav-menu-action:btn,wide|id=5,role=tab gives classes "nav-menu-action btn wide" and
             // data-id="5" and data-role="tab".
+            _actionClasses = string.Empty;
+            _dataAttributes = null;
             var valueArray = item.Value.Split(':'); 
             
             if (valueArray.FirstOrDefault() == MenuAdapter.Action)
             {
                 // Only the text between the first and second colon is used. Without a '|', the
                 // same segment supplies both the classes and the data pairs.
-                valueArray = valueArray.Skip(1).First().Split('|');
+                valueArray = (valueArray.Skip(1).FirstOrDefault() ?? string.Empty).Split('|');
 
                 _actionClasses = MenuAdapter.Action + " " + valueArray.First().Replace(',', ' ');
 
                 // A pair without '=' uses its text as both key and value. A duplicate key makes
                 // ToDictionary throw ArgumentException.
-                _dataAttributes = valueArray.Last().Split(',').Select((value) => value.Split('=')).ToDictionary(pair => pair.First(), pair => pair.Last());
+                _dataAttributes = valueArray.Last().Length == 0 ? null : valueArray.Last().Split(',').Select((value) => value.Split('=')).ToDictionary(pair => pair.First(), pair => pair.Last());
 
                 // The value is rewritten so BuildItem recognises the item as an action and gives
                 // it no postback href.
@@ -393,7 +399,7 @@ namespace MelraDex.Web.UI.Adapters
                             // For Standard linked MenuItems the analogous triggers are provided
                             //   Item Text -> NavigateUrl (navigate request)
                             //   SubMenu arrow imaqe -> PostBackUrl (PostBack Request)
-                            var href = Page.Server.HtmlEncode(menu.ResolveClientUrl(item.NavigateUrl));
+                            var href = menu.ResolveClientUrl(item.NavigateUrl);
                             writer.AddAttribute(HtmlTextWriterAttribute.Href, href);
                         }
                         else if (item.Value != Action && item.Value != RootAction)
