@@ -405,7 +405,7 @@ namespace MelraDex.Web.UI
         #region -- Module Dependency
 
         /// <summary>
-        /// Records, under the dependent's module id, every instance whose "ProviderModule" setting
+        /// Records, under the dependent's instance id, every instance whose "ProviderModule" setting
         /// names this instance. The first record for a key wins and later duplicates are ignored.
         /// </summary>
         private void PopulateDependentModules(int moduleInstanceId)
@@ -421,12 +421,12 @@ namespace MelraDex.Web.UI
                     SiteContext.Current.ModuleDependencyInformation = new System.Collections.Generic.Dictionary<int, ModuleDependencyInformation>();
                 }
 
-                if (!SiteContext.Current.ModuleDependencyInformation.ContainsKey(dependentModule.ModuleId))
+                if (!SiteContext.Current.ModuleDependencyInformation.ContainsKey(dependentModule.Id))
                 {
                     ModuleDependencyInformation dependencyInfo = new ModuleDependencyInformation();
                     dependencyInfo.ProviderModuleInstanceId = moduleInstanceId;
                     dependencyInfo.DependentModuleInstanceId = dependentModule.Id;
-                    SiteContext.Current.ModuleDependencyInformation.Add(dependentModule.ModuleId, dependencyInfo);
+                    SiteContext.Current.ModuleDependencyInformation.Add(dependentModule.Id, dependencyInfo);
                 }
             }
         }
@@ -463,8 +463,8 @@ namespace MelraDex.Web.UI
                 SiteContext.Current.ModuleDependencyInformation = new System.Collections.Generic.Dictionary<int, ModuleDependencyInformation>();
             }
 
-            // New entries are keyed by the instance id. The update branch indexes by providerId,
-            // so that key must already exist, or the lookup throws.
+            // New entries are keyed by the instance id. The update branch indexes by the same key,
+            // which is known to exist.
             if (!SiteContext.Current.ModuleDependencyInformation.ContainsKey(module.ModuleInstanceId))
             {
                 ModuleDependencyInformation dependencyInfo = new ModuleDependencyInformation();
@@ -478,10 +478,10 @@ namespace MelraDex.Web.UI
             }
             else
             {
-                SiteContext.Current.ModuleDependencyInformation[providerId].Module = module;
-                SiteContext.Current.ModuleDependencyInformation[providerId].DependencyType = dependencyType;
-                SiteContext.Current.ModuleDependencyInformation[providerId].DependentModuleHolder = dependentHolder;
-                SiteContext.Current.ModuleDependencyInformation[providerId].ParentContainer = container;
+                SiteContext.Current.ModuleDependencyInformation[module.ModuleInstanceId].Module = module;
+                SiteContext.Current.ModuleDependencyInformation[module.ModuleInstanceId].DependencyType = dependencyType;
+                SiteContext.Current.ModuleDependencyInformation[module.ModuleInstanceId].DependentModuleHolder = dependentHolder;
+                SiteContext.Current.ModuleDependencyInformation[module.ModuleInstanceId].ParentContainer = container;
             }
         }
 
