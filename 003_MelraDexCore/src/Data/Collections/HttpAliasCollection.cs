@@ -26,9 +26,11 @@ namespace MelraDex.Core.Data.Collections
             // input is used whole.
             var parts = url.Split('.');
             var domainAlias = string.Join(".", parts.Skip(Math.Max(0, parts.Length - 2)).Take(2));
-            // Substring match, case-sensitive, that also matches disabled aliases; the first hit
-            // wins.
-            return Items.FirstOrDefault(x => x.HttpAliasName.Contains(domainAlias));
+            // Matches the domain itself or a subdomain of it, case-sensitive, enabled aliases only;
+            // the first hit wins.
+            return Items.FirstOrDefault(x => x.Enabled &&
+                (x.HttpAliasName == domainAlias ||
+                 x.HttpAliasName.EndsWith("." + domainAlias, StringComparison.Ordinal)));
         }
     }
 }
