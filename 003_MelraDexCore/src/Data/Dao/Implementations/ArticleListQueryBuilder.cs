@@ -251,6 +251,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             if (parameters != null)
             {
                 stringBuffer.Append(GetCategoryHierarchy(parameters));
+                stringBuffer.Append(GetSearchOptionTempTable(parameters));
                 stringBuffer.Append(GetArticleLsitQueryWithoutPaging(parameters, false));
 
                 string columnSelect = string.Empty;
@@ -297,7 +298,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
                         fromClause =
                             " FROM content_to_content " +
                             "INNER JOIN search_option ON content_to_content.associated_content_id = search_option.search_option_id\n";
-                        contentToContentWhere = " WHERE search_option.enabled = 1\n";
+                        contentToContentWhere = " AND search_option.enabled = 1\n";
                         break;
                 }
 
@@ -331,6 +332,8 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
             if (parameters != null)
             {
+                mainQuery.Append(GetCategoryHierarchy(parameters));
+                mainQuery.Append(GetSearchOptionTempTable(parameters));
                 mainQuery.Append(GetArticleLsitQueryWithoutPaging(parameters, false));
                 string query = "SELECT MIN(article_custom_property_id) AS " +
                                "article_custom_property_id\n" +
@@ -496,7 +499,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 mainQuery.Append(" WHERE a.is_article_template = 0 AND ccs.content_type_id = 4 AND ccs.associated_content_type_id = 5 \n");
                 mainQuery.Append(" AND ccs.enabled = 1 AND ccs.associated_content_id = " + parameters.SiteId.ToString(CultureInfo.InvariantCulture));
                 mainQuery.Append(InitializeGeoFiltering(parameters, "a"));
-                mainQuery.Append(_enabledArticleWhere + "\n" + _articleTypeFilterString + _featuredLevelWhere + _dynamicFilterWhere);
+                mainQuery.Append(_enabledArticleWhere + "\n" + _articleTypeFilterString + _featuredLevelWhere + _dynamicFilterWhere + _groupArticleFilterForArticleComments);
                 flag = true;
             }
 
@@ -1645,7 +1648,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             string dateClause = string.Empty;
             if (!startDate.Equals(NullState))
             {
-                dateClause = " AND ([article].created between " + startDate + " AND DATEADD(day, 1, " + endDate + " ))";
+                dateClause = " AND ([article].created >= " + startDate + " AND (" + endDate + " IS NULL OR [article].created <= DATEADD(day, 1, " + endDate + " )))";
                 return dateClause;
             }
             else return dateClause;
@@ -1712,12 +1715,13 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
             if (parameter.SortBySearchOptionCount)
             {
-                parameter.SearchOptionIdList.Add(0);
+                List<int> searchOptionIds = new List<int>(parameter.SearchOptionIdList);
+                searchOptionIds.Add(0);
 
                 query = "SELECT content_type_id, content_id, count(associated_content_id) as option_count INTO #SearchOption " +
                     " FROM content_to_content " +
                     " WHERE content_type_id=" + 4 + " AND associated_content_type_id=" + 32 +
-                    " AND associated_content_id IN (" + GetDelimitedString(parameter.SearchOptionIdList) + ")\n" +
+                    " AND associated_content_id IN (" + GetDelimitedString(searchOptionIds) + ")\n" +
                     " GROUP BY content_type_id, content_id, associated_content_type_id\n";
             }
 
