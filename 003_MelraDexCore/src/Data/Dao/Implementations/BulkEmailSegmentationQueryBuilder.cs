@@ -82,7 +82,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
                         string segmentFieldCodeBlockId = this.GetSegmentFieldCodeBlockId(sfi);
                         string conditionQuery = this.PopulateConditionQuery(sfi);
 
-                        // A block with no usable conditions gets no table. Its id is still
+                        // A block with no usable conditions gets no table. Its id is then not
                         // recorded below.
                         if (!string.IsNullOrEmpty(conditionQuery))
                         {
@@ -111,9 +111,10 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
                             if (sfi.SegmentField.FieldType == SegmentFieldType.Custom)
                             {
-                                // Appended on the same line, so the text reads "... AND
-                                // opt.enabled = 1 AND(".
-                                queryBuilder.Append(" opt.enabled = 1 AND");
+                                // Appended on the same line. Rows without an option row, as for text
+                                // fields, are kept, so the text reads "... AND
+                                // (opt.public_user_field_id IS NULL OR opt.enabled = 1) AND(".
+                                queryBuilder.Append(" (opt.public_user_field_id IS NULL OR opt.enabled = 1) AND");
                             }
 
                             // The parentheses group the OR-joined conditions so they sit under the
@@ -121,6 +122,12 @@ namespace MelraDex.Core.Data.Dao.Implementations
                             queryBuilder.AppendLine("(");
                             queryBuilder.AppendLine("\t" + conditionQuery + ")");
                             queryBuilder.AppendLine();
+                        }
+
+                        // A block without a table is neither recorded nor counted below.
+                        if (string.IsNullOrEmpty(conditionQuery))
+                        {
+                            continue;
                         }
 
                         // The id is recorded only after the block is handled, so
@@ -1033,9 +1040,16 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 // that differ only in row number.
                 queryBuilder.AppendLine("SELECT DISTINCT public_user_id, site_id, email, email_optout, [enabled], modified, created, ROW_NUMBER() OVER (ORDER BY email) AS row_id INTO #includedRecipientsForTemplateDownload FROM(");
             }
-            // #cappedEmails must exist at this point. If no source was found, the capped step
-            // returned empty text and this read fails.
-            queryBuilder.AppendLine("SELECT * FROM #cappedEmails");
+            // #cappedEmails exists only when the capped step found a source. Otherwise an empty
+            // set with the same columns is read instead.
+            if (this._cappedApplicable)
+            {
+                queryBuilder.AppendLine("SELECT * FROM #cappedEmails");
+            }
+            else
+            {
+                queryBuilder.AppendLine("SELECT " + (onlyCount ? "public_user_id, created" : "public_user_id, site_id, email, email_optout, [enabled], modified, created") + " FROM public_user WHERE 1 = 0");
+            }
             queryBuilder.AppendLine(" ) AS includedRecipientsForTemplateDownload ");
 
             if(!onlyCount)
