@@ -73,11 +73,10 @@ namespace MelraDex.Core.Data.Dao.Implementations
             db.AddInParameter(command, "notifiedStatus", DbType.Int32, entity.NotifiedStatus);
             db.AddInParameter(command, "sentEmailReminder", DbType.Boolean, entity.SentEmailReminder);
             db.AddInParameter(command, "providerCampaignId", DbType.String, entity.ProviderCampaignId);
-            // The deployed and scheduled dates are sent as Date, so only the day part reaches the
-            // database. The rescheduled date and the lock timestamp are sent as DateTime and keep
-            // their time.
-            db.AddInParameter(command, "campaignDeployedDate", DbType.Date, entity.CampaignDeployedDate);
-            db.AddInParameter(command, "campaignScheduledDate", DbType.Date, entity.CampaignScheduledDate);
+            // The deployed, scheduled and rescheduled dates and the lock timestamp are sent as
+            // DateTime and keep their time.
+            db.AddInParameter(command, "campaignDeployedDate", DbType.DateTime, entity.CampaignDeployedDate);
+            db.AddInParameter(command, "campaignScheduledDate", DbType.DateTime, entity.CampaignScheduledDate);
             db.AddInParameter(command, "specialComments", DbType.String, entity.SpecialComments);
             db.AddInParameter(command, "campaignRescheduledDate", DbType.DateTime, entity.CampaignRescheduledDate);
             db.AddInParameter(command, "recipientsCapped", DbType.Int32, entity.CappedRecipients);
