@@ -213,6 +213,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             // The bounds come from StartIndex and EndIndex; with PageIndex 2 and PageSize 10 this
             // is rows 11 to 20.
             _queryBuilder.AppendLine("WHERE row BETWEEN " + _parameter.StartIndex.ToString() + " AND " + _parameter.EndIndex.ToString());
+            _queryBuilder.AppendLine("ORDER BY oc.row");
 
         }
 
