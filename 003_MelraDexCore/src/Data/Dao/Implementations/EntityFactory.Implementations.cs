@@ -533,9 +533,8 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
             using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(command)))
             {
-                // Only the first row returned is read, so the collection holds at most one
-                // summary.
-                if (reader.Read())
+                // Every row returned is read, so the collection holds one entry per summary row.
+                while (reader.Read())
                 {
                     Entities.ContentPageViewSummary entity = new Entities.ContentPageViewSummary();
                     PopulateEntityFromReader(reader, entity);
