@@ -50,7 +50,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
         /// <summary>
         /// When forumTopicIds has items, threads are filtered by topic; otherwise
         /// manualListingForumThreadIds is used as a list of thread ids. If both lists are empty,
-        /// the IN list is empty.
+        /// no thread matches.
         /// </summary>
         private static string CreateTempTableAndInsert(int siteId, List<int> forumTopicIds,List<int> manualListingForumThreadIds)
 		{
@@ -83,7 +83,8 @@ namespace MelraDex.Core.Data.Dao.Implementations
             builder.AppendLine(string.Format("FROM forum_thread fth INNER JOIN forum_topic ft ON ft.forum_topic_id = fth.forum_topic_id \r\n\t\t\t\t\t" +
 									"AND ft.enabled = 1 AND  ft.site_id = {0} ", siteId));
 
-            builder.AppendLine(string.Format("WHERE fth.[enabled] = 1 AND {0} IN ({1}) ", forumTopicField, forumTopicIdsString));
+            builder.AppendLine(string.Format("WHERE fth.[enabled] = 1 AND {0} IN ({1}) ", forumTopicField,
+                string.IsNullOrEmpty(forumTopicIdsString) ? "NULL" : forumTopicIdsString));
 
             // Grouping by every selected thread column removes duplicate thread rows.
             builder.AppendLine("GROUP BY fth.forum_thread_id, fth.forum_topic_id, fth.[user_id], fth.title, fth.[status], \r\n\t\t\t\t\t" +
@@ -152,12 +153,14 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 "[status], is_public_user, [enabled], modified, created, row) AS ( \n";
 
             var maximumThreadsString = string.Empty;
+            var maximumThreadsOrder = string.Empty;
 
-            // TOP without an ORDER BY limits to an arbitrary set of MaximumThreads rows before
-            // numbering.
+            // TOP with an ORDER BY on the row number keeps the first MaximumThreads rows of the
+            // requested sort.
             if (maximumThreads.HasValue)
             {
                 maximumThreadsString = string.Format("TOP ({0}) ", maximumThreads.Value);
+                maximumThreadsOrder = "ORDER BY row ";
             }
 
             statement += " SELECT " + maximumThreadsString + "forum_thread_id, forum_topic_id, [user_id], title," +
@@ -205,14 +208,15 @@ namespace MelraDex.Core.Data.Dao.Implementations
                         statement += "ROW_NUMBER() OVER (ORDER BY post_count ASC) AS row \n";
                     }
                     break;
-                // When sortField is none of the four values, no row column is written.
+                // When sortField is none of the four values, rows are numbered by thread id.
                 default:
+                    statement += "ROW_NUMBER() OVER (ORDER BY forum_thread_id ASC) AS row \n";
                     break;
             }
 
             // The inner join on an enabled forum_topic drops threads whose topic is disabled, so
             // some row numbers can be missing from the table.
-            return statement + " FROM #forumTopicThreads ft )" +
+            return statement + " FROM #forumTopicThreads ft " + maximumThreadsOrder + ")" +
                     "INSERT INTO #limitedForumThreads \n" +
                     "SELECT tft.forum_thread_id, tft.forum_topic_id," +
                     "tft.[user_id], tft.title,tft.[status], tft.[enabled], tft.modified, tft.created,tft.is_public_user," +
