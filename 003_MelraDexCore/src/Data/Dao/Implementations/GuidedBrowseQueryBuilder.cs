@@ -51,7 +51,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
         /// </summary>
         private static string[] SplitIds(string ids)
         {
-            return ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+            return (ids ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(id => { int value; return int.TryParse(id, out value) ? value.ToString() : null; })
                 .Where(id => id != null)
                 .ToArray();
@@ -149,9 +149,9 @@ namespace MelraDex.Core.Data.Dao.Implementations
             _builder.AppendLine("DECLARE @options varchar(MAX)");
             _builder.AppendLine("SET @start = 1");
             _builder.AppendLine("SET @end = 0");
-            // A PageSize of zero or less gives @end < @start, and the loop never reaches @count.
+            // A PageSize of zero or less could never reach @count, so the loop does not run for it.
             _builder.AppendLine("SET @pageSize = " + _parameter.PageSize);
-            _builder.AppendLine("WHILE @end < @count");
+            _builder.AppendLine("WHILE @end < @count AND @pageSize > 0");
             _builder.AppendLine("BEGIN");
             _builder.AppendLine("\t SET @start = @end + 1");
             _builder.AppendLine("\t SET @end = @start + @pageSize - 1");
