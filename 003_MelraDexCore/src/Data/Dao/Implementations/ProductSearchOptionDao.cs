@@ -108,7 +108,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             }
             // Output parameters are only readable after the reader is disposed, so this must stay
             // after the using block.
-            items.TotalCount = (int?)database.GetParameterValue(command, "totalCount");
+            items.TotalCount = database.GetParameterValue(command, "totalCount") as int?;
             return items;
         }
 
