@@ -205,15 +205,19 @@ namespace MelraDex.Core.Data.Dao.Implementations
 			}
 			if (!string.IsNullOrEmpty(_productContentToContentQuery))
 			{
-				_queryBuilder.AppendLine(" AND" + _productContentToContentQuery);
+				_queryBuilder.AppendLine(" AND (" + _productContentToContentQuery);
 				isAndRequiredForVendorQuery = true;
 			}
 
 			if(!string.IsNullOrEmpty(_vendorContentToContentQuery))
 			{
 				// Product and vendor conditions are joined with OR so a review matches either;
-				// precedence with the surrounding AND terms follows SQL rules as written.
+				// the pair is grouped in parentheses so the surrounding AND terms apply to both.
 				_queryBuilder.AppendLine(((isAndRequiredForVendorQuery) ? " OR" : " AND") + _vendorContentToContentQuery);
+			}
+			if (isAndRequiredForVendorQuery)
+			{
+				_queryBuilder.AppendLine(") ");
 			}
 			BuildWhereClauseForFlags();
 		}
