@@ -274,6 +274,17 @@ namespace MelraDex.Core.Data.Dao.Implementations
 			{
 				_queryBuilder.AppendLine(" AND vendor.vendor_id = " + _parameter.VendorId.Value.ToString(CultureInfo.InvariantCulture));
 			}
+
+			if (!string.IsNullOrEmpty(_parameter.AdminUserIds))
+			{
+				string vidCount = string.Empty;
+				if (_parameter.AdminUserIds.Contains(","))
+				{
+					vidCount = "GROUP BY vendor_id HAVING COUNT(*) = 2";
+				}
+
+				_queryBuilder.AppendLine(" AND vendor.vendor_id IN (SELECT vendor_id FROM admin_user_to_vendor where [user_id] IN (SELECT [value] FROM Global_Split('" + _parameter.AdminUserIds.Replace("'", "''") + "', ','))" + vidCount + ")");
+			}
 			// The PIVOT groups by every column not named in it. Any new column added to the inner
 			// select must be the same for all of a vendor's rows, or the vendor will appear on
 			// several rows.
