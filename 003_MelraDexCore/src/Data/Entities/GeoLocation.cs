@@ -151,12 +151,13 @@ namespace MelraDex.Core.Data.Entities
                 GeoLocation location = obj as GeoLocation;
                 if (location != null)
                 {
-                    // StateFlag1 is not compared, so two locations that differ only in states
-                    // count as equal.
+                    // All five blocks are compared, so two locations that differ only in states
+                    // are not equal.
                     if (this.CountryFlag1 == location.CountryFlag1 &&
                         this.CountryFlag2 == location.CountryFlag2 &&
                         this.CountryFlag3 == location.CountryFlag3 &&
-                        this.CountryFlag4 == location.CountryFlag4)
+                        this.CountryFlag4 == location.CountryFlag4 &&
+                        this.StateFlag1 == location.StateFlag1)
                         returnValue = true;
                 }
             }
@@ -165,10 +166,18 @@ namespace MelraDex.Core.Data.Entities
 
         public override int GetHashCode()
         {
-            // The hash comes from the object reference rather than the flags, so two equal
-            // locations usually hash differently and will not match as keys in a dictionary or
-            // set.
-            return base.GetHashCode();
+            // The hash comes from the same five flags that Equals compares, so equal locations
+            // hash alike.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + CountryFlag1.GetHashCode();
+                hash = hash * 31 + CountryFlag2.GetHashCode();
+                hash = hash * 31 + CountryFlag3.GetHashCode();
+                hash = hash * 31 + CountryFlag4.GetHashCode();
+                hash = hash * 31 + StateFlag1.GetHashCode();
+                return hash;
+            }
         }
 
         /// <summary>
