@@ -70,10 +70,10 @@ namespace MelraDex.Core.Data.Entities
             builder.AppendFormat("\nPublicUserId = {0}", this.PublicUserId);
             builder.AppendFormat("\nSiteId = {0}", this.SiteId);
             builder.AppendFormat("\nEmail = {0}", this.Email);
-            // Password and PasswordResetKey are written out as-is, so this text contains whatever
+            // Password and PasswordResetKey are masked, so this text never contains what
             // those properties hold.
-            builder.AppendFormat("\nPassword = {0}", this.Password);
-            builder.AppendFormat("\nPasswordResetKey = {0}", this.PasswordResetKey);
+            builder.AppendFormat("\nPassword = {0}", this.Password == null ? null : "********");
+            builder.AppendFormat("\nPasswordResetKey = {0}", this.PasswordResetKey == null ? null : "********");
             builder.AppendFormat("\nPasswordResetTimeStamp = {0}", this.PasswordResetTimestamp);
             return builder.ToString();
         }
