@@ -5,11 +5,11 @@ namespace MelraDex.Core.Helpers
     public static class DateTimeHelper
     {
         /// <summary>
-        /// Excel report wants everything in MM/dd/yyyy hh:mm:ss format
+        /// Excel report wants everything in MM/dd/yyyy HH:mm:ss format
         /// Due to invalid reports, we're forcing report to show in this format
         /// </summary>
         /// <value>The excel report date time format.</value>
-        public const string ExcelReportDateTimeFormat = "MM/dd/yyyy hh:mm:ss";
+        public const string ExcelReportDateTimeFormat = "MM/dd/yyyy HH:mm:ss";
 
         /// <summary>
         /// Converts from unix timestamp.
