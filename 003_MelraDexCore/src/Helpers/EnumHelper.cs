@@ -307,6 +307,16 @@ namespace MelraDex.Core.Helpers
                     return (int)ArticleListDisplaySetting.Vendor;
                 case "Video Length":
                     return (int)ArticleListDisplaySetting.VideoLength;
+                case "User Review Rating":
+                    return (int)ArticleListDisplaySetting.UserReviewRating;
+                case "Article Caption":
+                    return (int)ArticleListDisplaySetting.ArticleCaption;
+                case "Author Organization":
+                    return (int)ArticleListDisplaySetting.ArticleAuthorOrganization;
+                case "Author Speaker Title":
+                    return (int)ArticleListDisplaySetting.ArticleAuthorSpeakerTitle;
+                case "Author Degree":
+                    return (int)ArticleListDisplaySetting.ArticleAuthorDegree;
                 default:
                     // Unmatched labels return 0. Whether 0 is also a real
                     // ArticleListDisplaySetting member depends on the enum's values.
