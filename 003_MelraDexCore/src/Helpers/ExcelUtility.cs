@@ -81,15 +81,16 @@ namespace MelraDex.Core.Helpers
 
         /// <summary>
         /// Names the sheet after the search group and writes six headers in columns 1 to 6. Excel
-        /// caps sheet names at 31 characters and bans some symbols, so long or unusual group names
-        /// may be rejected on assignment.
+        /// caps sheet names at 31 characters, so longer names are cut to fit, and bans some
+        /// symbols, so unusual group names may be rejected on assignment.
         /// </summary>
         public void PrepareSearchOptionsExcel(IWorksheet workSheet, SearchGroup searchGroup)
         {
             var i = 1;
             var productService = ServiceFactory.CreateService<ProductService>();
             // Prepare the spreadsheet
-            workSheet.Name = string.Format("Search Options for {0}({1})", searchGroup.Name, searchGroup.Id);
+            var sheetName = string.Format("Search Options for {0}({1})", searchGroup.Name, searchGroup.Id);
+            workSheet.Name = sheetName.Length > 31 ? sheetName.Substring(0, 31) : sheetName;
             productService.PopulateColumnHeader(workSheet, i++, "Id");
             productService.PopulateColumnHeader(workSheet, i++, "Name");
             productService.PopulateColumnHeader(workSheet, i++, "Sort Order");
