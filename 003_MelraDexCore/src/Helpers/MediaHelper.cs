@@ -94,7 +94,7 @@ namespace MelraDex.Core.Helpers
             var isValid = false;
             var fileInfo = new FileInfo(fileName);
             var imageExtensions = new List<string>() { ".jpg", ".jpeg", ".gif", ".png" };
-            if (imageExtensions.Contains(fileInfo.Extension))
+            if (imageExtensions.Contains(fileInfo.Extension.ToLowerInvariant()))
             {
                 isValid = true;
             }
