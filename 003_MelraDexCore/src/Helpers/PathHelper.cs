@@ -369,8 +369,8 @@ namespace MelraDex.Core.Helpers
 
         public static string GetFileNameWithoutExtension(string fileName)
         {
-            var fileNameSplit = fileName.Split(".".ToCharArray());
-            return fileNameSplit[0].ToLowerInvariant();
+            var lastDotIndex = fileName.LastIndexOf('.');
+            return (lastDotIndex >= 0 ? fileName.Substring(0, lastDotIndex) : fileName).ToLowerInvariant();
         }
 
         public static string GetSponsorImageUrl(string mediaUrl)
