@@ -123,7 +123,8 @@ namespace MelraDex.Core.Helpers
 
             if (builder.Length > 0)
             {
-                builder.Remove(builder.Length - 1, 1);
+                int separaterLength = (separater ?? string.Empty).Length;
+                builder.Remove(builder.Length - separaterLength, separaterLength);
             }
 
             return builder.ToString();
@@ -608,7 +609,8 @@ namespace MelraDex.Core.Helpers
 
             if (builder.Length > 0)
             {
-                builder.Remove(builder.Length - 3, 3);
+                int paddedLength = string.Format(" {0} ", separater).Length;
+                builder.Remove(builder.Length - paddedLength, paddedLength);
             }
 
             return builder.ToString();
