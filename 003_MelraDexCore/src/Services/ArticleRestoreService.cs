@@ -39,6 +39,11 @@ namespace MelraDex.Core.Services
                 var legacyFixedUrlDao = DaoFactory.CreateDao<ILegacyFixedUrlDao>();
                 var contentToContentDao = DaoFactory.CreateDao<IContentToContentDao>();
                 var contentToContentSettingstDao = DaoFactory.CreateDao<IContentToContentSettingDao>();
+                var exhibitionDao = DaoFactory.CreateDao<IExhibitionDao>();
+                var exhibitionCategoryDao = DaoFactory.CreateDao<IExhibitionCategoryDao>();
+                var exhibitionCategoryToExhibitionVendorDao = DaoFactory.CreateDao<IExhibitionCategoryToExhibitionVendorDao>();
+                var exhibitionVendorDao = DaoFactory.CreateDao<IExhibitionVendorDao>();
+                var exhibitionVendorSpecialDao = DaoFactory.CreateDao<IExhibitionVendorSpecialDao>();
 
                 // Parent rows are saved before their children because children are re-pointed to
                 // the ids assigned when the parent is saved; the archive entry is removed last,
@@ -56,6 +61,7 @@ namespace MelraDex.Core.Services
                     SaveArticleSections(articleEntityDto, articleSectionParameterDao, articleResourceAttributeDao, articleCommentDao);
                     SaveArticleFixedUrl(articleEntityDto, fixedUrlDao, fixedUrlSettingDao, legacyFixedUrlDao);
                     SaveArticleContentToContent(articleEntityDto, contentToContentDao, contentToContentSettingstDao);
+                    SaveArticleExhibitions(articleEntityDto, exhibitionDao, exhibitionCategoryDao, exhibitionCategoryToExhibitionVendorDao, exhibitionVendorDao, exhibitionVendorSpecialDao);
                     _archivedArticleService.RemoveRestoredArticle(articleEntityDto.Article.Id);
                     transaction.Complete();
                 }
