@@ -358,10 +358,9 @@ namespace MelraDex.Core.Services
                     IArticleResourceAttributeDao articleResourceAttributeDao = DaoFactory.CreateDao<IArticleResourceAttributeDao>();
                     foreach (Resource resourceInDatabase in sectionInDatabase.Resources)
                     {
-                        // Children of a text resource are deleted whenever their section is gone,
-                        // even if the text resource itself moved to a surviving section, so they
-                        // are never kept alongside a moved parent.
-                        if (resourceInDatabase.ResourceType == ResourceType.Text)
+                        // Children of a text resource are deleted with it when it is gone; if it
+                        // moved to a surviving section, only the children it no longer lists go.
+                        if (resourceInDatabase.ResourceType == ResourceType.Text && !resourcesInEntity.ContainsKey(resourceInDatabase.Id))
                         {
                             foreach (Resource textResourceInDatabase in ((TextResource)resourceInDatabase).Resources)
                             {
@@ -375,6 +374,10 @@ namespace MelraDex.Core.Services
                         {
                             articleResourceAttributeDao.DeleteByResourceId(resourceInDatabase.Id);
                             articleResourceDao.DeleteById(resourceInDatabase.Id);
+                        }
+                        else
+                        {
+                            DeleteTextResource(resourcesInEntity[resourceInDatabase.Id], resourceInDatabase);
                         }
                     }
 
