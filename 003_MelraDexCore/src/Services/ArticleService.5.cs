@@ -247,7 +247,10 @@ namespace MelraDex.Core.Services
 								SaveArticleResource(ri.ArticleResource);
 							}
 							else
+							{
 								ri.ArticleResource.TemplateArticleResourceId = null;
+								SaveArticleResource(ri.ArticleResource);
+							}
 						}
 
 						SaveArticleSection(section);
