@@ -45,7 +45,7 @@ namespace MelraDex.Core.Services
                 // The email lookup can return authors from several sites, so the match is narrowed
                 // to the article's site. An author on another site with the same email does not
                 // count and leads to a new author.
-                var author = GetAuthors(authorEmailFormFiled.FieldText).FirstOrDefault(a => a.SiteId == article.SiteId);
+                var author = GetAuthors(GetFormFieldValue(formData, AuthorEmail)).FirstOrDefault(a => a.SiteId == article.SiteId);
 
                 if (author == null)
                 {
