@@ -1218,8 +1218,7 @@ namespace MelraDex.Core.Services
 		private DateTime? GetMonthlyScheduleNextScheduleDate(MonthlySchedule monthlySchedule,
 			Campaign campaign)
 		{
-			// There is no guard on RecurrenceInterval here. An interval of 0 leaves a past date
-			// unchanged, so the loop above never advances.
+			// An interval of 0 or less gives no later date once the first date has passed.
 			DateTime? nextScheduleDateTime = null;
 
 			DateTime nextScheduleDate;
@@ -1256,15 +1255,16 @@ namespace MelraDex.Core.Services
 					nextScheduleDate.Month, nextScheduleDate.Day, hour, minute, 0);
 
 				// This steps whole intervals until the date is no longer in the past. Unlike the
-				// daily and weekly versions, it loops rather than computing the jump. The Value
-				// checks inside are always true.
+				// daily and weekly versions, it loops rather than computing the jump. The HasValue
+				// check inside ends the loop when no later date can be produced.
 				while (nextScheduleDateTime.HasValue)
 				{
 					// Find the first date thats greater than now
 					if (nextScheduleDateTime.Value.CompareTo(DateTime.Now) < 0)
 					{
-						nextScheduleDateTime = nextScheduleDateTime.Value.AddMonths(
-							monthlySchedule.RecurrenceInterval);
+						nextScheduleDateTime = monthlySchedule.RecurrenceInterval > 0
+							? nextScheduleDateTime.Value.AddMonths(monthlySchedule.RecurrenceInterval)
+							: (DateTime?)null;
 						if (nextScheduleDateTime.HasValue)
 						{
 							continue;
@@ -1746,10 +1746,9 @@ namespace MelraDex.Core.Services
 						new CampaignStatisticInformation();
 					Campaign campaign = campaignDao.GetById(campaignStatistic.CampaignId);
 					campaignStatisticInformation.Campaign = campaign;
-					// This assumes every campaign in the statistics has a rescheduled date,
-					// because .Value throws when it is null.
+					// The rescheduled date takes precedence, falling back to the scheduled date.
 					campaignStatisticInformation.DeployDate =
-						campaign.CampaignRescheduledDate.Value;
+						(campaign.CampaignRescheduledDate ?? campaign.CampaignScheduledDate).GetValueOrDefault();
 					campaignStatisticInformation.CampaignType =
 						campaignTypeDao.GetById(campaign.CampaignTypeId);
 
@@ -3344,10 +3343,9 @@ namespace MelraDex.Core.Services
 		{
 			DateTime? universalCampaignTime = GetUniversalCampaignScheduleTime(campaign);
 
-			// The UTC schedule time is compared with the local DateTime.Now, not UtcNow. The
-			// result therefore shifts by the server's UTC offset.
+			// The UTC schedule time is compared with DateTime.UtcNow.
 			if (universalCampaignTime != null && universalCampaignTime.HasValue &&
-				DateTime.Compare(universalCampaignTime.Value, DateTime.Now) < 0)
+				DateTime.Compare(universalCampaignTime.Value, DateTime.UtcNow) < 0)
 			{
 				EmailService emailService = ServiceFactory.CreateService<EmailService>();
 
@@ -3362,7 +3360,7 @@ namespace MelraDex.Core.Services
 				body.Append("Scheduled Date/Time : " + universalCampaignTime.Value
 					.ToString("MMMM dd, hh:mm tt", CultureInfo.InvariantCulture) + " GMT");
 				body.Append("<br/>");
-				// The current time is shown in UTC, while the comparison above uses local time.
+				// The current time is shown in UTC, as used in the comparison above.
 				body.Append("Current Date/Time   : " + DateTime.UtcNow.ToString("MMMM dd, hh:mm tt", CultureInfo.InvariantCulture)
 					+ " GMT");
 				body.Append("<br/>");
@@ -3897,12 +3895,10 @@ namespace MelraDex.Core.Services
 								// gets null, so it never recurs.
 								if (onetimeSchedule != null && campaign == null)
 								{
-									// This round-trips the DateTime through ToString and Parse.
-									// ToString uses the current culture while Parse uses the
-									// invariant culture, so the result depends on the thread
-									// culture matching.
+									// This round-trips the DateTime through ToString and Parse,
+									// both using the invariant culture.
 									nextScheduleDate = DateTime.Parse(onetimeSchedule.DateTime
-										.ToString(), CultureInfo.InvariantCulture);
+										.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 									// A one-time date already in the past is dropped rather than
 									// moved forward.
 									if (nextScheduleDate.HasValue
