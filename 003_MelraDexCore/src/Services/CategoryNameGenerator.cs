@@ -287,9 +287,9 @@ namespace MelraDex.Core.Services
                             string searchOptionGroupId = "[[g:" + searchGroupIdString + ":g]]";
                             string searchGroupName = _searchGroups[searchGroupId].Name;
 
-                            // This is a substring test on the id digits, so id 1 also matches an
+                            // This tests for the whole group token, so id 1 does not match an
                             // alternative referring to group 12.
-                            if (ruleValue.Contains(searchGroupIdString))
+                            if (ruleValue.Contains(searchOptionGroupId))
                             {
                                 var tempStr = ruleValue.Replace(guidedBrowseSearchGroupId, searchGroupName);
                                 tempStr = tempStr.Replace(searchOptionGroupId, searchOptionNames[searchGroupId]);
