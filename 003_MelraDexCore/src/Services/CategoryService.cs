@@ -452,7 +452,7 @@ namespace MelraDex.Core.Services
                     {
                         productCategory.Enabled = false;
                         productService.SaveProductCategory(productCategory);
-                        DisableCategoryHierarchy(productCategory.CategoryId);
+                        DisableCategoryHierarchyWithoutEnabledItems(productCategory.CategoryId);
                     }
                 }
             }
@@ -1500,7 +1500,7 @@ namespace MelraDex.Core.Services
                     fixedUrl.QueryString = HttpUtility.UrlDecode(query.ToString());
                 }
             }
-            else
+            else if (fixedUrl.QueryString != null)
             {
                 // When there are no search options, any existing soids entry is removed. Other
                 // keys are kept, and a query string without soids is left untouched.
