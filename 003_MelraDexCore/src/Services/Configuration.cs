@@ -48,8 +48,8 @@ namespace MelraDex.Core.Services
             get
             {
                 // The setting must match "yyyy/MM/dd:HH:mm" exactly, e.g. "2015/03/01:14:30";
-                // otherwise the fallback date is cached. Parsing uses the current culture because
-                // the provider is null.
+                // otherwise the fallback date is cached. Parsing uses the invariant culture, so the
+                // slash and colon separators are matched literally.
                 if (!_bcmigratedDate.HasValue)
                 {
                     DateTime mdate;
@@ -57,7 +57,7 @@ namespace MelraDex.Core.Services
                         !DateTime.TryParseExact(
                             ConfigurationManager.AppSettings["BcMigratedDate"],
                             "yyyy/MM/dd:HH:mm",
-                            null,
+                            CultureInfo.InvariantCulture,
                             DateTimeStyles.None,
                             out mdate))
                     {
