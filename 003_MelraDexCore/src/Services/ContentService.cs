@@ -635,7 +635,7 @@ namespace MelraDex.Core.Services
 			// The referenced association must exist. Its fields are read without a null check.
 			ContentToContent departmentToCategory = contentToContentDao.GetById(contentToContentId);
 
-			ContentToContentCollection articleToCategoryCollection = contentToContentDao.GetContentToContentByContentTypesAssociatedContentId(departmentToCategory.ContentType, departmentToCategory.AssociatedContentType, departmentToCategory.AssociatedContentId, departmentToCategory.SiteId);
+			ContentToContentCollection articleToCategoryCollection = contentToContentDao.GetContentToContentByContentTypesAssociatedContentId(ContentType.Article, departmentToCategory.AssociatedContentType, departmentToCategory.AssociatedContentId, departmentToCategory.SiteId);
 			foreach (ContentToContent articleToCategory in articleToCategoryCollection)
 			{
 				// Only associations that already have the setting are changed. No new setting rows
