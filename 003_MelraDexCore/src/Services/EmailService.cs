@@ -1023,7 +1023,14 @@ namespace MelraDex.Core.Services
                 writer.RenderBeginTag(HtmlTextWriterTag.Br);
                 writer.RenderEndTag();
 
-                writer.AddAttribute(HtmlTextWriterAttribute.Href, HttpContext.Current.Server.UrlDecode(url));
+                Uri linkUri;
+                string link = HttpContext.Current.Server.UrlDecode(url);
+                if (!Uri.TryCreate(HttpContext.Current.Request.Url, link, out linkUri) || !this.IsSiteLink(site, linkUri))
+                {
+                    return;
+                }
+
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, linkUri.AbsoluteUri);
                 writer.RenderBeginTag(HtmlTextWriterTag.A);
                 writer.Write(title);
                 writer.RenderEndTag();
@@ -1065,6 +1072,28 @@ namespace MelraDex.Core.Services
         #endregion
 
         #region Other Methods
+
+        /// <summary>
+        /// Checks that a link is a web link to the current host or one of the site's aliases
+        /// </summary>
+        /// <param name="site">Site</param>
+        /// <param name="link">Link</param>
+        /// <returns>True if the link belongs to the site</returns>
+        internal bool IsSiteLink(Site site, Uri link)
+        {
+            if (link.Scheme != Uri.UriSchemeHttp && link.Scheme != Uri.UriSchemeHttps)
+            {
+                return false;
+            }
+
+            if (string.Equals(link.Host, HttpContext.Current.Request.Url.Host, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+
+            HttpAliasCollection aliases = ServiceFactory.CreateService<SiteService>().GetHttpAliasCollectionBySiteId(site.Id);
+            return aliases.Cast<HttpAlias>().Any(a => string.Equals(a.HttpAliasName, link.Host, StringComparison.OrdinalIgnoreCase) || string.Equals(a.HttpAliasName, link.Authority, StringComparison.OrdinalIgnoreCase));
+        }
 
         /// <summary>
         /// Remove special characters in site name
