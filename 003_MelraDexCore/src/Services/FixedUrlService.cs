@@ -170,7 +170,7 @@ namespace MelraDex.Core.Services
 					var legacyFixedUrl = GetLegacyFixedUrl(oldFixedUrl.Url);
 
 					// If a legacy record for the old url already points to this same fixed url,
-					// nothing is written at all, not even the new url.
+					// it is kept as it is and only the new url is written.
 					if (legacyFixedUrl != null)
 					{
 						// The old url is already held as a legacy redirect for a different fixed
@@ -180,6 +180,7 @@ namespace MelraDex.Core.Services
 							// Check if there exist a legacy fixed url with the same url
 							throw new ServiceException("Legacy fixed url : '" + oldFixedUrl.Url + "' already exist.");
 						}
+						DaoFactory.CreateDao<IFixedUrlDao>().Save(fixedUrl);
 					}
 					else
 					{
@@ -220,8 +221,7 @@ namespace MelraDex.Core.Services
 		public void SaveFixedUrlInformation(FixedUrlInformation fixedUrlInformation)
 		{
 			// Same url rules as SaveFixedUrl, with the settings saved too. When the url changes,
-			// only the url and its legacy redirect are written, and the settings in the collection
-			// are not saved on that path.
+			// the url and its legacy redirect are written first, then the settings in the collection.
 			var fixedUrl = fixedUrlInformation.FixedUrl;
 			fixedUrl.Url = GetFormatedFixedUrl(fixedUrl.Url);
 			var settingDao = DaoFactory.CreateDao<IFixedUrlSettingDao>();
@@ -244,7 +244,7 @@ namespace MelraDex.Core.Services
 					var legacyFixedUrl = GetLegacyFixedUrl(oldFixedUrl.Url);
 
 					// A legacy redirect for the old url that already belongs to this fixed url
-					// leaves both the url and its settings unsaved.
+					// is kept as it is, and only the url is saved.
 					if (legacyFixedUrl != null)
 					{
 						if (legacyFixedUrl.FixedUrlId != fixedUrl.Id)
@@ -252,6 +252,7 @@ namespace MelraDex.Core.Services
 							// Check if there exist a legacy fixed url with the same url
 							throw new ServiceException("Legacy fixed url : '" + oldFixedUrl.Url + "' already exist.");
 						}
+						DaoFactory.CreateDao<IFixedUrlDao>().Save(fixedUrl);
 					}
 					else
 					{
@@ -260,6 +261,11 @@ namespace MelraDex.Core.Services
 
 						// save fixed url and legacy fixed url
 						SaveFixedUrl(fixedUrl, migratedLegacyFixedUrl);
+					}
+
+					foreach (var item in fixedUrlInformation.FixedUrlSettingCollection)
+					{
+						settingDao.Save(item);
 					}
 				}
 				else
