@@ -329,7 +329,7 @@ namespace MelraDex.Core.Services
         {
             string postAfterSecondConversion;
 
-            StringBuilder postStr = new StringBuilder(post);
+            StringBuilder postStr = new StringBuilder(System.Net.WebUtility.HtmlEncode(post));
             postStr.Replace("[b]", "<b>");
             postStr.Replace("[/b]", "</b>");
             postStr.Replace("[i]", "<i>");
@@ -533,7 +533,7 @@ namespace MelraDex.Core.Services
 
                 string sForumThreadFixedUrl = UrlProvider.GetForumThreadPostDetailPageUrl(informationEmailAlert.ThreadId, informationEmailAlert.PostId, informationEmailAlert.SiteId);
                 string sForumThreadListFixedUrl = UrlProvider.GetForumThreadPostListPageUrl(informationEmailAlert.ThreadId, informationEmailAlert.SiteId);
-                string body = "<div> Post Subject : " + informationEmailAlert.PostSubject + "</div><br><div>" + informationEmailAlert.Post + "</div>"
+                string body = "<div> Post Subject : " + System.Net.WebUtility.HtmlEncode(informationEmailAlert.PostSubject) + "</div><br><div>" + informationEmailAlert.Post + "</div>"
                 + "<br><div> Post : " + sForumThreadFixedUrl + "</div><br><div> Thread : " + sForumThreadListFixedUrl + "</div>";  
 
                 EmailHelper.SendMail("user@" + informationEmailAlert.SiteName + ".com", informationEmailAlert.Email, "Email alert", body, true);

@@ -23,7 +23,7 @@ namespace MelraDex.Tests
             var forum = ServiceFactory.CreateService<ForumService>();
             forum.SaveUserForumThread(new UserForumThread { Enabled = true, UserId = 7000, ForumThreadId = 7001, ReceiveEmailAlert = true });
             var question = new ForumThreadPost { Enabled = true, ForumThreadId = 7001, UserId = 7000, Subject = "How often?", Post = "Every six months?", Status = 1, IsPublicUser = true };
-            var answer = new ForumThreadPost { Enabled = true, ForumThreadId = 7001, UserId = 1, Subject = "Re: How often?", Post = "[b]Yearly[/b] is enough", Status = 1, IsPublicUser = true };
+            var answer = new ForumThreadPost { Enabled = true, ForumThreadId = 7001, UserId = 1, Subject = "Re: How often?", Post = "[b]Yearly[/b] is enough for <5 runs", Status = 1, IsPublicUser = true };
 
             forum.SaveForumThreadPost(question);
             string mail = SendAndReceive(() => forum.SaveForumThreadPostSendMail(answer), m => m.Contains("ftpid=" + answer.Id));
@@ -32,7 +32,7 @@ namespace MelraDex.Tests
             Assert.Equal(1, forum.GetForumThreadPost(answer.Id).UserId);
             Assert.Contains("X-Receiver: forum.reader@example.com", mail);
             Assert.Contains("Subject: Email alert", mail);
-            Assert.Contains("<b>Yearly</b> is enough", mail);
+            Assert.Contains("<b>Yearly</b> is enough for &lt;5 runs", mail);
             Assert.Contains("http://localhost:8080/forum/post/?fthid=7001&ftpid=" + answer.Id, mail);
             Assert.Contains("http://localhost:8080/forum/thread/?fthid=7001", mail);
 
