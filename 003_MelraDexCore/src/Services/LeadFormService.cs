@@ -158,6 +158,7 @@ namespace MelraDex.Core.Services
         {
             get
             {
+                this.PopulateLeadRequestedVendors();
                 return this._leadRequestedVendors;
             }
         }
@@ -737,7 +738,6 @@ namespace MelraDex.Core.Services
             this._userProfile = userProfile;
             this._userLocation = userLocation;
             this.Request = request;
-            this.GetLeadForm();
             this.SetIsRegistrationRequired();
      
             if (this._userProfile.Id > 0)
@@ -745,6 +745,8 @@ namespace MelraDex.Core.Services
                 this.IsUserLogged = true;
                 isNewUser = false;
             }
+
+            this.GetLeadForm();
             
             if (this.ValidateAndReadPostBackData(feildList))
             {
@@ -936,6 +938,11 @@ namespace MelraDex.Core.Services
             bool isPostBackDataValid = false;
             var controlValues = fieldList.Where(x => x.Id == fieldList[fieldIndex].Id);
 
+            if (fieldList.FindIndex(x => x.Id == fieldList[fieldIndex].Id) < fieldIndex)
+            {
+                return true;
+            }
+
             StringBuilder value = new StringBuilder();
             foreach (var item in controlValues)
             {
@@ -1063,7 +1070,10 @@ namespace MelraDex.Core.Services
                 userInformationTosave = this.UserInformation;
                 userInformationTosave.Profile = _userProfile;
                 userInformationTosave.Fields.Clear();
-                userInformationTosave.Fields.AddRange(this.UserFieldInformationCollection);
+                if (this.UserFieldInformationCollection != null)
+                {
+                    userInformationTosave.Fields.AddRange(this.UserFieldInformationCollection);
+                }
             }
 
             return userInformationTosave;
@@ -1136,7 +1146,10 @@ namespace MelraDex.Core.Services
             userInformation.User = putUser;
             userInformation.Login = publicUserLogin;
             userInformation.Profile = _userProfile;
-            userInformation.Fields.AddRange(this.UserFieldInformationCollection);
+            if (this.UserFieldInformationCollection != null)
+            {
+                userInformation.Fields.AddRange(this.UserFieldInformationCollection);
+            }
 
             return userInformation;
         }
@@ -1252,7 +1265,10 @@ namespace MelraDex.Core.Services
           
 
             LeadInformation leadInfo = new LeadInformation();
-            leadInfo.Fields.AddRange(this._leadFieldInformationCollection);
+            if (this._leadFieldInformationCollection != null)
+            {
+                leadInfo.Fields.AddRange(this._leadFieldInformationCollection);
+            }
             leadInfo.Leads.AddRange(leads);            
 
             return leadInfo;
@@ -1310,7 +1326,10 @@ namespace MelraDex.Core.Services
 
             userInformation.User = putUser;
             userInformation.Profile = _userProfile;
-            userInformation.Fields.AddRange(this.UserFieldInformationCollection);
+            if (this.UserFieldInformationCollection != null)
+            {
+                userInformation.Fields.AddRange(this.UserFieldInformationCollection);
+            }
 
             return userInformation;
         }
@@ -1628,7 +1647,7 @@ namespace MelraDex.Core.Services
         /// <param name="userLogged">is user logged.</param>
         private void GetPreferenceLeadFormForProductType(bool userLogged)
         {
-            if (this._selectedProducts != null && this._selectedProducts.Count == 1)
+            if (this._selectedProducts != null && this._selectedProducts.Count > 0)
             {
                 _leadForm = _leadService.GetLeadForm(_leadTypeId, ContentType.Site, this.SiteId, userLogged);              
             }
@@ -1675,7 +1694,7 @@ namespace MelraDex.Core.Services
                 }
 
                 var queryStringParameters = new StringDictionary();
-                queryStringParameters.Add(LeadFormQueryStringParameters.LeadIds, LeadInformation.Leads.FirstOrDefault().Id.ToString());
+                queryStringParameters.Add(LeadFormQueryStringParameters.LeadIds, LeadInformation.Leads.FirstOrDefault()?.Id.ToString() ?? string.Empty);
                 queryStringParameters.Add(LeadFormQueryStringParameters.Successfull, "1");
                 queryStringParameters.Add(LeadFormQueryStringParameters.FormId, this._leadForm.Id.ToString(CultureInfo.InvariantCulture));
                 queryStringParameters.Add(LeadFormQueryStringParameters.ContentTypeId, ((int)this.LeadRequestContentType).ToString(CultureInfo.InvariantCulture));
