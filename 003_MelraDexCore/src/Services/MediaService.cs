@@ -334,61 +334,74 @@ namespace MelraDex.Core.Services
         {
             MemoryStream ms = new MemoryStream(imageContent);
             Image security = Image.FromStream(ms);
+            MemoryStream sourceStream = ms;
             Size imageSize = size != ThumbImagesSize.None ? GetImageDimensions(size) : GetImageDimensions(security);
             Bitmap result = null;
-            // The smaller of the two ratios is used so the result fits inside the target box on
-            // both axes. For example, a 1000x500 source into the 400x300 box gives ratios 0.4 and
-            // 0.6, so 0.4 is used and the output is 400x200. A source smaller than the box is
-            // scaled up.
-            if (maintainAspectRatio)
+            try
             {
-                double wRatio = (double)imageSize.Width / security.Width;
-                double hRatio = (double)imageSize.Height / security.Height;
-                double ratio = wRatio < hRatio ? wRatio : hRatio;
-                imageSize.Height = Convert.ToInt32(security.Height * ratio);
-                imageSize.Width = Convert.ToInt32(security.Width * ratio);
+                // The smaller of the two ratios is used so the result fits inside the target box on
+                // both axes. For example, a 1000x500 source into the 400x300 box gives ratios 0.4 and
+                // 0.6, so 0.4 is used and the output is 400x200. A source smaller than the box is
+                // scaled up.
+                if (maintainAspectRatio)
+                {
+                    double wRatio = (double)imageSize.Width / security.Width;
+                    double hRatio = (double)imageSize.Height / security.Height;
+                    double ratio = wRatio < hRatio ? wRatio : hRatio;
+                    imageSize.Height = Convert.ToInt32(security.Height * ratio);
+                    imageSize.Width = Convert.ToInt32(security.Width * ratio);
+                }
+                // When the aspect ratio is not kept, the image is stretched to the exact box size.
+                result = new Bitmap(imageSize.Width, imageSize.Height);
+                result.SetResolution(resolution, resolution);
+
+                using (Graphics gfx = Graphics.FromImage(result))
+                {
+                    gfx.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                    gfx.SmoothingMode = SmoothingMode.AntiAlias;
+                    gfx.PixelOffsetMode = PixelOffsetMode.HighQuality;
+
+                    // Drawing must finish before the graphics object is disposed and the bitmap is saved.
+                    gfx.DrawImage(security, new Rectangle(Point.Empty, imageSize));
+                }
+
+                ms = new MemoryStream();
+                ImageFormat encoderInfo = ImageFormat.Jpeg;
+                EncoderParameter qualityParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
+
+                // This looks for the installed JPEG encoder so the quality parameter can be applied.
+                // If none is found, the plain JPEG save is used and the quality setting has no effect.
+                ImageCodecInfo imageCodecInfo = null;
+                ImageCodecInfo[] encoders = ImageCodecInfo.GetImageEncoders();
+                foreach (ImageCodecInfo currImageCodecInfo in encoders)
+                {
+                    if (currImageCodecInfo.MimeType == "image/jpeg")
+                        imageCodecInfo = currImageCodecInfo;
+                }
+
+                EncoderParameters codecParameter = new EncoderParameters(1);
+                codecParameter.Param[0] = qualityParam;
+
+                if (imageCodecInfo != null)
+                {
+                    result.Save(ms, imageCodecInfo, codecParameter);
+                }
+                else
+                {
+                    result.Save(ms, encoderInfo);
+                }
+
+                return ms.ToArray();
             }
-            // When the aspect ratio is not kept, the image is stretched to the exact box size.
-            result = new Bitmap(imageSize.Width, imageSize.Height);
-            result.SetResolution(resolution, resolution);
-
-            Graphics gfx = Graphics.FromImage(result);
-            gfx.InterpolationMode = InterpolationMode.HighQualityBicubic;
-            gfx.SmoothingMode = SmoothingMode.AntiAlias;
-            gfx.PixelOffsetMode = PixelOffsetMode.HighQuality;
-            
-            // Drawing must finish before the graphics object is disposed and the bitmap is saved.
-            gfx.DrawImage(security, new Rectangle(Point.Empty, imageSize));
-
-            gfx.Dispose();
-
-            ms = new MemoryStream();
-            ImageFormat encoderInfo = ImageFormat.Jpeg;
-            EncoderParameter qualityParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
-
-            // This looks for the installed JPEG encoder so the quality parameter can be applied.
-            // If none is found, the plain JPEG save is used and the quality setting has no effect.
-            ImageCodecInfo imageCodecInfo = null;
-            ImageCodecInfo[] encoders = ImageCodecInfo.GetImageEncoders();
-            foreach (ImageCodecInfo currImageCodecInfo in encoders)
+            finally
             {
-                if (currImageCodecInfo.MimeType == "image/jpeg")
-                    imageCodecInfo = currImageCodecInfo;
+                if (result != null)
+                {
+                    result.Dispose();
+                }
+                security.Dispose();
+                sourceStream.Dispose();
             }
-
-            EncoderParameters codecParameter = new EncoderParameters(1);
-            codecParameter.Param[0] = qualityParam;
-
-            if (imageCodecInfo != null)
-            {
-                result.Save(ms, imageCodecInfo, codecParameter);
-            }
-            else
-            {
-                result.Save(ms, encoderInfo);
-            }
-
-            return ms.ToArray();
         }
 
         /// <summary>
