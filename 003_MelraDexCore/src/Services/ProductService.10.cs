@@ -333,11 +333,15 @@ namespace MelraDex.Core.Services
                 {
                     Url url = DaoFactory.CreateDao<IUrlDao>().GetById(productUrlCollection[0].UrlId);
                     // If the single worldwide URL record points to a missing Url, nothing is
-                    // written and the column cursor does not move.
+                    // written and the two columns are skipped.
                     if (url != null)
                     {
                         worksheet.Range[row, column++].Value = url.UrlName;
                         worksheet.Range[row, column++].Value = url.UrlText;
+                    }
+                    else
+                    {
+                        column += 2;
                     }
                 }
                 else
