@@ -113,14 +113,14 @@ namespace MelraDex.Core.Services
             int headerColumn = 12;
             if (contentType == ContentType.Vendor)
             {
-                this.PopulateSummaryHeader(worksheet, headerColumn, headerRow, VendorNamePrefix + contentName);
+                this.PopulateSummaryHeader(worksheet, headerRow, headerColumn, VendorNamePrefix + contentName);
             }
             else if (contentType == ContentType.Category)
             {
-                this.PopulateSummaryHeader(worksheet, headerColumn, headerRow, "Category:" + contentName);
+                this.PopulateSummaryHeader(worksheet, headerRow, headerColumn, "Category:" + contentName);
             }
-            this.PopulateSummaryHeader(worksheet, ++headerColumn, headerRow, ProductCountPrefix + productCount.ToString());
-            this.PopulateSummaryHeader(worksheet, ++headerColumn, headerRow, ModelCountPrefix + modelCount.ToString());
+            this.PopulateSummaryHeader(worksheet, headerRow, ++headerColumn, ProductCountPrefix + productCount.ToString());
+            this.PopulateSummaryHeader(worksheet, headerRow, ++headerColumn, ModelCountPrefix + modelCount.ToString());
         }
 
         private void PopulateSummaryHeader(IWorksheet worksheet, int row, int column, string header)
@@ -216,7 +216,8 @@ namespace MelraDex.Core.Services
                 if (associatedContentNumberOfSlots > 0)
                 {
                     ProductCollection randomizedProductCollection = new ProductCollection();
-                    randomizedProductCollection = productDao.GetRandomizedProductsForArticleRelatedCategories(associatedContentNumberOfSlots, articleId, siteId, userGeoLocation, fixedProducts);
+                    string excludedProducts = string.Join(",", new[] { fixedProducts }.Concat(productCollection.Select(p => p.Id.ToString(CultureInfo.InvariantCulture))).Where(id => !string.IsNullOrEmpty(id)).ToArray());
+                    randomizedProductCollection = productDao.GetRandomizedProductsForArticleRelatedCategories(associatedContentNumberOfSlots, articleId, siteId, userGeoLocation, excludedProducts);
                     if (randomizedProductCollection.TotalCount != 0)
                     {
                         productCollection.AddRange(randomizedProductCollection);

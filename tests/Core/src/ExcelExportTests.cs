@@ -56,6 +56,11 @@ namespace MelraDex.Tests
             });
             Assert.Contains(Cells(report, 1), cell => cell.EndsWith(" by Ada Admin.", StringComparison.Ordinal));
             Assert.Contains(name, Cells(report, 2));
+            // the summary: row 2 from column 12
+            using (var workbook = new XLWorkbook(report))
+            {
+                Assert.Equal("Category:Benchtop centrifuges", workbook.Worksheet(1).Cell(2, 12).GetString());
+            }
 
             string download = AspNetApplication.Run(1, vendorId => ServiceFactory.CreateService<ProductService>().CreateProductExcelForVendor(
                 new ExcelDownloadInformation { ContentType = ContentType.Vendor, ContentId = vendorId, SiteId = 1, UserId = 1, ExcelFormat = ExcelFormat.Xlsx, ProductStatus = ProductStatus.All }));
