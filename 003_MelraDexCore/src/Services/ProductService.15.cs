@@ -264,6 +264,7 @@ namespace MelraDex.Core.Services
             {
                 foreach (VendorSettingsTemplateCurrencyLocation currencyLocation in currencyLocations)
                 {
+                    _locationService.DeleteContentLocations(ContentType.VendorSettingsTemplateCurrency, currencyLocation.VendorSettingsTemplateCurrency.Id);
                     DeleteVendorSettingsTemplateCurrency(currencyLocation.VendorSettingsTemplateCurrency);
                 }
             }
