@@ -485,9 +485,9 @@ namespace MelraDex.Core.Services
                 while (productCollection.Count > 0)
                 {
                     // A file is written once the buffer holds csvSize products, or once every
-                    // counted row has been fetched so that the last partial file is flushed. The
-                    // buffer is then replaced to start the next file.
-                    if ((productCollection.Count >= csvSize) || (cummulativeProductCount == totalCount))
+                    // counted row has been fetched or the pages have passed the total, so that the
+                    // last partial file is flushed. The buffer is then replaced to start the next file.
+                    if ((productCollection.Count >= csvSize) || (cummulativeProductCount == totalCount) || (batchStart > totalCount))
                     {
                         GenerateReport(productCollection, directoryPath,siteId);
                         productCollection = new ProductCollection();
@@ -509,8 +509,8 @@ namespace MelraDex.Core.Services
                         batchEnd = (int)(batchEnd) + (int)(csvSize - productCollection.Count);
                     }
 
-                    // When the next start is past the total, no page is fetched. The buffer was
-                    // emptied by the final write, so the loop ends.
+                    // When the next start is past the total, no page is fetched. Any rows still
+                    // buffered are written on the next pass, so the loop ends.
                     if (batchStart <= totalCount)
                     {
                         
@@ -659,9 +659,8 @@ namespace MelraDex.Core.Services
             {
                 element = element.Replace("\"", "\"\"");
             }
-            // Line breaks are not checked here, so a field that has a newline but no comma or
-            // quote is written without quotes.
-            if (element.Contains(',') || element.Contains('"'))
+            // A field with a comma, quote or line break is wrapped in quotes.
+            if (element.Contains(',') || element.Contains('"') || element.Contains('\n') || element.Contains('\r'))
             {
                 element = "\"" + element + "\"";
             }
