@@ -30,6 +30,7 @@ namespace MelraDex.Core.Services
             // URL is saved at the end; it stays 0 when no categories are given.
             int categoryId = 0;
             int vendorId = 0;
+            bool vendorTemplateApplied = false;
             string categoryIds= string.Empty;
 
             VendorSettingsTemplate vendorSettingsTemplate = new VendorSettingsTemplate();
@@ -144,11 +145,11 @@ namespace MelraDex.Core.Services
                         // skips the template lookup.
                         categoryIds = StringHelper.GetCommaSeparatedString<ProductCategoryInformation>(productCategoryList, x => x.ProductCategory.CategoryId);
 
-                        if(!string.IsNullOrEmpty(categoryIds) && vendorId != 0)
+                        if(!vendorTemplateApplied && !string.IsNullOrEmpty(categoryIds) && vendorId != 0)
                         {
-                            // The template lookup and all template copying repeat once per vendor,
-                            // so with several vendors the action contents and locations are saved
-                            // again on each pass.
+                            // The template lookup and all template copying run only once, for the
+                            // first vendor pass that has a manufacturer and categories.
+                            vendorTemplateApplied = true;
                             vendorSettingsTemplate = GetVendorSettingsTemplate(categoryIds, vendorId);
 
                             if(vendorSettingsTemplate != null)
@@ -568,7 +569,7 @@ namespace MelraDex.Core.Services
 
                         leadService.SaveActionContent(actionContentInformation.ActionContent);
                     }
-                    else if (actionContentInformation.ActionContent.Id > 0) //Delete
+                    else if (actionContentInformation.ActionContent.Id > 0 && actionContentInformation.ActionContent.ContentId != 0) //Delete
                     {
                         leadService.DeleteActionContent(actionContentInformation.ActionContent.Id);
                     }
