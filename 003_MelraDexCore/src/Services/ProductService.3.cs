@@ -28,11 +28,10 @@ namespace MelraDex.Core.Services
         public void SaveProductModelInformation(Product product, ModelInformationCollection modelInformationCollection)
         {
             // Removes stored models of the product that are absent from the incoming collection.
-            // The collection is dereferenced here before the null check below, so a null
-            // collection throws when the product already has models.
+            // A null collection removes all stored models of the product.
             foreach (Model productModel in this.GetModelByProductId(product.Id))
             {
-                var item = modelInformationCollection.FirstOrDefault(
+                var item = modelInformationCollection?.FirstOrDefault(
                            itemI => itemI.Model.Id.Equals(productModel.Id));
 
                 if (item == null)
@@ -133,7 +132,7 @@ namespace MelraDex.Core.Services
             {
                 foreach (Model productModel in this.GetModelByProductId(product.Id))
                 {
-                    var item = modelInformationCollection.FirstOrDefault(
+                    var item = modelInformationCollection?.FirstOrDefault(
                             itemI => itemI.Model.Id.Equals(productModel.Id));
 
                     if (item == null)
@@ -363,12 +362,11 @@ namespace MelraDex.Core.Services
             contentToContentListFromDb.AddRange(
                 contentService.GetContentToContentByContentTypes(product.SiteId, ContentType.Product, ContentType.ProductCompressionGroup, product.Id));
 
-            // Deletes stored associations whose ContentId does not appear in the incoming list;
-            // matching is by ContentId only, not by associated id or content type.
+            // Deletes stored associations whose Id does not appear in the incoming list.
             foreach (ContentToContent contentToContent in contentToContentListFromDb)
             {
                 var item = contentToContentList.FirstOrDefault(
-                           a => a.ContentId == contentToContent.ContentId);
+                           a => a.Id == contentToContent.Id);
 
                 if (item == null)
                 {
