@@ -304,7 +304,7 @@ namespace MelraDex.Core.Services
         {
             //It is for a parent product if it has a child products which does not exist in the database.
             //It should be changed to real product id to save child product.
-            foreach (UploadProduct parentProduct in uploadProductCollection.Where(u => u.ChildProductOnExcel.Contains(uploadProduct.Id.ToString(CultureInfo.InvariantCulture))).ToList())
+            foreach (UploadProduct parentProduct in uploadProductCollection.Where(u => u.ChildProductOnExcel != null && u.ChildProductOnExcel.Contains(uploadProduct.Id.ToString(CultureInfo.InvariantCulture))).ToList())
             {
                 // Every parent row whose child list mentions this upload's temporary id gets that
                 // id replaced by the real product id, so later relation building sees the real
@@ -384,9 +384,10 @@ namespace MelraDex.Core.Services
                         }
 
                         //Update Upload Product's Child Product for Generating Relations Later.
-                        uploadProduct.ChildProductOnExcel = uploadProduct.ChildProductOnExcel.Replace(
-                            tempChildProductId.ToString(CultureInfo.InvariantCulture),
-                            childProduct.Id.ToString(CultureInfo.InvariantCulture));
+                        uploadProduct.ChildProductOnExcel = string.Join(",", uploadProduct.ChildProductOnExcel.Split(new char[] { ',' })
+                            .Select(c => c.Trim() == tempChildProductId.ToString(CultureInfo.InvariantCulture)
+                                ? childProduct.Id.ToString(CultureInfo.InvariantCulture)
+                                : c).ToArray());
                     }
                 }
             }
