@@ -399,6 +399,7 @@ namespace MelraDex.Core.Services
             
             foreach (ProductVendor productVendor in productVendorCollection)
             {
+                leadEnabled = true;
                 vendorParameter = GetVendorParameter(productVendor.VendorId, ParameterType.ShowRequestInfoButton);
 
                 if (vendorParameter != null)
