@@ -46,14 +46,14 @@ namespace MelraDex.Core.Services
         }
 
         /// <summary>
-        /// When no content tag exists, tags stays null and is still passed to AddRange, while
-        /// Content is set to null.
+        /// When no content tag exists, tags stays an empty collection and is still passed to
+        /// AddRange, while Content is set to null.
         /// </summary>
         public TagInformation GetTagInformation(ContentType contentType, int contentId)
         {
             var contentTag = DaoFactory.CreateDao<IContentTagDao>().GetContentTag(contentType, contentId);
 
-            TagCollection tags = null;
+            TagCollection tags = new TagCollection();
 
             if (contentTag != null)
             {
