@@ -107,6 +107,10 @@ namespace MelraDex.Core.Services
         private static string ConvertIntoExcelTextFormat(string value)
         {
             //Spcial Case - Removed '=' sign from data to fix users list excel error
+            if (value == null)
+            {
+                return string.Empty;
+            }
             return value.Replace('=', ' ');
         }
 
