@@ -50,7 +50,7 @@ namespace MelraDex.Core.Templating
 				outputString = Campaign.CampaignRescheduledDate.Value.ToString(format, CultureInfo.InvariantCulture);
 			}
             // Scheduled date
-            else
+            else if (Campaign.CampaignScheduledDate.HasValue)
 			{
 				outputString = Campaign.CampaignScheduledDate.Value.ToString(format, CultureInfo.InvariantCulture);
 			}
