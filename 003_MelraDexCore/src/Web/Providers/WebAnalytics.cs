@@ -198,6 +198,7 @@ namespace MelraDex.Core.Web.Providers
             // value, so existing positions win over incoming ones.
             _matrixPosition = _matrixPosition.Concat(webAnalytics.MatrixPosition).GroupBy(d => d.Key).ToDictionary(d => d.Key, d => d.First().Value);
             _matrixVendorPosition = _matrixVendorPosition.Concat(webAnalytics.MatrixVendorPosition).GroupBy(d => d.Key).ToDictionary(d => d.Key, d => d.First().Value);
+            _nonFeaturedProductMatrixPosition = _nonFeaturedProductMatrixPosition.Concat(webAnalytics.NonFeaturedProductMatrixPosition).GroupBy(d => d.Key).ToDictionary(d => d.Key, d => d.First().Value);
             _origins = _origins.Concat(webAnalytics._origins).GroupBy(d => d.Key).ToDictionary(d => d.Key, d => d.First().Value);
             _vendorGroupPosition = _vendorGroupPosition.Concat(webAnalytics.VendorGroupPosition).GroupBy(d => d.Key).ToDictionary(d => d.Key, d => d.First().Value);
             _vendors = _vendors.Concat(webAnalytics.Vendors).GroupBy(d => d.Key).ToDictionary(d => d.Key, d => d.First().Value);
