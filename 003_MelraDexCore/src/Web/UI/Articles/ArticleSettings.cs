@@ -570,7 +570,7 @@ namespace MelraDex.Core.Web.UI.Articles
 				{
 					// For a single value the key is matched anywhere. For a list, it must be
 					// followed by '|', so "c_12" is not matched by "c_123|". A key in the last
-					// list item, with no '|' after it, is not matched.
+					// list item must follow a '|' and end the value.
 					if (customPropertySetting.Value.IndexOf(PipelineDelimiter) < 0)
 					{
 						if (customPropertySetting.Value.IndexOf(key, System.StringComparison.Ordinal) >= 0)
@@ -580,7 +580,8 @@ namespace MelraDex.Core.Web.UI.Articles
 					}
 					else
 					{
-						if (customPropertySetting.Value.IndexOf(key + PipelineDelimiter, System.StringComparison.Ordinal) >= 0)
+						if (customPropertySetting.Value.IndexOf(key + PipelineDelimiter, System.StringComparison.Ordinal) >= 0
+							|| customPropertySetting.Value.EndsWith(PipelineDelimiter + key, System.StringComparison.Ordinal))
 						{
 							return true;
 						}
