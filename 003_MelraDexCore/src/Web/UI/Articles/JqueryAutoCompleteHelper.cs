@@ -12,11 +12,11 @@ namespace MelraDex.Core.Web.UI.Articles
 
         /// <summary>
         /// Builds a JavaScript-style literal such as [{text:'Foo(id=5)',id:'5'}]. Line breaks
-        /// become spaces. Quotes in value are not escaped, so an apostrophe ends the text early.
+        /// become spaces. Backslashes and apostrophes in value are escaped with a backslash.
         /// </summary>
         public static string GetAutoCompleteJasonString(string value, int id)
         {
-            return "[{text:'" + value.Replace('\n', ' ').Replace('\r', ' ') + ArticleManagementAutoCompleteStartDelimiter + id.ToString(CultureInfo.InvariantCulture) + ")',id:'" + id.ToString(CultureInfo.InvariantCulture) + "'}]";
+            return "[{text:'" + value.Replace('\n', ' ').Replace('\r', ' ').Replace("\\", "\\\\").Replace("'", "\\'") + ArticleManagementAutoCompleteStartDelimiter + id.ToString(CultureInfo.InvariantCulture) + ")',id:'" + id.ToString(CultureInfo.InvariantCulture) + "'}]";
         }
 
         /// <summary>
