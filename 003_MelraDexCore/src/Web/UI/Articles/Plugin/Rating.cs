@@ -67,7 +67,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
                         float propertyScore;
                         // A value that does not parse becomes 0, below the declared worst rating
                         // of 1.
-                        propertyScore = float.TryParse(currentArticleCustomProperty.CustomPropertyValue, out propertyScore) ? propertyScore : 0;
+                        propertyScore = float.TryParse(currentArticleCustomProperty.CustomPropertyValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out propertyScore) ? propertyScore : 0;
 
                         // Invariant formatting keeps a dot decimal separator, so 4.5 reads the
                         // same for any page culture.
