@@ -278,6 +278,16 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
         /// </summary>
         private void RenderRandomizedRelatedProduct(ProductCollection productCollection, RelatedProductsResource relatedProductResource, HtmlTextWriter htmlWriter)
         {
+            ProductCollection enabledProducts = new ProductCollection();
+            foreach (Product enabledProduct in productCollection)
+            {
+                if (enabledProduct.Enabled)
+                {
+                    enabledProducts.Add(enabledProduct);
+                }
+            }
+
+            productCollection = enabledProducts;
             htmlWriter.AddAttribute(HtmlTextWriterAttribute.Class, "relatedProducts itemList");
             htmlWriter.RenderBeginTag(HtmlTextWriterTag.Ul);
 
@@ -364,7 +374,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
                         GenerateDefaultActionGetInfoLink(product, parentVendor, htmlWriter);
                     }
 
-                    // Count covers the whole collection, disabled products included.
+                    // Count covers only the enabled products.
                     if (productCollection.Count > DefaultProductCountToCompare && relatedProductResource.EnableCompareButton)
                     {
                         RenderProductSelectSection(htmlWriter, product.Id);
@@ -638,7 +648,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
                 }
             }
 
-            if (isOverrideTitle)
+            if (isOverrideTitle && !string.IsNullOrEmpty(productTitle))
             {
                 productTitleEncoded = productTitle;
             }
@@ -930,7 +940,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
 
             // Without a matching manufacturer, category or action, this returns empty and the link
             // falls back to the detail page.
-            url = GetActionListUrl(product, manufacturer, primaryLeadEnabled, cssClass, htmlWriter, secondaryLeadEnabled);
+            url = GetActionListUrl(product, manufacturer, primaryLeadEnabled, ref cssClass, htmlWriter, secondaryLeadEnabled);
 
             if (string.IsNullOrEmpty(url))
             {
@@ -964,7 +974,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
         /// only if some vendor has leads enabled. The id attribute added here rides on the caller's
         /// next anchor.
         /// </summary>
-        private string GetActionListUrl(Product product, Vendor manufacturer, bool primaryLeadEnabled, string cssClass,
+        private string GetActionListUrl(Product product, Vendor manufacturer, bool primaryLeadEnabled, ref string cssClass,
             HtmlTextWriter htmlWriter, bool secondaryLeadEnabled)
         {
             Category category = GetCategory(product.Id);
@@ -1007,7 +1017,7 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
                             url = GetLeadFormUrl(product.SiteId, product.Id, "PrimaryLeadForm");
                             cssClass = string.Format(CultureInfo.InvariantCulture, "{0} RequestInfo primary", cssClass);
                         }
-                        else if (actionInformation.Action.Name == "SecondaryLeadForm" && !secondaryLeadEnabled)
+                        else if (actionInformation.Action.Name == "SecondaryLeadForm" && secondaryLeadEnabled)
                         {
                             url = GetLeadFormUrl(product.SiteId, product.Id, "SecondaryLeadForm");
                             cssClass = string.Format(CultureInfo.InvariantCulture, "{0} RequestInfo secondary", cssClass);
