@@ -113,8 +113,8 @@ namespace MelraDex.Core.Web.UI.Articles.Plugin
                             // Link
                             htmlWriter.AddAttribute(HtmlTextWriterAttribute.Href, url);
                             htmlWriter.RenderBeginTag(HtmlTextWriterTag.A);
-                            // Write outputs the vendor name as it is, without HTML encoding.
-                            htmlWriter.Write(vendor.Name);
+                            // WriteEncodedText outputs the vendor name HTML encoded.
+                            htmlWriter.WriteEncodedText(vendor.Name);
                             htmlWriter.RenderEndTag();
 
                             // Closes the li; the final RenderEndTag after the loop closes the ul.
