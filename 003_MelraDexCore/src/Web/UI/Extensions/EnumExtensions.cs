@@ -27,7 +27,8 @@ namespace MelraDex.Core.Web.UI.Extensions
             {
                 // Looks up the field by name, so a combined flags value or a value that is not a
                 // defined member has no field and no attribute found here.
-                var enumDisplayNameAttribute = System.Attribute.GetCustomAttribute(value.GetType().GetField(value.ToString()), typeof(EnumDisplayNameAttribute)) as EnumDisplayNameAttribute;
+                FieldInfo field = value.GetType().GetField(value.ToString());
+                var enumDisplayNameAttribute = field == null ? null : System.Attribute.GetCustomAttribute(field, typeof(EnumDisplayNameAttribute)) as EnumDisplayNameAttribute;
                 displayName = enumDisplayNameAttribute == null ? value.ToString() : enumDisplayNameAttribute.DisplayName;
             }
             return displayName;
