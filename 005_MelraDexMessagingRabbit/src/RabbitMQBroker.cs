@@ -175,29 +175,29 @@ namespace MelraDex.Messaging.Rabbit
                 {
                     channel.QueueDeclare(queueName, false, false, false, null);
 
-                    var subscription = new Subscription(channel, queueName, false);
-
-                    BasicDeliverEventArgs ea;
+                    BasicGetResult result;
                     Message m;
 
-                    // Every message read here is acknowledged, so it leaves the queue whether or
-                    // not it falls in the range. The loop ends only after reading a message
-                    // stamped later than toTimestamp; that message is acknowledged but not
-                    // returned. Next() has no timeout, so this blocks while the queue is empty.
+                    // Only messages in the range are acknowledged; the others stay unacknowledged
+                    // and return to the queue when the channel closes. The loop ends after reading
+                    // a message stamped later than toTimestamp, or when no ready message is left.
                     do
                     {
-                        ea = subscription.Next();
+                        result = channel.BasicGet(queueName, false);
+                        if (result == null)
+                        {
+                            break;
+                        }
 
-                        m = Message.GetMessage(ea.Body);
+                        m = Message.GetMessage(result.Body);
 
                         // Both bounds are exclusive, so a message stamped exactly fromTimestamp or
-                        // toTimestamp is acknowledged but not collected.
+                        // toTimestamp is left in the queue and not collected.
                         if ((m.Timestamp > fromTimestamp) && (m.Timestamp < toTimestamp))
                         {
                             messages.Add(m);
+                            channel.BasicAck(result.DeliveryTag, false);
                         }
-
-                        subscription.Ack(ea);
                     } while (!(m.Timestamp > toTimestamp));
                 }
             }
