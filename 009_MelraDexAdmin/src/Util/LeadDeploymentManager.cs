@@ -199,8 +199,8 @@ namespace MelraDex.Admin.Util
 
 							mail.Body = this.SiteLeadDeployData.Body;
 
-							// The send still goes ahead with no To addresses; any exception is
-							// caught below and false is returned.
+							// With no To addresses the mail is not sent and false is returned;
+							// any exception is caught below and false is returned.
 							if (emails.Count == 0)
 							{
 								Log.Error("Lead deployment failed. No email address found for vendor : " + vendorId.ToString());
@@ -212,6 +212,11 @@ namespace MelraDex.Admin.Util
 								{
 									mail.To.Add(new MailAddress(email.EmailAddress));
 								}
+							}
+
+							if (mail.To.Count == 0)
+							{
+								return false;
 							}
 
 							if (!string.IsNullOrEmpty(_siteLeadCopyToEmailAddress))

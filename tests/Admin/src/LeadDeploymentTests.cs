@@ -75,14 +75,10 @@ namespace MelraDex.Tests
                 Assert.True(sheet.Cell(6, 2).IsEmpty());
             }
 
-            // vendor 2 has no contact: the vendor gets no mail, only the site's copy address gets its leads
-            Assert.Equal(2, messages.Count);
-            string copyMail = messages.Single(m => m != vendorMail);
-            Assert.Equal(new[] { CopyAddress }, Receivers(copyMail));
-            Attachment(copyMail, out fileName);
-            Assert.Contains("_2_", fileName);
-
-            Assert.Equal(4L, Convert.ToInt64(MariaDb.Scalar("SELECT COUNT(*) FROM `lead` WHERE id IN (1, 2, 4, 3000) AND lead_status_id = 7")));
+            // vendor 2 has no contact: no mail is sent for its lead, not even the site's copy, and the lead keeps waiting
+            Assert.Single(messages);
+            Assert.Equal(3L, Convert.ToInt64(MariaDb.Scalar("SELECT COUNT(*) FROM `lead` WHERE id IN (1, 2, 3000) AND lead_status_id = 7")));
+            Assert.Equal(6L, Convert.ToInt64(MariaDb.Scalar("SELECT lead_status_id FROM `lead` WHERE id = 4")));
         }
 
         private static IEnumerable<string> Receivers(string message)

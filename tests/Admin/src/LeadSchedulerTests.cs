@@ -28,15 +28,15 @@ namespace MelraDex.Tests
                 using (var sink = new SmtpSink(smtp.Network.Port, pickup))
                 {
                     new LeadScheduler().Schedule();
-                    // vendor 1's mail and the copy of vendor 2's leads
-                    Assert.Equal(2, Directory.GetFiles(pickup, "*.eml").Length);
-                    Assert.Equal(4L, Convert.ToInt64(MariaDb.Scalar("SELECT COUNT(*) FROM `lead` WHERE id IN (1, 2, 4, 3000) AND lead_status_id = 7")));
+                    // vendor 1's mail; vendor 2 has no contact, so its lead is not sent
+                    Assert.Single(Directory.GetFiles(pickup, "*.eml"));
+                    Assert.Equal(3L, Convert.ToInt64(MariaDb.Scalar("SELECT COUNT(*) FROM `lead` WHERE id IN (1, 2, 3000) AND lead_status_id = 7")));
                     Assert.Equal(DateTime.Today, Convert.ToDateTime(MariaDb.Scalar("SELECT lastEndTime FROM lead_deploy_schedule WHERE id = 3000")).Date);
 
                     // the same day again: nothing is sent, even for leads that wait again
                     MariaDb.Execute(LeadDeploymentTests.PresentLeads);
                     new LeadScheduler().Schedule();
-                    Assert.Equal(2, Directory.GetFiles(pickup, "*.eml").Length);
+                    Assert.Single(Directory.GetFiles(pickup, "*.eml"));
                 }
             }
             finally
