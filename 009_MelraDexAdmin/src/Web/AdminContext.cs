@@ -86,7 +86,7 @@ namespace MelraDex.Admin.Web
 
             if (AdminContext.Current != null)
             {
-                if (AdminContext.Current._adgroupRole.Where<ADGroupRole>(P => (P.SiteId == null || P.SiteId == siteId)).Count() > 0)
+                if (AdminContext.Current._adgroupRole != null && AdminContext.Current._adgroupRole.Where<ADGroupRole>(P => (P.SiteId == null || P.SiteId == siteId)).Count() > 0)
                 {
                     hasSiteMapping = true;
                 }
