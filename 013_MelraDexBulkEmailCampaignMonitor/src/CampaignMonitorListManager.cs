@@ -95,6 +95,8 @@ namespace MelraDex.BulkEmail.CampaignMonitor.Implementation
                 // On a failed import, the error result holds one failure entry per address. The
                 // number of failures becomes the exception's code.
                 var errorResults = ex.Data["ErrorResult"] as ErrorResult<BulkImportResults>;
+                if (errorResults == null || errorResults.ResultData == null)
+                    throw new BulkEmailException(ex.Message, 1);
                 var errorMessages = new StringBuilder();
                 foreach (var details in errorResults.ResultData.FailureDetails)
                 {
@@ -122,18 +124,20 @@ namespace MelraDex.BulkEmail.CampaignMonitor.Implementation
                 var list = new List(CampaignMonitorAuth, listId);
                 PagedCollection<SubscriberDetail> result;
                 StringCollection collection = new StringCollection();
-                int startIdx = 0;
                 result = list.Unsubscribed(_startDate, PageNumber, PageSize, OrderField, OrderDirection, false);
-                // With more than one page, a second request asks for one page sized pages × 100.
-                // For example, 3 pages makes a request for 300 results.
-                if (result.NumberOfPages > 1)
-                {
-                    startIdx = result.NumberOfPages * PageSize;
-                    result = list.Unsubscribed(_startDate, PageNumber, startIdx, OrderField, OrderDirection, false);
-                }
                 foreach (SubscriberDetail item in result.Results)
                 {
                     collection.Add(item.EmailAddress);
+                }
+                // Any further pages are requested one at a time with the same page size.
+                int pageCount = result.NumberOfPages;
+                for (int pageNumber = PageNumber + 1; pageNumber <= pageCount; pageNumber++)
+                {
+                    result = list.Unsubscribed(_startDate, pageNumber, PageSize, OrderField, OrderDirection, false);
+                    foreach (SubscriberDetail item in result.Results)
+                    {
+                        collection.Add(item.EmailAddress);
+                    }
                 }
                 return collection;
             }
