@@ -185,9 +185,16 @@ namespace MelraDex.Elastic.Core.Data.Entities
         /// </returns>
         public override int GetHashCode()
         {
-            // The object-identity hash does not agree with Equals: two equal locations can give
-            // different hashes, so lookups by value in a hash-based collection can miss.
-            return base.GetHashCode();
+            // The hash is built from the same country words that Equals compares, so equal
+            // locations give equal hashes.
+            unchecked
+            {
+                int hash = CountryFlag1.GetHashCode();
+                hash = (hash * 31) + CountryFlag2.GetHashCode();
+                hash = (hash * 31) + CountryFlag3.GetHashCode();
+                hash = (hash * 31) + CountryFlag4.GetHashCode();
+                return hash;
+            }
         }
 
         /// <summary>
