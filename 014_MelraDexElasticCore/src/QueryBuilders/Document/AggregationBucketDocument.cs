@@ -18,7 +18,7 @@ namespace MelraDex.Elastic.Core.QueryBuilders.Document
         /// <summary>
         ///     Num of results found
         /// </summary>
-        [JsonProperty(PropertyName = "doccount")]
+        [JsonProperty(PropertyName = "doc_count")]
         public int Count { get; set; }
 
         #endregion
