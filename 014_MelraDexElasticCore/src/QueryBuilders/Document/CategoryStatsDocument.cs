@@ -12,13 +12,13 @@ namespace MelraDex.Elastic.Core.QueryBuilders.Document
         [JsonProperty(PropertyName = "count")]
         public int Count { get; set; }
 
-        [JsonProperty(PropertyName = "max")]
+        [JsonProperty(PropertyName = "max", NullValueHandling = NullValueHandling.Ignore)]
         public double Max { get; set; }
 
-        [JsonProperty(PropertyName = "min")]
+        [JsonProperty(PropertyName = "min", NullValueHandling = NullValueHandling.Ignore)]
         public double Min { get; set; }
 
-        [JsonProperty(PropertyName = "avg")]
+        [JsonProperty(PropertyName = "avg", NullValueHandling = NullValueHandling.Ignore)]
         public double Avg { get; set; }
 
         [JsonProperty(PropertyName = "sum")]
