@@ -423,16 +423,22 @@ namespace MelraDex.Core.Services
 				writer.RenderBeginTag(HtmlTextWriterTag.Br);
 				writer.RenderEndTag();
 
+				Uri linkUri;
+				if (!Uri.TryCreate(HttpContext.Current.Request.Url, HttpContext.Current.Server.UrlDecode(url), out linkUri) || !es.IsSiteLink(site, linkUri))
+				{
+					return;
+				}
+
 				if (String.IsNullOrEmpty(commentId))
 				{
-					writer.AddAttribute(HtmlTextWriterAttribute.Href, HttpContext.Current.Server.UrlDecode(url));
+					writer.AddAttribute(HtmlTextWriterAttribute.Href, linkUri.AbsoluteUri);
 					writer.RenderBeginTag(HtmlTextWriterTag.A);
 					writer.Write(article.Title);
 					writer.RenderEndTag();
 				}
 				else
 				{
-					writer.AddAttribute(HtmlTextWriterAttribute.Href, HttpContext.Current.Server.UrlDecode(url) + "#cmt_" + commentId);
+					writer.AddAttribute(HtmlTextWriterAttribute.Href, linkUri.AbsoluteUri + "#cmt_" + commentId);
 					writer.RenderBeginTag(HtmlTextWriterTag.A);
 					writer.Write(article.Title);
 					writer.RenderEndTag();
