@@ -82,12 +82,12 @@ namespace MelraDex.Tests
         }
 
         [Fact]
-        public void MergedQueryStringsKeepBothValuesOfAKey()
+        public void MergedQueryStringsTakeTheSourceValueOfAKey()
         {
             var merged = UrlRewriter.MergeQueryStringParameters(
                 new NameValueCollection { { "pageid", "1" } },
                 new NameValueCollection { { "pageid", "2" }, { "aid", "3" } });
-            Assert.Equal("1,2", merged["pageid"]);
+            Assert.Equal("2", merged["pageid"]);
             Assert.Equal("3", merged["aid"]);
         }
 
@@ -111,6 +111,11 @@ namespace MelraDex.Tests
             Assert.Equal("b", parameters["gbcgi"]);
             Assert.Equal("c", parameters["gbspi"]);
             Assert.Equal("1,2", parameters["soids"]);
+
+            // "/browse/" alone carries no values
+            Assert.Empty(((NameValueCollection)CallPrivate(
+                new GuidedBrowseHandler(), typeof(GuidedBrowseHandler), "GetQueryStringParameters",
+                new object[] { "/browse/".Split('/') })).AllKeys);
         }
 
         [Fact]
