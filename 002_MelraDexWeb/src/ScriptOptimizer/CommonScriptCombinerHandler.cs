@@ -87,7 +87,7 @@ namespace MelraDex.Web.ScriptOptimizer
             var service = ServiceFactory.CreateService<MediaService>();
             var commonFileNames = service.GetCommonJavaScriptFileNames();
 
-            //site specific override files are never appended onto the tail-end of the common files
+            //site specific override files are appended onto the tail-end of the common files
             return StringHelper.MergeArrays(service.GetSiteSpecificJavaScriptFileNames(SiteContext.Current.Site.Code), commonFileNames).
                 Where(file => !file.StartsWith(".", System.StringComparison.Ordinal)).ToArray();
         }
