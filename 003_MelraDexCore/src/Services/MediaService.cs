@@ -333,9 +333,9 @@ namespace MelraDex.Core.Services
         public byte[] ResizeImage(byte[] imageContent, ThumbImagesSize size, ImageFormat format, int resolution, long quality, bool maintainAspectRatio = true)
         {
             MemoryStream ms = new MemoryStream(imageContent);
-            Image security = Image.FromStream(ms);
+            Image sourceImage = Image.FromStream(ms);
             MemoryStream sourceStream = ms;
-            Size imageSize = size != ThumbImagesSize.None ? GetImageDimensions(size) : GetImageDimensions(security);
+            Size imageSize = size != ThumbImagesSize.None ? GetImageDimensions(size) : GetImageDimensions(sourceImage);
             Bitmap result = null;
             try
             {
@@ -345,11 +345,11 @@ namespace MelraDex.Core.Services
                 // scaled up.
                 if (maintainAspectRatio)
                 {
-                    double wRatio = (double)imageSize.Width / security.Width;
-                    double hRatio = (double)imageSize.Height / security.Height;
+                    double wRatio = (double)imageSize.Width / sourceImage.Width;
+                    double hRatio = (double)imageSize.Height / sourceImage.Height;
                     double ratio = wRatio < hRatio ? wRatio : hRatio;
-                    imageSize.Height = Convert.ToInt32(security.Height * ratio);
-                    imageSize.Width = Convert.ToInt32(security.Width * ratio);
+                    imageSize.Height = Convert.ToInt32(sourceImage.Height * ratio);
+                    imageSize.Width = Convert.ToInt32(sourceImage.Width * ratio);
                 }
                 // When the aspect ratio is not kept, the image is stretched to the exact box size.
                 result = new Bitmap(imageSize.Width, imageSize.Height);
@@ -362,7 +362,7 @@ namespace MelraDex.Core.Services
                     gfx.PixelOffsetMode = PixelOffsetMode.HighQuality;
 
                     // Drawing must finish before the graphics object is disposed and the bitmap is saved.
-                    gfx.DrawImage(security, new Rectangle(Point.Empty, imageSize));
+                    gfx.DrawImage(sourceImage, new Rectangle(Point.Empty, imageSize));
                 }
 
                 ms = new MemoryStream();
@@ -399,7 +399,7 @@ namespace MelraDex.Core.Services
                 {
                     result.Dispose();
                 }
-                security.Dispose();
+                sourceImage.Dispose();
                 sourceStream.Dispose();
             }
         }
