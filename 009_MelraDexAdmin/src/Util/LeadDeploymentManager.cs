@@ -225,12 +225,12 @@ namespace MelraDex.Admin.Util
 							}
 
 							mail.Attachments.Add(new Attachment(fileName));
-							SmtpClient smptp = new SmtpClient()
+							SmtpClient smtpClient = new SmtpClient()
 							{
 								Host = this.SiteLeadDeployData.SmtpServer
 							};
 
-							smptp.Send(mail);
+							smtpClient.Send(mail);
 							isAttachmentSent = true;
 						}
 					}
