@@ -1090,14 +1090,14 @@ namespace MelraDex.Core.Services
 
                 int leadRequestedVendorId;
                 string[] leadRequestedVendors = new string[5];
-                foreach (var vendor in leadRequestedVendors)
+                foreach (var leadRequestedVendor in leadRequestedVendors)
                 {
-                    if (int.TryParse(vendor, out leadRequestedVendorId))
+                    if (int.TryParse(leadRequestedVendor, out leadRequestedVendorId))
                     {
-                        var isVendorValid = _productService.GetVendor(leadRequestedVendorId);
-                        if (isVendorValid != null && LeadEnabled(isVendorValid) == true)
+                        var vendor = _productService.GetVendor(leadRequestedVendorId);
+                        if (vendor != null && LeadEnabled(vendor) == true)
                         {
-                            _leadRequestedVendors.Add(isVendorValid);
+                            _leadRequestedVendors.Add(vendor);
                         }
                     }
                 }
