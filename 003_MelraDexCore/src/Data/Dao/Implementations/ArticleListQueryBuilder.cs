@@ -962,7 +962,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             if (parameters.ManualArticleIds != null && parameters.ManualArticleIds.Count > 0)
             {
                 _sortByJoinManulaArticles = "LEFT OUTER JOIN content_page_view_summary cpvs2 ON " +
-                    "cpvs2.summary_type_id = " + 3.ToString(CultureInfo.InvariantCulture) + " AND cpvs2.content_type_id = " +
+                    "cpvs2.summary_type_id = " + ((int)ContentPageViewSummaryType.AllTime).ToString(CultureInfo.InvariantCulture) + " AND cpvs2.content_type_id = " +
                     GetContentTypeId(ContentType.Article) + " AND cpvs2.content_id = a2.article_id\n";
                 _sortBySelectManualArticles =
                     "cpvs2.views AS sortbyvalue, '" + _sortType + "' AS sortType,\n";
@@ -974,12 +974,12 @@ namespace MelraDex.Core.Data.Dao.Implementations
                     "cpvs3.views AS sortbyvalue, '" + _sortType + "' AS sortType,\n";
 
                 _sortByJoinAuthorArticle = "LEFT OUTER JOIN content_page_view_summary cpvs3 ON " +
-                    "cpvs3.summary_type_id = " + 3.ToString(CultureInfo.InvariantCulture) + " AND cpvs3.content_type_id = " +
+                    "cpvs3.summary_type_id = " + ((int)ContentPageViewSummaryType.AllTime).ToString(CultureInfo.InvariantCulture) + " AND cpvs3.content_type_id = " +
                     GetContentTypeId(ContentType.Article) + " AND cpvs3.content_id = a3.article_id\n";
             }
 
             _sortByJoin = "LEFT OUTER JOIN content_page_view_summary cpvs ON " +
-                "cpvs.summary_type_id = " + 3.ToString(CultureInfo.InvariantCulture) + " AND cpvs.content_type_id = " +
+                "cpvs.summary_type_id = " + ((int)ContentPageViewSummaryType.AllTime).ToString(CultureInfo.InvariantCulture) + " AND cpvs.content_type_id = " +
                 GetContentTypeId(ContentType.Article) + " AND cpvs.content_id = a.article_id\n";
             _sortBySelect =
                 "cpvs.views AS sortbyvalue, '" + _sortType + "' AS sortType,\n";
@@ -1720,7 +1720,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
                 query = "SELECT content_type_id, content_id, count(associated_content_id) as option_count INTO #SearchOption " +
                     " FROM content_to_content " +
-                    " WHERE content_type_id=" + 4 + " AND associated_content_type_id=" + 32 +
+                    " WHERE content_type_id=" + GetContentTypeId(ContentType.Article) + " AND associated_content_type_id=" + GetContentTypeId(ContentType.SearchOption) +
                     " AND associated_content_id IN (" + GetDelimitedString(searchOptionIds) + ")\n" +
                     " GROUP BY content_type_id, content_id, associated_content_type_id\n";
             }
