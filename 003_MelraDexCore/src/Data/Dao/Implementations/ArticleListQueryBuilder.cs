@@ -168,7 +168,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             {
                 mainQuery.Append(GetCategoryHierarchy(parameters));
                 mainQuery.Append(GetSearchOptionTempTable(parameters));
-                mainQuery.Append(GetArticleLsitQueryWithoutPaging(parameters, true));
+                mainQuery.Append(GetArticleListQueryWithoutPaging(parameters, true));
                 if (parameters.RandomizationEnabled)
                 {
                     mainQuery.AppendLine("SELECT ROW_NUMBER() OVER (ORDER BY groupBy) AS row, article_id, groupBy ");
@@ -252,7 +252,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             {
                 stringBuffer.Append(GetCategoryHierarchy(parameters));
                 stringBuffer.Append(GetSearchOptionTempTable(parameters));
-                stringBuffer.Append(GetArticleLsitQueryWithoutPaging(parameters, false));
+                stringBuffer.Append(GetArticleListQueryWithoutPaging(parameters, false));
 
                 string columnSelect = string.Empty;
                 string fromClause = string.Empty;
@@ -334,7 +334,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             {
                 mainQuery.Append(GetCategoryHierarchy(parameters));
                 mainQuery.Append(GetSearchOptionTempTable(parameters));
-                mainQuery.Append(GetArticleLsitQueryWithoutPaging(parameters, false));
+                mainQuery.Append(GetArticleListQueryWithoutPaging(parameters, false));
                 string query = "SELECT MIN(article_custom_property_id) AS " +
                                "article_custom_property_id\n" +
                                "INTO #groupedCustomProperty\n" +
@@ -362,7 +362,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
         #endregion
 
         #region Private Methods
-        private string GetArticleLsitQueryWithoutPaging(ArticleListQueryParameter parameters, bool articleRequest)
+        private string GetArticleListQueryWithoutPaging(ArticleListQueryParameter parameters, bool articleRequest)
         {
             StringBuilder mainQuery = new StringBuilder();
 
