@@ -492,7 +492,7 @@ namespace MelraDex.Core.Services
                         GenerateReport(productCollection, directoryPath,siteId);
                         productCollection = new ProductCollection();
                     }
-                    batchStart = (int)(batchEnd)+1;
+                    batchStart = batchEnd + 1;
                     
                     // The next page is a full batch when that still fits in the current file, and
                     // otherwise just the room that is left. With csvSize 1000 and batchSize 300,
@@ -500,13 +500,13 @@ namespace MelraDex.Core.Services
                     // file; the next file starts at 1001-1300.
                     if ((csvSize != batchSize) && ((csvSize - productCollection.Count) >= batchSize))
                     {
-                        batchEnd = (int)(batchEnd) + batchSize;
+                        batchEnd = batchEnd + batchSize;
                     }
                     else
                     {
                         // When batchSize equals csvSize, this branch always runs. After a file is
                         // written the buffer is empty, so the next page is a full csvSize rows.
-                        batchEnd = (int)(batchEnd) + (int)(csvSize - productCollection.Count);
+                        batchEnd = batchEnd + csvSize - productCollection.Count;
                     }
 
                     // When the next start is past the total, no page is fetched. Any rows still
