@@ -309,9 +309,7 @@ namespace MelraDex.Core.Services
                 // Every parent row whose child list mentions this upload's temporary id gets that
                 // id replaced by the real product id, so later relation building sees the real
                 // key.
-                parentProduct.ChildProductOnExcel = parentProduct.ChildProductOnExcel.Replace(
-                    uploadProduct.Id.ToString(CultureInfo.InvariantCulture),
-                    product.Id.ToString(CultureInfo.InvariantCulture));
+                parentProduct.ChildProductOnExcel = ReplaceChildProductId(parentProduct.ChildProductOnExcel, uploadProduct.Id, product.Id);
             }
 
             // An empty or null child list means the product has no children and nothing more is
@@ -384,16 +382,22 @@ namespace MelraDex.Core.Services
                         }
 
                         //Update Upload Product's Child Product for Generating Relations Later.
-                        uploadProduct.ChildProductOnExcel = string.Join(",", uploadProduct.ChildProductOnExcel.Split(new char[] { ',' })
-                            .Select(c => c.Trim() == tempChildProductId.ToString(CultureInfo.InvariantCulture)
-                                ? childProduct.Id.ToString(CultureInfo.InvariantCulture)
-                                : c).ToArray());
+                        uploadProduct.ChildProductOnExcel = ReplaceChildProductId(uploadProduct.ChildProductOnExcel, tempChildProductId, childProduct.Id);
                     }
                 }
             }
         }
 
         #region Private Method For ChildProductsManipulation (Uploaded Product)
+
+        /// <summary>
+        /// Replaces a whole id in a comma-separated child id list, so that replacing 1 leaves 12 as it is.
+        /// </summary>
+        private static string ReplaceChildProductId(string childProductIds, int oldId, int newId)
+        {
+            return string.Join(",", childProductIds.Split(',')
+                .Select(id => id.Trim() == oldId.ToString(CultureInfo.InvariantCulture) ? newId.ToString(CultureInfo.InvariantCulture) : id).ToArray());
+        }
 
         /// <summary>
         /// Check if the product is already saved with temporary product id.
