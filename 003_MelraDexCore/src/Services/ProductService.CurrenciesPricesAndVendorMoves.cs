@@ -208,7 +208,7 @@ namespace MelraDex.Core.Services
                 {
                     associatedContentNumberOfSlots = associateContentNumberOfSlots;
                 }
-                this.GetAssociateProducts(productCollection, articleId, siteId, userGeoLocation, associatedContentNumberOfSlots, fixedProducts);
+                this.GetAssociateProducts(productCollection, articleId, siteId, userGeoLocation, associatedContentNumberOfSlots, ref fixedProducts);
                 // The gap is worked out again from what actually came back. If the example above
                 // returned only 1 associated product, 3 random category products are requested.
                 associatedContentNumberOfSlots = numberOfSlots - productCollection.Count;
@@ -216,8 +216,7 @@ namespace MelraDex.Core.Services
                 if (associatedContentNumberOfSlots > 0)
                 {
                     ProductCollection randomizedProductCollection = new ProductCollection();
-                    string excludedProducts = string.Join(",", new[] { fixedProducts }.Concat(productCollection.Select(p => p.Id.ToString(CultureInfo.InvariantCulture))).Where(id => !string.IsNullOrEmpty(id)).ToArray());
-                    randomizedProductCollection = productDao.GetRandomizedProductsForArticleRelatedCategories(associatedContentNumberOfSlots, articleId, siteId, userGeoLocation, excludedProducts);
+                    randomizedProductCollection = productDao.GetRandomizedProductsForArticleRelatedCategories(associatedContentNumberOfSlots, articleId, siteId, userGeoLocation, fixedProducts);
                     if (randomizedProductCollection.TotalCount != 0)
                     {
                         productCollection.AddRange(randomizedProductCollection);
@@ -232,9 +231,9 @@ namespace MelraDex.Core.Services
 
         /// <summary>
         /// Appends products associated with the article to productList. The fixed id list is passed
-        /// to the data layer with the request.
+        /// to the data layer with the request, and the ids of the products found are added to it.
         /// </summary>
-        private void GetAssociateProducts(ProductCollection productList, int articleId, int siteId, GeoLocation userGeoLocation, int associateContentNumberOfSlots, string fixedProducts)
+        private void GetAssociateProducts(ProductCollection productList, int articleId, int siteId, GeoLocation userGeoLocation, int associateContentNumberOfSlots, ref string fixedProducts)
         {
             ProductCollection associateProductCollection = new ProductCollection();
             associateProductCollection = DaoFactory.CreateDao<IProductDao>().GetRandomizedAssociatedProductsForArticle(associateContentNumberOfSlots, articleId, siteId, userGeoLocation, fixedProducts);
