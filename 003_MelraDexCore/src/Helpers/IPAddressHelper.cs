@@ -54,11 +54,8 @@ namespace MelraDex.Core.Helpers
                 ipBytes = ipAddress.Split(".".ToCharArray());
                 if (ipBytes.Length == 4)
                 {
-                    bool parsed1 = long.TryParse(ipBytes[3], out byte1);
-                    bool parsed2 = long.TryParse(ipBytes[2], out byte2);
-                    bool parsed3 = long.TryParse(ipBytes[1], out byte3);
-                    bool parsed4 = long.TryParse(ipBytes[0], out byte4);
-                    if(parsed1 && parsed2 && parsed3 && parsed4)
+                    if(long.TryParse(ipBytes[3], out byte1) && long.TryParse(ipBytes[2], out byte2) &&
+                       long.TryParse(ipBytes[1], out byte3) && long.TryParse(ipBytes[0], out byte4))
                     {
                         ip = byte1 + byte2 * 256 + byte3 * 65536 + byte4 * 16777216;
                     }
