@@ -1559,13 +1559,12 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 database.AddInParameter(dbCommand, "query", DbType.String, reviewListQueryBuilder.BuildPagedReviewCountQuery());
                 database.AddOutParameter(dbCommand, "totalCount", DbType.Int32, 4);
 
-                // The reader is opened only so the command runs; the total count is read while the
-                // reader is still open.
+                // The reader is opened only so the command runs; the total count is read after the
+                // reader is closed, because the output parameter is only filled then.
                 using (NullableDataReader reader = new NullableDataReader(database.ExecuteReader(dbCommand)))
                 {
-
-                    reviewCount = (int)database.GetParameterValue(dbCommand, "totalCount");
                 }
+                reviewCount = (int)database.GetParameterValue(dbCommand, "totalCount");
             }
 
             // Returns 0 when the parameter is null.
