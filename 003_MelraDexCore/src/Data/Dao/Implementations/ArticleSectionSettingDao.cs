@@ -30,7 +30,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
 
         protected override string DeleteStoredProcedureName
         {
-            get { return "adminArticle_DeleteArticleaSectionSetting"; }
+            get { return "adminArticle_DeleteArticleSectionSetting"; }
         }
 
         protected override void PopulateEntityFromReader(NullableDataReader reader, ArticleSectionSetting entity)
