@@ -748,9 +748,9 @@ namespace MelraDex.Core.Services
                     ArticleResource templateArticleResource = templateArticleResourceInformation.ArticleResource;
                     // The template resource objects are reused. Resetting Id to 0 makes the save
                     // insert a new row rather than update the template's row.
+                    templateArticleResource.TemplateArticleResourceId = templateArticleResourceInformation.ArticleResource.Id;
                     templateArticleResource.Id = 0;
                     templateArticleResource.ArticleSectionId = articleSection.Id;
-                    templateArticleResource.TemplateArticleResourceId = templateArticleResourceInformation.ArticleResource.Id;
                     SaveArticleResource(templateArticleResource);
                     foreach (
                         ArticleResourceAttribute templateArticleResourceAttribute in
