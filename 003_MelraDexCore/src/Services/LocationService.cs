@@ -661,16 +661,17 @@ namespace MelraDex.Core.Services
             int endIndex = batchSize;
 
             ContentLocationCollection orderedContentLocations = GetContentLocationsByModifiedRegions(regionIds, startIndex, endIndex);
+            // The group being gathered carries over into the next window, so a content whose rows
+            // straddle a window boundary is saved once, with all its rows.
+            ContentType contentType = BlankContentType;
+            int contentId = BlankContentId;
+            var contentLocations = new ContentLocationCollection();
 
             // Each pass handles one window of rows. The windows are 1-based and inclusive, so with
             // batchSize 100 they run 1–100, then 101–200, and so on. The loop stops at the first
             // empty window.
             while (orderedContentLocations.Count > 0)
             {
-                ContentType contentType = BlankContentType;
-                int contentId = BlankContentId;
-                var contentLocations = new ContentLocationCollection();
-
                 //
                 // Processes the ordered resultset using common accumulator for(LIST) patter to save resources
                 //
@@ -709,19 +710,19 @@ namespace MelraDex.Core.Services
                     }
                 }
 
-                //
-                // Saves the contentLoactions for the last ContentType and ContentId
-                //
-                if (contentLocations.Count > 0)
-                {
-                    SaveContentLocations(contentType, contentId, contentLocations, new ContentLocationCollection());
-                }
-
                 // Move to the next window. For example, with batchSize 50 the window after 51–100
                 // is 101–150.
                 startIndex = endIndex + 1;
                 endIndex += batchSize;
                 orderedContentLocations = GetContentLocationsByModifiedRegions(regionIds, startIndex, endIndex);
+            }
+
+            //
+            // Saves the contentLoactions for the last ContentType and ContentId
+            //
+            if (contentLocations.Count > 0)
+            {
+                SaveContentLocations(contentType, contentId, contentLocations, new ContentLocationCollection());
             }
         }
 
