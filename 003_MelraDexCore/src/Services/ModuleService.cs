@@ -405,16 +405,16 @@ namespace MelraDex.Core.Services
         {
             IModuleInstanceDao moduleInstanceDao = DaoFactory.CreateDao<IModuleInstanceDao>();
             ModuleInstance moduleInstance = PopulateModuleInstance(uiModuleInstance, pageId, siteId, parentId);
+            moduleInstance.SortOrder = sortOrder;
+            // A child stays enabled only if both it and every ancestor are enabled, because the
+            // parent's resulting Enabled value is passed down as enable.
+            moduleInstance.Enabled = moduleInstance.Enabled && enable;
 
             // if common mod isnt and page id is null, it is a new module instance we are dealing with, so save it first
             if (!pageId.HasValue)
             {
                 moduleInstanceDao.Save(moduleInstance);
             }
-            moduleInstance.SortOrder = sortOrder;
-            // A child stays enabled only if both it and every ancestor are enabled, because the
-            // parent's resulting Enabled value is passed down as enable.
-            moduleInstance.Enabled = moduleInstance.Enabled && enable;
 
 
             // A module instance with no PageId is a common module shared across pages. Its

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MelraDex.Core.Data.Collections;
 using MelraDex.Core.Data.Collections.ParameterCollections;
 using MelraDex.Core.Data.Entities;
@@ -72,6 +73,18 @@ namespace MelraDex.Tests
             Answer answer = PublicSite.Get(alias, "/");
             Assert.Equal(200, answer.Status);
             Assert.Contains("Home of " + code + ".", answer.Body);
+
+            // modules saved at site level take the order of their pane, and the child of a disabled container is disabled
+            moduleService.SavePageModuleInstances(new[]
+            {
+                new UIModuleInstance { ModuleId = 1, Title = "Footer", Pane = "footer", SortOrder = 7, Enabled = false,
+                                       Children = new[] { new UIModuleInstance { ModuleId = 2, Title = "Note", Pane = "footer", SortOrder = 7, Enabled = true } } }
+            }, new int[0], null, site.Id);
+            ModuleInstanceCollection common = moduleService.GetSiteModuleInstances(site.Id);
+            ModuleInstance footer = common.Cast<ModuleInstance>().Single(m => m.Title == "Footer");
+            ModuleInstance note = common.Cast<ModuleInstance>().Single(m => m.Title == "Note");
+            Assert.Equal(new[] { 1, 1 }, new[] { footer.SortOrder, note.SortOrder });
+            Assert.False(note.Enabled);
         }
 
         [Fact]
