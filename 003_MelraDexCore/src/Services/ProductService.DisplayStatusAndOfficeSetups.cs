@@ -268,13 +268,12 @@ namespace MelraDex.Core.Services
         }
 
         /// <summary>
-        /// Removes every vendor currency location on the site in one call and then records
-        /// deletions for master-data sync for each vendor on the site.
+        /// Records deletions for master-data sync for each vendor currency location on the site,
+        /// and then removes them all in one call.
         /// </summary>
         public void DeleteVendorCurrencyLocationBySiteIdList(int siteId)
         {
             var vendorCurrencyLocationDao = DaoFactory.CreateDao<IVendorCurrencyLocationDao>();
-            vendorCurrencyLocationDao.DeleteVendorCurrencyLocationBySiteId(siteId);
 
             var rapidDeletedMasterDataDao = DaoFactory.CreateDao<IRapidDeletedMasterDataDao>();
             foreach (Vendor vendor in GetVendorsBySiteId(siteId, String.Empty))
@@ -284,6 +283,7 @@ namespace MelraDex.Core.Services
                     rapidDeletedMasterDataDao.Save(new RapidDeletedMasterData(vendorCurrenyLocation.Id, MasterDataSyncContentType.VendorCurrencyLocation));
                 }
             }
+            vendorCurrencyLocationDao.DeleteVendorCurrencyLocationBySiteId(siteId);
         }
 
         /// <summary>
