@@ -348,13 +348,13 @@ namespace MelraDex.Core.Services
         public void DeleteSearchGroupsByParentSearchGroupId(int parentGroupId)
         {
             var searchGroupDao = DaoFactory.CreateDao<ISearchGroupDao>();
-            searchGroupDao.DeleteSearchGroupsByParentSearchGroupId(parentGroupId);
             IRapidDeletedMasterDataDao rapidDeletedMasterDataDao = DaoFactory.CreateDao<IRapidDeletedMasterDataDao>();
             foreach (SearchGroup searchGroup in searchGroupDao.GetSearchGroupsByParentSearchGroupId(parentGroupId))
             {
                 var masterDataEntry = new RapidDeletedMasterData(searchGroup.Id, MasterDataSyncContentType.SearchGroup);
                 rapidDeletedMasterDataDao.Save(masterDataEntry);
             }
+            searchGroupDao.DeleteSearchGroupsByParentSearchGroupId(parentGroupId);
         }
 
         /// <summary>
@@ -364,13 +364,13 @@ namespace MelraDex.Core.Services
         public void DeleteSearchGroupsBySiteId(int siteId)
         {
             var searchGroupDao = DaoFactory.CreateDao<ISearchGroupDao>();
-            searchGroupDao.DeleteSearchGroupsBySiteId(siteId);
             var rapidDeletedMasterDataDao = DaoFactory.CreateDao<IRapidDeletedMasterDataDao>();
             foreach (SearchGroup searchGroup in searchGroupDao.GetSearchGroupsBySiteId(siteId))
             {
                 var masterDataEntry = new RapidDeletedMasterData(searchGroup.Id, MasterDataSyncContentType.SearchGroup);
                 rapidDeletedMasterDataDao.Save(masterDataEntry);
             }
+            searchGroupDao.DeleteSearchGroupsBySiteId(siteId);
         }
 
         /// <summary>
@@ -472,13 +472,13 @@ namespace MelraDex.Core.Services
         /// <param name="groupId">The group id.</param>
         public void DeleteSearchOptionsBySearchGroupId(int groupId)
         {
-            DaoFactory.CreateDao<ISearchOptionDao>().DeleteSearchOptionsBySearchGroupId(groupId);
             IRapidDeletedMasterDataDao rapidDeletedMasterDataDao = DaoFactory.CreateDao<IRapidDeletedMasterDataDao>();
             foreach (SearchOption searchOption in GetSearchOptionsBySearchGroupId(groupId))
             {
                 var masterDataEntry = new RapidDeletedMasterData(searchOption.Id, MasterDataSyncContentType.SearchOption);
                 rapidDeletedMasterDataDao.Save(masterDataEntry);
             }
+            DaoFactory.CreateDao<ISearchOptionDao>().DeleteSearchOptionsBySearchGroupId(groupId);
         }
 
         /// <summary>
@@ -487,7 +487,6 @@ namespace MelraDex.Core.Services
         /// <param name="siteId">The site id.</param>
         public void DeleteSearchOptionsBySiteId(int siteId)
         {
-            DaoFactory.CreateDao<ISearchOptionDao>().DeleteSearchOptionsBySiteId(siteId);
             IRapidDeletedMasterDataDao rapidDeletedMasterDataDao = DaoFactory.CreateDao<IRapidDeletedMasterDataDao>();
             foreach (SearchGroup searchGroup in GetSearchGroupsBySiteId(siteId))
             {
@@ -497,6 +496,7 @@ namespace MelraDex.Core.Services
                     rapidDeletedMasterDataDao.Save(masterDataEntry);
                 }
             }
+            DaoFactory.CreateDao<ISearchOptionDao>().DeleteSearchOptionsBySiteId(siteId);
         }
 
         /// <summary>
