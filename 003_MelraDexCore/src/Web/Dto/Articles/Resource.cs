@@ -5,7 +5,7 @@ namespace MelraDex.Core.Web.Dto.Articles
 {
     /// <summary>
     /// The XmlSerializer only handles derived types listed here; a new Resource subclass must be
-    /// added or serializing it through a Resource reference fails. FlashResource is listed twice.
+    /// added or serializing it through a Resource reference fails.
     /// </summary>
     [XmlInclude(typeof(LinkResource))]
     [XmlInclude(typeof(FlashResource))]
@@ -16,9 +16,15 @@ namespace MelraDex.Core.Web.Dto.Articles
     [XmlInclude(typeof(RelatedCategoryResource))]
     [XmlInclude(typeof(RelatedProductsResource))]
     [XmlInclude(typeof(TextResource))]
-    [XmlInclude(typeof(FlashResource))]
+    [XmlInclude(typeof(MultimediaGalleryResource))]
     [XmlInclude(typeof(ArticleToolsResource))]
     [XmlInclude(typeof(MetadataResource))]
+    [XmlInclude(typeof(RatingResource))]
+    [XmlInclude(typeof(RelatedVendorResource))]
+    [XmlInclude(typeof(ArticleListResource))]
+    [XmlInclude(typeof(HorizontalMatrixResource))]
+    [XmlInclude(typeof(AdvertisementResource))]
+    [XmlInclude(typeof(ExhibitionVendorSpecialResource))]
     public class Resource
     {
         public int Id { get; set; }
