@@ -103,14 +103,18 @@ public class PageService : ServiceBase, IPageService
         int index = pageCollection.IndexOf(page);
         if (up)
         {
-            // Moving the first page up gives -1 and moving the last page down gives Count; Insert
-            // then throws an out-of-range error after the page has been removed from the in-memory
-            // list, before anything is saved.
             index--;
         }
         else
         {
             index++;
+        }
+
+        // Moving the first page up gives -1 and moving the last page down gives Count; the order
+        // is then left as it is.
+        if (index < 0 || index >= pageCollection.Count)
+        {
+            return;
         }
 
         pageCollection.Remove(page.Id);
