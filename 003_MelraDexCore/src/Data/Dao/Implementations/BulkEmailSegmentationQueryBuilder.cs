@@ -212,8 +212,9 @@ namespace MelraDex.Core.Data.Dao.Implementations
         /// </summary>
         private string GenerateExpressionRecipientsForExcelDownload(bool onlyCount)
         {
-            // Same shape as GenerateExpressionRecipients. When onlyCount is true, only id and
-            // creation date are carried, which is all the count and the capped ordering need.
+            // Same shape as GenerateExpressionRecipients. When onlyCount is true, only id, email and
+            // creation date are carried, which is all the count, the exclusion lists and the capped
+            // ordering need.
             StringBuilder queryBuilder = new StringBuilder();
 
             if (this._cappedExpressionsExist)
@@ -229,7 +230,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 {
                     // created is kept so GenerateCappedSqlForExcelDownload can still apply ORDER
                     // BY created.
-                    queryBuilder.AppendLine("SELECT pu.public_user_id, pu.created");
+                    queryBuilder.AppendLine("SELECT pu.public_user_id, pu.email, pu.created");
                 }
                 else
                 {
@@ -255,7 +256,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 queryBuilder.AppendLine();
                 if (onlyCount)
                 {
-                    queryBuilder.AppendLine("SELECT pu.public_user_id, pu.created");
+                    queryBuilder.AppendLine("SELECT pu.public_user_id, pu.email, pu.created");
                 }
                 else
                 {
@@ -386,7 +387,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 queryBuilder.AppendLine("	FROM #cappedExpressionRecipients");
             }
 
-            string inclusionsSql = this.PopulateCappApplicableInclusionSegmentsQuery();
+            string inclusionsSql = this.PopulateCappApplicableInclusionSegmentsQuery("pu.public_user_id, sae.email, s.site_id AS site_id, sae.created AS created, CAST(NULL AS VARCHAR(MAX)) AS recipient_name", this._cappedExpressionsExist);
 
             queryBuilder.AppendLine(inclusionsSql);
             queryBuilder.AppendLine(")");
@@ -430,7 +431,9 @@ namespace MelraDex.Core.Data.Dao.Implementations
         /// Populates the query to get the list of qualifying users
         /// from email inclusion segments with cappApplicable flag as true.
         /// </summary>
-        private string PopulateCappApplicableInclusionSegmentsQuery()
+        /// <param name="inclusionColumns">The columns selected, matching the expression SELECT before it.</param>
+        /// <param name="expressionsExist">Whether an expression SELECT comes before, so UNION is needed.</param>
+        private string PopulateCappApplicableInclusionSegmentsQuery(string inclusionColumns, bool expressionsExist)
         {
             StringBuilder queryBuilder = new StringBuilder();
             bool queryPopulated = false;
@@ -446,16 +449,16 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 {
                     if (!queryPopulated)
                     {
-                        if (this._cappedExpressionsExist)
+                        if (expressionsExist)
                         {
-                            // This UNION attaches the inclusion rows to the capped expression
-                            // SELECT that GenerateCappedSql writes just before this text.
+                            // This UNION attaches the inclusion rows to the expression SELECT
+                            // that the caller writes just before this text.
                             queryBuilder.AppendLine("	UNION");
                         }
 
-                        // The columns match #cappedExpressionRecipients in number and order, as
+                        // The caller's columns match its expression SELECT in number and order, as
                         // UNION requires. The name is a typed NULL so the column types line up.
-                        queryBuilder.AppendLine("	SELECT pu.public_user_id, sae.email, s.site_id AS site_id, sae.created AS created, CAST(NULL AS VARCHAR(MAX)) AS recipient_name");
+                        queryBuilder.AppendLine("	SELECT " + inclusionColumns);
                         queryBuilder.AppendLine("	FROM segment_additional_email sae");
                         queryBuilder.AppendLine("		INNER JOIN segment s");
                         queryBuilder.AppendLine("			ON s.segment_id = sae.segment_id");
@@ -1094,7 +1097,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             {
                 if (onlyCount)
                 {
-                    queryBuilder.AppendLine("	SELECT DISTINCT public_user_id, created");
+                    queryBuilder.AppendLine("	SELECT DISTINCT public_user_id, email, created");
                 }
                 else
                 {
@@ -1106,7 +1109,7 @@ namespace MelraDex.Core.Data.Dao.Implementations
             {
                 if (onlyCount)
                 {
-                    queryBuilder.AppendLine("	SELECT DISTINCT public_user_id, created");
+                    queryBuilder.AppendLine("	SELECT DISTINCT public_user_id, email, created");
                 }
                 else
                 {
@@ -1115,10 +1118,11 @@ namespace MelraDex.Core.Data.Dao.Implementations
                 queryBuilder.AppendLine("	FROM #nonCappedExpressionRecipients");
             }
 
-            // The inclusion part starts with UNION only when capped expressions exist. After the
-            // non-capped fallback it is appended without UNION, and its column list does not match
-            // the export columns.
-            string inclusionsSql = this.PopulateCappApplicableInclusionSegmentsQuery();
+            // The inclusion part starts with UNION when either expression table is read, and
+            // selects the same columns as that expression SELECT.
+            string inclusionsSql = this.PopulateCappApplicableInclusionSegmentsQuery(
+                onlyCount ? "pu.public_user_id, sae.email, sae.created AS created" : "pu.public_user_id, s.site_id AS site_id, sae.email, pu.email_optout, pu.[enabled], pu.modified, sae.created AS created, CAST(NULL AS VARCHAR(MAX)) AS recipient_name",
+                this._cappedExpressionsExist || this._nonCappedExpressionsExist);
 
             queryBuilder.AppendLine(inclusionsSql);
             queryBuilder.AppendLine(")");
