@@ -267,7 +267,7 @@ namespace MelraDex.Core.Interception
                     generator.Emit(OpCodes.Box, parm.ParameterType);
                 }
                 //else if value type is a reference
-                else if (elementType != null)
+                else if (parm.ParameterType.IsByRef)
                 {
                     generator.Emit(OpCodes.Ldobj, elementType);
                     generator.Emit(OpCodes.Box, elementType);
