@@ -34,12 +34,13 @@ namespace DALMELIO.Rapid.Persistence.Common
         }
 
         /// <summary>
-        /// Marks tracked entries Unchanged, so a later Commit sends nothing for them; database rows
-        /// and in-memory property values are left as they are.
+        /// Stops tracking added entries and marks the other tracked entries Unchanged, so a later
+        /// Commit sends nothing for them; database rows and in-memory property values are left as
+        /// they are.
         /// </summary>
         public void Rollback()
         {
-            ChangeTracker.Entries().ToList().ForEach(entry => entry.State = System.Data.Entity.EntityState.Unchanged);
+            ChangeTracker.Entries().ToList().ForEach(entry => entry.State = entry.State == System.Data.Entity.EntityState.Added ? System.Data.Entity.EntityState.Detached : System.Data.Entity.EntityState.Unchanged);
         }
 
         public override int SaveChanges()
