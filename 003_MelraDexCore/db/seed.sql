@@ -781,7 +781,7 @@ INSERT INTO currency (id, description, international_symbol, local_Symbol, is_de
 -- A search group of the demo site with two options (the search options export; a sheet name holds at most
 -- 31 characters: "Search Options for Stand(8001)").
 INSERT INTO search_group (id, site_id, name, description, prefix_text, suffix_text) VALUES
-    (8001, 1, 'Stand', 'How the centrifuge stands', '', '');
+    (8001, 1, 'Stand (bench/floor)', 'How the centrifuge stands', '', '');
 INSERT INTO search_option (id, search_group_id, name, sort_order) VALUES
     (8001, 8001, 'Benchtop', 1),
     (8002, 8001, 'Floor', 2);

@@ -2434,10 +2434,10 @@ namespace MelraDex.Core.Services
             // dd_MM_yy_hh_mm_tt, a 12-hour clock with AM/PM and a resolution of one minute. Two
             // exports of the same group within one minute therefore get the same path, and the
             // later save replaces the earlier file.
-            string fileName = string.Format("{0}_{1}_{2}_{3}.{4}", SearchOptionsFilePrefix, searchGroup.Id, searchGroup.Name, DateTime.Now.ToString("dd_MM_yy_hh_mm_tt", CultureInfo.InvariantCulture), _productService.GetFileExtension(format));
+            string fileName = string.Format("{0}_{1}_{2}_{3}.{4}", SearchOptionsFilePrefix, searchGroup.Id, StringHelper.FormatContentName(searchGroup.Name), DateTime.Now.ToString("dd_MM_yy_hh_mm_tt", CultureInfo.InvariantCulture), _productService.GetFileExtension(format));
 
-            // Only "&" in the name is replaced, with "_". Every other character of the group name
-            // reaches the file name unchanged.
+            // The group name is formatted as the product exports format theirs, so slashes and the
+            // other characters that file names can't hold become "_". "&" is replaced with "_" too.
             return Path.Combine(folderPath, fileName.Replace("&", "_"));
         }
 

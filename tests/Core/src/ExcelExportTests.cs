@@ -67,6 +67,7 @@ namespace MelraDex.Tests
             Assert.StartsWith(AspNetApplication.ExcelFolder, download);
             Assert.Contains(product.Id.ToString(), Cells(download, 1));
 
+            // the group's name holds a slash
             string options = AspNetApplication.Run(8001, groupId =>
             {
                 var searchCategoryService = ServiceFactory.CreateService<SearchCategoryService>();
