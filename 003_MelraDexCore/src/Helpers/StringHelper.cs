@@ -268,14 +268,14 @@ namespace MelraDex.Core.Helpers
         }
 
         /// <summary>
-        /// Removes . , and ` outright, then turns ? : / * " &lt; &gt; | @ into underscores. For
+        /// Removes . , and ` outright, then turns ? : \ / * " &lt; &gt; | @ into underscores. For
         /// example, "St. Pete: A/B" gives "St Pete_ A_B". Null gives an empty string.
         /// </summary>
         public static string FormatContentName(string text)
         {
             if (!String.IsNullOrEmpty(text))
             {
-                text = Regex.Replace(Regex.Replace(text, "[.,`]", string.Empty), @"[?:\/*""<>|@]", "_");
+                text = Regex.Replace(Regex.Replace(text, "[.,`]", string.Empty), @"[?:\\/*""<>|@]", "_");
             }
             return text ?? string.Empty;
         }
