@@ -779,7 +779,7 @@ INSERT INTO region (id, site_id, name, type, flag1, flag2, flag3, flag4, descrip
 INSERT INTO currency (id, description, international_symbol, local_Symbol, is_default) VALUES
     (8001, 'US Dollar', 'USD', '$', 1);
 -- A search group of the demo site with two options (the search options export; a sheet name holds at most
--- 31 characters: "Search Options for Stand(8001)").
+-- 31 characters, "Search Options for Stand (bench", so the slash reaches only the file name).
 INSERT INTO search_group (id, site_id, name, description, prefix_text, suffix_text) VALUES
     (8001, 1, 'Stand (bench/floor)', 'How the centrifuge stands', '', '');
 INSERT INTO search_option (id, search_group_id, name, sort_order) VALUES
